@@ -1,0 +1,532 @@
+using System;
+using Elrevia.Vcl;
+using Elrevia.Delphi;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Reflection;
+
+namespace Elrevia.Delphi {
+	#region Types
+
+	[TUnitName("Elrevia.Delphi.System")]
+	[AttributeUsage(AttributeTargets.Enum)]
+	public class TUInt64SubrangeAttribute : TSubrangeAttribute {
+		private UInt64 FMinValue;
+
+		private UInt64 FMaxValue;
+
+		private System.Type FBaseType;
+
+		[Browsable(false)]
+		public UInt64 MinValue {
+			get {
+				return FMinValue;
+			}
+		}
+
+		[Browsable(false)]
+		public UInt64 MaxValue {
+			get {
+				return FMaxValue;
+			}
+		}
+
+		[Browsable(false)]
+		public System.Type BaseType {
+			get {
+				return FBaseType;
+			}
+		}
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : TSubrangeAttribute.jo {
+			public static TUInt64SubrangeAttribute.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(TUInt64SubrangeAttribute).TypeHandle;
+				FClassParent = TSubrangeAttribute.jo.bkm;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.UInt64 AMinValue, System.UInt64 AMaxValue, System.Type ABaseType) {
+				return new TUInt64SubrangeAttribute(AMinValue, AMaxValue, ABaseType);
+			}
+
+			static Meta() {
+				Instance = new TUInt64SubrangeAttribute.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(TUInt64SubrangeAttribute).TypeHandle);
+			}
+		}
+
+		public TUInt64SubrangeAttribute(System.UInt64 AMinValue, UInt64 AMaxValue, Type ABaseType) {
+			FMinValue = AMinValue;
+			FMaxValue = AMaxValue;
+			FBaseType = ABaseType;
+		}
+
+		static TUInt64SubrangeAttribute() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	[AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module, AllowMultiple = true)]
+	public class RuntimeRequiredAttribute : System.Attribute {
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static RuntimeRequiredAttribute.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(RuntimeRequiredAttribute).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.Type AType) {
+				return new RuntimeRequiredAttribute(AType);
+			}
+
+			static Meta() {
+				Instance = new RuntimeRequiredAttribute.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(RuntimeRequiredAttribute).TypeHandle);
+			}
+		}
+
+		static RuntimeRequiredAttribute() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+
+		public RuntimeRequiredAttribute(System.Type AType) : base() {
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+	[TUnitName("Elrevia.Delphi.System")]
+	public class TUnitMapAttribute : System.Attribute {
+		internal string FUnitName;
+		internal string FList;
+
+		[Browsable(false)]
+		public string UnitName {
+			get {
+				return FUnitName;
+			}
+		}
+
+		[Browsable(false)]
+		public string SymbolList {
+			get {
+				return FList;
+			}
+		}
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static TUnitMapAttribute.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(TUnitMapAttribute).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String UnitName, System.String ASymbolList) {
+				return new TUnitMapAttribute(UnitName, ASymbolList);
+			}
+
+			static Meta() {
+				Instance = new TUnitMapAttribute.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(TUnitMapAttribute).TypeHandle);
+			}
+		}
+
+		static TUnitMapAttribute() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+
+		public TUnitMapAttribute(System.String UnitName, System.String ASymbolList) : base() {
+			FUnitName = UnitName;
+			FList = ASymbolList;
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class EMethodTypeMismatchError : EMethodError {
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : EMethodError.jw {
+			public static EMethodTypeMismatchError.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(EMethodTypeMismatchError).TypeHandle;
+				FClassParent = EMethodError.jw.bku;
+			}
+
+			public override System.Object __n44d8890f883820620ec58307() {
+				return new EMethodTypeMismatchError();
+			}
+
+			public override System.Object __n44d8890f883820620ec58307(System.String message) {
+				return new EMethodTypeMismatchError(message);
+			}
+
+			public override System.Object __n44d8890f883820620ec58307(System.String message, System.Exception innerException) {
+				return new EMethodTypeMismatchError(message, innerException);
+			}
+
+			static Meta() {
+				Instance = new EMethodTypeMismatchError.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(EMethodTypeMismatchError).TypeHandle);
+			}
+		}
+
+		static EMethodTypeMismatchError() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+
+		public EMethodTypeMismatchError() : base() {
+		}
+
+		public EMethodTypeMismatchError(System.String message) : base(message) {
+		}
+
+		public EMethodTypeMismatchError(System.String message, System.Exception innerException) : base(message, innerException) {
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class TPackageAttribute : System.Attribute {
+		private TPackageFlags FFlags;
+		private string FDcpFileName;
+
+		[Browsable(false)]
+		public TPackageFlags Flags {
+			get {
+				return FFlags;
+			}
+		}
+
+		[Browsable(false)]
+		public string DcpFileName {
+			get {
+				return FDcpFileName;
+			}
+		}
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static TPackageAttribute.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(TPackageAttribute).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.Int32 flags, [System.Runtime.InteropServices.In] System.String dcpFileName) {
+				return new TPackageAttribute(flags, dcpFileName);
+			}
+
+			static Meta() {
+				Instance = new TPackageAttribute.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(TPackageAttribute).TypeHandle);
+			}
+		}
+
+		/// <summary>
+		/// The flags value passes through Elrevia.Delphi.Units.System.csc before it is narrowed to
+		/// a byte and cast to TPackageFlags. The file name is kept unchanged.
+		/// </summary>
+		public TPackageAttribute(System.Int32 flags, [System.Runtime.InteropServices.In] string dcpFileName) {
+			FFlags = (TPackageFlags)(byte)Elrevia.Delphi.Units.System.csc((uint)flags, 1, 0, 4, 0);
+			FDcpFileName = dcpFileName;
+		}
+
+		static TPackageAttribute() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class EUnderflow : System.NotFiniteNumberException {
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static EUnderflow.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(EUnderflow).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307() {
+				return new EUnderflow();
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.Double offendingNumber) {
+				return new EUnderflow(offendingNumber);
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String message) {
+				return new EUnderflow(message);
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Double offendingNumber) {
+				return new EUnderflow(message, offendingNumber);
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Double offendingNumber, System.Exception innerException) {
+				return new EUnderflow(message, offendingNumber, innerException);
+			}
+
+			static Meta() {
+				Instance = new EUnderflow.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(EUnderflow).TypeHandle);
+			}
+		}
+
+		static EUnderflow() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+
+		public EUnderflow() : base() {
+		}
+
+		public EUnderflow(System.Double offendingNumber) : base(offendingNumber) {
+		}
+
+		public EUnderflow(System.String message) : base(message) {
+		}
+
+		public EUnderflow(System.String message, System.Double offendingNumber) : base(message, offendingNumber) {
+		}
+
+		public EUnderflow(System.String message, System.Double offendingNumber, System.Exception innerException) : base(message, offendingNumber, innerException) {
+		}
+	}
+
+	[StructLayout(LayoutKind.Auto)]
+	[ComVisible(false)]
+	public struct TFileRec {
+		public System.IO.Stream Stream;
+
+		public System.UInt16 Mode;
+
+		public System.UInt16 Flags;
+
+		static TFileRec() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class TextInput {
+		public static Elrevia.Delphi.Text Input;
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static TextInput.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(TextInput).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307() {
+				return new TextInput();
+			}
+
+			static Meta() {
+				Instance = new TextInput.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(TextInput).TypeHandle);
+			}
+		}
+
+		public void Free() {
+			TObjectHelper.Free(this);
+		}
+
+		[return: TAliasType(typeof(_TClass))]
+		public g ClassType() {
+			return TObjectHelper.ClassType(this);
+		}
+
+		[TMethodAttribute(4u)]
+		public static string ClassName(TextInput.Meta Self) {
+			return TObjectHelper.ClassName(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static bool ClassNameIs(TextInput.Meta Self, [System.Runtime.InteropServices.In] string Name) {
+			return TObjectHelper.ClassNameIs(Self, Name);
+		}
+
+		[TMethodAttribute(4u)]
+		[return: TAliasType(typeof(_TClass))]
+		public static g ClassParent(TextInput.Meta Self) {
+			return TObjectHelper.ClassParent(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static System.Type ClassInfo(TextInput.Meta Self) {
+			return TObjectHelper.ClassInfo(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static bool InheritsFrom(TextInput.Meta Self, g AClass) {
+			return TObjectHelper.InheritsFrom(Self, AClass);
+		}
+
+		[TMethodAttribute(4u)]
+		public static System.Reflection.MemberInfo MethodAddress(TextInput.Meta Self, [System.Runtime.InteropServices.In] string AName) {
+			return TObjectHelper.MethodAddress(Self, AName);
+		}
+
+		[TMethodAttribute(4u)]
+		public static string MethodName(TextInput.Meta Self, System.Reflection.MemberInfo ACode) {
+			return TObjectHelper.MethodName(Self, ACode);
+		}
+
+		public System.Object FieldAddress([System.Runtime.InteropServices.In] string AName) {
+			return TObjectHelper.FieldAddress(this, AName);
+		}
+
+		public void Dispatch(ref System.Object Message) {
+			TObjectHelper.Dispatch(this, ref Message);
+		}
+
+		/// <summary>
+		/// Unit setup runs before Input is built. Input reads from the process console and has no
+		/// writer, so it is for reading only.
+		/// </summary>
+		static TextInput() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+			TextInput.Input = new Elrevia.Delphi.Text();
+			TextInput.Input.Reader = System.Console.In;
+			TextInput.Input.Writer = null;
+			// The mode value is set as given. TextErrOutput uses a different value for its
+			// write-only stream.
+			TextInput.Input.Mode = 55217;
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class TextErrOutput {
+		public static Text ErrOutput;
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static TextErrOutput.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(TextErrOutput).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307() {
+				return new TextErrOutput();
+			}
+
+			static Meta() {
+				Instance = new TextErrOutput.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(TextErrOutput).TypeHandle);
+			}
+		}
+
+		public void Free() {
+			TObjectHelper.Free(this);
+		}
+
+		[return: TAliasType(typeof(_TClass))]
+		public g ClassType() {
+			return TObjectHelper.ClassType(this);
+		}
+
+		[TMethodAttribute(4u)]
+		public static string ClassName(TextErrOutput.Meta Self) {
+			return TObjectHelper.ClassName(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static bool ClassNameIs(TextErrOutput.Meta Self, [System.Runtime.InteropServices.In] string Name) {
+			return TObjectHelper.ClassNameIs(Self, Name);
+		}
+
+		[TMethodAttribute(4u)]
+		[return: TAliasType(typeof(_TClass))]
+		public static g ClassParent(TextErrOutput.Meta Self) {
+			return TObjectHelper.ClassParent(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static System.Type ClassInfo(TextErrOutput.Meta Self) {
+			return TObjectHelper.ClassInfo(Self);
+		}
+
+		[TMethodAttribute(4u)]
+		public static bool InheritsFrom(TextErrOutput.Meta Self, g AClass) {
+			return TObjectHelper.InheritsFrom(Self, AClass);
+		}
+
+		[TMethodAttribute(4u)]
+		public static System.Reflection.MemberInfo MethodAddress(TextErrOutput.Meta Self, [System.Runtime.InteropServices.In] string AName) {
+			return TObjectHelper.MethodAddress(Self, AName);
+		}
+
+		[TMethodAttribute(4u)]
+		public static string MethodName(TextErrOutput.Meta Self, System.Reflection.MemberInfo ACode) {
+			return TObjectHelper.MethodName(Self, ACode);
+		}
+
+		public System.Object FieldAddress([System.Runtime.InteropServices.In] string AName) {
+			return TObjectHelper.FieldAddress(this, AName);
+		}
+
+		public void Dispatch(ref System.Object Message) {
+			TObjectHelper.Dispatch(this, ref Message);
+		}
+
+		/// <summary>
+		/// Mirror of TextInput: ErrOutput writes to the console error stream and has no reader.
+		/// </summary>
+		static TextErrOutput() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+			TextErrOutput.ErrOutput = new Text();
+			TextErrOutput.ErrOutput.Writer = System.Console.Error;
+			TextErrOutput.ErrOutput.Reader = null;
+			TextErrOutput.ErrOutput.Mode = 55218;
+		}
+	}
+
+	[TUnitName("Elrevia.Delphi.System")]
+	public class EClassDelegatorError : System.Exception {
+		[ComVisible(false), CLSCompliant(false)]
+		public class Meta : g {
+			public static EClassDelegatorError.Meta Instance;
+
+			public Meta() {
+				FInstanceTypeHandle = typeof(EClassDelegatorError).TypeHandle;
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307() {
+				return new EClassDelegatorError();
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String message) {
+				return new EClassDelegatorError(message);
+			}
+
+			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Exception innerException) {
+				return new EClassDelegatorError(message, innerException);
+			}
+
+			static Meta() {
+				Instance = new EClassDelegatorError.Meta();
+				RuntimeHelpers.RunClassConstructor(typeof(EClassDelegatorError).TypeHandle);
+			}
+		}
+
+		static EClassDelegatorError() {
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+		}
+
+		public EClassDelegatorError() : base() {
+		}
+
+		public EClassDelegatorError(System.String message) : base(message) {
+		}
+
+		public EClassDelegatorError(System.String message, System.Exception innerException) : base(message, innerException) {
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,20 @@
+using Elrevia.Delphi;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.Types;
+using System;
+using System.Runtime.CompilerServices;
+using Elrevia.Vcl.StdActns;
+
+namespace Elrevia.Vcl.ActnList
+{
+	/// <summary>
+	/// Maps this alias to the real class-reference type for contained actions.
+	/// </summary>
+	public class TContainedActionClass : TAliasTypeBase
+	{
+		public Type GetOriginalType()
+		{
+			return typeof(TContainedAction.lh);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using Elrevia.Vcl.Classes;
+
+namespace Elrevia.Vcl.ComCtrls
+{
+
+}

@@ -1,0 +1,3 @@
+namespace Elrevia.Vcl {
+    using Elrevia.Delphi;
+}

@@ -1,0 +1,5 @@
+using Elrevia.Delphi;
+
+namespace Elrevia.Vcl.Dialogs
+{
+}

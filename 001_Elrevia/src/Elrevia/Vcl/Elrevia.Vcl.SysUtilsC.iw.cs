@@ -1,0 +1,10 @@
+using Elrevia.Delphi;
+using Elrevia.Vcl.Units;
+
+namespace Elrevia.Vcl {
+    /// <summary>
+    /// Marker type with no members.
+    /// </summary>
+    public class TSysUtilsUniqueType1 : TUniqueTypeModifier {
+    }
+}

@@ -1,0 +1,63 @@
+namespace Elrevia.Vcl
+{
+	/// <summary>
+	/// Most groups hold four states in the order Normal, Hot, Pressed, Disabled, so a group's base
+	/// plus 0 to 3 picks the state. For example tsArrowBtnLeftNormal is 10 and
+	/// tsArrowBtnLeftDisabled is 13. The two size-box values at the end break this pattern.
+	/// </summary>
+	public enum TThemedScrollBar : byte
+	{
+		tsScrollBarDontCare = 0,
+		tsScrollBarRoot = 1,
+		tsArrowBtnUpNormal = 2,
+		tsArrowBtnUpHot = 3,
+		tsArrowBtnUpPressed = 4,
+		tsArrowBtnUpDisabled = 5,
+		tsArrowBtnDownNormal = 6,
+		tsArrowBtnDownHot = 7,
+		tsArrowBtnDownPressed = 8,
+		tsArrowBtnDownDisabled = 9,
+		tsArrowBtnLeftNormal = 10,
+		tsArrowBtnLeftHot = 11,
+		tsArrowBtnLeftPressed = 12,
+		tsArrowBtnLeftDisabled = 13,
+		tsArrowBtnRightNormal = 14,
+		tsArrowBtnRightHot = 15,
+		tsArrowBtnRightPressed = 16,
+		tsArrowBtnRightDisabled = 17,
+		tsThumbBtnHorzNormal = 18,
+		tsThumbBtnHorzHot = 19,
+		tsThumbBtnHorzPressed = 20,
+		tsThumbBtnHorzDisabled = 21,
+		tsThumbBtnVertNormal = 22,
+		tsThumbBtnVertHot = 23,
+		tsThumbBtnVertPressed = 24,
+		tsThumbBtnVertDisabled = 25,
+		tsLowerTrackHorzNormal = 26,
+		tsLowerTrackHorzHot = 27,
+		tsLowerTrackHorzPressed = 28,
+		tsLowerTrackHorzDisabled = 29,
+		tsUpperTrackHorzNormal = 30,
+		tsUpperTrackHorzHot = 31,
+		tsUpperTrackHorzPressed = 32,
+		tsUpperTrackHorzDisabled = 33,
+		tsLowerTrackVertNormal = 34,
+		tsLowerTrackVertHot = 35,
+		tsLowerTrackVertPressed = 36,
+		tsLowerTrackVertDisabled = 37,
+		tsUpperTrackVertNormal = 38,
+		tsUpperTrackVertHot = 39,
+		tsUpperTrackVertPressed = 40,
+		tsUpperTrackVertDisabled = 41,
+		tsGripperHorzNormal = 42,
+		tsGripperHorzHot = 43,
+		tsGripperHorzPressed = 44,
+		tsGripperHorzDisabled = 45,
+		tsGripperVertNormal = 46,
+		tsGripperVertHot = 47,
+		tsGripperVertPressed = 48,
+		tsGripperVertDisabled = 49,
+		tsSizeBoxRightAlign = 50,
+		tsSizeBoxLeftAlign = 51,
+	}
+}

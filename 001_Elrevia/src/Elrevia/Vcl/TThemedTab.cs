@@ -1,0 +1,55 @@
+namespace Elrevia.Vcl
+{
+	/// <summary>
+	/// Tab items come in groups of five states (Normal, Hot, Selected, Disabled, Focused). Plain,
+	/// left, right and both-edge variants start at 2, 7, 12 and 17, and the top-tab variants start
+	/// 20 higher. Pane and body follow at 42 and 43.
+	/// </summary>
+	public enum TThemedTab : byte
+	{
+		ttTabDontCare = 0,
+		ttTabRoot = 1,
+		ttTabItemNormal = 2,
+		ttTabItemHot = 3,
+		ttTabItemSelected = 4,
+		ttTabItemDisabled = 5,
+		ttTabItemFocused = 6,
+		ttTabItemLeftEdgeNormal = 7,
+		ttTabItemLeftEdgeHot = 8,
+		ttTabItemLeftEdgeSelected = 9,
+		ttTabItemLeftEdgeDisabled = 10,
+		ttTabItemLeftEdgeFocused = 11,
+		ttTabItemRightEdgeNormal = 12,
+		ttTabItemRightEdgeHot = 13,
+		ttTabItemRightEdgeSelected = 14,
+		ttTabItemRightEdgeDisabled = 15,
+		ttTabItemRightEdgeFocused = 16,
+		ttTabItemBothEdgeNormal = 17,
+		ttTabItemBothEdgeHot = 18,
+		ttTabItemBothEdgeSelected = 19,
+		ttTabItemBothEdgeDisabled = 20,
+		ttTabItemBothEdgeFocused = 21,
+		ttTopTabItemNormal = 22,
+		ttTopTabItemHot = 23,
+		ttTopTabItemSelected = 24,
+		ttTopTabItemDisabled = 25,
+		ttTopTabItemFocused = 26,
+		ttTopTabItemLeftEdgeNormal = 27,
+		ttTopTabItemLeftEdgeHot = 28,
+		ttTopTabItemLeftEdgeSelected = 29,
+		ttTopTabItemLeftEdgeDisabled = 30,
+		ttTopTabItemLeftEdgeFocused = 31,
+		ttTopTabItemRightEdgeNormal = 32,
+		ttTopTabItemRightEdgeHot = 33,
+		ttTopTabItemRightEdgeSelected = 34,
+		ttTopTabItemRightEdgeDisabled = 35,
+		ttTopTabItemRightEdgeFocused = 36,
+		ttTopTabItemBothEdgeNormal = 37,
+		ttTopTabItemBothEdgeHot = 38,
+		ttTopTabItemBothEdgeSelected = 39,
+		ttTopTabItemBothEdgeDisabled = 40,
+		ttTopTabItemBothEdgeFocused = 41,
+		ttPane = 42,
+		ttBody = 43,
+	}
+}

@@ -1,0 +1,18 @@
+using System.Security;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using mui.Units;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+using Elrevia.Vcl.Units;
+
+namespace mcompilervariable.Units
+{
+    public class mcompilervariable
+    {
+        /// <summary>
+        /// Single shared instance of the compiler variable screen.
+        /// </summary>
+        public static TCompilerVariable CompilerVariable = default;
+    }
+}

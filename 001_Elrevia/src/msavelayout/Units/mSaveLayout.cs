@@ -1,0 +1,17 @@
+using System.Security;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
+
+namespace msavelayout.Units
+{
+    public class msavelayout
+    {
+        /// <summary>
+        /// Single shared instance of the save layout screen.
+        /// </summary>
+        public static TSaveLayout SaveLayout = default;
+    }
+}

@@ -1,0 +1,92 @@
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl;
+using global::System;
+using global::System.ComponentModel;
+using global::System.Runtime.CompilerServices;
+using global::System.Runtime.InteropServices;
+
+namespace mscrgetfolderlocation
+{
+	using mui = global::mui.Units.mui;
+
+	[TUnitName("mscrgetfolderlocation")]
+	public class T_8 : TForm
+	{
+		public TLabel Label1;
+		public TComboBox Variable;
+		public TLabel Label2;
+		public TComboBox Folder;
+		public TBitBtn BitBtn1;
+		public TBitBtn BitBtn2;
+		public TCheckBox AllUsers;
+
+		public void FormShow(object Sender)
+		{
+			Variable.SetFocus();
+			Variable.Items.Clear();
+			TStringList duplicates = new TStringList();
+			// SetVariable is read in groups of three entries, and only the middle entry of each
+			// group (positions 2, 5, 8, …) is a variable name. For example, with 6 entries, the
+			// names come from indices 1 and 4.
+			for (int I = 1, stop = mui.SetVariable.Count; I <= stop; I++)
+				if (I % 3 == 2)
+				{
+					// Names are compared without regard to case, and the first spelling seen is
+					// the one kept. A null or empty name counts as "".
+					if (duplicates.IndexOf(Elrevia.Delphi.Units.System.csz(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower()) == -1)
+					{
+						Variable.Items.Add(mui.SetVariable[I-1]);
+						duplicates.Add(Elrevia.Delphi.Units.System.csz(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower());
+					}
+				}
+			duplicates.Free();
+			// Set after the list is filled, so a preset value shows even if it is not in the list.
+			Variable.Text = mui.scrForceValue;
+		}
+
+		static T_8()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(mscrgetfolderlocation.Units.mscrgetfolderlocation).TypeHandle);
+		}
+
+		public T_8(Component AOwner) : base(AOwner)
+		{
+		}
+
+		[TIdentifierAttribute("CreateNew")]
+		public T_8(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew) : base(AOwner, Dummy, CreateNew)
+		{
+		}
+
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class T_8Class : TFormClass
+		{
+			public static T_8Class Instance;
+			public T_8Class()
+			{
+				FInstanceTypeHandle = typeof(T_8).TypeHandle;
+				FClassParent = TFormClass.Instance;
+			}
+
+			static T_8Class()
+			{
+				Instance = new T_8Class();
+				RuntimeHelpers.RunClassConstructor(typeof(T_8).TypeHandle);
+			}
+
+			public override object Create(Component AOwner)
+			{
+				object result = new T_8(AOwner);
+				return result;
+			}
+
+			public override object Create(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew)
+			{
+				object result = new T_8(AOwner, Dummy, CreateNew);
+				return result;
+			}
+		}
+	}
+}

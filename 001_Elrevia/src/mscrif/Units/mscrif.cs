@@ -1,0 +1,17 @@
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
+using mui.Units;
+using mautomate.Units;
+
+namespace mscrif.Units
+{
+	public class mscrif
+	{
+		/// <summary>
+		/// Shared condition step editor dialog; null until something assigns it.
+		/// </summary>
+		public static TscrIf scrIf;
+	}
+}

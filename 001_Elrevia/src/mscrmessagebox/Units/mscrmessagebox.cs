@@ -1,0 +1,20 @@
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
+using mui.Units;
+
+namespace mscrmessagebox.Units
+{
+	public class mscrmessagebox
+	{
+		/// <summary>
+		/// Shared message-box step editor dialog; null until something assigns it.
+		/// </summary>
+		public static TscrMessageBox scrMessageBox;
+		/// <summary>
+		/// Static, so the value outlives each use of the dialog.
+		/// </summary>
+		public static int IconItemIndex;
+	}
+}

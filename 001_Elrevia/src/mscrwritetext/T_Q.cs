@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Vcl;
+using Elrevia.Delphi;
+
+namespace mscrwritetext {
+/// <summary>
+/// Dialog that edits a write-to-text-file command; the radio buttons choose start or end of the
+/// file.
+/// </summary>
+[TUnitName("mscrwritetext")]
+public class T_Q : TForm {
+    public TLabel Label1;
+    public TEdit Text;
+    public TBitBtn BitBtn1;
+    public TBitBtn BitBtn2;
+    public TLabel Label2;
+    public TEdit Value;
+    public TRadioButton StartFile;
+    public TRadioButton EndFile;
+    static T_Q()
+    {
+        RuntimeHelpers.RunClassConstructor(typeof(mscrwritetext.Units.mscrwritetext).TypeHandle);
+    }
+    public T_Q(Component AOwner) : base(AOwner)
+    {
+    }
+    [TIdentifier("CreateNew")]
+    public T_Q(Component AOwner,
+        [DefaultParameterValue(0)] int Dummy,
+        [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
+    {
+    }
+}
+}

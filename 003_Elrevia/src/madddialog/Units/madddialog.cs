@@ -1,0 +1,14 @@
+using Elrevia.Delphi;
+using mUtils.Units;
+using AppMain.Units;
+using mproject.Units;
+
+namespace madddialog.Units {
+    public class madddialog {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitAddDialog() {
+        }
+    }
+}

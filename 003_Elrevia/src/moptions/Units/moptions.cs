@@ -1,0 +1,16 @@
+using Elrevia.Delphi;
+using mUtils.Units;
+using mcompilervariable.Units;
+using ZalnoZa.Units;
+using AppMain.Units;
+using mautomate.Units;
+
+namespace moptions.Units {
+    public class moptions {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitOptions() {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Elrevia.Delphi;
+using mUtils.Units;
+using AppMain.Units;
+using madddialog.Units;
+
+namespace mproject.Units {
+    public class mproject {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitProject() {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Elrevia.Delphi;
+using mUtils.Units;
+
+namespace msavelayout.Units {
+    public class msavelayout {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitSaveLayout() {
+        }
+    }
+}

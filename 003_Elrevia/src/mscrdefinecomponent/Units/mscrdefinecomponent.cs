@@ -1,0 +1,11 @@
+using Elrevia.Delphi;
+
+namespace mscrdefinecomponent.Units {
+    public class mscrdefinecomponent {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitScriptDefineComponent() {
+        }
+    }
+}

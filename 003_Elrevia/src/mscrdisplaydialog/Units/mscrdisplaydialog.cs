@@ -1,0 +1,13 @@
+using Elrevia.Delphi;
+using mUtils.Units;
+using AppMain.Units;
+
+namespace mscrdisplaydialog.Units {
+    public class mscrdisplaydialog {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitScriptDisplayDialog() {
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.Drawing;
+
+using System.Runtime.CompilerServices;	// for RunClassConstructor()
+using Elrevia.Delphi;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.Windows;
+using Elrevia.Vcl.Messages;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.Variants;
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Controls;
+using Elrevia.Vcl.Forms;
+using Elrevia.Vcl.Dialogs;
+using Elrevia.Vcl.StdCtrls;
+using Elrevia.Vcl.Buttons;
+using Elrevia.Vcl.ComCtrls;
+
+namespace mscrinstallservice
+{
+	/// <summary>
+	/// Start-up holder for the install-service script step screen.
+	/// </summary>
+	public class Unit
+	{
+		/// <summary>
+		/// Forces the used VCL units in uses order; ComCtrls is the one extra beyond the
+		/// control-service screen's list.
+		/// </summary>
+		static Unit()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Windows.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Messages.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.SysUtils.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Variants.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Classes.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Graphics.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Controls.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Forms.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Dialogs.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Buttons.Unit).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.Unit).TypeHandle);
+
+
+			// Empty start-up body.
+			mscrinstallservice();
+		}
+
+		public static void mscrinstallservice()
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using Elrevia.Delphi;
+using AppMain.Units;
+using mscriptexec.Units;
+
+namespace mwatches.Units {
+    public class mwatches {
+        /// <summary>
+        /// Empty initialisation hook; calling it has no effect.
+        /// </summary>
+        public static void InitWatches() {
+        }
+    }
+}
