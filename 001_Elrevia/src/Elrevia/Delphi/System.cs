@@ -16,7 +16,7 @@ namespace Elrevia.Delphi {
 
 		private UInt64 FMaxValue;
 
-		private System.Type FBaseType;
+		private global::System.Type FBaseType;
 
 		[Browsable(false)]
 		public UInt64 MinValue {
@@ -33,7 +33,7 @@ namespace Elrevia.Delphi {
 		}
 
 		[Browsable(false)]
-		public System.Type BaseType {
+		public global::System.Type BaseType {
 			get {
 				return FBaseType;
 			}
@@ -48,7 +48,7 @@ namespace Elrevia.Delphi {
 				FClassParent = TSubrangeAttribute.jo.bkm;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.UInt64 AMinValue, System.UInt64 AMaxValue, System.Type ABaseType) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.UInt64 AMinValue, global::System.UInt64 AMaxValue, global::System.Type ABaseType) {
 				return new TUInt64SubrangeAttribute(AMinValue, AMaxValue, ABaseType);
 			}
 
@@ -58,7 +58,7 @@ namespace Elrevia.Delphi {
 			}
 		}
 
-		public TUInt64SubrangeAttribute(System.UInt64 AMinValue, UInt64 AMaxValue, Type ABaseType) {
+		public TUInt64SubrangeAttribute(global::System.UInt64 AMinValue, UInt64 AMaxValue, Type ABaseType) {
 			FMinValue = AMinValue;
 			FMaxValue = AMaxValue;
 			FBaseType = ABaseType;
@@ -71,7 +71,7 @@ namespace Elrevia.Delphi {
 
 	[TUnitName("Elrevia.Delphi.System")]
 	[AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module, AllowMultiple = true)]
-	public class RuntimeRequiredAttribute : System.Attribute {
+	public class RuntimeRequiredAttribute : global::System.Attribute {
 		[ComVisible(false), CLSCompliant(false)]
 		public class Meta : g {
 			public static RuntimeRequiredAttribute.Meta Instance;
@@ -80,7 +80,7 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(RuntimeRequiredAttribute).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.Type AType) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.Type AType) {
 				return new RuntimeRequiredAttribute(AType);
 			}
 
@@ -94,13 +94,13 @@ namespace Elrevia.Delphi {
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
 		}
 
-		public RuntimeRequiredAttribute(System.Type AType) : base() {
+		public RuntimeRequiredAttribute(global::System.Type AType) : base() {
 		}
 	}
 
 	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 	[TUnitName("Elrevia.Delphi.System")]
-	public class TUnitMapAttribute : System.Attribute {
+	public class TUnitMapAttribute : global::System.Attribute {
 		internal string FUnitName;
 		internal string FList;
 
@@ -126,7 +126,7 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(TUnitMapAttribute).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String UnitName, System.String ASymbolList) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String UnitName, global::System.String ASymbolList) {
 				return new TUnitMapAttribute(UnitName, ASymbolList);
 			}
 
@@ -140,7 +140,7 @@ namespace Elrevia.Delphi {
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
 		}
 
-		public TUnitMapAttribute(System.String UnitName, System.String ASymbolList) : base() {
+		public TUnitMapAttribute(global::System.String UnitName, global::System.String ASymbolList) : base() {
 			FUnitName = UnitName;
 			FList = ASymbolList;
 		}
@@ -157,15 +157,15 @@ namespace Elrevia.Delphi {
 				FClassParent = EMethodError.jw.bku;
 			}
 
-			public override System.Object __n44d8890f883820620ec58307() {
+			public override global::System.Object __n44d8890f883820620ec58307() {
 				return new EMethodTypeMismatchError();
 			}
 
-			public override System.Object __n44d8890f883820620ec58307(System.String message) {
+			public override global::System.Object __n44d8890f883820620ec58307(global::System.String message) {
 				return new EMethodTypeMismatchError(message);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307(System.String message, System.Exception innerException) {
+			public override global::System.Object __n44d8890f883820620ec58307(global::System.String message, global::System.Exception innerException) {
 				return new EMethodTypeMismatchError(message, innerException);
 			}
 
@@ -182,15 +182,15 @@ namespace Elrevia.Delphi {
 		public EMethodTypeMismatchError() : base() {
 		}
 
-		public EMethodTypeMismatchError(System.String message) : base(message) {
+		public EMethodTypeMismatchError(global::System.String message) : base(message) {
 		}
 
-		public EMethodTypeMismatchError(System.String message, System.Exception innerException) : base(message, innerException) {
+		public EMethodTypeMismatchError(global::System.String message, global::System.Exception innerException) : base(message, innerException) {
 		}
 	}
 
 	[TUnitName("Elrevia.Delphi.System")]
-	public class TPackageAttribute : System.Attribute {
+	public class TPackageAttribute : global::System.Attribute {
 		private TPackageFlags FFlags;
 		private string FDcpFileName;
 
@@ -216,7 +216,7 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(TPackageAttribute).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.Int32 flags, [System.Runtime.InteropServices.In] System.String dcpFileName) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.Int32 flags, [global::System.Runtime.InteropServices.In] global::System.String dcpFileName) {
 				return new TPackageAttribute(flags, dcpFileName);
 			}
 
@@ -230,7 +230,7 @@ namespace Elrevia.Delphi {
 		/// The flags value passes through Elrevia.Delphi.Units.System.csc before it is narrowed to
 		/// a byte and cast to TPackageFlags. The file name is kept unchanged.
 		/// </summary>
-		public TPackageAttribute(System.Int32 flags, [System.Runtime.InteropServices.In] string dcpFileName) {
+		public TPackageAttribute(global::System.Int32 flags, [global::System.Runtime.InteropServices.In] string dcpFileName) {
 			FFlags = (TPackageFlags)(byte)Elrevia.Delphi.Units.System.csc((uint)flags, 1, 0, 4, 0);
 			FDcpFileName = dcpFileName;
 		}
@@ -241,7 +241,7 @@ namespace Elrevia.Delphi {
 	}
 
 	[TUnitName("Elrevia.Delphi.System")]
-	public class EUnderflow : System.NotFiniteNumberException {
+	public class EUnderflow : global::System.NotFiniteNumberException {
 		[ComVisible(false), CLSCompliant(false)]
 		public class Meta : g {
 			public static EUnderflow.Meta Instance;
@@ -250,23 +250,23 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(EUnderflow).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307() {
+			public virtual global::System.Object __n44d8890f883820620ec58307() {
 				return new EUnderflow();
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.Double offendingNumber) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.Double offendingNumber) {
 				return new EUnderflow(offendingNumber);
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String message) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String message) {
 				return new EUnderflow(message);
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Double offendingNumber) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String message, global::System.Double offendingNumber) {
 				return new EUnderflow(message, offendingNumber);
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Double offendingNumber, System.Exception innerException) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String message, global::System.Double offendingNumber, global::System.Exception innerException) {
 				return new EUnderflow(message, offendingNumber, innerException);
 			}
 
@@ -283,27 +283,27 @@ namespace Elrevia.Delphi {
 		public EUnderflow() : base() {
 		}
 
-		public EUnderflow(System.Double offendingNumber) : base(offendingNumber) {
+		public EUnderflow(global::System.Double offendingNumber) : base(offendingNumber) {
 		}
 
-		public EUnderflow(System.String message) : base(message) {
+		public EUnderflow(global::System.String message) : base(message) {
 		}
 
-		public EUnderflow(System.String message, System.Double offendingNumber) : base(message, offendingNumber) {
+		public EUnderflow(global::System.String message, global::System.Double offendingNumber) : base(message, offendingNumber) {
 		}
 
-		public EUnderflow(System.String message, System.Double offendingNumber, System.Exception innerException) : base(message, offendingNumber, innerException) {
+		public EUnderflow(global::System.String message, global::System.Double offendingNumber, global::System.Exception innerException) : base(message, offendingNumber, innerException) {
 		}
 	}
 
 	[StructLayout(LayoutKind.Auto)]
 	[ComVisible(false)]
 	public struct TFileRec {
-		public System.IO.Stream Stream;
+		public global::System.IO.Stream Stream;
 
-		public System.UInt16 Mode;
+		public global::System.UInt16 Mode;
 
-		public System.UInt16 Flags;
+		public global::System.UInt16 Flags;
 
 		static TFileRec() {
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
@@ -322,7 +322,7 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(TextInput).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307() {
+			public virtual global::System.Object __n44d8890f883820620ec58307() {
 				return new TextInput();
 			}
 
@@ -347,7 +347,7 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static bool ClassNameIs(TextInput.Meta Self, [System.Runtime.InteropServices.In] string Name) {
+		public static bool ClassNameIs(TextInput.Meta Self, [global::System.Runtime.InteropServices.In] string Name) {
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
@@ -358,7 +358,7 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static System.Type ClassInfo(TextInput.Meta Self) {
+		public static global::System.Type ClassInfo(TextInput.Meta Self) {
 			return TObjectHelper.ClassInfo(Self);
 		}
 
@@ -368,20 +368,20 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static System.Reflection.MemberInfo MethodAddress(TextInput.Meta Self, [System.Runtime.InteropServices.In] string AName) {
+		public static global::System.Reflection.MemberInfo MethodAddress(TextInput.Meta Self, [global::System.Runtime.InteropServices.In] string AName) {
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		[TMethodAttribute(4u)]
-		public static string MethodName(TextInput.Meta Self, System.Reflection.MemberInfo ACode) {
+		public static string MethodName(TextInput.Meta Self, global::System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName(Self, ACode);
 		}
 
-		public System.Object FieldAddress([System.Runtime.InteropServices.In] string AName) {
+		public global::System.Object FieldAddress([global::System.Runtime.InteropServices.In] string AName) {
 			return TObjectHelper.FieldAddress(this, AName);
 		}
 
-		public void Dispatch(ref System.Object Message) {
+		public void Dispatch(ref global::System.Object Message) {
 			TObjectHelper.Dispatch(this, ref Message);
 		}
 
@@ -392,7 +392,7 @@ namespace Elrevia.Delphi {
 		static TextInput() {
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
 			TextInput.Input = new Elrevia.Delphi.Text();
-			TextInput.Input.Reader = System.Console.In;
+			TextInput.Input.Reader = global::System.Console.In;
 			TextInput.Input.Writer = null;
 			// The mode value is set as given. TextErrOutput uses a different value for its
 			// write-only stream.
@@ -412,7 +412,7 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(TextErrOutput).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307() {
+			public virtual global::System.Object __n44d8890f883820620ec58307() {
 				return new TextErrOutput();
 			}
 
@@ -437,7 +437,7 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static bool ClassNameIs(TextErrOutput.Meta Self, [System.Runtime.InteropServices.In] string Name) {
+		public static bool ClassNameIs(TextErrOutput.Meta Self, [global::System.Runtime.InteropServices.In] string Name) {
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
@@ -448,7 +448,7 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static System.Type ClassInfo(TextErrOutput.Meta Self) {
+		public static global::System.Type ClassInfo(TextErrOutput.Meta Self) {
 			return TObjectHelper.ClassInfo(Self);
 		}
 
@@ -458,20 +458,20 @@ namespace Elrevia.Delphi {
 		}
 
 		[TMethodAttribute(4u)]
-		public static System.Reflection.MemberInfo MethodAddress(TextErrOutput.Meta Self, [System.Runtime.InteropServices.In] string AName) {
+		public static global::System.Reflection.MemberInfo MethodAddress(TextErrOutput.Meta Self, [global::System.Runtime.InteropServices.In] string AName) {
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		[TMethodAttribute(4u)]
-		public static string MethodName(TextErrOutput.Meta Self, System.Reflection.MemberInfo ACode) {
+		public static string MethodName(TextErrOutput.Meta Self, global::System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName(Self, ACode);
 		}
 
-		public System.Object FieldAddress([System.Runtime.InteropServices.In] string AName) {
+		public global::System.Object FieldAddress([global::System.Runtime.InteropServices.In] string AName) {
 			return TObjectHelper.FieldAddress(this, AName);
 		}
 
-		public void Dispatch(ref System.Object Message) {
+		public void Dispatch(ref global::System.Object Message) {
 			TObjectHelper.Dispatch(this, ref Message);
 		}
 
@@ -481,14 +481,14 @@ namespace Elrevia.Delphi {
 		static TextErrOutput() {
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
 			TextErrOutput.ErrOutput = new Text();
-			TextErrOutput.ErrOutput.Writer = System.Console.Error;
+			TextErrOutput.ErrOutput.Writer = global::System.Console.Error;
 			TextErrOutput.ErrOutput.Reader = null;
 			TextErrOutput.ErrOutput.Mode = 55218;
 		}
 	}
 
 	[TUnitName("Elrevia.Delphi.System")]
-	public class EClassDelegatorError : System.Exception {
+	public class EClassDelegatorError : global::System.Exception {
 		[ComVisible(false), CLSCompliant(false)]
 		public class Meta : g {
 			public static EClassDelegatorError.Meta Instance;
@@ -497,15 +497,15 @@ namespace Elrevia.Delphi {
 				FInstanceTypeHandle = typeof(EClassDelegatorError).TypeHandle;
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307() {
+			public virtual global::System.Object __n44d8890f883820620ec58307() {
 				return new EClassDelegatorError();
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String message) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String message) {
 				return new EClassDelegatorError(message);
 			}
 
-			public virtual System.Object __n44d8890f883820620ec58307(System.String message, System.Exception innerException) {
+			public virtual global::System.Object __n44d8890f883820620ec58307(global::System.String message, global::System.Exception innerException) {
 				return new EClassDelegatorError(message, innerException);
 			}
 
@@ -522,10 +522,10 @@ namespace Elrevia.Delphi {
 		public EClassDelegatorError() : base() {
 		}
 
-		public EClassDelegatorError(System.String message) : base(message) {
+		public EClassDelegatorError(global::System.String message) : base(message) {
 		}
 
-		public EClassDelegatorError(System.String message, System.Exception innerException) : base(message, innerException) {
+		public EClassDelegatorError(global::System.String message, global::System.Exception innerException) : base(message, innerException) {
 		}
 	}
 	#endregion

@@ -135,8 +135,8 @@ namespace Elrevia.Vcl {
     /// Flag bit n matches the font-style element ordinal n; four styles use bits 0 to 3.
     /// </summary>
     [System.FlagsAttribute()]
-    [TSetElementType(typeof(ys))]
-    public enum TFontStyle : byte {
+    [TSetElementType(typeof(TFontStyle))]
+    public enum TFontStyles : byte {
         
         fsBold = 1,
         

@@ -57,7 +57,7 @@ namespace Elrevia.Delphi {
     /// The method found is returned through ACode, and the bool result tells whether a match was
     /// found.
     /// </summary>
-    bool GetMethodAddress([TAliasType(typeof(_TClass))] ClassReference AClass, [In] string AName, [Out] out System.Reflection.MemberInfo ACode);
+    bool GetMethodAddress([TAliasType(typeof(_TClass))] ClassReference AClass, [In] string AName, [Out] out global::System.Reflection.MemberInfo ACode);
   }
 }
 
@@ -230,18 +230,18 @@ namespace Elrevia.Vcl {
   public delegate void NotifyHandler(object Sender);
   public delegate void DataModuleNotify(TDataModule DataModule);
   public delegate void DataModuleEvent(TDataModule DataModule);
-  public delegate void ExceptionHandler(System.Exception E);
+  public delegate void ExceptionHandler(global::System.Exception E);
 
   internal struct PropertyReaderContext {
     public object Instance;
-    public System.Reflection.MemberInfo PropInfo;
+    public global::System.Reflection.MemberInfo PropInfo;
     public bool AncestorValid;
-    public System.MarshalByRefObject Ancestor;
-    public System.ComponentModel.Component RootAncestor;
-    public System.ComponentModel.Component Root;
+    public global::System.MarshalByRefObject Ancestor;
+    public global::System.ComponentModel.Component RootAncestor;
+    public global::System.ComponentModel.Component Root;
     public TFindMethodNameEvent OnFindMethodName;
     public TWriter Writer;
-    public System.ComponentModel.Component LookupRoot;
+    public global::System.ComponentModel.Component LookupRoot;
   }
 
   internal struct ValueHolder {
@@ -250,7 +250,7 @@ namespace Elrevia.Vcl {
 
   internal struct InterfaceValueHolder {
     public object Intf;
-    public System.ComponentModel.Component Value;
+    public global::System.ComponentModel.Component Value;
   }
 
   struct AncestorLists {
@@ -299,7 +299,7 @@ namespace Elrevia.Vcl {
   }
 
   struct PropertyPathRef {
-    public System.MarshalByRefObject AInstance;
+    public global::System.MarshalByRefObject AInstance;
     public string PropPath;
   }
 

@@ -28,7 +28,7 @@ namespace Elrevia.Delphi
 
     public TMethodMap(Type ClassType)
     {
-      FMethods = new System.Collections.Hashtable();
+      FMethods = new global::System.Collections.Hashtable();
       MethodInfo[] Methods = ClassType.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
       for (int I = 0, STOP = (Methods != null ? Methods.Length : 0) - 1; I <= STOP; I++)
       {
@@ -64,7 +64,7 @@ namespace Elrevia.Delphi
       }
     }
 
-    [System.Runtime.CompilerServices.IndexerName("Items")]
+    [global::System.Runtime.CompilerServices.IndexerName("Items")]
     [BrowsableAttribute(false)]
     public MethodInfo this[int Index]
     {

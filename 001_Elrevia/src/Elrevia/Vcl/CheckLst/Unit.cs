@@ -61,7 +61,7 @@ namespace Elrevia.Vcl.CheckLst
 		/// </summary>
 		internal static void GetCheckSize()
 		{
-			Elrevia.Vcl.Graphics.TBitmap checkBitmap = new Elrevia.Vcl.Graphics.TBitmap();
+			Elrevia.Vcl.TBitmap checkBitmap = new Elrevia.Vcl.TBitmap();
 			try
 			{
 				checkBitmap.Handle = Elrevia.Vcl.Windows.Unit.LoadBitmap(0, 32759);

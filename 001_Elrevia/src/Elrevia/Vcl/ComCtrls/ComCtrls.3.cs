@@ -196,7 +196,7 @@ namespace Elrevia.Vcl.ComCtrls
    internal bool FFixedBackground;
    internal int FMinHeight;
    internal int FMinWidth;
-   internal Elrevia.Vcl.Graphics.TColor FColor;
+   internal Elrevia.Vcl.TColor FColor;
    internal TWinControl FControl;
    internal bool FParentColor;
    internal bool FParentBitmap;
@@ -323,7 +323,7 @@ namespace Elrevia.Vcl.ComCtrls
       }
     }
 
-    internal void SetImageIndex([Elrevia.Vcl.ImgList.TImageIndex] int Value)
+    internal void SetImageIndex([Elrevia.Vcl.TImageIndex] int Value)
     {
       if (FImageIndex != Value)
       {
@@ -341,7 +341,7 @@ namespace Elrevia.Vcl.ComCtrls
       }
     }
 
-    internal void SetColor(Elrevia.Vcl.Graphics.TColor Value)
+    internal void SetColor(Elrevia.Vcl.TColor Value)
     {
       if (FColor != Value)
       {
@@ -452,7 +452,7 @@ namespace Elrevia.Vcl.ComCtrls
       (((TCoolBands) Collection)).FCreatingBand = true;
       FWidth = 40;
       FBreak = true;
-      FColor = Elrevia.Vcl.Graphics.TColor.clBtnFace;
+      FColor = Elrevia.Vcl.TColor.clBtnFace;
       FFixedBackground = true;
       FImageIndex = -1;
       FMinHeight = 25;
@@ -542,7 +542,7 @@ namespace Elrevia.Vcl.ComCtrls
       set {SetParentBitmap(value);}
     }
 
-    public Elrevia.Vcl.Graphics.TBitmap Bitmap
+    public Elrevia.Vcl.TBitmap Bitmap
     {
       get {return FBitmap;}
       set {SetBitmap(value);}
@@ -552,7 +552,7 @@ namespace Elrevia.Vcl.ComCtrls
       return IsBitmapStored();
     }
 
-    public Elrevia.Vcl.Graphics.TColor Color
+    public Elrevia.Vcl.TColor Color
     {
       get {return FColor;}
       set {SetColor(value);}
@@ -603,12 +603,12 @@ namespace Elrevia.Vcl.ComCtrls
       set {SetHorizontalOnly(value);}
     }
 
-    [Elrevia.Vcl.ImgList.TImageIndex]
+    [Elrevia.Vcl.TImageIndex]
     public int ImageIndex
     {
-      [return: Elrevia.Vcl.ImgList.TImageIndex]
+      [return: Elrevia.Vcl.TImageIndex]
       get {return FImageIndex;}
-      [param: Elrevia.Vcl.ImgList.TImageIndex]
+      [param: Elrevia.Vcl.TImageIndex]
       set {SetImageIndex(value);}
     }
 

@@ -352,15 +352,15 @@ namespace Elrevia.Vcl.ComCtrls
 		Elrevia.Vcl.Classes.IPersistent
 	{
 		internal TCommonCalendar Owner;
-		internal Elrevia.Vcl.Graphics.TColor FBackColor;
-		internal Elrevia.Vcl.Graphics.TColor FTextColor;
-		internal Elrevia.Vcl.Graphics.TColor FTitleBackColor;
-		internal Elrevia.Vcl.Graphics.TColor FTitleTextColor;
-		internal Elrevia.Vcl.Graphics.TColor FMonthBackColor;
-		internal Elrevia.Vcl.Graphics.TColor FTrailingTextColor;
+		internal Elrevia.Vcl.TColor FBackColor;
+		internal Elrevia.Vcl.TColor FTextColor;
+		internal Elrevia.Vcl.TColor FTitleBackColor;
+		internal Elrevia.Vcl.TColor FTitleTextColor;
+		internal Elrevia.Vcl.TColor FMonthBackColor;
+		internal Elrevia.Vcl.TColor FTrailingTextColor;
 	
 	
-		internal void SetColor(int Index, Elrevia.Vcl.Graphics.TColor Value)
+		internal void SetColor(int Index, Elrevia.Vcl.TColor Value)
 		{
 			switch ( Index )
 			{
@@ -388,7 +388,7 @@ namespace Elrevia.Vcl.ComCtrls
 			// stored value once a handle exists, so colours set early are not lost.
 			if ( Owner.HandleAllocated() )
                 Owner.MsgSetCalColors
-                (Unit.ColorIndex[Index], (Elrevia.Vcl.Graphics.TColor) Elrevia.Vcl.Graphics.Unit.ColorToRGB(Value));
+                (Unit.ColorIndex[Index], (Elrevia.Vcl.TColor) Elrevia.Vcl.Graphics.Unit.ColorToRGB(Value));
 		}
 	
 		/// <summary>
@@ -416,12 +416,12 @@ namespace Elrevia.Vcl.ComCtrls
 			// The negative defaults match the DefaultValue attributes on the properties below; a
 			// default changed here must be changed there too, or streaming will store or drop the
 			// wrong values.
-			FBackColor = (Elrevia.Vcl.Graphics.TColor) (-16777211);
-			FTextColor = (Elrevia.Vcl.Graphics.TColor) (-16777208);
-			FTitleBackColor = (Elrevia.Vcl.Graphics.TColor) (-16777214);
-			FTitleTextColor = (Elrevia.Vcl.Graphics.TColor) 16777215;
-			FMonthBackColor = (Elrevia.Vcl.Graphics.TColor) 16777215;
-			FTrailingTextColor = (Elrevia.Vcl.Graphics.TColor) (-16777197);
+			FBackColor = (Elrevia.Vcl.TColor) (-16777211);
+			FTextColor = (Elrevia.Vcl.TColor) (-16777208);
+			FTitleBackColor = (Elrevia.Vcl.TColor) (-16777214);
+			FTitleTextColor = (Elrevia.Vcl.TColor) 16777215;
+			FMonthBackColor = (Elrevia.Vcl.TColor) 16777215;
+			FTrailingTextColor = (Elrevia.Vcl.TColor) (-16777197);
 		}
 	
 		public virtual void Assign(System.MarshalByRefObject Source)
@@ -451,7 +451,7 @@ namespace Elrevia.Vcl.ComCtrls
 	
 		[System.ComponentModel.DefaultValue(-16777211)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor BackColor
+		public Elrevia.Vcl.TColor BackColor
 		{
 			get { return FBackColor; }
 			set { SetColor(0, value); }
@@ -459,7 +459,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		[System.ComponentModel.DefaultValue(-16777208)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor TextColor
+		public Elrevia.Vcl.TColor TextColor
 		{
 			get { return FTextColor; }
 			set { SetColor(1, value); }
@@ -467,7 +467,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		[System.ComponentModel.DefaultValue(-16777214)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor TitleBackColor
+		public Elrevia.Vcl.TColor TitleBackColor
 		{
 			get { return FTitleBackColor; }
 			set { SetColor(2, value); }
@@ -475,7 +475,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		[System.ComponentModel.DefaultValue(16777215)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor TitleTextColor
+		public Elrevia.Vcl.TColor TitleTextColor
 		{
 			get { return FTitleTextColor; }
 			set { SetColor(3, value); }
@@ -483,7 +483,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		[System.ComponentModel.DefaultValue(16777215)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor MonthBackColor
+		public Elrevia.Vcl.TColor MonthBackColor
 		{
 			get { return FMonthBackColor; }
 			set { SetColor(4, value); }
@@ -491,7 +491,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		[System.ComponentModel.DefaultValue(-16777197)]
 		[Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor TrailingTextColor
+		public Elrevia.Vcl.TColor TrailingTextColor
 		{
 			get { return FTrailingTextColor; }
 			set { SetColor(5, value); }

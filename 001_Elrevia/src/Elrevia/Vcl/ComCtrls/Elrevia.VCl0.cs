@@ -14,7 +14,7 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
 using static Elrevia.Vcl.CommCtrl.Unit;
 using static Elrevia.Vcl.Controls.Unit;
-using static Elrevia.Vcl.Graphics.Unit;
+using static Elrevia.Vcl.Units.Graphics;
 using static Elrevia.Vcl.Messages.Unit;
 using static Elrevia.Vcl.Windows.Unit;
 namespace Elrevia.Vcl.ComCtrls

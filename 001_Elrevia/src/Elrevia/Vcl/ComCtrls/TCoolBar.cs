@@ -26,8 +26,8 @@ namespace Elrevia.Vcl.ComCtrls
         internal TCoolBands FBands;
         internal TBorderStyle FBandBorderStyle;
         internal TCoolBandMaximize FBandMaximize;
-        internal Elrevia.Vcl.Graphics.TBitmap FBitmap;
-        internal Elrevia.Vcl.Graphics.TFont FCaptionFont;
+        internal Elrevia.Vcl.TBitmap FBitmap;
+        internal Elrevia.Vcl.TFont FCaptionFont;
         internal int FCaptionFontHeight;
         internal TBitmap FDDB;
         internal bool FFixedSize;
@@ -416,7 +416,7 @@ namespace Elrevia.Vcl.ComCtrls
                 RecreateWnd();
             }
         }
-        internal void SetBitmap(Elrevia.Vcl.Graphics.TBitmap Value)
+        internal void SetBitmap(Elrevia.Vcl.TBitmap Value)
         {
             FBitmap.Assign(Value);
         }
@@ -459,7 +459,7 @@ namespace Elrevia.Vcl.ComCtrls
                     Invalidate();
                 }
         }
-        internal void SetImages(Elrevia.Vcl.ImgList.TCustomImageList Value)
+        internal void SetImages(Elrevia.Vcl.TCustomImageList Value)
         {
             if (FImages != null)
                 FImages.UnRegisterChanges(FImageChangeLink);
@@ -1142,9 +1142,9 @@ namespace Elrevia.Vcl.ComCtrls
             ParentFont = true;
             FBandBorderStyle = TBorderStyle.bsSingle;
             FBandMaximize = TCoolBandMaximize.bmClick;
-            FBitmap = new Elrevia.Vcl.Graphics.TBitmap();
+            FBitmap = new Elrevia.Vcl.TBitmap();
             FBitmap.set_OnChange(new TNotifyEvent(BitmapChanged));
-            FCaptionFont = new Elrevia.Vcl.Graphics.TFont();
+            FCaptionFont = new Elrevia.Vcl.TFont();
             FShowText = true;
             FDDB = new TBitmap();
             FBands = new TCoolBands(this);
@@ -1364,7 +1364,7 @@ namespace Elrevia.Vcl.ComCtrls
             set { base.ParentShowHint = value; }
         }
         [Browsable(true)]
-        public Elrevia.Vcl.Graphics.TBitmap Bitmap
+        public Elrevia.Vcl.TBitmap Bitmap
         {
             get { return FBitmap; }
             set { SetBitmap(value); }

@@ -23,7 +23,7 @@ namespace Elrevia.Vcl.ComCtrls
         #region Properties
 
         [System.ComponentModel.BrowsableAttribute(false)]
-        public global::Elrevia.Vcl.Graphics.TCanvas  Canvas
+        public global::Elrevia.Vcl.TCanvas  Canvas
         {
             get
             {
@@ -350,8 +350,8 @@ namespace Elrevia.Vcl.ComCtrls
                 // button-face brush as the starting state for DrawPanel.
                 FCanvas.Handle = DrawStruct.hDC;
                 FCanvas.Font = Font;
-                FCanvas.Brush.Color = (global::Elrevia.Vcl.Graphics.TColor)global::Elrevia.Vcl.Graphics.Unit.clBtnFace;
-                FCanvas.Brush.Style = global::Elrevia.Vcl.Graphics.TBrushStyle.bsSolid;
+                FCanvas.Brush.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.Graphics.Unit.clBtnFace;
+                FCanvas.Brush.Style = global::Elrevia.Vcl.TBrushStyle.bsSolid;
                 // itemID is the panel index the control passed in. It indexes Panels directly.
                 DrawPanel(Panels[(int)DrawStruct.itemID], DrawStruct.rcItem);
             }
@@ -594,7 +594,7 @@ namespace Elrevia.Vcl.ComCtrls
             // size grip is requested, and it follows the system hint font.
             ControlStyle = global::Elrevia.Vcl.Controls.TControlStyle.csCaptureMouse | global::Elrevia.Vcl.Controls.TControlStyle.csClickEvents | 
                             global::Elrevia.Vcl.Controls.TControlStyle.csOpaque | global::Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks;
-            Color = (global::Elrevia.Vcl.Graphics.TColor)global::Elrevia.Vcl.Graphics.Unit.clBtnFace;
+            Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.Graphics.Unit.clBtnFace;
             Height = 19;
             Align = global::Elrevia.Vcl.Controls.TAlign.alBottom;
             FPanels = CreatePanels();
@@ -746,7 +746,7 @@ namespace Elrevia.Vcl.ComCtrls
         #region Fields
 
         internal TStatusPanels FPanels;
-        internal global::Elrevia.Vcl.Graphics.TCanvas FCanvas;
+        internal global::Elrevia.Vcl.TCanvas FCanvas;
         internal string FSimpleText;
         internal bool FSimplePanel;
         internal bool FSizeGrip;
@@ -890,7 +890,7 @@ namespace Elrevia.Vcl.ComCtrls
                 // Takes the screen hint font, then sets its color to button text to match the
                 // button-face background.
                 Font = Elrevia.Vcl.Forms.Unit.Screen.HintFont;
-                Font.Color = (global::Elrevia.Vcl.Graphics.TColor)Elrevia.Vcl.Graphics.Unit.clBtnText;
+                Font.Color = (global::Elrevia.Vcl.TColor)Elrevia.Vcl.Graphics.Unit.clBtnText;
             }
         }
 

@@ -1,9 +1,9 @@
 namespace Elrevia.Vcl.ComCtrls {
   public class TCustomTabControl : Elrevia.Vcl.Controls.TWinControl {
-    internal Elrevia.Vcl.Graphics.TCanvas FCanvas;
+    internal Elrevia.Vcl.TCanvas FCanvas;
     internal bool FHotTrack;
-    internal Elrevia.Vcl.ImgList.TChangeLink FImageChangeLink;
-    internal Elrevia.Vcl.ImgList.TCustomImageList FImages;
+    internal Elrevia.Vcl.TChangeLink FImageChangeLink;
+    internal Elrevia.Vcl.TCustomImageList FImages;
     internal bool FMultiLine;
     internal bool FMultiSelect;
     internal bool FOwnerDraw;
@@ -44,7 +44,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
     internal int GetTabIndex() => Elrevia.Vcl.Messages.Unit.SendMessage(Handle, 4875u, 0, 0);
 
-    internal void ImageListChange(object Sender) => Perform(4867u, 0, (Sender as Elrevia.Vcl.ImgList.TCustomImageList).Handle);
+    internal void ImageListChange(object Sender) => Perform(4867u, 0, (Sender as Elrevia.Vcl.TCustomImageList).Handle);
 
     /// <summary>
     /// Changes the multi-line flag without recreating the window and returns whether it changed, so
@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// notify this control when it is freed, so Notification can clear Images. Setting null also
     /// clears the list on the native control.
     /// </summary>
-    internal void SetImages(Elrevia.Vcl.ImgList.TCustomImageList Value) {
+    internal void SetImages(Elrevia.Vcl.TCustomImageList Value) {
       if (Images != null) Images.UnRegisterChanges(FImageChangeLink);
       FImages = Value;
       if (Images != null) {
@@ -472,7 +472,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
     protected internal Elrevia.Vcl.Types.TRect DisplayRect { get => GetDisplayRect(); }
     protected internal bool HotTrack { get => FHotTrack; set => SetHotTrack(value); }
-    protected internal Elrevia.Vcl.ImgList.TCustomImageList Images { get => FImages; set => SetImages(value); }
+    protected internal Elrevia.Vcl.TCustomImageList Images { get => FImages; set => SetImages(value); }
     protected internal bool MultiLine { get => FMultiLine; set => SetMultiLine(value); }
     protected internal bool MultiSelect { get => FMultiSelect; set => SetMultiSelect(value); }
 
@@ -549,7 +549,7 @@ namespace Elrevia.Vcl.ComCtrls {
       ((object)FTabs as Elrevia.Vcl.ComCtrls.TTabStrings).FTabControl = this;
       FCanvas = new Elrevia.Vcl.Controls.TControlCanvas();
       ((object)FCanvas as Elrevia.Vcl.Controls.TControlCanvas).Control = this;
-      FImageChangeLink = new Elrevia.Vcl.ImgList.TChangeLink();
+      FImageChangeLink = new Elrevia.Vcl.TChangeLink();
       FImageChangeLink.set_OnChange(new Elrevia.Vcl.Classes.TNotifyEvent(ImageListChange));
     }
 
@@ -561,7 +561,7 @@ namespace Elrevia.Vcl.ComCtrls {
       if (!Disposed_) {
         object canvas = (object)(FCanvas) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref canvas);
-        FCanvas = ((canvas) as Elrevia.Vcl.Graphics.TCanvas);
+        FCanvas = ((canvas) as Elrevia.Vcl.TCanvas);
         object tabs = (object)(FTabs) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref tabs);
         FTabs = ((tabs) as Elrevia.Vcl.Classes.TStrings);
@@ -570,7 +570,7 @@ namespace Elrevia.Vcl.ComCtrls {
         FSaveTabs = ((saveTabs) as Elrevia.Vcl.Classes.TStringList);
         object imageChangeLink = (object)(FImageChangeLink) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref imageChangeLink);
-        FImageChangeLink = ((imageChangeLink) as Elrevia.Vcl.ImgList.TChangeLink);
+        FImageChangeLink = ((imageChangeLink) as Elrevia.Vcl.TChangeLink);
         base.Dispose();
         Disposed_ = true;
       }
@@ -651,7 +651,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
 
     [System.ComponentModel.BrowsableAttribute(false)]
-    public Elrevia.Vcl.Graphics.TCanvas Canvas { get => FCanvas; }
+    public Elrevia.Vcl.TCanvas Canvas { get => FCanvas; }
     [System.ComponentModel.BrowsableAttribute(false)]
     public new bool TabStop { get => base.TabStop; set => base.TabStop = value; }
     static TCustomTabControl() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.Unit).TypeHandle);

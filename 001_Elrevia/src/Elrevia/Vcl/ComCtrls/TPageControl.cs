@@ -901,12 +901,12 @@ namespace Elrevia.Vcl.ComCtrls {
             return base.stored_Font();
         }
 
-        public Elrevia.Vcl.Graphics.TFont get_Font()
+        public Elrevia.Vcl.TFont get_Font()
         {
             return base.Font;
         }
 
-        public void set_Font(Elrevia.Vcl.Graphics.TFont Value)
+        public void set_Font(Elrevia.Vcl.TFont Value)
         {
             base.Font = Value;
         }
@@ -925,7 +925,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.ImgList.TCustomImageList Images
+        public Elrevia.Vcl.TCustomImageList Images
         {
             get
             {

@@ -113,7 +113,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
 
 
-        internal void SetImageIndex([Elrevia.Vcl.ImgList.TImageIndex] int Value)
+        internal void SetImageIndex([Elrevia.Vcl.TImageIndex] int Value)
         {
             if (FImageIndex != Value)
             {
@@ -436,8 +436,8 @@ namespace Elrevia.Vcl.ComCtrls
         public bool get_Enabled() { return base.Enabled; }
         public void set_Enabled(bool Value) { base.Enabled = Value; }
         public bool stored_Enabled() { return base.stored_Enabled(); }
-        public Elrevia.Vcl.Graphics.TFont get_Font() { return base.Font; }
-        public void set_Font(Elrevia.Vcl.Graphics.TFont Value) { base.Font = Value; }
+        public Elrevia.Vcl.TFont get_Font() { return base.Font; }
+        public void set_Font(Elrevia.Vcl.TFont Value) { base.Font = Value; }
         public bool stored_Font() { return base.stored_Font(); }
         public int get_Height() { return base.Height; }
         public void set_Height(int Value) { base.Height = Value; }
@@ -457,14 +457,14 @@ namespace Elrevia.Vcl.ComCtrls
             set { SetHighlighted(value); }
         }
 
-        [Elrevia.Vcl.ImgList.TImageIndex]
+        [Elrevia.Vcl.TImageIndex]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DefaultValue(0)]
         public int ImageIndex
         {
-            [return: Elrevia.Vcl.ImgList.TImageIndex]
+            [return: Elrevia.Vcl.TImageIndex]
             get { return FImageIndex; }
-            [param: Elrevia.Vcl.ImgList.TImageIndex]
+            [param: Elrevia.Vcl.TImageIndex]
             set { SetImageIndex(value); }
         }
         public int get_Left() { return base.Left; }

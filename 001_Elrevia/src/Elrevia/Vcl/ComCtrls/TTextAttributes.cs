@@ -57,11 +57,11 @@ namespace Elrevia.Vcl.ComCtrls {
       
     }
     
-    internal Elrevia.Vcl.Graphics.TFontCharset GetCharset() {
+    internal Elrevia.Vcl.TFontCharset GetCharset() {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       GetAttributes(ref Format);
-      return (Elrevia.Vcl.Graphics.TFontCharset)(int)Format.bCharSet;
+      return (Elrevia.Vcl.TFontCharset)(int)Format.bCharSet;
     }
     
     /// <summary>
@@ -69,15 +69,15 @@ namespace Elrevia.Vcl.ComCtrls {
     /// is set, so reading and writing the colour round-trips. Otherwise it returns the explicit RGB
     /// value.
     /// </summary>
-    internal Elrevia.Vcl.Graphics.TColor GetColor() {
+    internal Elrevia.Vcl.TColor GetColor() {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       GetAttributes(ref Format);
       if ((Format.dwEffects & 1073741824) != 0) {
-        return (Elrevia.Vcl.Graphics.TColor)(-16777208);
+        return (Elrevia.Vcl.TColor)(-16777208);
       }
       else {
-        return (Elrevia.Vcl.Graphics.TColor)(int)Format.crTextColor;
+        return (Elrevia.Vcl.TColor)(int)Format.crTextColor;
       }
     }
     
@@ -148,7 +148,7 @@ namespace Elrevia.Vcl.ComCtrls {
       return Elrevia.Vcl.Windows.Unit.MulDiv(Size, RichEdit.FScreenLogPixels, 72);
     }
     
-    [return: Elrevia.Vcl.Graphics.TFontName()]
+    [return: Elrevia.Vcl.TFontName()]
     internal string GetName() {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
@@ -156,7 +156,7 @@ namespace Elrevia.Vcl.ComCtrls {
       return Format.szFaceName;
     }
     
-    internal Elrevia.Vcl.Graphics.TFontPitch GetPitch() {
+    internal Elrevia.Vcl.TFontPitch GetPitch() {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       GetAttributes(ref Format);
@@ -164,15 +164,15 @@ namespace Elrevia.Vcl.ComCtrls {
       // not listed falls back to fpDefault.
       switch ((byte)(Format.bPitchAndFamily & 3u)) {
         case 0:
-          return Elrevia.Vcl.Graphics.TFontPitch.fpDefault;
+          return Elrevia.Vcl.TFontPitch.fpDefault;
         
         case 2:
-          return Elrevia.Vcl.Graphics.TFontPitch.fpVariable;
+          return Elrevia.Vcl.TFontPitch.fpVariable;
         
         case 1:
-          return Elrevia.Vcl.Graphics.TFontPitch.fpFixed;
+          return Elrevia.Vcl.TFontPitch.fpFixed;
       }
-      return Elrevia.Vcl.Graphics.TFontPitch.fpDefault;
+      return Elrevia.Vcl.TFontPitch.fpDefault;
     }
     
     internal bool GetProtected() {
@@ -200,27 +200,27 @@ namespace Elrevia.Vcl.ComCtrls {
       return Format.yHeight / 20;
     }
     
-    internal Elrevia.Vcl.Graphics.TFontStyles GetStyle() {
-      Elrevia.Vcl.Graphics.TFontStyles tempResult = (Elrevia.Vcl.Graphics.TFontStyles)(0);
+    internal Elrevia.Vcl.TFontStyles GetStyle() {
+      Elrevia.Vcl.TFontStyles tempResult = (Elrevia.Vcl.TFontStyles)(0);
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       GetAttributes(ref Format);
       if ((Format.dwEffects & Elrevia.Vcl.RichEdit.Unit.CFE_BOLD) != 0) {
-        tempResult |= Elrevia.Vcl.Graphics.TFontStyles.fsBold;
+        tempResult |= Elrevia.Vcl.TFontStyles.fsBold;
       }
       
       if ((Format.dwEffects & Elrevia.Vcl.RichEdit.Unit.CFE_ITALIC) != 0) {
-        tempResult |= Elrevia.Vcl.Graphics.TFontStyles.fsItalic;
+        tempResult |= Elrevia.Vcl.TFontStyles.fsItalic;
       }
       
       if ((Format.dwEffects & Elrevia.Vcl.RichEdit.Unit.CFE_UNDERLINE) != 0) 
       {
-        tempResult |= Elrevia.Vcl.Graphics.TFontStyles.fsUnderline;
+        tempResult |= Elrevia.Vcl.TFontStyles.fsUnderline;
       }
       
       if ((Format.dwEffects & Elrevia.Vcl.RichEdit.Unit.CFE_STRIKEOUT) != 0) 
       {
-        tempResult |= Elrevia.Vcl.Graphics.TFontStyles.fsStrikeOut;
+        tempResult |= Elrevia.Vcl.TFontStyles.fsStrikeOut;
       }
       
       return tempResult;
@@ -246,7 +246,7 @@ namespace Elrevia.Vcl.ComCtrls {
       
     }
     
-    internal void SetCharset(Elrevia.Vcl.Graphics.TFontCharset Value) {
+    internal void SetCharset(Elrevia.Vcl.TFontCharset Value) {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       InitFormat(ref Format);
@@ -256,7 +256,7 @@ namespace Elrevia.Vcl.ComCtrls {
       SetAttributes(ref Format);
     }
     
-    internal void SetColor(Elrevia.Vcl.Graphics.TColor Value) {
+    internal void SetColor(Elrevia.Vcl.TColor Value) {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       InitFormat(ref Format);
@@ -264,7 +264,7 @@ namespace Elrevia.Vcl.ComCtrls {
       // This constant selects automatic colour, and crTextColor is left unused. Any other value is
       // converted to a plain RGB value first, so system colour constants are resolved to their
       // current RGB.
-      if (Value == (Elrevia.Vcl.Graphics.TColor)(-16777208)) {
+      if (Value == (Elrevia.Vcl.TColor)(-16777208)) {
         Format.dwEffects = (uint)Elrevia.Vcl.RichEdit.Unit.CFE_AUTOCOLOR;
       }
       else {
@@ -282,7 +282,7 @@ namespace Elrevia.Vcl.ComCtrls {
       Size = Elrevia.Vcl.Windows.Unit.MulDiv(Value, 72, RichEdit.FScreenLogPixels);
     }
     
-    internal void SetName([Elrevia.Vcl.Graphics.TFontName()] string Value) {
+    internal void SetName([Elrevia.Vcl.TFontName()] string Value) {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       InitFormat(ref Format);
@@ -291,17 +291,17 @@ namespace Elrevia.Vcl.ComCtrls {
       SetAttributes(ref Format);
     }
     
-    internal void SetPitch(Elrevia.Vcl.Graphics.TFontPitch Value) {
+    internal void SetPitch(Elrevia.Vcl.TFontPitch Value) {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       InitFormat(ref Format);
       switch (Value) {
         
-        case Elrevia.Vcl.Graphics.TFontPitch.fpVariable:
+        case Elrevia.Vcl.TFontPitch.fpVariable:
           Format.bPitchAndFamily = (byte)Elrevia.Vcl.Windows.Unit.VARIABLE_PITCH;
         break;
         
-        case Elrevia.Vcl.Graphics.TFontPitch.fpFixed:
+        case Elrevia.Vcl.TFontPitch.fpFixed:
           Format.bPitchAndFamily = (byte)Elrevia.Vcl.Windows.Unit.FIXED_PITCH;
         break;
         default:
@@ -335,7 +335,7 @@ namespace Elrevia.Vcl.ComCtrls {
       SetAttributes(ref Format);
     }
     
-    internal void SetStyle(Elrevia.Vcl.Graphics.TFontStyles Value) {
+    internal void SetStyle(Elrevia.Vcl.TFontStyles Value) {
       Elrevia.Vcl.RichEdit.CHARFORMAT2 Format;
       Format = new Elrevia.Vcl.RichEdit.CHARFORMAT2();
       InitFormat(ref Format);
@@ -344,19 +344,19 @@ namespace Elrevia.Vcl.ComCtrls {
       Format.dwMask = (uint)Elrevia.Vcl.RichEdit.Unit.CFM_BOLD | 
         (uint)Elrevia.Vcl.RichEdit.Unit.CFM_ITALIC | (uint)Elrevia.Vcl.RichEdit.Unit.CFM_UNDERLINE
          | (uint)Elrevia.Vcl.RichEdit.Unit.CFM_STRIKEOUT;
-      if ((Value & Elrevia.Vcl.Graphics.TFontStyles.fsBold) != 0) {
+      if ((Value & Elrevia.Vcl.TFontStyles.fsBold) != 0) {
         Format.dwEffects |= (uint)Elrevia.Vcl.RichEdit.Unit.CFE_BOLD;
       }
       
-      if ((Value & Elrevia.Vcl.Graphics.TFontStyles.fsItalic) != 0) {
+      if ((Value & Elrevia.Vcl.TFontStyles.fsItalic) != 0) {
         Format.dwEffects |= (uint)Elrevia.Vcl.RichEdit.Unit.CFE_ITALIC;
       }
       
-      if ((Value & Elrevia.Vcl.Graphics.TFontStyles.fsUnderline) != 0) {
+      if ((Value & Elrevia.Vcl.TFontStyles.fsUnderline) != 0) {
         Format.dwEffects |= (uint)Elrevia.Vcl.RichEdit.Unit.CFE_UNDERLINE;
       }
       
-      if ((Value & Elrevia.Vcl.Graphics.TFontStyles.fsStrikeOut) != 0) {
+      if ((Value & Elrevia.Vcl.TFontStyles.fsStrikeOut) != 0) {
         Format.dwEffects |= (uint)Elrevia.Vcl.RichEdit.Unit.CFE_STRIKEOUT;
       }
       
@@ -380,13 +380,13 @@ namespace Elrevia.Vcl.ComCtrls {
     protected internal virtual void AssignTo(
       System.MarshalByRefObject Dest
     ) {
-      if (Dest is Elrevia.Vcl.Graphics.TFont) {
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Color = Color;
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Name = Name;
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Charset = Charset;
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Style = Style;
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Size = Size;
-        ((Elrevia.Vcl.Graphics.TFont)Dest).Pitch = Pitch;
+      if (Dest is Elrevia.Vcl.TFont) {
+        ((Elrevia.Vcl.TFont)Dest).Color = Color;
+        ((Elrevia.Vcl.TFont)Dest).Name = Name;
+        ((Elrevia.Vcl.TFont)Dest).Charset = Charset;
+        ((Elrevia.Vcl.TFont)Dest).Style = Style;
+        ((Elrevia.Vcl.TFont)Dest).Size = Size;
+        ((Elrevia.Vcl.TFont)Dest).Pitch = Pitch;
       }
       else if (Dest is Elrevia.Vcl.ComCtrls.TTextAttributes) {
         ((Elrevia.Vcl.ComCtrls.TTextAttributes)Dest).Color = Color;
@@ -424,13 +424,13 @@ namespace Elrevia.Vcl.ComCtrls {
     public virtual void Assign(
       System.MarshalByRefObject Source
     ) {
-      if (Source is Elrevia.Vcl.Graphics.TFont) {
-        Color = ((Elrevia.Vcl.Graphics.TFont)Source).Color;
-        Name = ((Elrevia.Vcl.Graphics.TFont)Source).Name;
-        Charset = ((Elrevia.Vcl.Graphics.TFont)Source).Charset;
-        Style = ((Elrevia.Vcl.Graphics.TFont)Source).Style;
-        Size = ((Elrevia.Vcl.Graphics.TFont)Source).Size;
-        Pitch = ((Elrevia.Vcl.Graphics.TFont)Source).Pitch;
+      if (Source is Elrevia.Vcl.TFont) {
+        Color = ((Elrevia.Vcl.TFont)Source).Color;
+        Name = ((Elrevia.Vcl.TFont)Source).Name;
+        Charset = ((Elrevia.Vcl.TFont)Source).Charset;
+        Style = ((Elrevia.Vcl.TFont)Source).Style;
+        Size = ((Elrevia.Vcl.TFont)Source).Size;
+        Pitch = ((Elrevia.Vcl.TFont)Source).Pitch;
       }
       else if (Source is Elrevia.Vcl.ComCtrls.TTextAttributes) {
         Color = ((Elrevia.Vcl.ComCtrls.TTextAttributes)Source).Color;
@@ -445,7 +445,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     [System.ComponentModel.Browsable(false)]
-    public Elrevia.Vcl.Graphics.TFontCharset Charset {
+    public Elrevia.Vcl.TFontCharset Charset {
       get {
         return GetCharset();
       }
@@ -455,7 +455,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     [System.ComponentModel.Browsable(false)]
-    public Elrevia.Vcl.Graphics.TColor Color {
+    public Elrevia.Vcl.TColor Color {
       get {
         return GetColor();
       }
@@ -473,18 +473,18 @@ namespace Elrevia.Vcl.ComCtrls {
     
     [System.ComponentModel.Browsable(false)]
     public string Name {
-      [return: Elrevia.Vcl.Graphics.TFontName()]
+      [return: Elrevia.Vcl.TFontName()]
       get {
         return GetName();
       }
-      [param: Elrevia.Vcl.Graphics.TFontName()]
+      [param: Elrevia.Vcl.TFontName()]
       set {
         SetName(value);
       }
     }
     
     [System.ComponentModel.Browsable(false)]
-    public Elrevia.Vcl.Graphics.TFontPitch Pitch {
+    public Elrevia.Vcl.TFontPitch Pitch {
       get {
         return GetPitch();
       }
@@ -514,7 +514,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     [System.ComponentModel.Browsable(false)]
-    public Elrevia.Vcl.Graphics.TFontStyles Style {
+    public Elrevia.Vcl.TFontStyles Style {
       get {
         return GetStyle();
       }

@@ -26,7 +26,7 @@ namespace Elrevia.Vcl.Controls {
 		void UnhookDelegate(string EventName, MulticastDelegate Handler);
 		void WndProc(ref Elrevia.Vcl.Messages.TMessage Msg);
 		void RestoreWndProc();
-		Elrevia.Vcl.Graphics.TFont GetFont();
+		Elrevia.Vcl.TFont GetFont();
 		
 		[Browsable(false)]
 		bool MouseCapture

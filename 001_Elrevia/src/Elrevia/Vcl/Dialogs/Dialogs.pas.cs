@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Dialogs
 		private const uint CC_ENABLEHOOK = 0x0010;
 		private const uint CC_ENABLETEMPLATE = 0x0020;
 		
-		internal Elrevia.Vcl.Graphics.TColor FColor;
+		internal Elrevia.Vcl.TColor FColor;
 		internal TColorDialogOptions FOptions;
 		internal Elrevia.Vcl.Classes.TStrings FCustomColors;
 		static TColorDialog()
@@ -190,7 +190,7 @@ namespace Elrevia.Vcl.Dialogs
 					if (Result)
 					{
 						cc = (Elrevia.Vcl.CommDlg.tagCHOOSECOLOR)Marshal.PtrToStructure(DialogData, typeof(Elrevia.Vcl.CommDlg.tagCHOOSECOLOR));
-						FColor = (Elrevia.Vcl.Graphics.TColor)cc.rgbResult;
+						FColor = (Elrevia.Vcl.TColor)cc.rgbResult;
 						StoreCustomColors(this, ref CC);
 					}
 				}
@@ -212,7 +212,7 @@ namespace Elrevia.Vcl.Dialogs
 		[
 		DefaultValue(0),
 		Browsable(true)]
-		public Elrevia.Vcl.Graphics.TColor Color
+		public Elrevia.Vcl.TColor Color
 		{
 			get { return FColor; }
 			set { FColor = value; }

@@ -298,7 +298,7 @@ namespace Elrevia.Vcl.Dialogs {
 		ptPaper
 	}
 
-	public delegate void TPaintPageEvent(Object Sender, Elrevia.Vcl.Graphics.TCanvas Canvas, Elrevia.Vcl.Types.TRect PageRect, ref bool DoneDrawing);
+	public delegate void TPaintPageEvent(Object Sender, Elrevia.Vcl.TCanvas Canvas, Elrevia.Vcl.Types.TRect PageRect, ref bool DoneDrawing);
 
 	public enum TPrintDialogOption : byte
 	{

@@ -126,7 +126,7 @@ namespace Elrevia.Vcl.ExtCtrls
             int Off;
             int SizeU;
             string Title;
-            Elrevia.Vcl.Graphics.TCanvas Canvas_v=Canvas;
+            Elrevia.Vcl.TCanvas Canvas_v=Canvas;
             Canvas_v.Font = Font;
             Canvas_v.Brush.Color = Elrevia.Vcl.Graphics.Unit.clBtnFace ;
             i =  0 ;
@@ -265,8 +265,8 @@ namespace Elrevia.Vcl.ExtCtrls
         public Boolean get_Enabled() { return base.Enabled ;} 
         public void set_Enabled(Boolean Value) { base.Enabled= Value ;} 
         public Boolean stored_Enabled() { return base.stored_Enabled() ;} 
-        public Elrevia.Vcl.Graphics.TFont get_Font() { return base.Font ;} 
-        public void set_Font(Elrevia.Vcl.Graphics.TFont Value) { base.Font= Value ;} 
+        public Elrevia.Vcl.TFont get_Font() { return base.Font ;} 
+        public void set_Font(Elrevia.Vcl.TFont Value) { base.Font= Value ;} 
         public Boolean stored_Font() { return base.stored_Font() ;} 
         [System.ComponentModel.BrowsableAttribute(true)] [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] public Boolean ParentFont { get { return base.ParentFont ;}  set { base.ParentFont= value ;} } 
         [System.ComponentModel.BrowsableAttribute(true)] [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] public Boolean ParentShowHint { get { return base.ParentShowHint ;}  set { base.ParentShowHint= value ;} } 

@@ -18,7 +18,7 @@ namespace Elrevia.Vcl.ExtCtrls {
 	/// Options is by reference, so the handler can turn the grabber or frame painting on or off for
 	/// a band.
 	/// </summary>
-	public delegate void TBandPaintEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, Elrevia.Vcl.Graphics.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect ARect, ref TBandPaintOptions Options);
+	public delegate void TBandPaintEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, Elrevia.Vcl.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect ARect, ref TBandPaintOptions Options);
 
 	public enum TBandPaintOption : byte
 	{

@@ -243,7 +243,7 @@ namespace Elrevia.Vcl.ExtCtrls
         return base.stored_Color();
       }
 
-      public new Elrevia.Vcl.Graphics.TColor Color
+      public new Elrevia.Vcl.TColor Color
       {
           get { return base.Color; }
           set { base.Color = value; }
@@ -299,7 +299,7 @@ namespace Elrevia.Vcl.ExtCtrls
         return base.stored_Font();
       }
 
-      public new Elrevia.Vcl.Graphics.TFont Font
+      public new Elrevia.Vcl.TFont Font
       {
           get { return base.Font; }
           set { base.Font = value; }

@@ -147,7 +147,7 @@ protected internal override void AdjustBounds()
   /// <summary>
   /// Properties category.
   /// </summary>
- public Elrevia.Vcl.Graphics.TColor Color
+ public Elrevia.Vcl.TColor Color
   {
     get { return base.Color; }
     set { base.Color = value; }
@@ -194,7 +194,7 @@ protected internal override void AdjustBounds()
   /// <summary>
   /// Properties category.
   /// </summary>
- public Elrevia.Vcl.Graphics.TFont Font
+ public Elrevia.Vcl.TFont Font
   {
     get { return base.Font; }
     set { base.Font = value; }

@@ -6,7 +6,7 @@ using static Elrevia.Vcl.Messages.Unit;
 using static Elrevia.Vcl.SysUtils.Unit;
 using static Elrevia.Delphi.System.Unit;
 using static Elrevia.Vcl.Windows.Unit;
-using static Elrevia.Vcl.Graphics.Unit;
+using static Elrevia.Vcl.Units.Graphics;
 using static Elrevia.Vcl.StdCtrls.Unit;
 using static Elrevia.Vcl.Types.Unit;
 using static Elrevia.Vcl.Variants.Unit;
@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.ExtCtrls
 {
 	public class Unit
 	{
-		public const Elrevia.Vcl.Graphics.TColor NoColorSelected = Elrevia.Vcl.Graphics.TColor.clScrollBar;
+		public const Elrevia.Vcl.TColor NoColorSelected = Elrevia.Vcl.TColor.clScrollBar;
 		internal static bool Registered = false;
 		/// <summary>
 		/// The left inset of 11 is larger than the 2 used on the other three sides.
@@ -240,7 +240,7 @@ namespace Elrevia.Vcl.ExtCtrls
 			bottomLeft.X = bottomLeft.X - 1;
 			Colors.Canvas.Polyline(new[] {topRight, Rect.BottomRight, bottomLeft});
 		}
-		public static void Frame3D(Elrevia.Vcl.Graphics.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect Rect, Elrevia.Vcl.Graphics.TColor TopColor, Elrevia.Vcl.Graphics.TColor BottomColor, int Width)
+		public static void Frame3D(Elrevia.Vcl.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect Rect, Elrevia.Vcl.TColor TopColor, Elrevia.Vcl.TColor BottomColor, int Width)
 		{
 			FrameColors _frame;
 			_frame.BottomColor = BottomColor;
@@ -366,7 +366,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		/// colour values in the table have a low byte of 24 or less and zero middle bytes, so they
 		/// never count as light here.
 		/// </summary>
-		internal static Elrevia.Vcl.Graphics.TColor ColorToBorderColor(Elrevia.Vcl.Graphics.TColor AColor, Elrevia.Vcl.Windows.TOwnerDrawState State) => ((((byte)AColor > 192 || (byte)((int)AColor >> 8) > 192) || (byte)((int)AColor >> 16) > 192) ? Elrevia.Vcl.Graphics.TColor.clBlack : (((State & Elrevia.Vcl.Windows.TOwnerDrawState.odSelected) != 0) ? Elrevia.Vcl.Graphics.TColor.clWhite : AColor));
+		internal static Elrevia.Vcl.TColor ColorToBorderColor(Elrevia.Vcl.TColor AColor, Elrevia.Vcl.Windows.TOwnerDrawState State) => ((((byte)AColor > 192 || (byte)((int)AColor >> 8) > 192) || (byte)((int)AColor >> 16) > 192) ? Elrevia.Vcl.TColor.clBlack : (((State & Elrevia.Vcl.Windows.TOwnerDrawState.odSelected) != 0) ? Elrevia.Vcl.TColor.clWhite : AColor));
 		public static void RegisterClassGroups()
 		{
 			// Starts a class group keyed on TControl, and then places TTimer in that same group.

@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Printers {
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliant(false)]
-		protected internal class MetaClass : TClass
+		protected internal class MetaClass : ClassReference
 		{
 			public static TPrinterTextFactory.MetaClass Instance;
 			public MetaClass()
@@ -97,7 +97,7 @@ namespace Elrevia.Vcl.Printers {
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliant(false)]
-		protected internal class MetaClass : TClass
+		protected internal class MetaClass : ClassReference
 		{
 			public static TPrinterWriter.MetaClass Instance;
 			public MetaClass()

@@ -175,17 +175,17 @@ namespace Elrevia.Vcl.StdActns {
 			}
 		}
 		
-		[Elrevia.Vcl.ImgList.TImageIndex]
+		[Elrevia.Vcl.TImageIndex]
 		[Browsable(true)]
 		[DefaultValue(-1)]
 		public new System.Int32 ImageIndex
 		{
-			[return:Elrevia.Vcl.ImgList.TImageIndex]
+			[return:Elrevia.Vcl.TImageIndex]
 			get
 			{
 				return base.ImageIndex;
 			}
-			[param:Elrevia.Vcl.ImgList.TImageIndex]
+			[param:Elrevia.Vcl.TImageIndex]
 			set
 			{
 				base.ImageIndex = value;

@@ -209,15 +209,15 @@ namespace Elrevia.Vcl.StdActns
         /// </summary>
         [DefaultValueAttribute(-1)]
         [BrowsableAttribute(true)]
-        [Elrevia.Vcl.ImgList.TImageIndex]
+        [Elrevia.Vcl.TImageIndex]
         public new System.Int32 ImageIndex
         {
-            [return: Elrevia.Vcl.ImgList.TImageIndex]
+            [return: Elrevia.Vcl.TImageIndex]
             get
             {
                 return base.ImageIndex;
             }
-            [param: Elrevia.Vcl.ImgList.TImageIndex]
+            [param: Elrevia.Vcl.TImageIndex]
             set
             {
                 base.ImageIndex = value;

@@ -13,7 +13,7 @@ using Object = System.Object;
 
 namespace Elrevia.Vcl.SysUtils
 {
-  public class Unit
+  public partial class Unit
   {
     public const byte fmOpenRead = 0;
     public const byte fmOpenWrite = 1;

@@ -410,7 +410,7 @@ namespace Elrevia.Vcl.Tabs
 				FDownTimer = tempref_FDownTimer as Elrevia.Vcl.ExtCtrls.TTimer;
 				object tempref_Bitmap = (object) Bitmap as object;
 				SysUtils.Unit.FreeAndNil(ref tempref_Bitmap);
-				Bitmap = tempref_Bitmap as Elrevia.Vcl.Graphics.TBitmap;
+				Bitmap = tempref_Bitmap as Elrevia.Vcl.TBitmap;
 				base.Dispose();
 				Disposed_ = true;
 			}

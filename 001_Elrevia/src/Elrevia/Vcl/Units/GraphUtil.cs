@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Units
     /// Static drawing and colour helpers. Every colour value here is packed as red in the low byte,
     /// green in the next byte and blue in the third byte, so 0x0000FF is red and 0xFF0000 is blue.
     /// </summary>
-    public class GraphUtil
+    public partial class GraphUtil
     {
         public const byte WebNamedColorsCount = 138;
 
