@@ -85,7 +85,12 @@ static void stmt(int t, int mode, char *q) {
 
 static int table(struct H *d, const char *name) {
   for (int t = 0; t < NT; t++) if (!strcmp(schema[t][0], name)) {
-    if (!(d->made & 1u << t)) { char q[2048]; stmt(t, 0, q); sql(d->db, q, NULL); d->made |= 1u << t; }
+    if (!(d->made & 1u << t)) { char q[2048]; GError *e = NULL; /* made unless _Tables has it */
+      sprintf(q, "SELECT `Name` FROM `_Tables` WHERE `Name` = '%s'", name);
+      LibmsiQuery *v = libmsi_query_new(d->db, q, &e); LibmsiRecord *r = v && libmsi_query_execute(v, NULL, &e) ? libmsi_query_fetch(v, &e) : NULL;
+      g_clear_error(&e); if (v) g_object_unref(v);
+      if (r) g_object_unref(r); else { stmt(t, 0, q); sql(d->db, q, NULL); }
+      d->made |= 1u << t; }
     return t;
   }
   return -1;
@@ -186,22 +191,20 @@ static int setprop(struct H *d, const char *p, const char *v) {
   return row(d, "Property", "ss", p, v ? v : "");
 }
 
-unsigned MSIDBWrap_OpenMSIDatabase(const char *name, int *h) {
+static unsigned opendb(const char *name, int *h, int create) {
   GError *e = NULL; int i = 0; char p[1024];
   snprintf(p, sizeof p, "%s", name ? name : ""); for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
   while (i < 64 && hs[i].db) i++;
-  if (i == 64 || !*p) return 100;
-  LibmsiDatabase *db = libmsi_database_new(p, access(p, F_OK) ? LIBMSI_DB_FLAGS_CREATE : LIBMSI_DB_FLAGS_TRANSACT, NULL, &e);
+  if (i == 64 || !*p || !h) return 100;
+  if (create) unlink(p); else if (access(p, R_OK | W_OK)) return 100;
+  LibmsiDatabase *db = libmsi_database_new(p, create ? LIBMSI_DB_FLAGS_CREATE : LIBMSI_DB_FLAGS_TRANSACT, NULL, &e);
   g_clear_error(&e); if (!db) return 100;
   memset(&hs[i], 0, sizeof *hs); hs[i].db = db; *h = i + 1;
   return 0;
 }
 
-unsigned MSIDBWrap_CreateMSIDatabase(const char *name, int *h) {
-  char p[1024]; snprintf(p, sizeof p, "%s", name ? name : "");
-  for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
-  unlink(p); return MSIDBWrap_OpenMSIDatabase(name, h);
-}
+unsigned MSIDBWrap_OpenMSIDatabase(const char *name, int *h) { return opendb(name, h, 0); }
+unsigned MSIDBWrap_CreateMSIDatabase(const char *name, int *h) { return opendb(name, h, 1); }
 
 static LibmsiSummaryInfo *si(int h) {
   struct H *d = get(h); GError *e = NULL;
@@ -298,7 +301,7 @@ unsigned MSIDBWrap_SetINIEntryValue(Ctx *c, const char *fn, const char *sec, con
   const char *t = act == 2 || act == 4 ? "RemoveIniFile" : "IniFile";
   key(d, t, t, "INI", ik);
   if (act == 3 && !k) k = v;
-  return row(d, t, "ssssssis", ik, base(fn), id, sec, k ? k : "", act == 2 ? NULL : v ? v : "", (int)(act == 0 ? 0 : act), cp);
+  return row(d, t, "ssssssis", ik, base(fn), id, sec, k ? k : "", act == 2 ? NULL : v ? v : "", (int)act, cp);
 }
 
 unsigned MSIDBWrap_SetRegistryEntryValue(Ctx *c, unsigned root, const char *k, const char *name, RegValue *val, unsigned act) {

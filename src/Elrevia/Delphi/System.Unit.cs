@@ -15,7 +15,7 @@ namespace Elrevia.Delphi.Units
     public static TVCLFreeNotify VCLFreeNotify;
     public static TVCLGetClassName VCLGetClassName;
     public static TVCLInitLocaleOverride VCLInitLocaleOverride;
-    public static bool TraditionalClassNames = true;
+    public static bool TraditionalClassNames;
     public static IProxySystemSupport ProxySystemSupport;
 
     private static readonly Hashtable ClassRefs = new Hashtable();
@@ -24,31 +24,35 @@ namespace Elrevia.Delphi.Units
     /// stands for it, or a plain ClassReference when the type has none.</summary>
     public static ClassReference ClassTypeInternal(global::System.RuntimeTypeHandle Handle)
     {
+      if (Handle.Equals(typeof(object).TypeHandle))
+        return ClassReference.Instance;
+      ClassReference Result = (ClassReference)ClassRefs[Handle];
+      if (Result != null)
+        return Result;
+      // The scan runs the metaclasses' class constructors, so it runs outside the lock.
+      global::System.Type T = global::System.Type.GetTypeFromHandle(Handle);
+      foreach (global::System.Type N in T.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
+      {
+        if (!typeof(ClassReference).IsAssignableFrom(N) || N.IsAbstract || N.ContainsGenericParameters)
+          continue;
+        RuntimeHelpers.RunClassConstructor(N.TypeHandle);
+        foreach (FieldInfo F in N.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
+        {
+          ClassReference C = F.GetValue(null) as ClassReference;
+          if (C != null && C.FInstanceTypeHandle.Equals(Handle) && (Result == null || Result.GetType().IsAssignableFrom(C.GetType())))
+            Result = C;
+        }
+      }
+      if (Result == null)
+      {
+        Result = new ClassReference();
+        Result.FInstanceTypeHandle = Handle;
+      }
       lock (ClassRefs)
       {
-        ClassReference Result = (ClassReference)ClassRefs[Handle];
-        if (Result != null)
-          return Result;
-        global::System.Type T = global::System.Type.GetTypeFromHandle(Handle);
-        foreach (global::System.Type N in T.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
-        {
-          if (!typeof(ClassReference).IsAssignableFrom(N) || N.IsAbstract || N.ContainsGenericParameters)
-            continue;
-          RuntimeHelpers.RunClassConstructor(N.TypeHandle);
-          foreach (FieldInfo F in N.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy))
-          {
-            ClassReference C = F.GetValue(null) as ClassReference;
-            if (C != null && C.FInstanceTypeHandle.Equals(Handle) && (Result == null || Result.GetType().IsAssignableFrom(C.GetType())))
-              Result = C;
-          }
-        }
-        if (Result == null)
-        {
-          Result = new ClassReference();
-          Result.FInstanceTypeHandle = Handle;
-        }
-        ClassRefs[Handle] = Result;
-        return Result;
+        if (ClassRefs[Handle] == null)
+          ClassRefs[Handle] = Result;
+        return (ClassReference)ClassRefs[Handle];
       }
     }
 
@@ -58,8 +62,10 @@ namespace Elrevia.Delphi.Units
       return AObject == null ? null : ClassTypeInternal(AObject.GetType().TypeHandle);
     }
 
+    private static readonly Hashtable MessageIDMembers = new Hashtable();
+
     /// <summary>The id of a message: an int itself, else its Msg member, else its first integer
-    /// field.</summary>
+    /// field (the member found is cached per message type).</summary>
     public static int GetMessageID(object Message)
     {
       if (Message == null)
@@ -67,16 +73,22 @@ namespace Elrevia.Delphi.Units
       if (Message is int || Message is uint || Message is short || Message is ushort)
         return global::System.Convert.ToInt32(Message);
       global::System.Type T = Message.GetType();
-      const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
-      MemberInfo M = (MemberInfo)T.GetField("Msg", Flags) ?? T.GetProperty("Msg", Flags);
+      MemberInfo M = (MemberInfo)MessageIDMembers[T];
+      if (M == null && !MessageIDMembers.ContainsKey(T))
+      {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+        M = (MemberInfo)T.GetField("Msg", Flags) ?? T.GetProperty("Msg", Flags);
+        if (M == null)
+          foreach (FieldInfo F in T.GetFields(Flags))
+            if (F.FieldType == typeof(int) || F.FieldType == typeof(uint))
+            {
+              M = F;
+              break;
+            }
+        lock (MessageIDMembers)
+          MessageIDMembers[T] = M;
+      }
       object V = M is FieldInfo ? ((FieldInfo)M).GetValue(Message) : M is PropertyInfo ? ((PropertyInfo)M).GetValue(Message, null) : null;
-      if (V == null)
-        foreach (FieldInfo F in T.GetFields(Flags))
-          if (F.FieldType == typeof(int) || F.FieldType == typeof(uint))
-          {
-            V = F.GetValue(Message);
-            break;
-          }
       return V == null ? 0 : unchecked((int)global::System.Convert.ToInt64(V));
     }
 
@@ -95,6 +107,11 @@ namespace Elrevia.Delphi.Units
     }
 
     public static ulong csc(ulong Value, int DstSize, int DstLow, int SrcSize, int SrcLow)
+    {
+      return ConvertSet(Value, DstSize, DstLow, SrcSize, SrcLow);
+    }
+
+    public static ulong cac(ulong Value, int DstSize, int DstLow, int SrcSize, int SrcLow)
     {
       return ConvertSet(Value, DstSize, DstLow, SrcSize, SrcLow);
     }

@@ -43,7 +43,7 @@ namespace Elrevia.Delphi
     }
 
     /// <summary>True at a line end or at the end of the file.</summary>
-    public bool Eoln()
+    private bool Eoln()
     {
       int C = In().Peek();
       return C < 0 || C == '\r' || C == '\n';
@@ -65,11 +65,6 @@ namespace Elrevia.Delphi
       return S.ToString();
     }
 
-    public string ReadString()
-    {
-      return ReadWideString();
-    }
-
     /// <summary>Reads an integer: skips blanks and line breaks, then reads the number.</summary>
     public int ReadInteger()
     {
@@ -87,15 +82,10 @@ namespace Elrevia.Delphi
       return Result;
     }
 
-    public char ReadWideChar()
-    {
-      int C = In().Read();
-      return C < 0 ? '\x1a' : (char)C;
-    }
-
+    /// <summary>Ends the line with CR LF, Delphi's line break on Windows.</summary>
     public Text WriteLn()
     {
-      Out().Write(global::System.Environment.NewLine);
+      Out().Write("\r\n");
       return this;
     }
 
@@ -104,11 +94,6 @@ namespace Elrevia.Delphi
     {
       Out().Write((S ?? "").PadLeft(Width));
       return this;
-    }
-
-    public Text WriteString(string S, int Width)
-    {
-      return WriteWideString(S, Width);
     }
 
     public Text WriteInteger(long Value, int Width)
@@ -126,10 +111,5 @@ namespace Elrevia.Delphi
       return WriteWideString(C.ToString(), Width);
     }
 
-    public void Flush()
-    {
-      if (Writer != null)
-        Writer.Flush();
-    }
   }
 }

@@ -1,8 +1,11 @@
+// The declarations under FLAT_REPEATS repeat those of Elrevia.Vcl.Classes (001 Classes/Vcl.Classes.cs)
+// and Elrevia.Vcl.Contnrs (001 Contnrs/Elrevia.Vcl.Contnrs.cs), which are built; they stay out.
 namespace Elrevia.Vcl {
     using System.ComponentModel;
     using Elrevia.Delphi;
     using Elrevia.Delphi.System;
     
+#if FLAT_REPEATS
     /// <summary>
     /// Three policies for adding an item that is already present.
     /// </summary>
@@ -14,6 +17,7 @@ namespace Elrevia.Vcl {
         
         dupError,
     }
+#endif
     
     public enum TShiftStateEnum : byte {
         
@@ -32,6 +36,7 @@ namespace Elrevia.Vcl {
         ssDouble,
     }
     
+#if FLAT_REPEATS
     /// <summary>
     /// Flag bit n matches TShiftStateEnum ordinal n; Shift+Ctrl is 1+4 = 5.
     /// </summary>
@@ -53,6 +58,7 @@ namespace Elrevia.Vcl {
         
         ssDouble = 64,
     }
+#endif
     
     public enum TDragState : byte {
         
@@ -63,7 +69,9 @@ namespace Elrevia.Vcl {
         dsDragMove,
     }
     
+#if FLAT_REPEATS
     public delegate void TNotifyEvent(TObject Sender);
+#endif
     
     public delegate void TGetEvent(TComponent Sender, ref Component Component);
     
@@ -72,6 +80,7 @@ namespace Elrevia.Vcl {
     /// </summary>
     public delegate void TBucketEvent(object AItem, object AData, out bool AContinue);
     
+#if FLAT_REPEATS
     /// <summary>
     /// Names carry the bucket count as a power of two: bl2 is ordinal 0, so the count is 2 shifted
     /// left by the ordinal, and bl256 is ordinal 7, 2 &lt;&lt; 7 = 256.
@@ -94,10 +103,15 @@ namespace Elrevia.Vcl {
         
         bl256,
     }
+#endif
     
+#if FLAT_REPEATS
     public delegate void TBucketProc(object AInfo, object AItem, object AData, out bool AContinue);
+#endif
     
+#if FLAT_REPEATS
     internal delegate void TComponentListNexusEvent(object Sender, Component AComponent);
+#endif
     
     [RegisterWinControl()]
     public abstract partial class TWinControl : TControl {
@@ -108,19 +122,21 @@ namespace Elrevia.Vcl {
         public TWinControl() { }
     }
     
+#if FLAT_REPEATS
     /// <summary>
     /// Component is by ref, so the handler can supply the instance to use.
     /// </summary>
     public delegate void TCreateComponentEvent(TReader Reader, [TAliasType(typeof(TComponentClass))] g ComponentClass, ref Component Component);
+#endif
     
     [RegisterWinControl()]
-    public abstract partial class TCustomForm : TWinControl {
+    public abstract partial class TCustomForm {
         
         public TCustomForm() { }
     }
     
     [RegisterWinControl()]
-    public abstract partial class TCustomFrame : TWinControl {
+    public partial class TCustomFrame {
         
         public TCustomFrame() { }
     }

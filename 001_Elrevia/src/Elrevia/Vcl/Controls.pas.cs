@@ -7,7 +7,7 @@ namespace Elrevia.Vcl {
 	// TGraphicControl -----------------------------------------------------------
 
 	[Elrevia.Delphi.TUnitName("Elrevia.Vcl.Controls")]
-	public class TGraphicControl : TControl {
+	public partial class TGraphicControl : TControl {
 		protected internal TCanvas Canvas {
 			get {
 				var Result = FCanvas;

@@ -44,10 +44,10 @@ namespace Elrevia.Vcl {
 			// A full buffer may end mid-line, so the source end is pulled back to the start of the
 			// last complete line, leaving the partial line for the next refill.
 			if (FSourceEnd == FBufEnd) {
-				FSourceEnd = Classes.LineStart(FBuffer, FSourceEnd - 2);
+				FSourceEnd = Classes.Unit.LineStart(FBuffer, FSourceEnd - 2);
 				// No line break in the whole buffer means one line is longer than 4096 bytes and
 				// can never fit.
-				if (FSourceEnd == 0) Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
+				if (FSourceEnd == 0) Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
 			}
 			// Saves the real byte and writes a zero there. The scanners treat zero as end of data
 			// and call ReadBuffer on it.
@@ -81,7 +81,7 @@ namespace Elrevia.Vcl {
 		/// <summary>
 		/// Column of the current token, measured from the start of its line in the buffer.
 		/// </summary>
-		protected internal int GetLinePos() => FTokenPtr - Classes.LineStart(FBuffer, FTokenPtr);
+		protected internal int GetLinePos() => FTokenPtr - Classes.Unit.LineStart(FBuffer, FTokenPtr);
 		
 		public TParser(TStream Stream, [Optional][DefaultParameterValue(null)] TParserErrorEvent AOnError) {
 			FStream = Stream;
@@ -124,30 +124,30 @@ namespace Elrevia.Vcl {
 			if (Token != T) {
 				switch (T) {
 					case '\u0001':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
 						break;
 					case '\u0002':
 					case '\u0005':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SStringExpected"));
+						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SStringExpected"));
 						break;
 					case '\u0003':
 					case '\u0004':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
+						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
 						break;
 					default:
-						ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
+						ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
 						break;
 				}
 			}
 		}
 		
 		public void CheckTokenSymbol([In] string S) {
-			if (!TokenSymbolIs(S)) ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
+			if (!TokenSymbolIs(S)) ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
 		}
 		
 		public void Error([In] string Ident) => ErrorStr(Ident);
 
-		public void ErrorFmt([In] string Ident, [In] params object[] Args) => ErrorStr(SysUtils.Format(Ident, Args));
+		public void ErrorFmt([In] string Ident, [In] params object[] Args) => ErrorStr(SysUtils.Unit.Format(Ident, Args));
 		
 		/// <summary>
 		/// The OnError handler can set Handled to stop the exception. In that case parsing carries
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl {
 			bool Handled = false;
 			if (FOnError != null) FOnError(this, Message, ref Handled);
 			// The message carries the current line number from FSourceLine.
-			if (!Handled) throw EParserError.CreateFmt(EParserError.akk.cko, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
+			if (!Handled) throw EParserError.CreateFmt(EParserError.akk.cko, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
 		}
 		
 		/// <summary>
@@ -168,11 +168,11 @@ namespace Elrevia.Vcl {
 			var Buffer = new byte[256];
 			SkipBlanks();
 			while (FBuffer[FSourcePtr] != 0x7D) {
-				var Count = Classes.HexToBin(FBuffer, FSourcePtr, Buffer, 0, sizeof(nint));
+				var Count = Classes.Unit.HexToBin(FBuffer, FSourcePtr, Buffer, 0, sizeof(nint));
 				// Zero decoded bytes means the text at this point is not hex. If the error handler
 				// swallows the error, the method returns without reading the next token.
 				if (Count == 0) {
-					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
+					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
 					return;
 				}
 				Stream.Write(Buffer, Count);
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl {
 				byte b = FBuffer[Pointer];
 				// The character after each dot must be a letter or an underscore.
 				if ((b < 0x41) || (b >= 0x5B) && (b != 0x5F) && ((b < 0x61) || (b >= 0x7B))) {
-					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
 				}
 				do {
 					++Pointer;
@@ -219,14 +219,14 @@ namespace Elrevia.Vcl {
 			// When a float type suffix was read, the source pointer is stepped back so the suffix
 			// character is not part of the text passed to StrToFloat.
 			if (FFloatType != 0) --FSourcePtr;
-			Result = SysUtils.StrToFloat(TokenString());
+			Result = SysUtils.Unit.StrToFloat(TokenString());
 			if (FFloatType != 0) ++FSourcePtr;
 			return Result;
 		}
 		
 		public long TokenInt() {
 			long Result;
-			Result = SysUtils.StrToInt64(TokenString());
+			Result = SysUtils.Unit.StrToInt64(TokenString());
 			return Result;
 		}
 
@@ -250,7 +250,7 @@ namespace Elrevia.Vcl {
 		public bool TokenSymbolIs([In] string S) {
 			bool Result;
 			// The symbol comparison ignores case and uses the invariant locale.
-			Result = (Token == '\u0001') && (SysUtils.CompareText(S, TokenString(), TLocaleOptions.loInvariantLocale) == 0);
+			Result = (Token == '\u0001') && (SysUtils.Unit.CompareText(S, TokenString(), TLocaleOptions.loInvariantLocale) == 0);
 			return Result;
 		}
 
@@ -342,7 +342,7 @@ namespace Elrevia.Vcl {
 		}
 
 		static TParser() {
-			RuntimeHelpers.RunClassConstructor(typeof(Classes).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Classes.Unit).TypeHandle);
 		}
 
 		[ComVisible(false), CLSCompliant(false)]

@@ -7,12 +7,12 @@ using Elrevia.Vcl.Units;
 
 namespace Elrevia.Vcl {
 	[TUnitName("Elrevia.Vcl.TypInfo")]
-	public class EMethodNotFoundError : EMethodPropertyError {
+	public partial class EMethodNotFoundError : EMethodPropertyError {
 		/// <summary>
 		/// Forces the TypInfo unit's static constructor to run before this type is used.
 		/// </summary>
 		static EMethodNotFoundError() {
-			RuntimeHelpers.RunClassConstructor(typeof(TypInfo).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(TypInfo.Unit).TypeHandle);
 		}
 
 		public EMethodNotFoundError() {

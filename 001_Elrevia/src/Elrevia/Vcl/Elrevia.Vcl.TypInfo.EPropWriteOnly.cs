@@ -11,7 +11,7 @@ namespace Elrevia.Vcl {
 		/// Forces the TypInfo unit's static constructor to run before this type is used.
 		/// </summary>
 		static EPropWriteOnly() {
-			RuntimeHelpers.RunClassConstructor(typeof(TypInfo).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(TypInfo.Unit).TypeHandle);
 		}
 
 		public EPropWriteOnly() {

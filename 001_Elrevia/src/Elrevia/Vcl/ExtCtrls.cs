@@ -1,7 +1,6 @@
 namespace Elrevia.Vcl {
     using System;
     using Elrevia.Delphi;
-    using Elrevia.Delphi.ComponentModel;
     using Elrevia.Delphi.System;
     
     public enum TImageDrawMode : byte {
@@ -147,6 +146,7 @@ namespace Elrevia.Vcl {
         
         MaxValue = 0x7FFFFFFF,
     }
+#if FLAT_REPEATS // repeats of types whose home is another namespace (Elrevia.Vcl.ExtCtrls, Elrevia.Vcl.Buttons, Classes, Graphics)
     
     public enum TBitBtnKind : byte {
         
@@ -203,6 +203,7 @@ namespace Elrevia.Vcl {
         
         bsNew,
     }
+#endif
     
     public enum TCachedDataBit : byte {
         
@@ -227,6 +228,7 @@ namespace Elrevia.Vcl {
         
         ciParams = 4,
     }
+#if FLAT_REPEATS // repeats of types whose home is another namespace (Elrevia.Vcl.ExtCtrls, Elrevia.Vcl.Buttons, Classes, Graphics)
     
     /// <summary>
     /// The flag enum here is TCanvasState, and its ordinal element type is the plural
@@ -245,6 +247,7 @@ namespace Elrevia.Vcl {
         
         csBrushValid = 8,
     }
+#endif
     
     public enum TCheckBoxState : byte {
         
@@ -254,6 +257,7 @@ namespace Elrevia.Vcl {
         
         cbGrayed,
     }
+#if FLAT_REPEATS // repeats of types whose home is another namespace (Elrevia.Vcl.ExtCtrls, Elrevia.Vcl.Buttons, Classes, Graphics)
     
     public enum TCollectionNotification : byte {
         
@@ -308,6 +312,7 @@ namespace Elrevia.Vcl {
         
         cbCustomColors,
     }
+#endif
     
     public enum TComboBoxStyle : byte {
         
@@ -321,6 +326,7 @@ namespace Elrevia.Vcl {
         
         csOwnerDrawVariable,
     }
+#if FLAT_REPEATS // repeats of types whose home is another namespace (Elrevia.Vcl.ExtCtrls, Elrevia.Vcl.Buttons, Classes, Graphics)
     
     /// <summary>
     /// Twelve flags reach bit 11 (2048), hence ushort.
@@ -368,6 +374,7 @@ namespace Elrevia.Vcl {
         
         csTransient = 8,
     }
+#endif
     
     public enum TConsistentAttribute : byte {
         
@@ -420,7 +427,7 @@ namespace Elrevia.Vcl {
     
     public delegate void TDrawItemEvent(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State);
     
-    public delegate void TScrollUpdateEvent(TObject Sender, int Position);
+    public delegate void TScrollUpdateEvent(object Sender, int Position);
     
     public delegate void TShAddTabEvent(int aTabIndex);
     
@@ -435,5 +442,5 @@ namespace Elrevia.Vcl {
     /// <summary>
     /// AllowMove is out and must be assigned by every handler.
     /// </summary>
-    public delegate void TSplitterMoveEvent(TObject Sender, out bool AllowMove);
+    public delegate void TSplitterMoveEvent(object Sender, out bool AllowMove);
 }

@@ -1,6 +1,5 @@
 namespace Elrevia.Vcl {
     using Elrevia.Delphi;
-    using Elrevia.Delphi.ComponentModel;
     using Elrevia.Delphi.System;
     
     public enum TTextAlign : byte {

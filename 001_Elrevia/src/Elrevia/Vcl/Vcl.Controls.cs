@@ -187,7 +187,7 @@ namespace Elrevia.Vcl {
     /// <summary>
     /// Key is passed by ref, so a handler can replace it or set it to zero.
     /// </summary>
-    public delegate void TKeyEvent(object Sender, ref Word Key, TShiftState Shift);
+    public delegate void TKeyEvent(object Sender, ref ushort Key, TShiftState Shift);
     
     /// <summary>
     /// Key is passed by ref, so a handler can change the character before it is used.

@@ -141,7 +141,7 @@ namespace Elrevia.Vcl {
         wsMaximized,
     }
     
-    public delegate Elrevia.Delphi.LongBool TContinueFunc(int dwContinue);
+    public delegate Elrevia.Delphi.System.LongBool TContinueFunc(int dwContinue);
     
     public delegate void TScaleEvent(object Sender, double M, double D);
     

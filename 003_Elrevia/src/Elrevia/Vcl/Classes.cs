@@ -531,7 +531,7 @@ namespace Elrevia.Vcl
   /// errors.
   /// </summary>
   [TUnitName("Elrevia.Vcl.Classes")]
-  public class EFilerError : EStreamError
+  public partial class EFilerError : EStreamError
   {
     static EFilerError()
     {

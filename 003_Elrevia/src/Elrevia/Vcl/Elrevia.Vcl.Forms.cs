@@ -124,7 +124,7 @@ namespace Elrevia.Vcl {
 	
 	#region /* TCustomFrame */
 	[TUnitName("Elrevia.Vcl.Forms")]
-	public  class TCustomFrame : TScrollingWinControl {
+	public  partial class TCustomFrame : TScrollingWinControl {
 		#region /* Public Methods */
 		protected internal override void CreateParams(ref TCreateParams Params) {
 			base.CreateParams(ref Params);

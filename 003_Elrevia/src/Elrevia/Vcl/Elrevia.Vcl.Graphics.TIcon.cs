@@ -66,7 +66,7 @@ namespace Elrevia.Vcl
 
 					case 1:
 						{
-							Image.FIcon = new System.Drawing.Icon((System.IO.Stream)Image.FMemoryImage);
+							Image.FIcon = new System.Drawing.Icon(new System.IO.MemoryStream(Image.FMemoryImage.Memory, 0, (int)Image.FMemoryImage.Size));
 							break;
 						}
 
@@ -110,7 +110,7 @@ namespace Elrevia.Vcl
 					}
 					else
 					{
-						Image.FIcon.Save((System.IO.Stream)MemImg);
+						{ System.IO.MemoryStream S = new System.IO.MemoryStream(); Image.FIcon.Save(S); MemImg.WriteBuffer(S.ToArray(), (int)S.Length); }
 					}
 				}
 				catch (System.Exception E)
@@ -331,12 +331,12 @@ namespace Elrevia.Vcl
 
 		public void LoadFromResourceName(int Instance, string ResName)
 		{
-			this.SetHandle(Elrevia.Vcl.Units.Windows.LoadIcon(Instance, ResName));
+			this.SetHandle(Elrevia.Vcl.Units.Windows.LoadIcon((uint)Instance, ResName));
 		}
 
 		public void LoadFromResourceID(int Instance, int ResID)
 		{
-			this.SetHandle(Elrevia.Vcl.Units.Windows.LoadIcon(Instance, ResID));
+			this.SetHandle(Elrevia.Vcl.Units.Windows.LoadIcon((uint)Instance, ResID));
 		}
 
 		/// <summary>

@@ -76,7 +76,7 @@ namespace Elrevia.Vcl
                 case TBevelShape.bsBox:
                     // Right and bottom are Width-1 and Height-1, so a 50x50 bevel draws from 0,0
                     // to 49,49.
-                    Self_Paint(ref Colors, this, Types.Rect(0, 0, Width - 1, Height - 1));
+                    Self_Paint(ref Colors, this, Types.Unit.Rect(0, 0, Width - 1, Height - 1));
                     break;
                 // A frame is two boxes offset by one pixel. The inner box, at 1,1 to W-1,H-1, is
                 // drawn entirely in Color2. The outer box, at 0,0 to W-2,H-2, is then drawn
@@ -85,10 +85,10 @@ namespace Elrevia.Vcl
                     TColor C = default;
                     C = Colors.Color1;
                     Colors.Color1 = Colors.Color2;
-                    Self_Paint(ref Colors, this, Types.Rect(1, 1, Width - 1, Height - 1));
+                    Self_Paint(ref Colors, this, Types.Unit.Rect(1, 1, Width - 1, Height - 1));
                     Colors.Color2 = C;
                     Colors.Color1 = C;
-                    Self_Paint(ref Colors, this, Types.Rect(0, 0, Width - 2, Height - 2));
+                    Self_Paint(ref Colors, this, Types.Unit.Rect(0, 0, Width - 2, Height - 2));
                     break;
                 case TBevelShape.bsTopLine:
                     // A line is two pixels thick: Color1 on the outer row and Color2 on the row
@@ -281,9 +281,9 @@ namespace Elrevia.Vcl
 		{
 			TCanvas Canvas = Self.Canvas;
 			Canvas.Pen.@Color = Colors.Color1;
-			Canvas.Polyline(new TPoint[]{Types.Point(R.Left, R.Bottom), Types.Point(R.Left, R.Top), Types.Point(R.Right, R.Top)});
+			Canvas.Polyline(new TPoint[]{Types.Unit.Point(R.Left, R.Bottom), Types.Unit.Point(R.Left, R.Top), Types.Unit.Point(R.Right, R.Top)});
 			Canvas.Pen.@Color = Colors.Color2;
-			Canvas.Polyline(new TPoint[]{Types.Point(R.Right, R.Top), Types.Point(R.Right, R.Bottom), Types.Point(R.Left, R.Bottom)});
+			Canvas.Polyline(new TPoint[]{Types.Unit.Point(R.Right, R.Top), Types.Unit.Point(R.Right, R.Bottom), Types.Unit.Point(R.Left, R.Bottom)});
 		}
 
 		/// <summary>

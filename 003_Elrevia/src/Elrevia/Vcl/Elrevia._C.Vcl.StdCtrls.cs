@@ -91,7 +91,7 @@ namespace Elrevia.Vcl
             {
                 // Asks the control for the text length first. A result of -1 means Index is out of
                 // range and raises the list index error.
-                n = StdCtrls.SendMessage(ListBox.Handle, 394U, Index, 0);
+                n = Units.StdCtrls.SendMessage(ListBox.Handle, 394U, Index, 0);
                 if (n == -1)
                 {
                     this.Error(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), @"Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
@@ -99,7 +99,7 @@ namespace Elrevia.Vcl
                 // A zero length skips the text fetch and returns an empty string.
                 if (n != 0)
                 {
-                    Messages.SendGetTextMessage(ListBox.Handle, 393U, Index, ref result, n, false);
+                    Units.Messages.SendGetTextMessage(ListBox.Handle, 393U, Index, ref result, n, false);
                 }
                 else
                 {
@@ -111,7 +111,7 @@ namespace Elrevia.Vcl
 
         protected internal override int GetCount()
         {
-            int result = StdCtrls.SendMessage(ListBox.Handle, 395U, 0, 0);
+            int result = Units.StdCtrls.SendMessage(ListBox.Handle, 395U, 0, 0);
             return result;
         }
 
@@ -155,7 +155,7 @@ namespace Elrevia.Vcl
         {
             // Sends the redraw flag: 0 while updating to suppress painting, and 1 when the update
             // ends. A Refresh then repaints whatever changed in the meantime.
-            StdCtrls.SendMessage(ListBox.Handle, 11U, !Updating ? 1 : 0, 0);
+            Units.StdCtrls.SendMessage(ListBox.Handle, 11U, !Updating ? 1 : 0, 0);
             if (!Updating)
             {
                 ListBox.Refresh();
@@ -176,11 +176,11 @@ namespace Elrevia.Vcl
             {
                 if (S != null)
                 {
-                    result = Messages.SendTextMessage(ListBox.Handle, 384U, 0, S);
+                    result = Units.Messages.SendTextMessage(ListBox.Handle, 384U, 0, S);
                 }
                 else
                 {
-                    result = Messages.SendTextMessage(ListBox.Handle, 384U, 0, "");
+                    result = Units.Messages.SendTextMessage(ListBox.Handle, 384U, 0, "");
                 }
                 // A negative reply from the control means the item was not added, and this is
                 // reported as EOutOfResources.
@@ -258,7 +258,7 @@ namespace Elrevia.Vcl
             else
             {
                 // A start index of -1 searches from the beginning of the list.
-                result = Messages.SendTextMessage(ListBox.Handle, 418U, -1, S);
+                result = Units.Messages.SendTextMessage(ListBox.Handle, 418U, -1, S);
             }
             return result;
         }
@@ -274,11 +274,11 @@ namespace Elrevia.Vcl
             {
                 if (S != null)
                 {
-                    n = Messages.SendTextMessage(ListBox.Handle, 385U, Index, S);
+                    n = Units.Messages.SendTextMessage(ListBox.Handle, 385U, Index, S);
                 }
                 else
                 {
-                    n = Messages.SendTextMessage(ListBox.Handle, 385U, Index, "");
+                    n = Units.Messages.SendTextMessage(ListBox.Handle, 385U, Index, "");
                 }
                 if (n < 0)
                 {

@@ -264,13 +264,17 @@ namespace Elrevia.Vcl
       }
     }
 
-    [IndexerName("Items")]
+    [IndexerName("ItemAt")]
     [Browsable(false)]
     public object this[int Index]
     {
       get { return get_Items(Index); }
       set { set_Items(Index, value); }
     }
+
+    /// <summary>Items[i] as an indexable view.</summary>
+    [Browsable(false)]
+    public TStringsView<int, object> Items { get { return new TStringsView<int, object>(get_Items, set_Items); } }
 
     [Browsable(false)]
     public int Capacity
@@ -348,6 +352,11 @@ namespace Elrevia.Vcl
     public EListError() { }
     public EListError(string message) : base(message) { }
     public EListError(string message, Exception innerException) : base(message, innerException) { }
+
+    public static Exception CreateFmt(ClassReference Self, [In] string Msg, [In] params object[] Args)
+    {
+      return ExceptionHelper.CreateFmt(Self, Msg, Args);
+    }
 
     [ComVisible(false), CLSCompliant(false)]
     public class ga : ClassReference

@@ -9,26 +9,26 @@ namespace Elrevia.Vcl.Units
   public class Graphics
   {
     public const int clSystemColor = unchecked((int)0xFF000000);
-    public const TColor clScrollBar = (TColor)(clSystemColor | 0), clBackground = (TColor)(clSystemColor | 1),
-      clActiveCaption = (TColor)(clSystemColor | 2), clInactiveCaption = (TColor)(clSystemColor | 3),
-      clMenu = (TColor)(clSystemColor | 4), clWindow = (TColor)(clSystemColor | 5), clWindowFrame = (TColor)(clSystemColor | 6),
-      clMenuText = (TColor)(clSystemColor | 7), clWindowText = (TColor)(clSystemColor | 8), clCaptionText = (TColor)(clSystemColor | 9),
-      clActiveBorder = (TColor)(clSystemColor | 10), clInactiveBorder = (TColor)(clSystemColor | 11),
-      clAppWorkSpace = (TColor)(clSystemColor | 12), clHighlight = (TColor)(clSystemColor | 13),
-      clHighlightText = (TColor)(clSystemColor | 14), clBtnFace = (TColor)(clSystemColor | 15),
-      clBtnShadow = (TColor)(clSystemColor | 16), clGrayText = (TColor)(clSystemColor | 17), clBtnText = (TColor)(clSystemColor | 18),
-      clInactiveCaptionText = (TColor)(clSystemColor | 19), clBtnHighlight = (TColor)(clSystemColor | 20),
-      cl3DDkShadow = (TColor)(clSystemColor | 21), cl3DLight = (TColor)(clSystemColor | 22), clInfoText = (TColor)(clSystemColor | 23),
-      clInfoBk = (TColor)(clSystemColor | 24), clHotLight = (TColor)(clSystemColor | 26),
-      clGradientActiveCaption = (TColor)(clSystemColor | 27), clGradientInactiveCaption = (TColor)(clSystemColor | 28),
-      clMenuHighlight = (TColor)(clSystemColor | 29), clMenuBar = (TColor)(clSystemColor | 30);
-    public const TColor clBlack = (TColor)0x000000, clMaroon = (TColor)0x000080, clGreen = (TColor)0x008000,
-      clOlive = (TColor)0x008080, clNavy = (TColor)0x800000, clPurple = (TColor)0x800080, clTeal = (TColor)0x808000,
-      clGray = (TColor)0x808080, clSilver = (TColor)0xC0C0C0, clRed = (TColor)0x0000FF, clLime = (TColor)0x00FF00,
-      clYellow = (TColor)0x00FFFF, clBlue = (TColor)0xFF0000, clFuchsia = (TColor)0xFF00FF, clAqua = (TColor)0xFFFF00,
-      clLtGray = (TColor)0xC0C0C0, clDkGray = (TColor)0x808080, clWhite = (TColor)0xFFFFFF,
-      clMoneyGreen = (TColor)0xC0DCC0, clSkyBlue = (TColor)0xF0CAA6, clCream = (TColor)0xF0FBFF, clMedGray = (TColor)0xA4A0A0,
-      clNone = (TColor)0x1FFFFFFF, clDefault = (TColor)0x20000000;
+    public const TColor clScrollBar = TColor.clScrollBar, clBackground = TColor.clBackground,
+      clActiveCaption = TColor.clActiveCaption, clInactiveCaption = TColor.clInactiveCaption, clMenu = TColor.clMenu,
+      clWindow = TColor.clWindow, clWindowFrame = TColor.clWindowFrame, clMenuText = TColor.clMenuText,
+      clWindowText = TColor.clWindowText, clCaptionText = TColor.clCaptionText,
+      clActiveBorder = TColor.clActiveBorder, clInactiveBorder = TColor.clInactiveBorder,
+      clAppWorkSpace = TColor.clAppWorkSpace, clHighlight = TColor.clHighlight,
+      clHighlightText = TColor.clHighlightText, clBtnFace = TColor.clBtnFace, clBtnShadow = TColor.clBtnShadow,
+      clGrayText = TColor.clGrayText, clBtnText = TColor.clBtnText,
+      clInactiveCaptionText = TColor.clInactiveCaptionText, clBtnHighlight = TColor.clBtnHighlight,
+      cl3DDkShadow = TColor.cl3DDkShadow, cl3DLight = TColor.cl3DLight, clInfoText = TColor.clInfoText,
+      clInfoBk = TColor.clInfoBk, clHotLight = TColor.clHotLight,
+      clGradientActiveCaption = TColor.clGradientActiveCaption,
+      clGradientInactiveCaption = TColor.clGradientInactiveCaption, clMenuHighlight = TColor.clMenuHighlight,
+      clMenuBar = TColor.clMenuBar, clBlack = TColor.clBlack, clMaroon = TColor.clMaroon, clGreen = TColor.clGreen,
+      clOlive = TColor.clOlive, clNavy = TColor.clNavy, clPurple = TColor.clPurple, clTeal = TColor.clTeal,
+      clGray = TColor.clGray, clSilver = TColor.clSilver, clRed = TColor.clRed, clLime = TColor.clLime,
+      clYellow = TColor.clYellow, clBlue = TColor.clBlue, clFuchsia = TColor.clFuchsia, clAqua = TColor.clAqua,
+      clLtGray = TColor.clLtGray, clDkGray = TColor.clDkGray, clWhite = TColor.clWhite,
+      clMoneyGreen = TColor.clMoneyGreen, clSkyBlue = TColor.clSkyBlue, clCream = TColor.clCream,
+      clMedGray = TColor.clMedGray, clNone = TColor.clNone, clDefault = TColor.clDefault;
 
     /// <summary>The colour names ColorToString and StringToColor know.</summary>
     internal static readonly string[] ColorNames = { "clBlack", "clMaroon", "clGreen", "clOlive", "clNavy", "clPurple",
@@ -49,8 +49,18 @@ namespace Elrevia.Vcl.Units
       clWindow, clWindowFrame, clWindowText };
 
     public const byte DEFAULT_CHARSET = 1;
-    /// <summary>The shared icon stand-in: the application icon, stored as type 0.</summary>
-    public const uint StockIcon = 32512;
+    internal static uint FStockIcon;
+
+    /// <summary>The shared application icon (IDI_APPLICATION), stored as icon type 0.</summary>
+    public static uint StockIcon
+    {
+      get
+      {
+        if (FStockIcon == 0)
+          FStockIcon = Elrevia.Vcl.Units.Windows.LoadIcon(0, 32512);
+        return FStockIcon;
+      }
+    }
 
     public static TFontData DefFontData;
     internal static TResourceManager BrushManager;
@@ -67,35 +77,6 @@ namespace Elrevia.Vcl.Units
       FileFormats.Add(new TFileFormat("png", "PNG images", typeof(TBitmap)));
       FileFormats.Add(new TFileFormat("gif", "GIF images", typeof(TBitmap)));
       FileFormats.Add(new TFileFormat("jpg", "JPEG images", typeof(TBitmap)));
-    }
-
-    internal static readonly Dictionary<uint, object> FHandles = new Dictionary<uint, object>();
-    internal static uint FNextHandle = 0x00F00000;
-
-    /// <summary>A new GDI-style handle (HDC, HBITMAP, ...) for a .NET object (a Graphics, a Bitmap ...).</summary>
-    public static uint AllocHandle(object Obj)
-    {
-      lock (FHandles)
-      {
-        FNextHandle += 4;
-        FHandles[FNextHandle] = Obj;
-        return FNextHandle;
-      }
-    }
-
-    /// <summary>The object of a handle made by AllocHandle, or null.</summary>
-    public static object HandleObject(uint Handle)
-    {
-      object Result;
-      lock (FHandles)
-        FHandles.TryGetValue(Handle, out Result);
-      return Result;
-    }
-
-    public static void FreeHandle(uint Handle)
-    {
-      lock (FHandles)
-        FHandles.Remove(Handle);
     }
 
     /// <summary>The RGB value of a colour; a system colour is looked up.</summary>
@@ -184,10 +165,10 @@ namespace Elrevia.Vcl.Units
     public static TBrushData GetHandleBrushData(uint Value)
     {
       TBrushData Result = DefBrushData();
-      tagLOGBRUSH LogBrush = default(tagLOGBRUSH);
+      tagLOGBRUSH LogBrush;
       if (Elrevia.Vcl.Units.Windows.GetObject(Value, System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagLOGBRUSH)), out LogBrush) != 0)
       {
-        Result.Color = (TColor)LogBrush.lbColor;
+        Result.Color = (TColor)(int)LogBrush.lbColor;
         if (LogBrush.lbStyle == Elrevia.Vcl.Units.Windows.BS_NULL)
           Result.Style = TBrushStyle.bsClear;
         else if (LogBrush.lbStyle == Elrevia.Vcl.Units.Windows.BS_HATCHED)
@@ -196,6 +177,12 @@ namespace Elrevia.Vcl.Units
       Result.Handle = Value;
       return Result;
     }
+
+    /// <summary>The hatch of bsHorizontal .. bsDiagCross, in that order.</summary>
+    public static readonly System.Drawing.Drawing2D.HatchStyle[] HatchStyles = {
+      System.Drawing.Drawing2D.HatchStyle.Horizontal, System.Drawing.Drawing2D.HatchStyle.Vertical,
+      System.Drawing.Drawing2D.HatchStyle.ForwardDiagonal, System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal,
+      System.Drawing.Drawing2D.HatchStyle.Cross, System.Drawing.Drawing2D.HatchStyle.DiagonalCross };
 
     public static void InvalidOperation(string Str)
     {
@@ -218,7 +205,7 @@ namespace Elrevia.Vcl.Units
     {
       long Pos = Stream.Position;
       byte[] Header = new byte[4];
-      int Read = Stream.Read(Header, 4);
+      int Read = Stream.Read(ref Header, 4);
       Stream.Position = Pos;
       if (Read < 4 || Header[0] != 0 || Header[1] != 0)
         return -1;

@@ -8,8 +8,21 @@ namespace Elrevia.Vcl
   [TInt32Subrange(-0x7FFFFFFF - 1, 0x7FFFFFFF, typeof(int))]
   public enum TColor : int
   {
+    // A system colour is clSystemColor ($FF000000) or COLOR_xxx: clBtnFace = $FF00000F.
     MinValue = -0x7FFFFFFF - 1,
     MaxValue = 0x7FFFFFFF,
+    clScrollBar = -16777216, clBackground = -16777215, clActiveCaption = -16777214, clInactiveCaption = -16777213,
+    clMenu = -16777212, clWindow = -16777211, clWindowFrame = -16777210, clMenuText = -16777209, clWindowText = -16777208,
+    clCaptionText = -16777207, clActiveBorder = -16777206, clInactiveBorder = -16777205, clAppWorkSpace = -16777204,
+    clHighlight = -16777203, clHighlightText = -16777202, clBtnFace = -16777201, clBtnShadow = -16777200,
+    clGrayText = -16777199, clBtnText = -16777198, clInactiveCaptionText = -16777197, clBtnHighlight = -16777196,
+    cl3DDkShadow = -16777195, cl3DLight = -16777194, clInfoText = -16777193, clInfoBk = -16777192, clHotLight = -16777190,
+    clGradientActiveCaption = -16777189, clGradientInactiveCaption = -16777188, clMenuHighlight = -16777187,
+    clMenuBar = -16777186, clBlack = 0x000000, clMaroon = 0x000080, clGreen = 0x008000, clOlive = 0x008080,
+    clNavy = 0x800000, clPurple = 0x800080, clTeal = 0x808000, clGray = 0x808080, clSilver = 0xC0C0C0,
+    clRed = 0x0000FF, clLime = 0x00FF00, clYellow = 0x00FFFF, clBlue = 0xFF0000, clFuchsia = 0xFF00FF,
+    clAqua = 0xFFFF00, clLtGray = 0xC0C0C0, clDkGray = 0x808080, clWhite = 0xFFFFFF, clMoneyGreen = 0xC0DCC0,
+    clSkyBlue = 0xF0CAA6, clCream = 0xF0FBFF, clMedGray = 0xA4A0A0, clNone = 0x1FFFFFFF, clDefault = 0x20000000,
   }
 
   [TSubrange()]
@@ -19,6 +32,12 @@ namespace Elrevia.Vcl
     MinValue = 0,
     MaxValue = 255,
   }
+
+  /// <summary>What a canvas has made valid (its handle, and the font, pen and brush selected into it):
+  /// Delphi's set "TCanvasState" of the TCanvasStates elements.</summary>
+  [Flags]
+  [TSetElementType(typeof(TCanvasStates))]
+  public enum TCanvasState : byte { csHandleValid = 1, csFontValid = 2, csPenValid = 4, csBrushValid = 8 }
 
   /// <summary>The element of TFontStyles.</summary>
   public enum TFontStyle : byte { fsBold, fsItalic, fsUnderline, fsStrikeOut }
@@ -87,10 +106,4 @@ namespace Elrevia.Vcl.Graphics
 {
   /// <summary>The second spelling of the Graphics unit class.</summary>
   public class Unit : Elrevia.Vcl.Units.Graphics { }
-}
-
-namespace Elrevia.Vcl.ImgList
-{
-  /// <summary>The second spelling of the ImgList unit class.</summary>
-  public class Unit : Elrevia.Vcl.Units.ImgList { }
 }

@@ -13,6 +13,7 @@ namespace Elrevia.Vcl
   public class TCanvas : MarshalByRefObject, IDisposable
   {
     internal uint FHandle;
+    internal bool FOwnsHandle;
     internal System.Drawing.Graphics FGraphics;
     internal TCanvasState FState;
     internal TFont FFont;
@@ -55,19 +56,21 @@ namespace Elrevia.Vcl
     {
     }
 
-    /// <summary>Puts the canvas on a Graphics (null drops it and its HDC).</summary>
+    /// <summary>Puts the canvas on a Graphics (null drops it), under an HDC of its own.</summary>
     public void SetGraphics(System.Drawing.Graphics Graphics)
     {
-      if (FHandle != 0)
-        Elrevia.Vcl.Units.Graphics.FreeHandle(FHandle);
-      FHandle = 0;
-      FGraphics = Graphics;
-      FState = 0;
-      if (Graphics != null)
-      {
-        FHandle = Elrevia.Vcl.Units.Graphics.AllocHandle(Graphics);
-        FState = TCanvasState.csHandleValid;
-      }
+      SetDC(Graphics == null ? 0 : Elrevia.Vcl.Units.Windows.AddDC(Graphics), true);
+    }
+
+    /// <summary>Puts the canvas on the Graphics of an HDC; an owned HDC is dropped with the canvas.</summary>
+    internal void SetDC(uint DC, bool Owned)
+    {
+      if (FHandle != 0 && FOwnsHandle)
+        Elrevia.Vcl.Units.Windows.RemoveDC(FHandle);
+      FHandle = DC;
+      FOwnsHandle = Owned;
+      FGraphics = GraphicsFromDC(DC);
+      FState = FGraphics != null ? TCanvasState.csHandleValid : 0;
     }
 
     /// <summary>The Graphics the canvas draws on (made by CreateHandle when needed).</summary>
@@ -124,7 +127,7 @@ namespace Elrevia.Vcl
       set
       {
         if (value != FHandle)
-          SetGraphics(GraphicsFromDC(value));
+          SetDC(value, false);
       }
     }
 
@@ -133,18 +136,18 @@ namespace Elrevia.Vcl
     /// <summary>An HDC for a Graphics (a WinForms paint's, a control's): Win32 calls on it draw there.</summary>
     public static uint DCFromGraphics(System.Drawing.Graphics Graphics)
     {
-      return Elrevia.Vcl.Units.Graphics.AllocHandle(Graphics);
+      return Elrevia.Vcl.Units.Windows.AddDC(Graphics);
     }
 
     /// <summary>The Graphics of an HDC, or null.</summary>
     public static System.Drawing.Graphics GraphicsFromDC(uint DC)
     {
-      return Elrevia.Vcl.Units.Graphics.HandleObject(DC) as System.Drawing.Graphics;
+      return DC == 0 ? null : Elrevia.Vcl.Units.Windows.GraphicsOf(DC);
     }
 
     public static void ReleaseDC(uint DC)
     {
-      Elrevia.Vcl.Units.Graphics.FreeHandle(DC);
+      Elrevia.Vcl.Units.Windows.RemoveDC(DC);
     }
 
     public TFont Font { get { return FFont; } set { FFont.Assign(value); } }
@@ -194,17 +197,11 @@ namespace Elrevia.Vcl
       Color C = Elrevia.Vcl.Units.Graphics.ColorToDrawing(FBrush.Color);
       if (FBrush.Bitmap != null && !FBrush.Bitmap.Empty)
         return new TextureBrush(FBrush.Bitmap.Bitmap);
-      switch (FBrush.Style)
-      {
-        case TBrushStyle.bsClear: return null;
-        case TBrushStyle.bsSolid: return new SolidBrush(C);
-        case TBrushStyle.bsHorizontal: return new HatchBrush(HatchStyle.Horizontal, C, Color.Transparent);
-        case TBrushStyle.bsVertical: return new HatchBrush(HatchStyle.Vertical, C, Color.Transparent);
-        case TBrushStyle.bsFDiagonal: return new HatchBrush(HatchStyle.ForwardDiagonal, C, Color.Transparent);
-        case TBrushStyle.bsBDiagonal: return new HatchBrush(HatchStyle.BackwardDiagonal, C, Color.Transparent);
-        case TBrushStyle.bsCross: return new HatchBrush(HatchStyle.Cross, C, Color.Transparent);
-        default: return new HatchBrush(HatchStyle.DiagonalCross, C, Color.Transparent);
-      }
+      if (FBrush.Style == TBrushStyle.bsClear)
+        return null;
+      if (FBrush.Style == TBrushStyle.bsSolid)
+        return new SolidBrush(C);
+      return new HatchBrush(Elrevia.Vcl.Units.Graphics.HatchStyles[(int)FBrush.Style - (int)TBrushStyle.bsHorizontal], C, Color.Transparent);
     }
 
     internal void Fill(Rectangle Rect)
@@ -264,10 +261,7 @@ namespace Elrevia.Vcl
       Fill(System.Drawing.Rectangle.FromLTRB(X1, Y1, X2, Y2));
       using (System.Drawing.Pen P = FPen.CreateDrawingPen())
         if (P != null && X2 > X1 && Y2 > Y1)
-        {
-          P.Alignment = PenAlignment.Inset;
           Graphics.DrawRectangle(P, X1, Y1, X2 - X1 - 1, Y2 - Y1 - 1);
-        }
       Changed();
     }
 
@@ -325,7 +319,8 @@ namespace Elrevia.Vcl
           {
             int DX = Math.Sign(X - FPenPos.X), DY = Math.Sign(Y - FPenPos.Y);
             if (FPenPos.X == X || FPenPos.Y == Y)
-              Graphics.FillRectangle(new SolidBrush(P.Color), Math.Min(FPenPos.X, X - DX), Math.Min(FPenPos.Y, Y - DY), Math.Abs(X - FPenPos.X) + (DX == 0 ? 1 : 0), Math.Abs(Y - FPenPos.Y) + (DY == 0 ? 1 : 0));
+              using (SolidBrush B = new SolidBrush(P.Color))
+                Graphics.FillRectangle(B, Math.Min(FPenPos.X, X - DX), Math.Min(FPenPos.Y, Y - DY), Math.Abs(X - FPenPos.X) + (DX == 0 ? 1 : 0), Math.Abs(Y - FPenPos.Y) + (DY == 0 ? 1 : 0));
             else
               Graphics.DrawLine(P, FPenPos.X, FPenPos.Y, X - DX, Y - DY);
           }

@@ -86,7 +86,7 @@ namespace Elrevia.Vcl
 
   /// <summary>The base of TFont, TPen and TBrush: an OnChange event and a lock.</summary>
   [TUnitName("Elrevia.Vcl.Graphics")]
-  public class TGraphicsObject : MarshalByRefObject, Elrevia.Vcl.Classes.IPersistent
+  public class TGraphicsObject : MarshalByRefObject
   {
     internal TResData FResource;
     internal TNotifyEvent FOnChange;
@@ -118,19 +118,14 @@ namespace Elrevia.Vcl
 
     public virtual void Assign(MarshalByRefObject Source)
     {
-      Elrevia.Vcl.Classes.TPersistentHelper.Assign(this, Source);
+      TPersistentHelper.Assign(this, Source);
     }
 
-    void Elrevia.Vcl.Classes.IPersistent.AssignTo(MarshalByRefObject Dest) { AssignTo(Dest); }
 
     protected internal virtual void AssignTo(MarshalByRefObject Dest)
     {
-      Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
+      TPersistentHelper.AssignTo(this, Dest);
     }
-
-    void Elrevia.Vcl.Classes.IPersistent.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) { }
-
-    MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner() { return null; }
 
     public void Free()
     {
@@ -165,7 +160,6 @@ namespace Elrevia.Vcl
     internal TFontData FData;
     internal TColor FColor;
     internal int FPixelsPerInch;
-    internal System.Drawing.Font FFont;
 
     public TFont()
     {
@@ -196,9 +190,6 @@ namespace Elrevia.Vcl
       if (FData.Handle != 0)
         Elrevia.Vcl.Units.Windows.DeleteObject(FData.Handle);
       FData.Handle = 0;
-      if (FFont != null)
-        FFont.Dispose();
-      FFont = null;
     }
 
     public virtual void Dispose()
@@ -290,29 +281,16 @@ namespace Elrevia.Vcl
 
     public int PixelsPerInch { get { return FPixelsPerInch; } set { FPixelsPerInch = value; } }
 
-    /// <summary>The System.Drawing font of this font's settings.</summary>
+    /// <summary>The System.Drawing font of this font's settings (the font of Handle).</summary>
     [Browsable(false)]
     public System.Drawing.Font Font
     {
-      get
-      {
-        if (FFont == null)
-        {
-          System.Drawing.FontStyle S = System.Drawing.FontStyle.Regular;
-          if ((FData.Style & TFontStyles.fsBold) != 0) S |= System.Drawing.FontStyle.Bold;
-          if ((FData.Style & TFontStyles.fsItalic) != 0) S |= System.Drawing.FontStyle.Italic;
-          if ((FData.Style & TFontStyles.fsUnderline) != 0) S |= System.Drawing.FontStyle.Underline;
-          if ((FData.Style & TFontStyles.fsStrikeOut) != 0) S |= System.Drawing.FontStyle.Strikeout;
-          float Pixels = Math.Max(1, Math.Abs(FData.Height == 0 ? 13 : FData.Height));
-          FFont = new System.Drawing.Font(FData.Name, Pixels, S, System.Drawing.GraphicsUnit.Pixel, (byte)FData.Charset);
-        }
-        return FFont;
-      }
+      get { return (System.Drawing.Font)Elrevia.Vcl.Units.Windows.GdiObjectOf(Handle); }
     }
 
     internal tagLOGFONT GetLogFont()
     {
-      tagLOGFONT LogFont = default(tagLOGFONT);
+      tagLOGFONT LogFont = new tagLOGFONT();
       LogFont.lfHeight = FData.Height;
       LogFont.lfEscapement = FData.Orientation;
       LogFont.lfOrientation = FData.Orientation;
@@ -326,7 +304,7 @@ namespace Elrevia.Vcl
       return LogFont;
     }
 
-    /// <summary>The font handle (HFONT); setting it takes over that font's settings.</summary>
+    /// <summary>The font handle (HFONT) of these settings; setting a handle takes over that font's settings.</summary>
     [Browsable(false)]
     public uint Handle
     {
@@ -334,36 +312,27 @@ namespace Elrevia.Vcl
       {
         if (FData.Handle == 0)
         {
-          Lock();
-          try
-          {
-            tagLOGFONT LogFont = GetLogFont();
-            FData.Handle = Elrevia.Vcl.Units.Windows.CreateFontIndirect(ref LogFont);
-          }
-          finally
-          {
-            Unlock();
-          }
+          tagLOGFONT LogFont = GetLogFont();
+          FData.Handle = Elrevia.Vcl.Units.Windows.CreateFontIndirect(ref LogFont);
         }
         return FData.Handle;
       }
       set
       {
         tagLOGFONT LogFont;
-        if (value == 0 || Elrevia.Vcl.Units.Windows.GetObject(value, Marshal.SizeOf(typeof(tagLOGFONT)), out LogFont) == 0)
+        if (Elrevia.Vcl.Units.Windows.GetObject(value, Marshal.SizeOf(typeof(tagLOGFONT)), out LogFont) == 0)
           return;
         TFontData D = new TFontData();
         D.Height = LogFont.lfHeight;
         D.Orientation = LogFont.lfOrientation;
         D.Charset = (TFontCharset)LogFont.lfCharSet;
-        D.Name = LogFont.lfFaceName;
         D.Pitch = (LogFont.lfPitchAndFamily & 3) == 1 ? TFontPitch.fpFixed : (LogFont.lfPitchAndFamily & 3) == 2 ? TFontPitch.fpVariable : TFontPitch.fpDefault;
+        D.Name = LogFont.lfFaceName;
         if (LogFont.lfWeight >= 700) D.Style |= TFontStyles.fsBold;
         if (LogFont.lfItalic != 0) D.Style |= TFontStyles.fsItalic;
         if (LogFont.lfUnderline != 0) D.Style |= TFontStyles.fsUnderline;
         if (LogFont.lfStrikeOut != 0) D.Style |= TFontStyles.fsStrikeOut;
         SetData(D);
-        FData.Handle = value;
       }
     }
 
@@ -390,9 +359,7 @@ namespace Elrevia.Vcl
 
     internal void Change()
     {
-      if (FHandle != 0)
-        Elrevia.Vcl.Units.Windows.DeleteObject(FHandle);
-      FHandle = 0;
+      Dispose();
       Changed();
     }
 
@@ -418,13 +385,7 @@ namespace Elrevia.Vcl
       get
       {
         if (FHandle == 0)
-        {
-          tagLOGPEN LogPen = default(tagLOGPEN);
-          LogPen.lopnStyle = (uint)FStyle;
-          LogPen.lopnWidth.X = FWidth;
-          LogPen.lopnColor = (uint)Elrevia.Vcl.Units.Graphics.ColorToRGB(FColor);
-          FHandle = Elrevia.Vcl.Units.Windows.CreatePenIndirect(ref LogPen);
-        }
+          FHandle = Elrevia.Vcl.Units.Windows.CreatePen((int)FStyle, FWidth, Elrevia.Vcl.Units.Graphics.ColorToRGB(FColor));
         return FHandle;
       }
     }

@@ -47,7 +47,7 @@ namespace Elrevia.Delphi.System
   [TUnitName("Elrevia.Vcl.SysUtils")]
   public class EOSError : global::System.Exception
   {
-    public int ErrorCode;
+    public uint ErrorCode;
     public EOSError() : base() { }
     public EOSError(string message) : base(message) { }
     public EOSError(string message, global::System.Exception innerException) : base(message, innerException) { }

@@ -7,6 +7,7 @@ global using TFloatFormat = Elrevia.Vcl.SysUtils.TFloatFormat;
 global using ExceptionHelper = Elrevia.Vcl.SysUtils.ExceptionHelper;
 global using TSearchRec = Elrevia.Vcl.SysUtils.TSearchRec;
 global using TFileName = Elrevia.Vcl.SysUtils.TFileName;
+global using TLocaleOptions = Elrevia.Vcl.SysUtils.TLocaleOptions;
 
 namespace Elrevia.Vcl.SysUtils
 {
@@ -30,6 +31,13 @@ namespace Elrevia.Vcl.SysUtils
     ffFixed,
     ffNumber,
     ffCurrency,
+  }
+
+  /// <summary>Whether CompareText/SameText compare by the invariant or the user's locale.</summary>
+  public enum TLocaleOptions : byte
+  {
+    loInvariantLocale,
+    loUserLocale,
   }
 
   public enum TMbcsByteType : byte
@@ -114,6 +122,15 @@ namespace Elrevia.Vcl.SysUtils
   {
     public static int CompareString(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
 
+    public static int CompareString(byte[] S1, byte[] S2)
+    {
+      int L1 = S1 == null ? 0 : S1.Length, L2 = S2 == null ? 0 : S2.Length;
+      for (int I = 0; I < L1 && I < L2; I++)
+        if (S1[I] != S2[I])
+          return S1[I] - S2[I];
+      return L1 - L2;
+    }
+
     public static string CutWideString(string S, int Index, int Count)
     {
       if (S == null || Index > S.Length || Count <= 0) return "";
@@ -143,6 +160,16 @@ namespace Elrevia.Vcl.SysUtils
 
   public partial class Unit
   {
+    /// <summary>The characters that end a directory or drive part of a path.</summary>
+    internal const string PathDelims = "\\/:";
+
+    public static int CompareText(string S1, string S2, TLocaleOptions LocaleOptions) =>
+      LocaleOptions == TLocaleOptions.loUserLocale ? AnsiCompareText(S1, S2) : CompareText(S1, S2);
+
+    public static bool SameText(string S1, string S2, TLocaleOptions LocaleOptions) => CompareText(S1, S2, LocaleOptions) == 0;
+
+    internal static string LoadSysConst(string Key) => Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), Key);
+
     /// <summary>The unit's initialization: locale settings, path characters and name arrays.</summary>
     static Unit()
     {

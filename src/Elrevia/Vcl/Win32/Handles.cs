@@ -12,6 +12,8 @@ global using HKEYAttribute = Elrevia.Vcl.Windows.HKEYAttribute;
 global using HBRUSHAttribute = Elrevia.Vcl.Windows.HBRUSHAttribute;
 global using HINSTAttribute = Elrevia.Vcl.Windows.HINSTAttribute;
 global using HFONTAttribute = Elrevia.Vcl.Windows.HFONTAttribute;
+// HWND as a type (a window handle is a 32-bit uint, as in Delphi.NET).
+global using HWND = System.UInt32;
 
 namespace Elrevia.Vcl.Windows
 {

@@ -5,7 +5,7 @@ namespace Elrevia.Vcl.ActnList
   using Elrevia.Delphi;
   using Elrevia.Delphi.System;
   using Elrevia.Vcl;
-  using Variant = Elrevia.Vcl.Variants.Variant;
+  using Variant = Elrevia.Vcl.Variant;
 
 
   #region Interface
@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.ActnList
   /// <summary>
   /// Handlers set Handled to true to stop the action from being processed any further.
   /// </summary>
-  public delegate void TActionEvent(Elrevia.Vcl.Classes.TBasicAction
+  public delegate void TActionEvent(Elrevia.Vcl.TBasicAction
       Action, ref bool Handled);
 
   /// <summary>
@@ -23,8 +23,8 @@ namespace Elrevia.Vcl.ActnList
   public enum TActionListState : byte { asNormal, asSuspended, asSuspendedEnabled }
 
   public delegate void TEnumActionProc(string Category,
-    [TAliasType(typeof(Elrevia.Vcl.Classes.TBasicActionClass))]
-    Elrevia.Vcl.Classes.TBasicAction.MetaTBasicAction ActionClass, object Info);
+    [TAliasType(typeof(Elrevia.Vcl.TBasicActionClass))]
+    Elrevia.Vcl.TBasicAction.MetaTBasicAction ActionClass, object Info);
 
   /// <summary>
   /// Both values are passed by ref, so a handler can rewrite the hint text or clear CanShow to

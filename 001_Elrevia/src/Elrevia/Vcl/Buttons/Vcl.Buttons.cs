@@ -4,7 +4,7 @@ namespace Elrevia.Vcl.Buttons
   using Elrevia.Delphi;
   using Elrevia.Delphi.System;
   using Elrevia.Vcl;
-  using Variant = Elrevia.Vcl.Variants.Variant;
+  using Variant = Elrevia.Vcl.Variant;
 
 
   #region Interface

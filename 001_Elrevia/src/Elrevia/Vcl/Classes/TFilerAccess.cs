@@ -1,5 +1,6 @@
 namespace Elrevia.Vcl.Classes
 {
+    using Elrevia.Delphi;
     using Elrevia.Delphi.System;
     using System;
     using System.ComponentModel;

@@ -9,7 +9,6 @@ namespace Elrevia.Vcl.Classes
   using Elrevia.Delphi;
   using Elrevia.Delphi.System;
   using Elrevia.Vcl;
-  using Variant = Elrevia.Vcl.Variants.Variant;
 
 
   #region Interface
@@ -70,7 +69,7 @@ namespace Elrevia.Vcl.Classes
 
   public delegate void TAncestorNotFoundEvent(TReader Reader, string ComponentName,
     [TAliasType(typeof(TPersistentClass))]
-    Elrevia.Delphi.System.TClass ComponentClass, 
+    ClassReference ComponentClass, 
     ref System.ComponentModel.Component Component);
 
   /// <summary>
@@ -109,7 +108,7 @@ namespace Elrevia.Vcl.Classes
     csSubComponent = 4, csTransient = 8 }
 
   public delegate void TCreateComponentEvent(TReader Reader, [TAliasType(typeof(TComponentClass))]
-      Elrevia.Delphi.System.TClass ComponentClass, ref System.ComponentModel.Component Component);
+      ClassReference ComponentClass, ref System.ComponentModel.Component Component);
 
   public enum TDuplicates : byte { dupIgnore, dupAccept, dupError }
 
@@ -133,7 +132,7 @@ namespace Elrevia.Vcl.Classes
 
   public delegate void TFindComponentClassEvent(TReader Reader, string ClassName,
     [TAliasType(typeof(TComponentClass))]
-    ref Elrevia.Delphi.System.TClass ComponentClass);
+    ref ClassReference ComponentClass);
 
   public delegate void TFindComponentInstanceEvent(TReader Reader, string Name, ref object Instance);
 
@@ -151,7 +150,7 @@ namespace Elrevia.Vcl.Classes
   public delegate void TGetChildProc(System.ComponentModel.Component Child);
 
   public delegate void TGetClass([TAliasType(typeof(TPersistentClass))]
-    Elrevia.Delphi.System.TClass AClass);
+    ClassReference AClass);
 
   public delegate void TGetLookupInfoEvent(ref System.MarshalByRefObject Ancestor,
     ref System.ComponentModel.Component Root, ref System.ComponentModel.Component LookupRoot,

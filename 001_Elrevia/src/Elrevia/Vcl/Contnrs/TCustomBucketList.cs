@@ -13,8 +13,8 @@ namespace Elrevia.Vcl.Contnrs {
 		internal TBucket[] FBuckets;
 		internal int FBucketCount;
 		/// <summary>
-		/// Checked by Clear, Add and Remove, which throw EListError while it is set; nothing in
-		/// this class sets it.
+		/// Set by ForEach while it walks the buckets; Clear, Add and Remove throw EListError while
+		/// it is set.
 		/// </summary>
 		internal bool FListLocked;
 		/// <summary>
@@ -350,14 +350,14 @@ namespace Elrevia.Vcl.Contnrs {
 		public void Free() { TObjectHelper.Free(this); } 
 
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.j ClassType()
+		public j ClassType()
 		{ return TObjectHelper.ClassType(this); }
 		public static string ClassName(TCustomBucketList.MetaTCustomBucketList Self) { return TObjectHelper.ClassName(Self); }
 		public static bool ClassNameIs(TCustomBucketList.MetaTCustomBucketList Self, string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.j ClassParent(TCustomBucketList.MetaTCustomBucketList Self) { return TObjectHelper.ClassParent(Self); }
+		public static j ClassParent(TCustomBucketList.MetaTCustomBucketList Self) { return TObjectHelper.ClassParent(Self); }
 		public static System.Type ClassInfo(TCustomBucketList.MetaTCustomBucketList Self) { return TObjectHelper.ClassInfo(Self); }
-		public static bool InheritsFrom(TCustomBucketList.MetaTCustomBucketList Self, Elrevia.Delphi.System.j AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+		public static bool InheritsFrom(TCustomBucketList.MetaTCustomBucketList Self, j AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		public static System.Reflection.MemberInfo MethodAddress(TCustomBucketList.MetaTCustomBucketList Self, string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		public static string MethodName(TCustomBucketList.MetaTCustomBucketList Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
 		public object FieldAddress(string AName) { return TObjectHelper.FieldAddress(this, AName); }
@@ -369,7 +369,7 @@ namespace Elrevia.Vcl.Contnrs {
 
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public class MetaTCustomBucketList : Elrevia.Delphi.System.j {
+		public class MetaTCustomBucketList : j {
 			public static TCustomBucketList.MetaTCustomBucketList Instance;
 			public MetaTCustomBucketList() : base() {
 				FInstanceTypeHandle = typeof(TCustomBucketList).TypeHandle;

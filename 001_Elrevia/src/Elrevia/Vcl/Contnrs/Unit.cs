@@ -1,18 +1,10 @@
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Windows;
-using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Math;
 using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.TypInfo;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Variants;
-using Elrevia.Vcl.Graphics;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.StdCtrls;
-using Elrevia.Vcl.ExtCtrls;
 using Elrevia.Vcl.RTLConsts;
 using System;
 
@@ -31,7 +23,7 @@ internal static readonly System.Byte[] cBucketMasks;
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.SysUtils.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Classes.Unit).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Math.Unit).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Math).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.RTLConsts.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Variants.Unit).TypeHandle);
 cge();

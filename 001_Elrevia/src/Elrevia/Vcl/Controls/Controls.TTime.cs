@@ -1,6 +1,6 @@
 namespace Elrevia.Vcl.Controls
 {
-    public class TTime : Elrevia.Delphi.System.TUniqueTypeModifier
+    public class TTime : Elrevia.Delphi.TUniqueTypeModifier
     {
         /// <summary>
         /// Hides the base GetImplType; storage type is TDateTime, not TTime.

@@ -163,8 +163,8 @@ namespace Elrevia.Vcl.Controls {
 	/// <summary>
 	/// A bevel is at least 1 wide; zero is outside the allowed range.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
 	public enum TBevelWidth : uint
 	{
 		MinValue = 1,
@@ -174,8 +174,8 @@ namespace Elrevia.Vcl.Controls {
 	/// <summary>
 	/// Border width may be 0; the upper bound keeps the value within int range.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TUnsignedSubrange(0u, 2147483647u, typeof(uint))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(0u, 2147483647u, typeof(uint))]
 	public enum TBorderWidth : uint
 	{
 		MinValue = 0,
@@ -185,8 +185,8 @@ namespace Elrevia.Vcl.Controls {
 	public delegate void TCanResizeEvent(Object Sender, ref int NewWidth, ref int NewHeight, ref bool Resize);
 	public delegate void TConstrainedResizeEvent(Object Sender, ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight);
 
-	[Elrevia.Delphi.System.TUnsignedSubrange(0u, 2147483647u, typeof(uint))]
-	[Elrevia.Delphi.System.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(0u, 2147483647u, typeof(uint))]
+	[Elrevia.Delphi.TSubrange]
 	public enum TConstraintSize : uint
 	{
 		MinValue = 0,
@@ -359,8 +359,8 @@ namespace Elrevia.Vcl.Controls {
 	/// <summary>
 	/// -1 is allowed below the valid positions, which run from 0 to short.MaxValue.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TSignedSubrange(-1, 32767, typeof(short))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TSignedSubrange(-1, 32767, typeof(short))]
 	public enum TTabOrder : short
 	{
 		MinValue = -1,

@@ -237,7 +237,7 @@ namespace Elrevia.Vcl.Dialogs
 	#endregion
 	
 	#region TOFNotifyEx
-	public class TOFNotifyEx : Elrevia.Delphi.System.TUniqueTypeModifier
+	public class TOFNotifyEx : Elrevia.Delphi.TUniqueTypeModifier
 	{
 		public static System.Type GetImplType()
 		{

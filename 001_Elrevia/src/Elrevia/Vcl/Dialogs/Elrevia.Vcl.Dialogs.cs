@@ -410,7 +410,7 @@ public class Unit
   public static TForm CreateMessageDialog([In] string Msg, TMsgDlgType DlgType, TMsgDlgButtons Buttons)
   {
     TMsgDlgBtn B;
-    TForm Result = new TMessageForm((System.ComponentModel.Component)Application, 0, (TCreateParams)0);
+    TForm Result = new TMessageForm((System.ComponentModel.Component)Application, 0, default(apq));
     Result.BiDiMode = Application.BiDiMode;
     Result.BorderStyle = TFormBorderStyle.bsDialog;
     Result.Canvas.Font = Result.Font;

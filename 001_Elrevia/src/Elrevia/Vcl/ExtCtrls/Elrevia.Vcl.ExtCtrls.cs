@@ -4,21 +4,21 @@ namespace Elrevia.Vcl.ExtCtrls {
 	/// <summary>
 	/// Starts at 1, so zero is not an allowed value.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
 	public enum NaturalNumber : uint 
 	{
 		MinValue = 1,
 		MaxValue = 2147483647
 	};
-	public delegate void TBandDragEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, ref bool Drag);
-	public delegate void TBandInfoEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, ref Elrevia.Vcl.Types.TRect Insets, ref int PreferredSize, ref int RowCount);
-	public delegate void TBandMoveEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, ref Elrevia.Vcl.Types.TRect ARect);
+	public delegate void TBandDragEvent(Object Sender, Elrevia.Vcl.TControl Control, ref bool Drag);
+	public delegate void TBandInfoEvent(Object Sender, Elrevia.Vcl.TControl Control, ref Elrevia.Vcl.Types.TRect Insets, ref int PreferredSize, ref int RowCount);
+	public delegate void TBandMoveEvent(Object Sender, Elrevia.Vcl.TControl Control, ref Elrevia.Vcl.Types.TRect ARect);
 	/// <summary>
 	/// Options is by reference, so the handler can turn the grabber or frame painting on or off for
 	/// a band.
 	/// </summary>
-	public delegate void TBandPaintEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, Elrevia.Vcl.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect ARect, ref TBandPaintOptions Options);
+	public delegate void TBandPaintEvent(Object Sender, Elrevia.Vcl.TControl Control, Elrevia.Vcl.TCanvas Canvas, ref Elrevia.Vcl.Types.TRect ARect, ref TBandPaintOptions Options);
 
 	public enum TBandPaintOption : byte
 	{
@@ -34,7 +34,7 @@ namespace Elrevia.Vcl.ExtCtrls {
 		bpoFrame = 0x2
 	}
 
-	public delegate void TBeginBandMoveEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control, ref bool AllowMove);
+	public delegate void TBeginBandMoveEvent(Object Sender, Elrevia.Vcl.TControl Control, ref bool AllowMove);
 
 	public enum TBevelShape : byte
 	{
@@ -89,9 +89,9 @@ namespace Elrevia.Vcl.ExtCtrls {
 		cbCustomColors
 	}
 
-	public delegate void TEndBandMoveEvent(Object Sender, Elrevia.Vcl.Controls.TControl Control);
-	public delegate void TGetColorsEvent(TCustomColorBox Sender, Elrevia.Vcl.Classes.TStrings Items);
-	public delegate void TLBGetColorsEvent(TCustomColorListBox Sender, Elrevia.Vcl.Classes.TStrings Items);
+	public delegate void TEndBandMoveEvent(Object Sender, Elrevia.Vcl.TControl Control);
+	public delegate void TGetColorsEvent(TCustomColorBox Sender, Elrevia.Vcl.TStrings Items);
+	public delegate void TLBGetColorsEvent(TCustomColorListBox Sender, Elrevia.Vcl.TStrings Items);
 
 	public enum TLabelPosition : byte
 	{
@@ -112,8 +112,8 @@ namespace Elrevia.Vcl.ExtCtrls {
 	/// <summary>
 	/// A row is at least 1 unit tall.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(1u, 2147483647u, typeof(uint))]
 	public enum TRowSize : uint 
 	{
 		MinValue = 1,

@@ -87,8 +87,8 @@ namespace Elrevia.Vcl.Forms {
 	/// A subrange of TFormBorderStyle that only covers its first two values, so the member values
 	/// must stay tied to that enum.
 	/// </summary>
-	[Elrevia.Delphi.System.TSubrange]
-	[Elrevia.Delphi.System.TUnsignedSubrange(0u, 1u, typeof(TFormBorderStyle))]
+	[Elrevia.Delphi.TSubrange]
+	[Elrevia.Delphi.TUnsignedSubrange(0u, 1u, typeof(TFormBorderStyle))]
 	public enum TBorderStyle : byte
 	{
 		bsNone = TFormBorderStyle.bsNone,

@@ -1,5 +1,6 @@
 namespace Elrevia.Vcl.IniFiles
 {
+    using Elrevia.Delphi;
     using Elrevia.Delphi.System;
     using Elrevia.Vcl.SysUtils;
     using System;

@@ -1,8 +1,5 @@
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.SysUtils;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Windows;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;

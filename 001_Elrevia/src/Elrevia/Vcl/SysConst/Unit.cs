@@ -3,7 +3,7 @@ namespace Elrevia.Vcl.SysConst
 	using Elrevia.Delphi;
 	using Elrevia.Delphi.System;
 
-	public class Unit
+	public partial class Unit
 	{
 		// Resource string
 		[TResourceKeyString]

@@ -1,3 +1,4 @@
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using System.Diagnostics;
 using System;
@@ -83,8 +84,8 @@ namespace Elrevia.Vcl.SysUtils
     internal static TLanguages FLanguages;
     internal static CultureInfo OverrideUICulture;
 
-    internal static void ConvertErrorFmt([In] string ResString, [In] params object[] Args) => throw new EConvertError (Format (ResString, Args));
-    public static void ZeroDivideError() => throw new DivideByZeroException (Elrevia.Vcl.SysConst.Unit.SDivByZero);
+    internal static void ConvertErrorFmt([In] string ResString, [In] params object[] Args) => throw new EConvertError (Format (LoadSysConst (ResString), Args));
+    public static void ZeroDivideError() => throw new DivideByZeroException (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SDivByZero));
 
     public static string UpperCase([In] string S)
     {
@@ -298,7 +299,7 @@ namespace Elrevia.Vcl.SysUtils
       return Result;
     }
 
-    public static string AdjustLineBreaks([In] string S, [In] Elrevia.Delphi.System.TTextLineBreakStyle Style = TTextLineBreakStyle.tlbsCRLF)
+    public static string AdjustLineBreaks([In] string S, [In] TTextLineBreakStyle Style = TTextLineBreakStyle.tlbsCRLF)
     {
       if (Style == TTextLineBreakStyle.tlbsCRLF)
       {
@@ -416,7 +417,7 @@ namespace Elrevia.Vcl.SysUtils
     public static string WrapText([In] string Line, int MaxCol = 45) => WrapText (Line, "\r\n", Elrevia.Vcl.StrUtils.Unit.CharArrayOf(" -\t"), MaxCol);
     public static void FreeAndNil(ref Object Obj)
     {
-      Elrevia.Delphi.System.TObjectHelper.Free (Obj);
+      Elrevia.Delphi.TObjectHelper.Free (Obj);
       Obj = null;
     }
 
@@ -768,161 +769,113 @@ namespace Elrevia.Vcl.SysUtils
 
     public static uint FormatBuf(ref StringBuilder Buffer, [In] string Format, uint FmtLen, [In] object[] Args, IFormatProvider Provider)
     {
-      // Parses Delphi printf-style specifiers "%[index:][-][width][.prec]type" and rebuilds each
-      // as a .NET composite item "{0,width:typeprec}".
-      uint I = 1;
-      uint ArgNo = 0;
-      StringBuilder tmp = new StringBuilder();
-      uint Len = (uint)(Format == null ? 0 : Format.Length);
-      while (I <= Len)
+      // Delphi format specifiers: "%" [index ":"] ["-"] [width] ["." prec] type, where index,
+      // width and prec may be "*" (taken from the next argument); "%%" is a percent sign.
+      NumberFormatInfo NF = NumberFormatInfo.GetInstance (Provider);
+      int Len = (int)Math.Min (FmtLen, (uint)(Format == null ? 0 : Format.Length));
+      int I = 0, ArgNo = 0;
+      int Number()
       {
-        if (Format[(int)I - 1] == '%')
+        if (I < Len && Format[I] == '*')
         {
           I++;
-          if (I > Len)
-            break;
-          // "%%" writes one literal percent sign.
-          if (Format[(int)I - 1] == '%')
-          {
-            Buffer.Append (Format[(int)I - 1]);
-            I++;
-            continue;
-          }
-          tmp.Length = 0;
-          tmp.Append ("{0,");
-          if (Format[(int)I - 1] == '-')
-          {
-            tmp.Append ('-');
-            I++;
-          }
-          // '*' takes the width from the next argument.
-          if (Format[(int)I - 1] == '*')
-          {
-            tmp.Append (Args[(int)ArgNo]);
-            ArgNo++;
-            I++;
-          }
-          else
-            while (I < Len && char.IsDigit (Format[(int)I - 1]))
-            {
-              tmp.Append (Format[(int)I - 1]);
-              I++;
-            }
-          if (I > Len) InvalidFormatError ();
-          uint w;
-          int p;
-          string FormatNo;
-          // Digits before ':' were an argument index, not a width, so they move into ArgNo and the
-          // width is read again.
-          if (Format[(int)I - 1] == ':')
-          {
-            I++;
-            if (tmp.Length > 3)
-            {
-              FormatNo = tmp.ToString (3, tmp.Length - 3);
-              ArgNo = (uint)int.Parse (FormatNo);
-              tmp.Length = 3;
-            }
-            else
-              ArgNo = 0;
-            if (Format[(int)I - 1] == '-')
-            {
-              tmp.Append ('-');
-              I++;
-            }
-            if (Format[(int)I - 1] == '*')
-            {
-              tmp.Append (Args[(int)ArgNo]);
-              ArgNo++;
-              I++;
-            }
-            else
-              while (I < Len && char.IsDigit (Format[(int)I - 1]))
-              {
-                tmp.Append (Format[(int)I - 1]);
-                I++;
-              }
-          }
-          // With no width, the trailing comma of "{0," is removed.
-          if (tmp.Length == 3)
-            tmp.Length = 2;
-          if (I > Len) InvalidFormatError ();
-          if (Format[(int)I - 1] == '.')
-          {
-            I++;
-            if (Format[(int)I - 1] == '*')
-            {
-              // A '*' precision takes its value from the next argument; p = -1 marks that w now
-              // holds that value and not a position.
-              w = (uint)(int)Args[(int)ArgNo];
-              p = -1;
-              ArgNo++;
-              I++;
-            }
-            else
-            {
-              // w is the 0-based start of the precision digits and p their count, so the digits
-              // are copied straight from Format.
-              w = I - 1;
-              while (I < Len && char.IsDigit (Format[(int)I - 1]))
-                I++;
-              p = (int)(I - w) - 1;
-            }
-          }
-          else
-          {
-            w = 0;
-            p = 0;
-          }
-          tmp.Append (':');
-          switch (Format[(int)I - 1])
-          {
-            // Delphi 'u' has no .NET equivalent and is written with 'd'.
-            case 'D': case 'U':
-            case 'd': case 'u':
-              tmp.Append ('d');
-              break;
-            case 'E':
-            case 'F':
-            case 'G':
-            case 'N':
-            case 'X':
-            case 'e':
-            case 'f':
-            case 'g':
-            case 'n':
-            case 'x':
-              tmp.Append (Format[(int)I - 1]);
-              break;
-            // 'm' (money) maps to the .NET currency format and 'p' (pointer) to hex.
-            case 'M' : case 'm':
-              tmp.Append ('c');
-              break;
-            case 'P' : case 'p':
-              tmp.Append ('x');
-              break;
-            // 's' adds no type letter, so the value prints with its own ToString.
-            case 'S' : case 's':
-              break;
-            default:
-              InvalidFormatError ();
-              break;
-          }
-          if (p > 0)
-            tmp.Append (Format, (int)w, p);
-          else if (p < 0)
-            tmp.Append (w);
-          tmp.Append ('}');
-          // ArgNo picks the argument, so each specifier uses one argument plus one per '*'.
-          Buffer.AppendFormat (Provider, tmp.ToString (), new object[] { Args[(int)ArgNo] });
-          ArgNo++;
+          return Convert.ToInt32 (Args[ArgNo++]);
+        }
+        int Start = I;
+        while (I < Len && char.IsDigit (Format[I]))
+          I++;
+        return I > Start ? int.Parse (Format.Substring (Start, I - Start)) : -1;
+      }
+      while (I < Len)
+      {
+        char C = Format[I++];
+        if (C != '%')
+        {
+          Buffer.Append (C);
+          continue;
+        }
+        if (I < Len && Format[I] == '%')
+        {
+          Buffer.Append ('%');
+          I++;
+          continue;
+        }
+        int Start = I, StartArg = ArgNo;
+        int Index = Number ();
+        if (I < Len && Format[I] == ':')
+        {
+          I++;
+          ArgNo = Index < 0 ? 0 : Index;
         }
         else
-          Buffer.Append (Format[(int)I - 1]);
-        I++;
+        {
+          I = Start;
+          ArgNo = StartArg;
+        }
+        bool Left = I < Len && Format[I] == '-';
+        if (Left)
+          I++;
+        int Width = Number ();
+        int Prec = -1;
+        if (I < Len && Format[I] == '.')
+        {
+          I++;
+          Prec = Math.Max (Number (), 0);
+        }
+        if (I >= Len || Args == null || ArgNo >= Args.Length)
+          InvalidFormatError ();
+        object Arg = Args[ArgNo++];
+        string S;
+        switch (char.ToLowerInvariant (Format[I++]))
+        {
+          case 'd': case 'u':
+          {
+            long V = Convert.ToInt64 (Arg, NF);
+            if (V < 0 && char.ToLowerInvariant (Format[I - 1]) == 'u')
+              V = Arg is long ? V : (long)unchecked((uint)V);
+            S = Math.Abs (V).ToString (NF).PadLeft (Math.Max (Prec, 0), '0');
+            if (V < 0)
+              S = "-" + S;
+            break;
+          }
+          case 'x':
+            S = (Arg is long || Arg is ulong ? Convert.ToInt64 (Arg).ToString ("X") : unchecked((uint)Convert.ToInt64 (Arg)).ToString ("X")).PadLeft (Math.Max (Prec, 0), '0');
+            break;
+          case 'p':
+            S = unchecked((uint)(Arg is IntPtr ? ((IntPtr)Arg).ToInt64 () : Convert.ToInt64 (Arg))).ToString ("X8");
+            break;
+          case 'e':
+            S = ToDouble (Arg, NF).ToString ("E" + (Prec < 0 ? 14 : Math.Max (Prec - 1, 0)), NF);
+            break;
+          case 'f':
+            S = ToDouble (Arg, NF).ToString ("F" + (Prec < 0 ? 2 : Prec), NF);
+            break;
+          case 'n':
+            S = ToDouble (Arg, NF).ToString ("N" + (Prec < 0 ? 2 : Prec), NF);
+            break;
+          case 'm':
+            S = ToDouble (Arg, NF).ToString ("C" + (Prec < 0 ? NF.CurrencyDecimalDigits : Prec), NF);
+            break;
+          case 'g':
+            S = System.Text.RegularExpressions.Regex.Replace (ToDouble (Arg, NF).ToString ("G" + (Prec <= 0 ? 15 : Prec), NF), "E\\+?(-?)0*(\\d)", "E$1$2");
+            break;
+          case 's':
+            S = Arg == null ? "" : Arg.ToString ();
+            if (Prec >= 0 && Prec < S.Length)
+              S = S.Substring (0, Prec);
+            break;
+          default:
+            InvalidFormatError ();
+            S = null;
+            break;
+        }
+        Buffer.Append (Left ? S.PadRight (Math.Max (Width, 0)) : S.PadLeft (Math.Max (Width, 0)));
       }
       return (uint)Buffer.Length;
     }
+
+    internal static double ToDouble(object Arg, IFormatProvider Provider) => Arg is IConvertible ? Convert.ToDouble (Arg, Provider) : double.Parse (Arg.ToString (), Provider);
+
     public static string WideFormat([In] string AFormat, [In] params object[] Args) => Elrevia.Vcl.SysUtils.Unit.Format (AFormat, Args);
 
     public static string WideFormat([In] string AFormat, [In] object[] Args, [In] TFormatSettings FormatSettings) => Elrevia.Vcl.SysUtils.Unit.Format (AFormat, Args, FormatSettings);
@@ -2513,9 +2466,9 @@ namespace Elrevia.Vcl.SysUtils
       EOSError Error;
       LastError = (int)Elrevia.Vcl.Windows.Unit.GetLastError();
       if (LastError != 0)
-        Error = new EOSError (Format (Elrevia.Vcl.SysConst.Unit.SOSError, LastError, SysErrorMessage (LastError)));
+        Error = new EOSError (Format (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SOSError), LastError, SysErrorMessage (LastError)));
       else
-        Error = new EOSError(Elrevia.Vcl.SysConst.Unit.SUnkOSError);
+        Error = new EOSError(LoadSysConst (Elrevia.Vcl.SysConst.Unit.SUnkOSError));
       // The OS error code is kept on the exception even when no message is found.
       Error.ErrorCode = (uint)LastError;
       throw Error;
@@ -2550,10 +2503,10 @@ namespace Elrevia.Vcl.SysUtils
           Message = Format ("%s\r\n%s", Message, Ex.Message);
           ExceptObject = Ex;
         }
-        return Format (Elrevia.Vcl.SysConst.Unit.SException, Message, ExceptObject.StackTrace);
+        return Format (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SException), Message, ExceptObject.StackTrace);
       }
       else
-        return Format (Elrevia.Vcl.SysConst.Unit.SNonstandardException, AExceptObject.ToString ());
+        return Format (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SNonstandardException), AExceptObject.ToString ());
     }
 
     public static void ShowException(Object AExceptObject, IntPtr ExceptAddr)
@@ -2561,12 +2514,12 @@ namespace Elrevia.Vcl.SysUtils
       String M = Elrevia.Vcl.SysUtils.Unit.ExceptionErrorMessage(AExceptObject);
       if (Elrevia.Delphi.System.Unit.IsConsole)
       {
-        Elrevia.Delphi.System.TextOutput.Output.WriteWideString (M, 0).WriteLn ();
+        Elrevia.Delphi.TextOutput.Output.WriteWideString (M, 0).WriteLn ();
         Elrevia.Delphi.System.Unit.InputLn ();
       }
       else
         Elrevia.Vcl.Windows.Unit.MessageBox (0,
-          M, Elrevia.Vcl.SysConst.Unit.SExceptTitle,
+          M, LoadSysConst (Elrevia.Vcl.SysConst.Unit.SExceptTitle),
           Elrevia.Vcl.Windows.Unit.MB_TASKMODAL|Elrevia.Vcl.Windows.Unit.MB_ICONSTOP);
     }
 
@@ -3185,7 +3138,7 @@ namespace Elrevia.Vcl.SysUtils
       int Result = 0;
       try
       {
-        File.SetLastWriteTime (FileName, (DateTime)ATimeStamp);
+        File.SetLastWriteTime (FileName, DateTime.FromOADate (ATimeStamp));
       }
       catch (Exception E)
       {
@@ -3230,7 +3183,7 @@ namespace Elrevia.Vcl.SysUtils
       // Only hidden, system, volume and directory bits (mask 30) can exclude an entry; read-only
       // and archive entries are always returned.
       F.ExcludeAttr = (~Attr) & 30;
-      F.FindHandle = Elrevia.Vcl.Windows.Unit.FindFirstFile(Path, out F.FindData);
+      F.FindHandle = (int)Elrevia.Vcl.Windows.Unit.FindFirstFile(Path, out F.FindData);
       if (F.FindHandle != -1)
       {
         Result = Elrevia.Vcl.SysUtils.Unit.FindMatchingFile(ref F);
@@ -3366,36 +3319,53 @@ namespace Elrevia.Vcl.SysUtils
 
     public static string ChangeFileExt([In] string FileName, [In] string Extension)
     {
-      if ((Extension == null ? 0 : Extension.Length) != 0)
-        return Path.ChangeExtension (FileName, Extension);
-      else
-          return Path.ChangeExtension (FileName, null);
+      int I = Elrevia.Vcl.SysUtils.Unit.LastDelimiter("." + PathDelims, FileName);
+      if (I == 0 || FileName[I - 1] != '.')
+        I = int.MaxValue;
+      return StringOperators.CutWideString (FileName, 1, I - 1) + Extension;
     }
 
     public static string ExtractFilePath([In] string FileName)
     {
-      int I = Elrevia.Vcl.SysUtils.Unit.LastDelimiter(Convert.ToString(PathDelim) + Convert.ToString(DriveDelim), FileName);
+      int I = Elrevia.Vcl.SysUtils.Unit.LastDelimiter(PathDelims, FileName);
       return StringOperators.CutWideString (FileName, 1, I);
     }
 
-    public static string ExtractFileDir([In] string FileName) => Path.GetDirectoryName (FileName);
+    public static string ExtractFileDir([In] string FileName)
+    {
+      int I = Elrevia.Vcl.SysUtils.Unit.LastDelimiter(PathDelims, FileName);
+      if (I > 1 && FileName[I - 1] != DriveDelim && !Elrevia.Vcl.SysUtils.Unit.IsDelimiter(PathDelims, FileName, I - 1))
+        I--;
+      return StringOperators.CutWideString (FileName, 1, I);
+    }
 
     public static string ExtractFileDrive([In] string FileName)
     {
-      string Result;
-      int Len;
-      Result = System.IO.Path.GetPathRoot(FileName);
-      Len = (Result == null ? 0 : Result.Length);
-      // The root path returned by the framework ends in a delimiter for drive roots, and it is
-      // dropped so "C:\" becomes "C:".
-      if (Len > 0 && Result[Len - 1] == PathDelim)
-        Result = Result.Substring(0, Len - 1);
-      return Result;
+      int Len = FileName == null ? 0 : FileName.Length;
+      // "C:" for a drive path, "\\server\share" for a UNC path, else nothing.
+      if (Len >= 2 && FileName[1] == DriveDelim)
+        return FileName.Substring(0, 2);
+      if (Len >= 2 && IsPathDelimiter(FileName, 1) && IsPathDelimiter(FileName, 2))
+      {
+        int J = 0, I = 3;
+        while (I < Len && J < 2)
+        {
+          if (IsPathDelimiter(FileName, I)) J++;
+          if (J < 2) I++;
+        }
+        if (IsPathDelimiter(FileName, I)) I--;
+        return FileName.Substring(0, I);
+      }
+      return "";
     }
 
-    public static string ExtractFileName([In] string FileName) => Path.GetFileName (FileName);
+    public static string ExtractFileName([In] string FileName) => StringOperators.CutWideString (FileName, Elrevia.Vcl.SysUtils.Unit.LastDelimiter(PathDelims, FileName) + 1, int.MaxValue);
 
-    public static string ExtractFileExt([In] string FileName) => Path.GetExtension (FileName);
+    public static string ExtractFileExt([In] string FileName)
+    {
+      int I = Elrevia.Vcl.SysUtils.Unit.LastDelimiter("." + PathDelims, FileName);
+      return I > 0 && FileName[I - 1] == '.' ? StringOperators.CutWideString (FileName, I, int.MaxValue) : "";
+    }
 
     public static string ExpandFileName([In] string FileName) => Path.GetFullPath (FileName);
 
@@ -3645,7 +3615,7 @@ namespace Elrevia.Vcl.SysUtils
 
     public static bool IsPathDelimiter([In] string S, int Index)
     {
-      return !(Index <= 0 || Index > (S == null ? 0 : S.Length) || S[Index - 1] != PathDelim);
+      return !(Index <= 0 || Index > (S == null ? 0 : S.Length) || S[Index - 1] != PathDelim && S[Index - 1] != '/');
     }
 
     public static bool IsDelimiter([In] string Delimiters, [In] string S, int Index)
@@ -3810,7 +3780,7 @@ namespace Elrevia.Vcl.SysUtils
     }
     public static string FormatCurr([In] string Format, Elrevia.Delphi.System.Currency Value, IFormatProvider Provider) => Value.ToString (Elrevia.Vcl.SysUtils.Unit.AdjustCommaInFormat(Format), Provider);
 
-    public static void Abort() => throw new EAbort (Elrevia.Vcl.SysConst.Unit.SOperationAborted);
+    public static void Abort() => throw new EAbort (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SOperationAborted));
 
     public static void Beep() => Elrevia.Vcl.Windows.Unit.MessageBeep (Convert.ToUInt32(Elrevia.Vcl.Windows.Unit.MB_OK));
 
@@ -3864,14 +3834,16 @@ namespace Elrevia.Vcl.SysUtils
     public static void CheckThreadingModel(ApartmentState Model)
     {
       if (Thread.CurrentThread.ApartmentState != Model)
-        throw new Exception(Format (Elrevia.Vcl.SysConst.Unit.SThreadingModel, (object)Model));
+        throw new Exception(Format (LoadSysConst (Elrevia.Vcl.SysConst.Unit.SThreadingModel), (object)Model));
     }
 
     internal static void InitFileChars()
     {
-      PathDelim = System.IO.Path.DirectorySeparatorChar;
-      DriveDelim = System.IO.Path.VolumeSeparatorChar;
-      PathSep = System.IO.Path.PathSeparator;
+      // The program's paths are Windows paths (backslashes, drive letters, ';' lists); '/' is
+      // accepted as a delimiter too (PathDelims).
+      PathDelim = '\\';
+      DriveDelim = ':';
+      PathSep = ';';
     }
 
     public static int InterlockedIncrement(ref int Addend) => System.Threading.Interlocked.Increment(ref Addend);
@@ -3957,7 +3929,7 @@ namespace Elrevia.Vcl.SysUtils
 
     public static bool Supports([In] object Instance, [In] RuntimeTypeHandle IID) => Type.GetTypeFromHandle(IID).IsInstanceOfType(Instance);
 
-    public static bool Supports([In] TClass AClass, [In] RuntimeTypeHandle IID) => Type.GetTypeFromHandle(IID).IsAssignableFrom(AClass.InstanceType ());
+    public static bool Supports([In] _TClass AClass, [In] RuntimeTypeHandle IID) => Type.GetTypeFromHandle(IID).IsAssignableFrom(AClass.InstanceType ());
 
     [return: Elrevia.Vcl.Windows.HRESULT()]
     public static int CreateGUID(out System.Guid Guid)
@@ -3994,7 +3966,7 @@ namespace Elrevia.Vcl.SysUtils
       uint OldMode = Elrevia.Vcl.Windows.Unit.SetErrorMode(ErrorMode);
       try
       {
-        return Elrevia.Vcl.Windows.Unit.LoadLibrary(Filename);
+        return (int)Elrevia.Vcl.Windows.Unit.LoadLibrary(Filename);
       }
       finally
       {
@@ -4032,9 +4004,9 @@ namespace Elrevia.Vcl.SysUtils
       if (OverrideUICulture == null)
       {
         // The per-user setting wins over the machine-wide one.
-        RegistryKey Key = Registry.CurrentUser.OpenSubKey("Software\\Elrevia\\Locales");
+        RegistryKey Key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Elrevia\\Locales");
         if (Key == null)
-          Key = Registry.LocalMachine.OpenSubKey("Software\\Elrevia\\Locales");
+          Key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Elrevia\\Locales");
         if (Key != null)
         {
           object Lang;

@@ -5,7 +5,7 @@ using _di_Exception = System.Exception;
 
 namespace Elrevia.Vcl.TypInfo
 {
-	public class EMethodPropertyAccessError : EMethodPropertyError
+	public partial class EMethodPropertyAccessError : EMethodPropertyError
 	{
 		static EMethodPropertyAccessError()
 		{

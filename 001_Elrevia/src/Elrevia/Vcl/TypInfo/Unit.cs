@@ -64,7 +64,7 @@ static Unit() {
       if (Value != null)
         Result = Value as string;
       else 
-        Result = Elrevia.Delphi.System.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo.TypeHandle));
+        Result = Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo.TypeHandle));
       if (ATypeInfo.IsByRef && StrUtils.Unit.EndsStr("&", Result))
         Result = Elrevia.Delphi.System.Unit.Copy(Result, 1, (Result?.Length ?? 0) - 1);
       // Copy is 1-based, so a length of Length - 2 keeps everything but the last two characters.
@@ -131,7 +131,7 @@ static Unit() {
       PropertyNotFound(APropName_);
     return Result;
   }
-  public static System.Reflection.MemberInfo FindPropInfo(/* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
+  public static System.Reflection.MemberInfo FindPropInfo(/* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
     System.Reflection.MemberInfo Result;
@@ -147,7 +147,7 @@ static Unit() {
     Result = KindOf(FindPropInfo(AInstance, APropName_));
     return Result;
   }
-  public static TTypeKind PropType(/* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
+  public static TTypeKind PropType(/* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
     TTypeKind Result;
@@ -161,7 +161,7 @@ static Unit() {
     Result = PropType(AInstance, APropName_) == TypeKind_;
     return Result;
   }
-  public static bool PropIsType(/* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, TTypeKind TypeKind_)
+  public static bool PropIsType(/* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, TTypeKind TypeKind_)
   {
     
     bool Result;
@@ -190,7 +190,7 @@ static Unit() {
     Result = GetPropInfo(AInstance, APropName_, (TTypeKinds) 0) != null;
     return Result;
   }
-  public static bool IsPublishedProp(/* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
+  public static bool IsPublishedProp(/* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
     bool Result;
@@ -260,7 +260,7 @@ static Unit() {
     
     SetSetProp(AInstance, FindPropInfo(AInstance, APropName_), Value_);
   }
-  public static object GetObjectProp(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, /* [TAsType(typeOf(TClass))] [Default(0)] */ /* const */ Elrevia.Delphi.System.TMetaClass MinClass_ = null)
+  public static object GetObjectProp(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, /* [TAsType(typeOf(TClass))] [Default(0)] */ /* const */ TMetaClass MinClass_ = null)
   {
     
     object Result;
@@ -278,10 +278,10 @@ static Unit() {
     Result = SetObjectProp(AInstance, FindPropInfo(AInstance, APropName_), Value_, true);
     return Result;
   }
-  public static Elrevia.Delphi.System.TMetaClass GetObjectPropClass(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
+  public static TMetaClass GetObjectPropClass(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
-    Elrevia.Delphi.System.TMetaClass Result;
+    TMetaClass Result;
     Result = GetObjectPropClass(FindPropInfo(AInstance, APropName_));
     return Result;
   }
@@ -334,7 +334,7 @@ static Unit() {
     
     SetFloatProp(AInstance, FindPropInfo(AInstance, APropName_), Value_);
   }
-  [return: Elrevia.Vcl.Variants.Variant()]
+  [return: Elrevia.Vcl.Variant()]
   public static object GetVariantProp(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
@@ -368,10 +368,10 @@ static Unit() {
     
     System.Reflection.MemberInfo Method;
     Elrevia.Delphi.System.TMethod Result;
-    Method = Elrevia.Delphi.System.TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.TObject(AInstance), AMethodName_);
+    Method = Elrevia.Delphi.TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.TObject(AInstance), AMethodName_);
     if (Method == null)
       throw EPropertyError.CreateFmt(EMethodNotFoundError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SMethodNotFoundError"), new  object[] {AMethodName_});
-    Result = new Elrevia.Delphi.System.TMethod(AInstance, Method);
+    Result = new Elrevia.Delphi.System.TMethod(); Result.Data = AInstance; Result.Code = Method as System.Reflection.MethodInfo;
     return Result;
   }
   public static long GetInt64Prop(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
@@ -398,7 +398,7 @@ static Unit() {
     
     SetInterfaceProp(AInstance, FindPropInfo(AInstance, APropName_), Value_);
   }
-  [return: Elrevia.Vcl.Variants.Variant()]
+  [return: Elrevia.Vcl.Variant()]
   public static object GetPropValue(object AInstance, /* [TAsType(typeOf(string))] */ /* const */ string APropName_)
   {
     
@@ -800,7 +800,7 @@ static Unit() {
     bool Result;
     System.Reflection.FieldInfo MaxValueField;
     System.Attribute TempAttribute;
-    Result = FindAttribute(ATypeInfo_, (Elrevia.Delphi.System.TMetaClass) Elrevia.Delphi.System.TSubrangeAttribute.MetaClass.Instance, out TempAttribute);
+    Result = FindAttribute(ATypeInfo_, (TMetaClass) Elrevia.Delphi.TSubrangeAttribute.MetaClass.Instance, out TempAttribute);
     if (Result)
     {
       MaxValueField = ATypeInfo_.GetField("MaxValue", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
@@ -823,7 +823,7 @@ static Unit() {
   {
     
     System.Type Result;
-    if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.System.TUniqueTypeModifier.MetaClass.Instance))
+    if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.TUniqueTypeModifier.MetaClass.Instance))
     {
       try { 
         Result = (System.Type) ATypeInfo_.InvokeMember("GetImplType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.InvokeMethod, null, null, 
@@ -835,7 +835,7 @@ static Unit() {
         Elrevia.Delphi.System.Unit.ExceptionObject = null;
       }
     }
-    else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.System.TAliasTypeBase.MetaClass.Instance))
+    else if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.TAliasTypeBase.AliasTypeBaseFactory.Instance))
     {
       try { 
         Result = (System.Type) ATypeInfo_.InvokeMember("GetOriginalType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.InvokeMethod, null, null, 
@@ -860,14 +860,14 @@ static Unit() {
     
     object[] LValue;
     System.Type Result;
-    LValue = AttributeProvider_.GetCustomAttributes(typeof(Elrevia.Delphi.System.TUniqueTypeModifier), false);
+    LValue = AttributeProvider_.GetCustomAttributes(typeof(Elrevia.Delphi.TUniqueTypeModifier), false);
     if ((LValue != null ? LValue.Length : 0) > 0)
       Result = LValue[0].GetType();
     else 
     {
-      LValue = AttributeProvider_.GetCustomAttributes(typeof(Elrevia.Delphi.System.TAliasTypeAttribute), false);
+      LValue = AttributeProvider_.GetCustomAttributes(typeof(Elrevia.Delphi.TAliasTypeAttribute), false);
       if ((LValue != null ? LValue.Length : 0) > 0)
-        Result = ((Elrevia.Delphi.System.TAliasTypeAttribute) LValue[0]).AliasType;
+        Result = ((Elrevia.Delphi.TAliasTypeAttribute) LValue[0]).AliasType;
       else 
         Result = ATypeInfo_;
     }
@@ -883,11 +883,11 @@ static Unit() {
     Result = GetPropInfo(AInstance.GetType(), APropName_, AKinds_);
     return Result;
   }
-  public static System.Reflection.MemberInfo GetPropInfo(/* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, /* [Default(tkAny)] */ /* const */ TTypeKinds AKinds_ = 0)
+  public static System.Reflection.MemberInfo GetPropInfo(/* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AClass_, /* [TAsType(typeOf(string))] */ /* const */ string APropName_, /* [Default(tkAny)] */ /* const */ TTypeKinds AKinds_ = 0)
   {
     
     System.Reflection.MemberInfo Result;
-    Result = GetPropInfo(Elrevia.Delphi.System.TObjectHelper.ClassInfo(AClass_), APropName_, AKinds_);
+    Result = GetPropInfo(Elrevia.Delphi.TObjectHelper.ClassInfo(AClass_), APropName_, AKinds_);
     return Result;
   }
   /// <summary>
@@ -895,7 +895,7 @@ static Unit() {
   /// subclass of it, searched in the order the runtime returns them. A null member gives false,
   /// with the out value set to null.
   /// </summary>
-  public static bool FindAttribute(/* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_, /* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AAttributeClass_, /* [TAsType(typeOf(System.Attribute))] */ out System.Attribute AAttribute_)
+  public static bool FindAttribute(/* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_, /* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AAttributeClass_, /* [TAsType(typeOf(System.Attribute))] */ out System.Attribute AAttribute_)
   {
     
     System.Attribute[] Attributes;
@@ -920,7 +920,7 @@ static Unit() {
   /// <summary>
   /// The same search as above, applied to a type instead of a member.
   /// </summary>
-  public static bool FindAttribute(/* [TAsType(typeOf(TTypeInfo))] */ /* const */ System.Type ATypeInfo_, /* [TAsType(typeOf(TClass))] */ /* const */ Elrevia.Delphi.System.TMetaClass AAttributeClass_, /* [TAsType(typeOf(System.Attribute))] */ out System.Attribute AAttribute_)
+  public static bool FindAttribute(/* [TAsType(typeOf(TTypeInfo))] */ /* const */ System.Type ATypeInfo_, /* [TAsType(typeOf(TClass))] */ /* const */ TMetaClass AAttributeClass_, /* [TAsType(typeOf(System.Attribute))] */ out System.Attribute AAttribute_)
   {
     
     System.Attribute[] Attributes;
@@ -1392,8 +1392,8 @@ static Unit() {
     
     System.Attribute TempAttribute;
     System.Type Result;
-    if (FindAttribute(ATypeInfo_, (Elrevia.Delphi.System.TMetaClass) Elrevia.Delphi.System.TSetElementTypeAttribute.MetaClass.Instance, out TempAttribute))
-      Result = ((object) TempAttribute as Elrevia.Delphi.System.TSetElementTypeAttribute).ElementType;
+    if (FindAttribute(ATypeInfo_, (TMetaClass) Elrevia.Delphi.TSetElementTypeAttribute.MetaClass.Instance, out TempAttribute))
+      Result = ((object) TempAttribute as Elrevia.Delphi.TSetElementTypeAttribute).ElementType;
     else 
       Result = null;
     return Result;
@@ -1402,7 +1402,7 @@ static Unit() {
   /// Reads the value through the public getter. When MinClass is given and the value is not an
   /// instance of it, null is returned instead. A null MinClass applies no filter.
   /// </summary>
-  public static object GetObjectProp(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_, /* [TAsType(typeOf(TClass))] [Default(0)] */ /* const */ Elrevia.Delphi.System.TMetaClass MinClass_ = null)
+  public static object GetObjectProp(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_, /* [TAsType(typeOf(TClass))] [Default(0)] */ /* const */ TMetaClass MinClass_ = null)
   {
     
     object LObject;
@@ -1442,7 +1442,7 @@ static Unit() {
     }
     return Result;
   }
-  public static Elrevia.Delphi.System.TMetaClass GetObjectPropClass(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
+  public static TMetaClass GetObjectPropClass(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
   {
     return GetObjectPropClass(APropInfo_);
   }
@@ -1450,10 +1450,10 @@ static Unit() {
   /// Returns null only when the member has no type information. The class is derived from the
   /// declared type of the property or event.
   /// </summary>
-  public static Elrevia.Delphi.System.TMetaClass GetObjectPropClass(/* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
+  public static TMetaClass GetObjectPropClass(/* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
   {
     
-    Elrevia.Delphi.System.TMetaClass Result;
+    TMetaClass Result;
     Result = null;
     if (TPropInfoHelper.TypeInfo(APropInfo_) != null)
       Result = Elrevia.Delphi.System.Unit.TObject2int(TPropInfoHelper.TypeInfo(APropInfo_).TypeHandle);
@@ -1682,7 +1682,7 @@ static Unit() {
       PropertyNotRightType(APropInfo_.Name);
     }
   }
-  [return: Elrevia.Vcl.Variants.Variant()]
+  [return: Elrevia.Vcl.Variant()]
   public static object GetVariantProp(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
   {
     
@@ -1810,10 +1810,10 @@ static Unit() {
       // The getter is looked up on the instance's run-time class as "get_" plus the event name.
       // Without such a method, an event of that name gives an empty TMethod. Without either,
       // EMethodPropertyAccessError is raised.
-      LMethodInfo = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetMethod("get_" + APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+      LMethodInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetMethod("get_" + APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
       if (LMethodInfo == null)
       {
-        LEventInfo = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        LEventInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
         if (LEventInfo != null)
           Result = (Elrevia.Delphi.System.TMethod) (System.Delegate) null;
         else 
@@ -1848,7 +1848,7 @@ static Unit() {
       }
       // The event is looked up again on the run-time class of the instance, not on the type the
       // member came from. AddEventHandler adds this handler to the event.
-      LPropInfo = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+      LPropInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
       if (LPropInfo != null)
         LPropInfo.AddEventHandler(AInstance, LMethodPointer);
       else 
@@ -1873,7 +1873,7 @@ static Unit() {
   /// Only properties are read. Events raise EPropertyConvertError, so the Unassigned start value is
   /// never returned.
   /// </summary>
-  [return: Elrevia.Vcl.Variants.Variant()]
+  [return: Elrevia.Vcl.Variant()]
   public static object GetPropValue(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
   {
     

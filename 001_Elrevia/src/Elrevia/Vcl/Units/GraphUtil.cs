@@ -901,7 +901,7 @@ namespace Elrevia.Vcl.Units
         /// Shifts a colour's HLS luminance by n while keeping hue and saturation. fScale is
         /// accepted but never read. The cache key is the colour and n only.
         /// </summary>
-        public static TColor ColorAdjustLuma(TColor clrRGB, int n, Elrevia.Delphi.LongBool fScale)
+        public static TColor ColorAdjustLuma(TColor clrRGB, int n, LongBool fScale)
         {
             if ((int)clrRGB == CachedColorValue && n == CachedLumValue)
             {
@@ -950,7 +950,7 @@ namespace Elrevia.Vcl.Units
                 // Strongly saturated colours (saturation above 220) are made lighter by
                 // subtracting Luminance directly in HLS. All others go through ColorAdjustLuma,
                 // which adds it.
-                result = ((saturation > 220u) ? ((TColor)(int)ColorHLSToRGB(hue, (ushort)(luminance - Luminance), saturation)) : ColorAdjustLuma((TColor)(int)rgb, Luminance, (Elrevia.Delphi.LongBool)0));
+                result = ((saturation > 220u) ? ((TColor)(int)ColorHLSToRGB(hue, (ushort)(luminance - Luminance), saturation)) : ColorAdjustLuma((TColor)(int)rgb, Luminance, (LongBool)0));
                 CachedHighlightLum = Luminance;
                 CachedHighlightColor = Color;
                 CachedHighlight = result;
@@ -986,7 +986,7 @@ namespace Elrevia.Vcl.Units
                     ColorRGBToHLS(rgb, ref hue, ref luminance, ref saturation);
                     // Colours with saturation of 160 or more shift in HLS directly. The rest use
                     // ColorAdjustLuma. Both paths add Luminance, so a negative value darkens.
-                    result = ((saturation >= 160u) ? ((TColor)(int)ColorHLSToRGB(hue, (ushort)(luminance + Luminance), saturation)) : ColorAdjustLuma((TColor)(int)rgb, Luminance, (Elrevia.Delphi.LongBool)0));
+                    result = ((saturation >= 160u) ? ((TColor)(int)ColorHLSToRGB(hue, (ushort)(luminance + Luminance), saturation)) : ColorAdjustLuma((TColor)(int)rgb, Luminance, (LongBool)0));
                 }
                 CachedShadowLum = Luminance;
                 CachedShadowColor = Color;

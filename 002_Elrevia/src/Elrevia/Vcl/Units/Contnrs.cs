@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
-using Elrevia.Delphi.Units.Windows;
 
 
 namespace Elrevia.Vcl.Units

@@ -93,8 +93,8 @@ namespace Elrevia.Delphi.System
       return ;
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public global::Elrevia.Delphi.System.e ClassType()
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public e ClassType()
     {
       return TObjectHelper.ClassType(this);
     }
@@ -109,8 +109,8 @@ namespace Elrevia.Delphi.System
       return TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public static global::Elrevia.Delphi.System.e ClassParent(TDefaultTextFactory.Meta Self)
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public static e ClassParent(TDefaultTextFactory.Meta Self)
     {
       return TObjectHelper.ClassParent(Self);
     }

@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Classes;
 
 namespace Elrevia.Vcl.Classes
@@ -18,7 +16,7 @@ namespace Elrevia.Vcl.Classes
   /// Base for a background worker whose Execute runs on its own managed thread; a thread created
   /// suspended is not started until the first Resume.
   /// </summary>
-  public abstract class TThread : IDisposable
+  public abstract partial class TThread : IDisposable
   {
     internal System.Threading.Thread FHandle;
     internal bool FCreateSuspended;
@@ -261,7 +259,7 @@ namespace Elrevia.Vcl.Classes
     }
 
     [CLSCompliant(false), ComVisible(false)]
-    public class Meta : global::Elrevia.Delphi.System.e
+    public class Meta : ClassReference
     {
       public Meta ()
       {
@@ -616,8 +614,8 @@ namespace Elrevia.Vcl.Classes
       return ;
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public global::Elrevia.Delphi.System.e ClassType()
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public ClassReference ClassType()
     {
       return TObjectHelper.ClassType(this);
     }
@@ -632,8 +630,8 @@ namespace Elrevia.Vcl.Classes
       return TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public static global::Elrevia.Delphi.System.e ClassParent(TThread.Meta Self)
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public static ClassReference ClassParent(TThread.Meta Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
@@ -679,7 +677,7 @@ namespace Elrevia.Vcl.Classes
   /// Body of the managed thread: runs Execute unless already terminated, then always raises
   /// OnTerminate and marks the thread finished.
   /// </summary>
-  internal class TThreadRunner
+  internal partial class TThreadRunner
   {
     public TThread FThread;
     public TThreadRunner(TThread AThread)
@@ -729,7 +727,7 @@ namespace Elrevia.Vcl.Classes
     }
 
     [CLSCompliant(false), ComVisible(false)]
-    protected internal class Meta : global::Elrevia.Delphi.System.e
+    protected internal class Meta : ClassReference
     {
       public Meta ()
       {
@@ -757,8 +755,8 @@ namespace Elrevia.Vcl.Classes
       return ;
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public global::Elrevia.Delphi.System.e ClassType()
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public ClassReference ClassType()
     {
       return TObjectHelper.ClassType(this);
     }
@@ -773,8 +771,8 @@ namespace Elrevia.Vcl.Classes
       return TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: TAliasType(typeof(global::Elrevia.Delphi.System.TClass))]
-    public static global::Elrevia.Delphi.System.e ClassParent(TThreadRunner.Meta Self)
+    [return: TAliasType(typeof(global::Elrevia.Delphi.TClass))]
+    public static ClassReference ClassParent(TThreadRunner.Meta Self)
     {
       return TObjectHelper.ClassParent(Self);
     }

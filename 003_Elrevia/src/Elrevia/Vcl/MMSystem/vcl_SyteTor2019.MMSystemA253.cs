@@ -4,7 +4,7 @@ using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Types;
 namespace Elrevia.Vcl.MMSystem
 {
-	public class Unit
+	public partial class Unit
 	{
 		/// <summary>
 		/// CharSet.Auto chooses the string form for the platform. SetLastError allows

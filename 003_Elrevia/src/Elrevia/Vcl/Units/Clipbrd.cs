@@ -1,6 +1,5 @@
 namespace Elrevia.Vcl.Units {
     using Elrevia.Delphi;
-    using Elrevia.Delphi.Runtime.Engine;
     using Elrevia.Delphi.Units;
     using Elrevia.Vcl.Units;
     using System.Runtime.CompilerServices;
@@ -26,6 +25,19 @@ namespace Elrevia.Vcl.Units {
             RuntimeHelpers.RunClassConstructor(typeof(WinUtils).TypeHandle);
             // Registration needs Windows to be initialized, so it comes after the dependency list.
             RegisterClipboardFormats();
+        }
+
+        public static TClipboard Clipboard() {
+            if (FClipboard == null) FClipboard = new TClipboard();
+            return FClipboard;
+        }
+
+        /// <summary>Hands back the previous instance; null makes the next Clipboard() call create
+        /// a fresh one.</summary>
+        public static TClipboard SetClipboard(TClipboard NewClipboard) {
+            TClipboard x = FClipboard;
+            FClipboard = NewClipboard;
+            return x;
         }
 
         public static void RegisterClipboardFormats() {

@@ -6,7 +6,7 @@ namespace Elrevia.Vcl.Units {
     /// <summary>
     /// Its four dependencies are started before InitCommDlg runs.
     /// </summary>
-    internal class CommDlg {
+    internal class CommDlg : Elrevia.Vcl.CommDlg.Unit {
         static CommDlg() {
             foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Windows)), (typeof(Messages)), (typeof(Types)) }) {
                 RuntimeHelpers.RunClassConstructor(Unit.TypeHandle);

@@ -1,20 +1,8 @@
 using System.Drawing;
 using System.Security;
-using Elrevia.Vcl.Layout;
-using Elrevia.Vcl.Forms;
 using Elrevia.Vcl;
-using static Elrevia.Delphi.Units.System;
-using static Elrevia.Vcl.Units.Windows;
-using static Elrevia.Vcl.Units.Classes;
 using static Elrevia.Vcl.Units.Graphics;
-using static Elrevia.Vcl.Units.CommCtrl;
-using static Elrevia.Vcl.Units.Variants;
-using static Elrevia.Vcl.Units.SysUtils;
-using static Elrevia.Vcl.Units.Forms;
-using static Elrevia.Vcl.Units.ActiveX;
-using static Elrevia.Vcl.Units.WinUtils;
-using static Elrevia.Vcl.Units.Consts;
-using static Elrevia.Vcl.Units.Types;
+using static Elrevia.Vcl.CommCtrl.Unit;
 #pragma warning disable 219, 162
 
 namespace Elrevia.Vcl.Units

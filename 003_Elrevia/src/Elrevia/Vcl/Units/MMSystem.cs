@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.Units {
   using Elrevia.Delphi.Units;
   using Elrevia.Vcl.Units;
 
-  internal class MMSystem {
+  internal class MMSystem : Elrevia.Vcl.MMSystem.Unit {
     /// <summary>
     /// CharSet.Auto picks the ANSI or wide entry point at run time. SetLastError lets callers read
     /// the error code after a failure.
@@ -23,7 +23,7 @@ namespace Elrevia.Vcl.Units {
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Windows).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
-      MMSystem.InitUnit();
+      InitUnit();
     }
 
     internal static void InitUnit() {

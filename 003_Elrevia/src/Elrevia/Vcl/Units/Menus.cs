@@ -2,25 +2,22 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Security;
-using Elrevia.Vcl.Layout;
 using Elrevia.Vcl;
 using static Elrevia.Delphi.Units.System;
-using static Elrevia.Vcl.Units.Windows;
+using static Elrevia.Vcl.Windows.Unit;
 using static Elrevia.Vcl.Units.Types;
-using static Elrevia.Vcl.Units.SysUtils;
-using static Elrevia.Vcl.Units.Classes;
-using static Elrevia.Vcl.Units.Contnrs;
-using static Elrevia.Vcl.Units.Messages;
+using static Elrevia.Vcl.SysUtils.Unit;
+using static Elrevia.Vcl.Classes.Unit;
+using static Elrevia.Vcl.Messages.Unit;
 using static Elrevia.Vcl.Units.Graphics;
 using static Elrevia.Vcl.Units.ImgList;
 using static Elrevia.Vcl.Units.ActnList;
-using static Elrevia.Vcl.Units.Variants;
-using static Elrevia.Vcl.Units.Controls;
-using static Elrevia.Vcl.Units.Forms;
-using static Elrevia.Vcl.Units.WinUtils;
-using static Elrevia.Vcl.Units.StrUtils;
-using static Elrevia.Vcl.Units.Consts;
-using static Elrevia.Vcl.Units.Themes;
+using static Elrevia.Vcl.Variants.Unit;
+using static Elrevia.Vcl.Controls.Unit;
+using static Elrevia.Vcl.Forms.Unit;
+using static Elrevia.Vcl.WinUtils.Unit;
+using static Elrevia.Vcl.StrUtils.Unit;
+using static Elrevia.Vcl.Consts.Unit;
 #pragma warning disable 219, 162
 
 namespace Elrevia.Vcl.Units
@@ -32,6 +29,7 @@ namespace Elrevia.Vcl.Units
 		public static TPopupList PopupList;
 		public static TMenuItemStack ShortCutItems;
 		public static string ValidMenuHotkeys = "1234567890ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+		public const TShortCut scShift = (TShortCut)0x2000, scCtrl = (TShortCut)0x4000, scAlt = (TShortCut)0x8000, scNone = (TShortCut)0;
 		#endregion
 
 		#region Implementation
@@ -52,8 +50,8 @@ namespace Elrevia.Vcl.Units
 			InitializeMenus();
 		}
 
-		[DllImport("user32.dll", CharSet = CharSet.Auto)][SuppressUnmanagedCodeSecurity] internal static extern int SendMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam);
-		[DllImport("user32.dll", CharSet = CharSet.Auto)][SuppressUnmanagedCodeSecurity] internal static extern int DefWindowProc([HWND] uint hWnd, uint Msg, int wParam, int lParam);
+		internal static int SendMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam) => Elrevia.Vcl.Windows.Unit.SendMessage(hWnd, Msg, wParam, lParam);
+		internal static int DefWindowProc([HWND] uint hWnd, uint Msg, int wParam, int lParam) => Elrevia.Vcl.Windows.Unit.DefWindowProc(hWnd, Msg, wParam, lParam);
 		internal static TControl FindPopupControl([In] TPoint Pos)
 		{
 			TWinControl Wnd;

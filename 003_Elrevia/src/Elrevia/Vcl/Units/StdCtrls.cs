@@ -13,13 +13,12 @@ namespace Elrevia.Vcl.Units {
         static StdCtrls() {
             StdCtrls.BorderStyles = new uint[] { 0u, 8388608u }
             ;
-            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(WinUtils)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(Types)), (typeof(ActnList)), (typeof(Themes)), (typeof(Consts)), (typeof(RTLConsts)) }) {
+            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(WinUtils)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(Types)), (typeof(ActnList)), (typeof(Consts)), (typeof(RTLConsts)) }) {
                 RuntimeHelpers.RunClassConstructor(Unit.TypeHandle);
             }
             InitStdCtrls();
         }
-        [DllImport(@"user32.dll", ExactSpelling=false, SetLastError=false, EntryPoint=@"SendMessage", CharSet=CharSet.Auto), SuppressUnmanagedCodeSecurity]
-        internal static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
+        internal static int SendMessage(uint hWnd, uint Msg, int wParam, int lParam) => Elrevia.Vcl.Windows.Unit.SendMessage(hWnd, Msg, wParam, lParam);
         internal static readonly uint[] BorderStyles;
         /// <summary>
         /// True if the control or any of its parents has a popup menu; a null control gives false.

@@ -1,0 +1,158 @@
+using System.IO;
+
+namespace Elrevia.Delphi.Units
+{
+  /// <summary>The System unit's file and directory routines, on real files.</summary>
+  public partial class System
+  {
+    public const ushort fmClosed = Text.fmClosed;
+
+    /// <summary>The error code of the last failed directory routine ({$I-} style); IOResult
+    /// returns it and clears it.</summary>
+    internal static int InOutRes;
+
+    public static int IOResult()
+    {
+      int Result = InOutRes;
+      InOutRes = 0;
+      return Result;
+    }
+    public static int crd() { return IOResult(); }
+
+    /// <summary>Binds the file variable (made when null) to FileName; the file stays closed.</summary>
+    public static void AssignFile(ref Text t, string FileName)
+    {
+      if (t == null)
+        t = new Text();
+      else if (t.Mode != fmClosed)
+        CloseFile(t);
+      t.Filename = FileName ?? "";
+      t.Mode = fmClosed;
+    }
+    public static void crb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
+    public static void beu(ref Text t, string FileName) { AssignFile(ref t, FileName); }
+    public static void bzb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
+
+    /// <summary>Opens the file in Mode through its device factory, or on the file itself (the
+    /// console when the name is empty). An open file is closed first.</summary>
+    private static void Open(Text t, ushort Mode)
+    {
+      if (t.Mode != fmClosed)
+        CloseFile(t);
+      if (t.Factory != null)
+      {
+        t.Mode = Mode;
+        int Error = t.Factory.Open(t, Mode);
+        if (Error != 0)
+        {
+          t.Mode = fmClosed;
+          throw new IOException("I/O error " + Error + ": " + t.Filename);
+        }
+        return;
+      }
+      if (t.Filename.Length == 0)
+      {
+        if (Mode == Text.fmInput)
+          t.Reader = global::System.Console.In;
+        else
+          t.Writer = global::System.Console.Out;
+      }
+      else if (Mode == Text.fmInput)
+        t.Reader = new StreamReader(t.Filename, AnsiEncoding, true);
+      else
+        t.Writer = new StreamWriter(t.Filename, Mode == Text.fmInOut, AnsiEncoding);
+      t.Mode = Mode;
+    }
+
+    /// <summary>Opens an existing file for reading.</summary>
+    public static void Reset(Text t) { Open(t, Text.fmInput); }
+    public static void cre(Text t) { Reset(t); }
+    public static void bze(Text t) { Reset(t); }
+
+    /// <summary>Creates (or empties) the file and opens it for writing.</summary>
+    public static void Rewrite(Text t) { Open(t, Text.fmOutput); }
+    public static void crf(Text t) { Rewrite(t); }
+    public static void bex(Text t) { Rewrite(t); }
+
+    /// <summary>Opens the file for writing at its end.</summary>
+    public static void Append(Text t) { Open(t, Text.fmInOut); }
+
+    /// <summary>Flushes and closes the file (the console stays open).</summary>
+    public static void CloseFile(Text t)
+    {
+      if (t == null || t.Mode == fmClosed)
+        return;
+      if (t.Writer != null)
+        t.Writer.Flush();
+      if (t.Factory != null)
+        t.Factory.Close(t);
+      else
+      {
+        if (t.Writer != null && t.Writer != global::System.Console.Out)
+          t.Writer.Dispose();
+        if (t.Reader != null && t.Reader != global::System.Console.In)
+          t.Reader.Dispose();
+      }
+      t.Reader = null;
+      t.Writer = null;
+      t.Mode = fmClosed;
+    }
+    public static void crc(Text t) { CloseFile(t); }
+    public static void bzc(Text t) { CloseFile(t); }
+    public static void bev(Text t) { CloseFile(t); }
+
+    /// <summary>Deletes the (closed) file.</summary>
+    public static void Erase(ref Text t)
+    {
+      if (t.Mode != fmClosed)
+        throw new IOException("File is open: " + t.Filename);
+      File.Delete(t.Filename);
+    }
+
+    /// <summary>Reads a line from the console.</summary>
+    public static void InputLn()
+    {
+      global::System.Console.In.ReadLine();
+    }
+
+    /// <summary>Makes Dir the current directory; a failure sets IOResult (3: path not found).</summary>
+    public static void ChDir(string Dir)
+    {
+      try
+      {
+        Directory.SetCurrentDirectory(Dir);
+      }
+      catch (global::System.Exception)
+      {
+        InOutRes = 3;
+      }
+    }
+
+    /// <summary>The current directory of Drive (0: the current drive, 1: A, 2: B, ...).</summary>
+    public static void GetDir(int Drive, ref string Dir)
+    {
+      Dir = Directory.GetCurrentDirectory();
+      if (Drive > 0 && Path.DirectorySeparatorChar == '\\' && char.ToUpperInvariant(Dir[0]) != (char)('A' + Drive - 1))
+        Dir = (char)('A' + Drive - 1) + ":\\";
+    }
+    public static void crm(int Drive, ref string Dir) { GetDir(Drive, ref Dir); }
+    public static void bzm(int Drive, ref string Dir) { GetDir(Drive, ref Dir); }
+
+    /// <summary>The command line: 0 is the program file, then the parameters.</summary>
+    public static string ParamStr(int Index)
+    {
+      string[] Args = global::System.Environment.GetCommandLineArgs();
+      if (Index == 0)
+      {
+        global::System.Reflection.Assembly Entry = global::System.Reflection.Assembly.GetEntryAssembly();
+        return Entry != null ? Entry.Location : Args[0];
+      }
+      return Index > 0 && Index < Args.Length ? Args[Index] : "";
+    }
+
+    public static int ParamCount()
+    {
+      return global::System.Environment.GetCommandLineArgs().Length - 1;
+    }
+  }
+}

@@ -1,0 +1,381 @@
+// TApplication (the program: its forms, main form, message loop on Windows Forms, title, hints,
+// help), TScreen (the forms, cursor, size, fonts), TMonitor, and the Forms unit class.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using WF = System.Windows.Forms;
+using Elrevia.Delphi;
+using Elrevia.Vcl.Types;
+using Elrevia.Vcl.Classes;
+
+namespace Elrevia.Vcl
+{
+  [TUnitName("Elrevia.Vcl.Forms")]
+  public class TApplication : Component
+  {
+    internal TCustomForm FMainForm;
+    internal bool FTerminated, FShowHint = true, FRunning;
+    internal string FTitle, FHint = "", FHelpFile = "";
+    internal TIcon FIcon;
+    internal TNotifyEvent FOnHint, FOnIdle;
+    internal TExceptionEvent FOnException;
+    internal WF.Form FHandleWindow;
+    internal uint FDialogHandle;
+    public int HintPause = 500, HintHidePause = 2500;
+    public TBiDiMode BiDiMode;
+
+    public TApplication(Component AOwner)
+    {
+      TComponentHelper.Create(this, AOwner);
+      FTitle = System.IO.Path.GetFileNameWithoutExtension(ExeName);
+    }
+
+    public void Initialize() { WF.Application.EnableVisualStyles(); }
+
+    /// <summary>Creates a form of the class (owner: the application); the first one is the main form.</summary>
+    public void CreateForm(ClassReference InstanceClass, ref object Reference)
+    {
+      TComponentClass C = InstanceClass as TComponentClass;
+      object Instance = C != null ? C.__n44d8890f883820620ec58307(this) : InstanceClass.CreateInstance(new object[] { this });
+      Reference = Instance;
+      if (FMainForm == null && Instance is TCustomForm)
+      {
+        FMainForm = (TCustomForm)Instance;
+        FMainForm.HandleNeeded();
+      }
+    }
+
+    public void CreateForm<T>(ClassReference InstanceClass, ref T Reference) where T : class
+    {
+      object R = Reference;
+      CreateForm(InstanceClass, ref R);
+      Reference = R as T;
+    }
+
+    /// <summary>Shows the main form and runs the message loop until it closes or Terminate.</summary>
+    public void Run()
+    {
+      FRunning = true;
+      try
+      {
+        if (FMainForm == null) return;
+        FMainForm.Visible = true;
+        WF.Form F = FMainForm.Window as WF.Form;
+        if (F != null && !FTerminated)
+        {
+          F.FormClosed += (s, e) => FTerminated = true;
+          WF.Application.Run(F);
+        }
+      }
+      finally { FRunning = false; }
+    }
+
+    public void Terminate()
+    {
+      FTerminated = true;
+      if (FMainForm != null && FMainForm.Window is WF.Form)
+      {
+        FMainForm.FClosingWindow = true;
+        ((WF.Form)FMainForm.Window).Close();
+      }
+      WF.Application.ExitThread();
+    }
+
+    [Browsable(false)] public bool Terminated { get { return FTerminated; } }
+
+    public void ProcessMessages() { WF.Application.DoEvents(); }
+
+    /// <summary>One round of the message loop: the pending messages, or a short wait when idle.</summary>
+    public void HandleMessage()
+    {
+      WF.Application.DoEvents();
+      if (FOnIdle != null) FOnIdle(this);
+      System.Threading.Thread.Sleep(10);
+    }
+
+    public void HandleException(object Sender)
+    {
+      Exception E = Elrevia.Delphi.Units.System.CurrentDelphiException as Exception;
+      if (E == null) return;
+      if (FOnException != null) FOnException(Sender, E); else ShowException(E);
+    }
+
+    public void ShowException(Exception E)
+    {
+      WF.MessageBox.Show(E.Message, FTitle, WF.MessageBoxButtons.OK, WF.MessageBoxIcon.Error);
+    }
+
+    /// <summary>A Win32 MessageBox (MB_ flags), answering IDOK, IDCANCEL, IDYES … as it does.</summary>
+    public int MessageBox(string Text, string Caption, int Flags = 0)
+    {
+      WF.MessageBoxButtons B;
+      switch (Flags & 0xF)
+      {
+        case 1: B = WF.MessageBoxButtons.OKCancel; break;
+        case 2: B = WF.MessageBoxButtons.AbortRetryIgnore; break;
+        case 3: B = WF.MessageBoxButtons.YesNoCancel; break;
+        case 4: B = WF.MessageBoxButtons.YesNo; break;
+        case 5: B = WF.MessageBoxButtons.RetryCancel; break;
+        default: B = WF.MessageBoxButtons.OK; break;
+      }
+      WF.MessageBoxIcon I;
+      switch (Flags & 0xF0)
+      {
+        case 0x10: I = WF.MessageBoxIcon.Error; break;
+        case 0x20: I = WF.MessageBoxIcon.Question; break;
+        case 0x30: I = WF.MessageBoxIcon.Warning; break;
+        case 0x40: I = WF.MessageBoxIcon.Information; break;
+        default: I = WF.MessageBoxIcon.None; break;
+      }
+      WF.MessageBoxDefaultButton D = (Flags & 0x300) == 0x100 ? WF.MessageBoxDefaultButton.Button2 : (Flags & 0x300) == 0x200 ? WF.MessageBoxDefaultButton.Button3 : WF.MessageBoxDefaultButton.Button1;
+      WF.IWin32Window Owner = FMainForm != null && FMainForm.Window != null && FMainForm.Window.Visible ? FMainForm.Window : null;
+      WF.DialogResult R = WF.MessageBox.Show(Owner, Text ?? "", Caption ?? FTitle, B, I, D);
+      switch (R)
+      {
+        case WF.DialogResult.OK: return 1;
+        case WF.DialogResult.Cancel: return 2;
+        case WF.DialogResult.Abort: return 3;
+        case WF.DialogResult.Retry: return 4;
+        case WF.DialogResult.Ignore: return 5;
+        case WF.DialogResult.Yes: return 6;
+        case WF.DialogResult.No: return 7;
+        default: return 0;
+      }
+    }
+
+    // ---------------------------------------------------------------- help
+    public string HelpFile { get { return FHelpFile; } set { FHelpFile = value ?? ""; } }
+    public object HelpSystem { get { return null; } }
+
+    public bool HelpContext(int Context) { return HelpCommand(1, Context); }
+    public bool HelpKeyword(string Keyword) { return ShowHelp(Keyword); }
+    public bool HelpJump(string JumpID) { return ShowHelp(JumpID); }
+    public bool HelpCommand(int Command, int Data) { return ShowHelp(null); }
+
+    bool ShowHelp(string Keyword)
+    {
+      string File = CurrentHelpFile;
+      if (File == "" || !System.IO.File.Exists(File)) return false;
+      if (Keyword != null) WF.Help.ShowHelp(null, File, WF.HelpNavigator.KeywordIndex, Keyword);
+      else WF.Help.ShowHelp(null, File);
+      return true;
+    }
+
+    public string CurrentHelpFile
+    {
+      get
+      {
+        TCustomForm F = Elrevia.Vcl.Forms.Unit.Screen.FActiveForm;
+        return F != null && F.FHelpFile != "" ? F.FHelpFile : FHelpFile;
+      }
+    }
+
+    // ---------------------------------------------------------------- hints
+    /// <summary>The long hint of the control under the mouse; setting it runs OnHint.</summary>
+    public string Hint
+    {
+      get { return FHint; }
+      set { FHint = Elrevia.Vcl.Controls.Unit.GetLongHint(value); if (FOnHint != null) FOnHint(this); }
+    }
+    public bool ShowHint { get { return FShowHint; } set { FShowHint = value; } }
+    public void HideHint() { }
+    public void CancelHint() { }
+    public void ActivateHint(TPoint CursorPos) { }
+    public TNotifyEvent OnHint { get { return FOnHint; } set { FOnHint = value; } }
+    public TNotifyEvent OnIdle { get { return FOnIdle; } set { FOnIdle = value; } }
+    public TExceptionEvent OnException { get { return FOnException; } set { FOnException = value; } }
+
+    // ---------------------------------------------------------------- the program
+    public string Title { get { return FTitle; } set { FTitle = value ?? ""; } }
+    public string ExeName { get { return System.Reflection.Assembly.GetEntryAssembly() != null ? System.Reflection.Assembly.GetEntryAssembly().Location : WF.Application.ExecutablePath; } }
+    [Browsable(false)] public TCustomForm MainForm { get { return FMainForm; } }
+    public TIcon Icon { get { return FIcon; } set { FIcon = value; } }
+    public bool ShowMainForm = true;
+
+    /// <summary>The application window: a hidden window standing for Delphi's TApplication handle.</summary>
+    [Browsable(false)]
+    public uint Handle
+    {
+      [return: Elrevia.Vcl.Windows.HWND]
+      get
+      {
+        if (FHandleWindow == null) { FHandleWindow = new WF.Form(); FHandleWindow.ShowInTaskbar = false; }
+        return (uint)FHandleWindow.Handle.ToInt32();
+      }
+      set { }
+    }
+
+    [Browsable(false)] public uint DialogHandle { get { return FDialogHandle; } set { FDialogHandle = value; } }
+
+    [Browsable(false)]
+    public uint ActiveFormHandle
+    {
+      get { TCustomForm F = Elrevia.Vcl.Forms.Unit.Screen.FActiveForm; return F != null && F.HandleAllocated() ? F.Handle : 0; }
+    }
+
+    public void BringToFront() { if (FMainForm != null) FMainForm.BringToFront(); }
+    public void Minimize() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsMinimized; }
+    public void Restore() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsNormal; }
+    public void Free() { TObjectHelper.Free(this); }
+  }
+
+  /// <summary>A display: its place on the desktop.</summary>
+  [TUnitName("Elrevia.Vcl.Forms")]
+  public class TMonitor
+  {
+    internal WF.Screen FScreen;
+    internal int FMonitorNum;
+    internal TMonitor(WF.Screen S, int Num) { FScreen = S; FMonitorNum = Num; }
+    public uint Handle { get { return (uint)(FMonitorNum + 1); } }
+    public int MonitorNum { get { return FMonitorNum; } }
+    public bool Primary { get { return FScreen.Primary; } }
+    public int Left { get { return FScreen.Bounds.Left; } }
+    public int Top { get { return FScreen.Bounds.Top; } }
+    public int Width { get { return FScreen.Bounds.Width; } }
+    public int Height { get { return FScreen.Bounds.Height; } }
+    public TRect BoundsRect { get { System.Drawing.Rectangle R = FScreen.Bounds; return new TRect(R.Left, R.Top, R.Right, R.Bottom); } }
+    public TRect WorkareaRect { get { System.Drawing.Rectangle R = FScreen.WorkingArea; return new TRect(R.Left, R.Top, R.Right, R.Bottom); } }
+  }
+
+  /// <summary>The screen: the program's forms, the active form and control, the cursor, the
+  /// desktop size, the fonts.</summary>
+  [TUnitName("Elrevia.Vcl.Forms")]
+  public class TScreen : Component
+  {
+    internal List<TCustomForm> FForms = new List<TCustomForm>();
+    internal TCustomForm FActiveForm;
+    internal TCursor FCursor = TCursor.crDefault;
+    internal Dictionary<int, System.Windows.Forms.Cursor> FCursors = new Dictionary<int, WF.Cursor>();
+    internal TStrings FFonts;
+    internal TFont FHintFont, FIconFont, FMenuFont;
+
+    public TScreen(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+
+    internal void AddForm(TCustomForm F) { if (!FForms.Contains(F)) FForms.Add(F); }
+    internal void RemoveForm(TCustomForm F) { FForms.Remove(F); if (FActiveForm == F) FActiveForm = null; }
+
+    public int FormCount { get { return FForms.Count; } }
+    public TCustomForm get_Forms(int Index) { return FForms[Index]; }
+    public int CustomFormCount { get { return FForms.Count; } }
+    public TCustomForm get_CustomForms(int Index) { return FForms[Index]; }
+    public TCustomForm ActiveForm { get { return FActiveForm; } }
+    public TCustomForm ActiveCustomForm { get { return FActiveForm; } }
+    public TWinControl ActiveControl { get { return FActiveForm != null ? FActiveForm.FActiveControl : null; } }
+
+    /// <summary>The cursor of the whole program (crDefault: each control's own).</summary>
+    public TCursor Cursor
+    {
+      get { return FCursor; }
+      set
+      {
+        FCursor = value;
+        WF.Cursor.Current = value == TCursor.crDefault ? WF.Cursors.Default : get_Cursors((int)value);
+        WF.Application.UseWaitCursor = value == TCursor.crHourGlass || value == TCursor.crSQLWait;
+      }
+    }
+
+    public WF.Cursor get_Cursors(int Index)
+    {
+      WF.Cursor C;
+      return FCursors.TryGetValue(Index, out C) ? C : TWinControlWindows.ToCursor((TCursor)Index);
+    }
+    public void set_Cursors(int Index, WF.Cursor Value) { FCursors[Index] = Value; }
+
+    public int Width { get { return WF.Screen.PrimaryScreen.Bounds.Width; } }
+    public int Height { get { return WF.Screen.PrimaryScreen.Bounds.Height; } }
+    public int DesktopWidth { get { return WF.SystemInformation.VirtualScreen.Width; } }
+    public int DesktopHeight { get { return WF.SystemInformation.VirtualScreen.Height; } }
+    public TRect WorkAreaRect { get { System.Drawing.Rectangle R = WF.Screen.PrimaryScreen.WorkingArea; return new TRect(R.Left, R.Top, R.Right, R.Bottom); } }
+    public int WorkAreaWidth { get { return WF.Screen.PrimaryScreen.WorkingArea.Width; } }
+    public int WorkAreaHeight { get { return WF.Screen.PrimaryScreen.WorkingArea.Height; } }
+    public int PixelsPerInch { get { return 96; } }
+    public int MonitorCount { get { return WF.Screen.AllScreens.Length; } }
+    public TMonitor get_Monitors(int Index) { return new TMonitor(WF.Screen.AllScreens[Index], Index); }
+
+    public TMonitor MonitorFromWindow([Elrevia.Vcl.Windows.HWND] uint Handle, TMonitorDefaultTo MonitorDefault = TMonitorDefaultTo.mdNearest)
+    {
+      WF.Control C = WF.Control.FromHandle((IntPtr)(int)Handle);
+      WF.Screen S = C != null ? WF.Screen.FromControl(C) : WF.Screen.PrimaryScreen;
+      return new TMonitor(S, Array.IndexOf(WF.Screen.AllScreens, S));
+    }
+
+    /// <summary>The names of the installed font families.</summary>
+    public TStrings Fonts
+    {
+      get
+      {
+        if (FFonts == null)
+        {
+          TStringList L = new TStringList();
+          foreach (System.Drawing.FontFamily F in System.Drawing.FontFamily.Families) L.Add(F.Name);
+          L.Sorted = true;
+          FFonts = L;
+        }
+        return FFonts;
+      }
+    }
+
+    public TFont HintFont { get { if (FHintFont == null) FHintFont = new TFont(); return FHintFont; } set { HintFont.Assign(value); } }
+    public TFont IconFont { get { if (FIconFont == null) FIconFont = new TFont(); return FIconFont; } set { IconFont.Assign(value); } }
+    public TFont MenuFont { get { if (FMenuFont == null) FMenuFont = new TFont(); return FMenuFont; } set { MenuFont.Assign(value); } }
+  }
+
+  public enum TMonitorDefaultTo : byte { mdNearest, mdNull, mdPrimary }
+}
+
+namespace Elrevia.Vcl.Forms
+{
+  using System;
+  using Elrevia.Delphi;
+
+  /// <summary>A CreateNew marker type.</summary>
+  public enum ahi : byte { }
+
+  /// <summary>The unit class of Forms: the global Application and Screen and the unit's routines.</summary>
+  [TUnitName("Elrevia.Vcl.Forms")]
+  public class Unit
+  {
+    public static TApplication Application;
+    public static TScreen Screen;
+
+    static Unit()
+    {
+      Screen = new TScreen(null);
+      Application = new TApplication(null);
+    }
+
+    /// <summary>The form a control is on (null when it is on none).</summary>
+    public static TCustomForm GetParentForm(TControl Control, bool TopForm = true)
+    {
+      while (Control != null && Control.Parent != null && (TopForm || !(Control is TCustomForm))) Control = Control.Parent;
+      return Control as TCustomForm;
+    }
+
+    public static bool IsAccel(ushort VK, string Str) { return Elrevia.Vcl.Controls.Unit.IsAccel(VK, Str); }
+
+    /// <summary>Disables every other visible form (while a window is modal); returns them.</summary>
+    public static object DisableTaskWindows([Elrevia.Vcl.Windows.HWND] uint ActiveWindow)
+    {
+      System.Collections.Generic.List<TCustomForm> L = new System.Collections.Generic.List<TCustomForm>();
+      foreach (TCustomForm F in Screen.FForms)
+        if (F.HandleAllocated() && F.Handle != ActiveWindow && F.Window.Visible && F.Window.Enabled) { F.Window.Enabled = false; L.Add(F); }
+      return L;
+    }
+
+    public static void EnableTaskWindows(object WindowList)
+    {
+      System.Collections.Generic.List<TCustomForm> L = WindowList as System.Collections.Generic.List<TCustomForm>;
+      if (L != null) foreach (TCustomForm F in L) if (F.Window != null) F.Window.Enabled = true;
+    }
+  }
+}
+
+namespace Elrevia.Vcl.Units
+{
+  /// <summary>The other spelling of the Forms unit class.</summary>
+  public class Forms : Elrevia.Vcl.Forms.Unit
+  {
+  }
+}

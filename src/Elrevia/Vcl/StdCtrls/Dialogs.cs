@@ -1,0 +1,181 @@
+// The Dialogs unit's classes that the copy lacks: TCommonDialog (the base of the copy's
+// TOpenDialog, TSaveDialog, TFontDialog, TColorDialog, TFindDialog ...: Execute runs the comdlg32
+// function on a WinForms dialog, stubs/Win32) and TRedirectorWindow (the dialog's owner window).
+global using TCommonDialog = Elrevia.Vcl.Dialogs.TCommonDialog;
+global using TOpenDialog = Elrevia.Vcl.Dialogs.TOpenDialog;
+global using TSaveDialog = Elrevia.Vcl.Dialogs.TSaveDialog;
+global using TFontDialog = Elrevia.Vcl.Dialogs.TFontDialog;
+global using TColorDialog = Elrevia.Vcl.Dialogs.TColorDialog;
+global using TFindDialog = Elrevia.Vcl.Dialogs.TFindDialog;
+global using TReplaceDialog = Elrevia.Vcl.Dialogs.TReplaceDialog;
+global using TMsgDlgType = Elrevia.Vcl.Dialogs.TMsgDlgType;
+global using TMsgDlgBtn = Elrevia.Vcl.Dialogs.TMsgDlgBtn;
+global using TMsgDlgButtons = Elrevia.Vcl.Dialogs.TMsgDlgButtons;
+global using TOpenOptions = Elrevia.Vcl.Dialogs.TOpenOptions;
+global using TFindOptions = Elrevia.Vcl.Dialogs.TFindOptions;
+
+namespace Elrevia.Vcl.Dialogs
+{
+  using System;
+  using System.ComponentModel;
+  using System.Runtime.CompilerServices;
+  using Elrevia.Delphi;
+  using Elrevia.Vcl;
+  using WF = System.Windows.Forms;
+
+  /// <summary>The base of the common dialogs: Execute shows the dialog modally over the active
+  /// form and says whether the user pressed OK.</summary>
+  [TUnitName("Elrevia.Vcl.Dialogs")]
+  public class TCommonDialog : Component, IDisposable
+  {
+    internal bool FCtl3D = true;
+    internal int FDefWndProc, FHelpContext;
+    [Elrevia.Vcl.Windows.HWND] internal uint FHandle;
+    internal TWinControl FRedirector;
+    internal TFNWndProc FObjectInstance;
+    internal string FTemplate;
+    internal int FTemplateModule;
+    internal TNotifyEvent FOnClose, FOnShow;
+    public bool Disposed_;
+
+    public TCommonDialog(Component AOwner)
+    {
+      TComponentHelper.Create(this, AOwner);
+      FObjectInstance = Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(MainWndProc);
+    }
+
+    public new virtual void Dispose()
+    {
+      if (Disposed_) return;
+      TComponentHelper.Destroying(this);
+      if (FObjectInstance != null) Elrevia.Vcl.WinUtils.Unit.FreeObjectInstance(FObjectInstance);
+      Disposed_ = true;
+      base.Dispose();
+    }
+    public void Free() => TObjectHelper.Free(this);
+
+    protected internal virtual void DoClose() { if (FOnClose != null) FOnClose(this); }
+    protected internal virtual void DoShow() { if (FOnShow != null) FOnShow(this); }
+
+    /// <summary>The dialog window's procedure once the dialog hooks it (WM_INITDIALOG shows,
+    /// WM_DESTROY closes); other messages go to the dialog's own procedure.</summary>
+    protected internal virtual void WndProc(ref TMessage Message)
+    {
+      Dispatch(ref Message);
+    }
+
+    internal void MainWndProc(ref TMessage Message)
+    {
+      try { WndProc(ref Message); }
+      catch (Exception E) { Elrevia.Vcl.Forms.Unit.Application.HandleException(E); }
+    }
+
+    public void Dispatch(ref TMessage Message)
+    {
+      object M = Message;
+      TObjectHelper.Dispatch(this, ref M);
+    }
+
+    public virtual void DefaultHandler(ref object Message)
+    {
+      TMessage M = Message as TMessage ?? (Message as TWMNoParams);
+      if (M == null || FHandle == 0) return;
+      M.Result = FDefWndProc != 0 ? Elrevia.Vcl.Windows.Unit.CallWindowProc(FDefWndProc, FHandle, (uint)M.Msg, M.WParam, M.LParam)
+        : Elrevia.Vcl.Windows.Unit.DefWindowProc(FHandle, (uint)M.Msg, M.WParam, M.LParam);
+      if (M.Msg == 0x0110 /* WM_INITDIALOG */) DoShow();
+      else if (M.Msg == 0x0002 /* WM_DESTROY */) DoClose();
+    }
+
+    /// <summary>Runs the dialog function of the descendant with the other windows of the
+    /// application disabled, and the focus given back afterwards.</summary>
+    protected internal virtual LongBool TaskModalDialog(IntPtr DialogData)
+    {
+      WF.Form Active = WF.Form.ActiveForm;
+      try
+      {
+        return LaunchDialog(DialogData);
+      }
+      finally
+      {
+        if (Active != null && !Active.IsDisposed) Active.Activate();
+      }
+    }
+
+    protected internal virtual LongBool LaunchDialog(IntPtr DialogData) => LongBool.False;
+
+    public virtual bool Execute()
+    {
+      TCustomForm Active = Elrevia.Vcl.Forms.Unit.Screen?.ActiveCustomForm;
+      uint Owner = Active != null && Active.HandleAllocated() ? Active.Handle : 0;
+      return Execute(Owner);
+    }
+
+    public virtual bool Execute([Elrevia.Vcl.Windows.HWND] uint ParentWnd) => false;
+
+    protected internal virtual void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
+    protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
+    protected internal virtual void ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
+    protected internal virtual void SetName(string NewName) => TComponentHelper.SetName(this, NewName);
+    protected internal virtual void DefineProperties(TFiler Filer) { }
+
+    [Browsable(false)] public uint Handle => FHandle;
+    public bool Ctl3D { get => FCtl3D; set => FCtl3D = value; }
+    public int HelpContext { get => FHelpContext; set => FHelpContext = value; }
+    public string Template { get => FTemplate; set => FTemplate = value; }
+    public TNotifyEvent OnClose { get => FOnClose; set => FOnClose = value; }
+    public TNotifyEvent OnShow { get => FOnShow; set => FOnShow = value; }
+    public Component Owner => TComponentHelper.get_Owner(this);
+    public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.set_Name(this, value); }
+    public int Tag { get => TComponentHelper.get_Tag(this); set => TComponentHelper.set_Tag(this, value); }
+    public TComponentState ComponentState => TComponentHelper.get_ComponentState(this);
+    public string ClassName() => TObjectHelper.ClassName(this);
+
+    static TCommonDialog() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Dialogs.Unit).TypeHandle); }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class pz : TComponentClass
+    {
+      public static pz bha = new pz();
+      public pz() { FInstanceTypeHandle = typeof(TCommonDialog).TypeHandle; FClassParent = TComponentClass.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCommonDialog(AOwner);
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class act : pz
+    {
+      public static act ccx = new act();
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class CommonDialogFactory : act
+    {
+      public static CommonDialogFactory Instance = new CommonDialogFactory();
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaClass : CommonDialogFactory
+    {
+      public static new MetaClass Instance = new MetaClass();
+    }
+  }
+
+  /// <summary>The hidden owner window of a running common dialog (Delphi's TRedirectorWindow):
+  /// it keeps the calling form as the dialog's parent.</summary>
+  [TUnitName("Elrevia.Vcl.Dialogs")]
+  public class TRedirectorWindow : TWinControl
+  {
+    internal TCommonDialog FCommonDialog;
+    internal int FFormHandle;
+
+    public TRedirectorWindow(Component AOwner) : base(AOwner) { }
+
+    protected internal override void CreateParams(ref TCreateParams Params)
+    {
+      base.CreateParams(ref Params);
+      Params.Style = 0x80000000u | 0x10000000u; // WS_POPUP | WS_VISIBLE
+      Params.WndParent = Elrevia.Vcl.Forms.Unit.Application.Handle;
+      Params.X = Params.Y = Params.Width = Params.Height = 0;
+    }
+  }
+
+}
