@@ -316,10 +316,11 @@ namespace Elrevia.Vcl.Windows
         lock (Stock) if (Stock.ContainsValue(hObject)) return true;
         Gdi.Remove(hObject);
       }
-      if (O is IDisposable && !(O is Font && SystemFontsContain((Font)O))) ((IDisposable)O).Dispose();
+      // Fonts and bitmaps may still be shown by a Windows Forms control (a control's Font, a
+      // picture's Image): they are left to the garbage collector; brushes, pens, regions are freed.
+      if (O is Brush || O is Pen || O is Region) ((IDisposable)O).Dispose();
       return true;
     }
-    private static bool SystemFontsContain(Font F) { return F.IsSystemFont; }
 
     // ---- Clipping ----
     public static int SelectClipRgn([HDC] uint hdc, [HRGN] uint hrgn)

@@ -323,6 +323,7 @@ namespace Elrevia.Vcl.Windows
         else Result = (lpDefault ?? "").TrimEnd(' ');
       }
       if (nSize > 0 && Result.Length > nSize - 1) Result = Result.Substring(0, nSize - 1);
+      if (lpReturnedString == null) return 0;
       lpReturnedString.Length = 0;
       lpReturnedString.Append(Result);
       return Result.Length;
@@ -449,6 +450,7 @@ namespace Elrevia.Vcl.Windows
       catch (UnauthorizedAccessException) { return ERROR_ACCESS_DENIED; }
     }
     public static int RegOpenKeyEx([HKEY] uint hKey, string lpSubKey, int ulOptions, int samDesired, out uint phkResult) { return RegOpenKeyEx(hKey, lpSubKey, (uint)ulOptions, samDesired, out phkResult); }
+    public static int RegOpenKeyEx([HKEY] uint hKey, string lpSubKey, uint ulOptions, uint samDesired, out uint phkResult) { return RegOpenKeyEx(hKey, lpSubKey, ulOptions, (int)samDesired, out phkResult); }
     public static int RegOpenKeyEx([HKEY] uint hKey, string lpSubKey, uint ulOptions, int samDesired, out int phkResult)
     {
       uint R;

@@ -35,26 +35,69 @@ namespace Elrevia.Vcl.ShellAPI
     }
 
     /// <summary>The icon, display name and type of a file or of a folder's item id list (a path, as
-    /// SHBrowseForFolder hands them out here). The system image list has a single entry, 0.</summary>
+    /// SHBrowseForFolder hands them out here). With SHGFI_SYSICONINDEX the result is the handle of
+    /// the system image list (a Windows Forms ImageList in the GDI handle table, small or large) and
+    /// iIcon the file's image in it.</summary>
     public static unsafe uint SHGetFileInfo(string pszPath, uint dwFileAttributes, out _SHFILEINFO psfi, uint cbFileInfo, uint uFlags)
     {
       psfi = new _SHFILEINFO();
       string P = (pszPath ?? "").Replace('\\', Path.DirectorySeparatorChar);
+      bool Dir = (dwFileAttributes & Elrevia.Vcl.Windows.Unit.FILE_ATTRIBUTE_DIRECTORY) != 0 || System.IO.Directory.Exists(P);
       bool Exists = File.Exists(P) || System.IO.Directory.Exists(P);
-      if (!Exists && (uFlags & SHGFI_USEFILEATTRIBUTES) == 0) return 0;
-      if ((uFlags & SHGFI_ICON) != 0)
+      if (!Exists && (uFlags & SHGFI_USEFILEATTRIBUTES) == 0 && P.Length > 0) return 0;
+      if ((uFlags & (SHGFI_ICON | SHGFI_SYSICONINDEX)) != 0)
       {
-        Icon I = null;
-        try { if (File.Exists(P)) I = Icon.ExtractAssociatedIcon(P); }
-        catch (Exception) { }
-        psfi.hIcon = (uint)(I ?? SystemIcons.WinLogo).Handle.ToInt64();
+        int Index = P.Length == 0 ? 0 : SystemImageIndex(P, Dir);
+        psfi.iIcon = Index;
+        if ((uFlags & SHGFI_ICON) != 0)
+          psfi.hIcon = (uint)Icon.FromHandle(((Bitmap)SystemImages((uFlags & SHGFI_SMALLICON) != 0).Images[Index]).GetHicon()).Handle.ToInt64();
       }
       string Name = Path.GetFileName(P.TrimEnd(Path.DirectorySeparatorChar));
-      string Type = (dwFileAttributes & Elrevia.Vcl.Windows.Unit.FILE_ATTRIBUTE_DIRECTORY) != 0 || System.IO.Directory.Exists(P) ? "File Folder"
-        : Path.GetExtension(P).TrimStart('.').ToUpperInvariant() + " File";
+      string Ext = Path.GetExtension(P).TrimStart('.').ToUpperInvariant();
+      string Type = Dir ? "File Folder" : Ext.Length > 0 ? Ext + " File" : "File";
       fixed (char* D = psfi.szDisplayName) Fill(D, 260, Name);
       fixed (char* T = psfi.szTypeName) Fill(T, 80, Type);
-      return (uFlags & SHGFI_SYSICONINDEX) != 0 ? 1u : 1u;
+      if ((uFlags & SHGFI_SYSICONINDEX) != 0) return (uFlags & SHGFI_SMALLICON) != 0 ? SmallListHandle : LargeListHandle;
+      return 1;
+    }
+
+    /// <summary>The system image lists: image 0 is a document, 1 a folder; the others are the
+    /// icons of the file types met so far (by extension; programs and icons by path).</summary>
+    private static readonly System.Windows.Forms.ImageList SmallList = NewList(16), LargeList = NewList(32);
+    private static readonly uint SmallListHandle = Elrevia.Vcl.Windows.Unit.AddGdi(SmallList), LargeListHandle = Elrevia.Vcl.Windows.Unit.AddGdi(LargeList);
+    private static readonly System.Collections.Generic.Dictionary<string, int> SystemIndexes = new System.Collections.Generic.Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+    private static System.Windows.Forms.ImageList SystemImages(bool Small) { return Small ? SmallList : LargeList; }
+    private static System.Windows.Forms.ImageList NewList(int Size)
+    {
+      System.Windows.Forms.ImageList L = new System.Windows.Forms.ImageList { ImageSize = new Size(Size, Size), ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit };
+      L.Images.Add(SystemIcons.WinLogo.ToBitmap());
+      Bitmap F = new Bitmap(Size, Size);
+      using (Graphics G = Graphics.FromImage(F))
+      {
+        G.FillRectangle(Brushes.Goldenrod, 1, Size / 5, Size / 2, Size / 5);
+        G.FillRectangle(Brushes.Gold, 1, Size * 3 / 10, Size - 2, Size * 6 / 10);
+        G.DrawRectangle(Pens.DarkGoldenrod, 1, Size * 3 / 10, Size - 3, Size * 6 / 10 - 1);
+      }
+      L.Images.Add(F);
+      return L;
+    }
+    private static int SystemImageIndex(string P, bool Dir)
+    {
+      if (Dir) return 1;
+      string Ext = Path.GetExtension(P);
+      string Key = Ext.Equals(".exe", StringComparison.OrdinalIgnoreCase) || Ext.Equals(".ico", StringComparison.OrdinalIgnoreCase) ? P : Ext;
+      lock (SystemIndexes)
+      {
+        int I;
+        if (SystemIndexes.TryGetValue(Key, out I)) return I;
+        Icon Ic = null;
+        try { if (File.Exists(P)) Ic = Icon.ExtractAssociatedIcon(P); }
+        catch (Exception) { }
+        if (Ic == null) return 0;
+        SmallList.Images.Add(new Icon(Ic, 16, 16).ToBitmap());
+        LargeList.Images.Add(Ic.ToBitmap());
+        return SystemIndexes[Key] = SmallList.Images.Count - 1;
+      }
     }
     public static uint SHGetFileInfo(IntPtr pidl, uint dwFileAttributes, out _SHFILEINFO psfi, uint cbFileInfo, uint uFlags)
     {
@@ -414,11 +457,15 @@ namespace Elrevia.Vcl.CommCtrl
     public static BOOL InitCommonControlsEx(ref tagINITCOMMONCONTROLSEX picce) { return true; }
     public static bool InitCommonControl(int CC) { return true; }
 
-    /// <summary>Draws an image of an image list: the image list registered for the handle by
-    /// ImageListHook (the VCL's TCustomImageList) draws it; false when there is none.</summary>
+    /// <summary>Draws an image of an image list: a Windows Forms ImageList in the handle table (the
+    /// system image lists) draws itself; another list (the VCL's TCustomImageList) is drawn by
+    /// ImageListHook (himl, index, hdc, x, y, style), which the VCL sets.</summary>
     public static Func<uint, int, uint, int, int, int, bool> ImageListHook;
     public static BOOL ImageList_DrawEx(uint himl, int i, [HDC] uint hdcDst, int x, int y, int dx, int dy, int rgbBk, int rgbFg, uint fStyle)
     {
+      System.Windows.Forms.ImageList L = Elrevia.Vcl.Windows.Unit.GdiObjectOf(himl) as System.Windows.Forms.ImageList;
+      System.Drawing.Graphics G = Elrevia.Vcl.Windows.Unit.GraphicsOf(hdcDst);
+      if (L != null && G != null && i >= 0 && i < L.Images.Count) { L.Draw(G, x, y, i); return true; }
       return ImageListHook != null && ImageListHook(himl, i, hdcDst, x, y, (int)fStyle);
     }
   }

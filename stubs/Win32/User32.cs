@@ -25,8 +25,15 @@ namespace Elrevia.Vcl.Windows
     private static uint H(Control C) { return C == null ? 0u : (uint)C.Handle.ToInt64(); }
 
     // ---- Messages ----
+    /// <summary>Delivers a message: to the window procedure set on the window with
+    /// SetWindowLong(GWL_WNDPROC) when there is one (it passes on with CallWindowProc), else to the
+    /// VCL through MessageHook.</summary>
     public static int SendMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam)
     {
+      TFNWndProc Proc = null;
+      int Key;
+      lock (WindowLongs) if (WindowLongs.TryGetValue(((long)hWnd << 8) ^ (GWL_WNDPROC & 0xFF), out Key)) lock (WndProcs) WndProcs.TryGetValue(Key, out Proc);
+      if (Proc != null) return Proc(hWnd, Msg, wParam, lParam);
       if (MessageHook != null) return MessageHook(new IntPtr(hWnd), (int)Msg, wParam, lParam);
       Control C = Ctl(hWnd);
       if (C == null) return 0;

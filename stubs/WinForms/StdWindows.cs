@@ -63,26 +63,26 @@ namespace Elrevia.Vcl
       uint DC = TCanvas.DCFromGraphics(G);
       var S = new tagDRAWITEMSTRUCT { CtlType = CtlType, itemID = (uint)Index, itemAction = (uint)Win.ODA_DRAWENTIRE, itemState = State,
         hwndItem = Owner.Handle, hDC = DC, rcItem = Rect(Bounds), itemData = Data };
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagDRAWITEMSTRUCT)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(tagDRAWITEMSTRUCT)));
       try
       {
         Marshal.StructureToPtr(S, P, false);
         Owner.Perform((uint)StdMsg.CN_DRAWITEM, 0, (int)P);
       }
-      finally { Marshal.FreeHGlobal(P); TCanvas.ReleaseDC(DC); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); TCanvas.ReleaseDC(DC); }
     }
 
     internal static int MeasureItem(TWinControl Owner, uint CtlType, int Index, int Height)
     {
       var S = new tagMEASUREITEMSTRUCT { CtlType = CtlType, itemID = (uint)Index, itemHeight = (uint)Height };
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagMEASUREITEMSTRUCT)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(tagMEASUREITEMSTRUCT)));
       try
       {
         Marshal.StructureToPtr(S, P, false);
         Owner.Perform((uint)StdMsg.CN_MEASUREITEM, 0, (int)P);
         return (int)((tagMEASUREITEMSTRUCT)Marshal.PtrToStructure(P, typeof(tagMEASUREITEMSTRUCT))).itemHeight;
       }
-      finally { Marshal.FreeHGlobal(P); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
     }
 
     internal static uint ItemState(WF.DrawItemState S)

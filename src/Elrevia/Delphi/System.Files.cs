@@ -19,7 +19,11 @@ namespace Elrevia.Delphi.Units
     }
     public static int crd() { return IOResult(); }
 
-    /// <summary>Binds the file variable (made when null) to FileName; the file stays closed.</summary>
+    /// <summary>The device of files bound to a name: files on disk (003 TDefaultTextFactory).</summary>
+    private static readonly ITextDeviceFactory DefaultTextFactory = new Elrevia.Delphi.System.TDefaultTextFactory();
+
+    /// <summary>Binds the file variable (made when null) to FileName, on disk through the default
+    /// text device; an empty name is the console. The file stays closed.</summary>
     public static void AssignFile(ref Text t, string FileName)
     {
       if (t == null)
@@ -27,41 +31,43 @@ namespace Elrevia.Delphi.Units
       else if (t.Mode != fmClosed)
         CloseFile(t);
       t.Filename = FileName ?? "";
+      t.Factory = t.Filename.Length == 0 ? null : DefaultTextFactory;
       t.Mode = fmClosed;
     }
     public static void crb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
     public static void beu(ref Text t, string FileName) { AssignFile(ref t, FileName); }
     public static void bzb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
 
-    /// <summary>Opens the file in Mode through its device factory, or on the file itself (the
-    /// console when the name is empty). An open file is closed first.</summary>
+    /// <summary>Opens the file in Mode through its device (the console when it has none). An
+    /// open file is closed first.</summary>
     private static void Open(Text t, ushort Mode)
     {
       if (t.Mode != fmClosed)
         CloseFile(t);
-      if (t.Factory != null)
-      {
-        t.Mode = Mode;
-        int Error = t.Factory.Open(t, Mode);
-        if (Error != 0)
-        {
-          t.Mode = fmClosed;
-          throw new IOException("I/O error " + Error + ": " + t.Filename);
-        }
-        return;
-      }
-      if (t.Filename.Length == 0)
+      t.Mode = Mode;
+      if (t.Factory == null)
       {
         if (Mode == Text.fmInput)
           t.Reader = global::System.Console.In;
         else
           t.Writer = global::System.Console.Out;
+        return;
       }
-      else if (Mode == Text.fmInput)
-        t.Reader = new StreamReader(t.Filename, AnsiEncoding, true);
-      else
-        t.Writer = new StreamWriter(t.Filename, Mode == Text.fmInOut, AnsiEncoding);
-      t.Mode = Mode;
+      int Error;
+      try
+      {
+        Error = t.Factory.Open(t, Mode);
+      }
+      catch (global::System.Exception)
+      {
+        t.Mode = fmClosed;
+        throw;
+      }
+      if (Error != 0)
+      {
+        t.Mode = fmClosed;
+        throw new IOException("I/O error " + Error + ": " + t.Filename);
+      }
     }
 
     /// <summary>Opens an existing file for reading.</summary>
@@ -86,13 +92,6 @@ namespace Elrevia.Delphi.Units
         t.Writer.Flush();
       if (t.Factory != null)
         t.Factory.Close(t);
-      else
-      {
-        if (t.Writer != null && t.Writer != global::System.Console.Out)
-          t.Writer.Dispose();
-        if (t.Reader != null && t.Reader != global::System.Console.In)
-          t.Reader.Dispose();
-      }
       t.Reader = null;
       t.Writer = null;
       t.Mode = fmClosed;

@@ -107,6 +107,7 @@ namespace Elrevia.Delphi.Units
     }
 
     public static string CharToString(char C) { return C.ToString(); }
+    public static string CChar(char C) { return C.ToString(); }
     public static string cty(char C) { return C.ToString(); }
     public static string cbx(char C) { return C.ToString(); }
     public static string bgg(char C) { return C.ToString(); }

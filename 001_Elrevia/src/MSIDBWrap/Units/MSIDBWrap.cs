@@ -3,11 +3,8 @@ using System;
 
 using Elrevia.Vcl;
 
-using Elrevia.Delphi.Interop;
 
-using Elrevia.Delphi.SysUtils;
 
-using Elrevia.Delphi.Classes;
 
 using Elrevia.Delphi;
 

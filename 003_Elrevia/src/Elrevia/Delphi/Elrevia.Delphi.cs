@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Delphi;
 using Elrevia.Vcl.Units;
 

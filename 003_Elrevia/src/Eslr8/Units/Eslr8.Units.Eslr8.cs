@@ -4,9 +4,9 @@ namespace Eslr8.Units
 	using Elrevia.Delphi;
 	using Elrevia.Delphi.Units;
 	/// <summary>
-	/// Holds no members; its initializer does nothing.
+	/// The unit initializer (it does nothing); the licence call is declared in the 001 piece.
 	/// </summary>
-	public class Eslr8
+	public partial class Eslr8
 	{
 		static Eslr8()
 		{

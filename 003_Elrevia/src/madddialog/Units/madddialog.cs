@@ -1,6 +1,6 @@
 using Elrevia.Delphi;
 using mUtils.Units;
-using AppMain.Units;
+using mui.Units;
 using mproject.Units;
 
 namespace madddialog.Units {

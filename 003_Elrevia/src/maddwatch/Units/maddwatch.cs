@@ -1,5 +1,5 @@
 using Elrevia.Delphi;
-using AppMain.Units;
+using mui.Units;
 
 namespace maddwatch.Units {
     public class maddwatch {

@@ -2,7 +2,7 @@ using Elrevia.Delphi;
 using mUtils.Units;
 using mcompilervariable.Units;
 using ZalnoZa.Units;
-using AppMain.Units;
+using mui.Units;
 using mautomate.Units;
 
 namespace moptions.Units {

@@ -2,7 +2,7 @@ using uTrans.Units;
 using Elrevia.Vcl;
 using mextend.Units;
 using mscriptexec.Units;
-using AppMain.Units;
+using mui.Units;
 namespace mplugins.Units
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using Elrevia.Delphi;
 using mUtils.Units;
-using AppMain.Units;
+using mui.Units;
 using madddialog.Units;
 
 namespace mproject.Units {

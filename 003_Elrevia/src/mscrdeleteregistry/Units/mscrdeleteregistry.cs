@@ -9,7 +9,7 @@ namespace mscrdeleteregistry.Units
     public class mscrdeleteregistry
     {
         /// <summary>
-        /// Runs once on first use. Unlike some sibling units, it does not set up UserInterface.
+        /// Runs once on first use. Unlike some sibling units, it does not set up mui.
         /// </summary>
         static mscrdeleteregistry()
         {

@@ -1,10 +1,10 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using AppMain.Units;
+using mui.Units;
 namespace mscrextractpath.Units
 {
     /// <summary>
-    /// Static holder whose constructor sets up its dependencies, including UserInterface, before
+    /// Static holder whose constructor sets up its dependencies, including mui, before
     /// this unit.
     /// </summary>
     public class mscrextractpath
@@ -27,10 +27,10 @@ namespace mscrextractpath.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            // This is a two-way link: UserInterface's constructor triggers this class too. If
-            // UserInterface started the chain, this returns without waiting, and its fields may
+            // This is a two-way link: mui's constructor triggers this class too. If
+            // mui started the chain, this returns without waiting, and its fields may
             // not be set yet.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
         // Runs only after all the dependencies above.
         Initialization();
         }

@@ -1,10 +1,10 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using AppMain.Units;
+using mui.Units;
 namespace mscrgetinifile.Units
 {
     /// <summary>
-    /// Static holder whose constructor sets up its dependencies, including UserInterface, before
+    /// Static holder whose constructor sets up its dependencies, including mui, before
     /// this unit.
     /// </summary>
     public class mscrgetinifile
@@ -28,9 +28,9 @@ namespace mscrgetinifile.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            // UserInterface triggers this class from its own constructor. Reached that way, this
-            // returns without waiting, before UserInterface has created its caches.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            // mui triggers this class from its own constructor. Reached that way, this
+            // returns without waiting, before mui has created its caches.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
         // Runs after every dependency above.
         Initialization();
         }

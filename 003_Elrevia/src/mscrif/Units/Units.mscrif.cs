@@ -5,7 +5,7 @@ namespace mscrif.Units
     public class mscrif
     {
         /// <summary>
-        /// Runs the VCL chain, then UserInterface, then mautomate, so each starts only after the
+        /// Runs the VCL chain, then mui, then mautomate, so each starts only after the
         /// units before it.
         /// </summary>
         static mscrif()
@@ -22,8 +22,8 @@ namespace mscrif.Units
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
-            // mautomate comes after UserInterface; keep that relative order if lines are added.
+            RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
+            // mautomate comes after mui; keep that relative order if lines are added.
             RuntimeHelpers.RunClassConstructor(typeof(mautomate.Units.mautomate).TypeHandle);
             InitializeScriptIf();
         }

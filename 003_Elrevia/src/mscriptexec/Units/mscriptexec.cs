@@ -17,7 +17,7 @@ using static uTrans.Units.uTrans;
 using static Elrevia.Vcl.Units.Messages;
 using static uDlgAPIIntfOp.Units.uDlgAPIIntfOp;
 using static Elrevia.Vcl.Units.MMSystem;
-using static AppMain.Units.UserInterface;
+using static mui.Units.mui;
 using static MSIDBWrap.Units.MSIDBWrap;
 using static mbuildthread.Units.mbuildthread;
 using static mplugins.Units.mplugins;

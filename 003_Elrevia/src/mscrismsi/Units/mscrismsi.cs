@@ -1,10 +1,10 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using AppMain.Units;
+using mui.Units;
 namespace mscrismsi.Units
 {
     /// <summary>
-    /// Static holder whose constructor sets up its dependencies, including UserInterface, before
+    /// Static holder whose constructor sets up its dependencies, including mui, before
     /// this unit.
     /// </summary>
     public class mscrismsi
@@ -28,9 +28,9 @@ namespace mscrismsi.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            // UserInterface's constructor also triggers this class. If that is what started this
-            // one, the call returns without waiting, so UserInterface's caches may still be null.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            // mui's constructor also triggers this class. If that is what started this
+            // one, the call returns without waiting, so mui's caches may still be null.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
         // Called only after all the dependencies above.
         Initialization();
         }

@@ -9,7 +9,7 @@ namespace mscrkillprogram.Units
     public class mscrkillprogram
     {
         /// <summary>
-        /// Runs once on first use. It does not reach UserInterface, so it cannot loop back into it.
+        /// Runs once on first use. It does not reach mui, so it cannot loop back into it.
         /// </summary>
         static mscrkillprogram()
         {

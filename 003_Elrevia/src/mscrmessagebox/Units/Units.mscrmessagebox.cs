@@ -25,8 +25,8 @@ namespace mscrmessagebox.Units
             // ComCtrls is started right after ImgList; keep ImgList ahead of it when reordering.
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ComCtrls).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            // UserInterface follows every VCL unit, matching the other script-step units.
-            RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            // mui follows every VCL unit, matching the other script-step units.
+            RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
             InitializeScriptMessageBox();
         }
 

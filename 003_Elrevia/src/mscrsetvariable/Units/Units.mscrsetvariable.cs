@@ -5,7 +5,7 @@ namespace mscrsetvariable.Units
     public class mscrsetvariable
     {
         /// <summary>
-        /// Same VCL chain as the other script-step units, then AppMain.Units.UserInterface, before
+        /// Same VCL chain as the other script-step units, then mui.Units.mui, before
         /// InitializeScriptSetVariable runs.
         /// </summary>
         static mscrsetvariable()
@@ -22,9 +22,9 @@ namespace mscrsetvariable.Units
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Buttons).TypeHandle);
-            // UserInterface is started after all VCL units, since the shown order places it above
+            // mui is started after all VCL units, since the shown order places it above
             // them in the dependency chain.
-            RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
             InitializeScriptSetVariable();
         }
 

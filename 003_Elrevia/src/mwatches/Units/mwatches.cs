@@ -1,5 +1,5 @@
 using Elrevia.Delphi;
-using AppMain.Units;
+using mui.Units;
 using mscriptexec.Units;
 
 namespace mwatches.Units {

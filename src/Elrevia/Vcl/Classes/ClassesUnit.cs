@@ -151,6 +151,18 @@ namespace Elrevia.Vcl.Classes
     /// <summary>A type of the program (or of loaded assemblies) by simple name that derives from BaseType.</summary>
     public static Type FindTypeByName([In] string Name, Type BaseType)
     {
+      string Key = BaseType.FullName + "|" + Name.ToLowerInvariant();
+      Type Result;
+      lock (TypesByName)
+        if (!TypesByName.TryGetValue(Key, out Result))
+          TypesByName[Key] = Result = SearchTypeByName(Name, BaseType);
+      return Result;
+    }
+
+    static readonly Dictionary<string, Type> TypesByName = new Dictionary<string, Type>();
+
+    static Type SearchTypeByName(string Name, Type BaseType)
+    {
       foreach (Assembly A in new[] { Assembly.GetEntryAssembly(), typeof(Unit).Assembly })
       {
         if (A == null)
@@ -184,7 +196,7 @@ namespace Elrevia.Vcl.Classes
       {
         foreach (Type T in Levels)
         {
-          byte[] Data = TResourceStream.FindResource(T.Name + ".dfm", null);
+          byte[] Data = TResourceStream.FindResource(T.Name + ".dfm", null, T.Assembly);
           if (Data != null)
           {
             TReader.ReadComponentResText(TStrings.DecodeText(Data, System.Text.Encoding.UTF8), Instance);

@@ -47,7 +47,6 @@ namespace Elrevia.Vcl
 
     public virtual void Dispose() { }
 
-    public void Free() { TObjectHelper.Free(this); }
   }
 
   /// <summary>
@@ -442,6 +441,13 @@ namespace Elrevia.Vcl
         foreach (string N in Enum.GetNames(U))
           if (string.Equals(N, Ident, StringComparison.OrdinalIgnoreCase))
             return Enum.Parse(U, N);
+      FieldInfo Own = U.GetField(Ident, BindingFlags.Public | BindingFlags.Static);
+      if (Own == null)
+        foreach (FieldInfo F in U.GetFields(BindingFlags.Public | BindingFlags.Static))
+          if (Own == null && string.Equals(F.Name, Ident, StringComparison.OrdinalIgnoreCase))
+            Own = F;
+      if (Own != null && U.IsAssignableFrom(Own.FieldType))
+        return Own.GetValue(null);
       int I = 0;
       if (Elrevia.Vcl.Classes.Unit.IdentToIntOf(U, Ident, ref I))
         return ConvertTo(I, T);

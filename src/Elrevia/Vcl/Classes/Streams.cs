@@ -143,7 +143,6 @@ namespace Elrevia.Vcl
 
     public virtual void Dispose() { }
 
-    public void Free() { TObjectHelper.Free(this); }
   }
 
   /// <summary>A TStream over a .NET stream (Delphi's stream on an operating-system handle).</summary>
@@ -367,7 +366,7 @@ namespace Elrevia.Vcl
 
     public TStringStream([In] string AString, Encoding AEncoding)
     {
-      FEncoding = AEncoding ?? Encoding.Default;
+      FEncoding = AEncoding ?? Elrevia.Delphi.Units.System.AnsiEncoding;
       byte[] B = FEncoding.GetBytes(AString ?? "");
       Write(B, 0, B.Length);
       FPosition = 0;
@@ -413,9 +412,9 @@ namespace Elrevia.Vcl
       SetPointer(Data, Data.Length);
     }
 
-    internal static byte[] FindResource(string Name, string ResType)
+    internal static byte[] FindResource(string Name, string ResType, Assembly First = null)
     {
-      foreach (Assembly A in new[] { Assembly.GetEntryAssembly(), typeof(TResourceStream).Assembly })
+      foreach (Assembly A in new[] { First, Assembly.GetEntryAssembly(), typeof(TResourceStream).Assembly })
       {
         if (A == null)
           continue;

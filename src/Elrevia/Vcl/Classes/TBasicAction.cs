@@ -205,7 +205,6 @@ namespace Elrevia.Vcl
 
     public void RemoveComponent(Component AComponent) { TComponentHelper.RemoveComponent(this, AComponent); }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     static TBasicAction()
     {
@@ -305,7 +304,6 @@ namespace Elrevia.Vcl
         FAction.UnRegisterChanges(this);
     }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     [ComVisible(false), CLSCompliant(false)]
     public class ko : ClassReference

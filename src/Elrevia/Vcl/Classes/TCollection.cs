@@ -182,7 +182,6 @@ namespace Elrevia.Vcl
         Clear();
     }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     [ComVisible(false), CLSCompliant(false)]
     public class hy : ClassReference
@@ -281,7 +280,6 @@ namespace Elrevia.Vcl
 
     public virtual void Dispose() { SetCollection(null); }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     [ComVisible(false), CLSCompliant(false)]
     public class hz : ClassReference

@@ -63,7 +63,6 @@ namespace Elrevia.Vcl
       base.Dispose();
     }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     public event TNotifyEvent OnCreate
     {

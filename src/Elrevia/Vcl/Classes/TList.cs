@@ -317,11 +317,6 @@ namespace Elrevia.Vcl
       Clear();
     }
 
-    public void Free()
-    {
-      TObjectHelper.Free(this);
-    }
-
     [ComVisible(false), CLSCompliant(false)]
     public class fw : ClassReference
     {

@@ -79,7 +79,6 @@ namespace Elrevia.Vcl
 
     public virtual void Dispose() { List.Free(); }
 
-    public void Free() { TObjectHelper.Free(this); }
   }
 
   [TUnitName("Elrevia.Vcl.Contnrs")]

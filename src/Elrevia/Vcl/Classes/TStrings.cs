@@ -476,7 +476,7 @@ namespace Elrevia.Vcl
     /// <summary>Decodes file bytes: a byte-order mark picks the encoding, else Encoding (ANSI by default).</summary>
     internal static string DecodeText(byte[] Buffer, Encoding Encoding)
     {
-      using (StreamReader Reader = new StreamReader(new MemoryStream(Buffer), Encoding ?? Encoding.Default, true))
+      using (StreamReader Reader = new StreamReader(new MemoryStream(Buffer), Encoding ?? Elrevia.Delphi.Units.System.AnsiEncoding, true))
         return Reader.ReadToEnd();
     }
 
@@ -505,7 +505,7 @@ namespace Elrevia.Vcl
         byte[] Preamble = Encoding.GetPreamble();
         Stream.WriteBuffer(Preamble, Preamble.Length);
       }
-      byte[] Buffer = (Encoding ?? Encoding.Default).GetBytes(S);
+      byte[] Buffer = (Encoding ?? Elrevia.Delphi.Units.System.AnsiEncoding).GetBytes(S);
       Stream.WriteBuffer(Buffer, Buffer.Length);
     }
 
@@ -575,7 +575,6 @@ namespace Elrevia.Vcl
 
     public virtual void Dispose() { }
 
-    public void Free() { TObjectHelper.Free(this); }
 
     static TStrings()
     {
@@ -615,7 +614,7 @@ namespace Elrevia.Vcl
   }
 
   /// <summary>An indexable view of one of TStrings' indexed properties (Strings[i], Values[name] …).</summary>
-  public struct TStringsView<TKey, TValue>
+  public sealed class TStringsView<TKey, TValue>
   {
     readonly Func<TKey, TValue> FGet;
     readonly Action<TKey, TValue> FSet;

@@ -119,9 +119,11 @@ namespace Elrevia.Vcl.Controls
       return Result;
     }
 
-    public static TControl FindVCLWindow(Elrevia.Vcl.Types.TPoint Pos)
+    /// <summary>The VCL windowed control under a screen point.</summary>
+    public static TWinControl FindVCLWindow(Elrevia.Vcl.Types.TPoint Pos)
     {
-      return FindDragTarget(Pos, false) as TWinControl;
+      TControl C = FindDragTarget(Pos, true);
+      return C as TWinControl ?? (C != null ? C.Parent : null);
     }
 
     public static void CancelDrag()

@@ -130,7 +130,7 @@ namespace Elrevia.Vcl
       Visible = true;
     }
 
-    protected internal virtual void DoEndDock(object Target, int X, int Y) { if (FOnEndDrag != null) FOnEndDrag(this, Target, X, Y); }
+    protected internal virtual void DoEndDock(object Target, int X, int Y) { if (FOnEndDock != null) FOnEndDock(this, Target, X, Y); }
 
     // ---------------------------------------------------------------- drag and drop
     [Browsable(false)] public bool Dragging() { return object.ReferenceEquals(CU.DragControl, this); }

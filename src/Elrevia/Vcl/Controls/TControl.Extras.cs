@@ -73,9 +73,15 @@ namespace Elrevia.Vcl
 
     [Browsable(false)] public string WindowText { get { return GetText(); } set { SetText(value); } }
     public TScalingFlags ScalingFlags { get { return FScalingFlags; } set { FScalingFlags = value; } }
-    public TMouseWheelEvent OnMouseWheel { get { return FOnMouseWheel; } set { FOnMouseWheel = value; } }
-    public TMouseWheelUpDownEvent OnMouseWheelDown { get { return FOnMouseWheelDown; } set { FOnMouseWheelDown = value; } }
-    public TMouseWheelUpDownEvent OnMouseWheelUp { get { return FOnMouseWheelUp; } set { FOnMouseWheelUp = value; } }
+    public TMouseWheelEvent get_OnMouseWheel() { return FOnMouseWheel; }
+    public void set_OnMouseWheel(TMouseWheelEvent Value) { FOnMouseWheel = Value; }
+    public event TMouseWheelEvent OnMouseWheel { add { FOnMouseWheel = (TMouseWheelEvent)Delegate.Combine(FOnMouseWheel, value); } remove { FOnMouseWheel = (TMouseWheelEvent)Delegate.Remove(FOnMouseWheel, value); } }
+    public TMouseWheelUpDownEvent get_OnMouseWheelDown() { return FOnMouseWheelDown; }
+    public void set_OnMouseWheelDown(TMouseWheelUpDownEvent Value) { FOnMouseWheelDown = Value; }
+    public event TMouseWheelUpDownEvent OnMouseWheelDown { add { FOnMouseWheelDown = (TMouseWheelUpDownEvent)Delegate.Combine(FOnMouseWheelDown, value); } remove { FOnMouseWheelDown = (TMouseWheelUpDownEvent)Delegate.Remove(FOnMouseWheelDown, value); } }
+    public TMouseWheelUpDownEvent get_OnMouseWheelUp() { return FOnMouseWheelUp; }
+    public void set_OnMouseWheelUp(TMouseWheelUpDownEvent Value) { FOnMouseWheelUp = Value; }
+    public event TMouseWheelUpDownEvent OnMouseWheelUp { add { FOnMouseWheelUp = (TMouseWheelUpDownEvent)Delegate.Combine(FOnMouseWheelUp, value); } remove { FOnMouseWheelUp = (TMouseWheelUpDownEvent)Delegate.Remove(FOnMouseWheelUp, value); } }
 
     /// <summary>Sizes the control to its content where it can (CanAutoSize).</summary>
     public virtual void AdjustSize()
@@ -128,6 +134,8 @@ namespace Elrevia.Vcl
       }
     }
 
+    public virtual bool stored_Ctl3D() { return !FParentCtl3D; }
+    public virtual bool stored_TabOrder() { return true; }
     public bool Ctl3D { get { return FCtl3D; } set { if (FCtl3D != value) { FCtl3D = value; FParentCtl3D = false; Perform(CU.CM_CTL3DCHANGED, 0, 0); } } }
     public bool ParentCtl3D { get { return FParentCtl3D; } set { FParentCtl3D = value; if (value && FParent != null) FCtl3D = FParent.FCtl3D; } }
     public bool ParentBackground { get { return FParentBackground; } set { FParentBackground = value; if (value) FControlStyle |= TControlStyle.csParentBackground; else FControlStyle &= ~TControlStyle.csParentBackground; Invalidate(); } }

@@ -39,7 +39,8 @@ namespace Elrevia.Vcl
     internal int FAnchorRight, FAnchorBottom, FAnchorWidth, FAnchorHeight;
     internal TMouseEvent FOnMouseDown, FOnMouseUp;
     internal TMouseMoveEvent FOnMouseMove;
-    internal TNotifyEvent FOnClick, FOnDblClick, FOnResize, FOnMouseEnter, FOnMouseLeave, FOnEndDock;
+    internal TNotifyEvent FOnClick, FOnDblClick, FOnResize, FOnMouseEnter, FOnMouseLeave;
+    internal TEndDragEvent FOnEndDock;
     internal TCanResizeEvent FOnCanResize;
     internal TConstrainedResizeEvent FOnConstrainedResize;
     internal TContextPopupEvent FOnContextPopup;
@@ -326,6 +327,24 @@ namespace Elrevia.Vcl
       Perform(CU.CM_ENABLEDCHANGED, 0, 0);
     }
 
+    /// <summary>Tells the parent that the control changed (CM_CHANGED).</summary>
+    protected internal void Changed() { Perform(CU.CM_CHANGED, 0, 0); }
+
+    // Whether a published property differs from its default (what a DFM writer stores).
+    public virtual bool stored_Anchors() { return FAnchors != (TAnchors.akLeft | TAnchors.akTop) && FAlign == TAlign.alNone; }
+    public virtual bool stored_ShowHint() { return !FParentShowHint; }
+    public virtual bool stored_Visible() { return FActionLink == null || !FActionLink.IsVisibleLinked(); }
+    public virtual bool stored_Enabled() { return FActionLink == null || !FActionLink.IsEnabledLinked(); }
+    public virtual bool stored_Caption() { return FActionLink == null || !FActionLink.IsCaptionLinked(); }
+    public virtual bool stored_Hint() { return FActionLink == null || !FActionLink.IsHintLinked(); }
+    public virtual bool stored_Font() { return !FParentFont && !FDesktopFont; }
+    public virtual bool stored_Color() { return !FParentColor; }
+    public virtual bool stored_BiDiMode() { return !FParentBiDiMode; }
+    public virtual bool stored_Left() { return true; }
+    public virtual bool stored_Top() { return true; }
+    public virtual bool stored_Width() { return true; }
+    public virtual bool stored_Height() { return true; }
+
     public void Show() { Visible = true; }
     public void Hide() { Visible = false; }
 
@@ -394,23 +413,59 @@ namespace Elrevia.Vcl
     protected internal virtual Elrevia.Vcl.Menus.TPopupMenu GetPopupMenu() { return FPopupMenu; }
 
     // ---------------------------------------------------------------- events
-    public TNotifyEvent OnClick { get { return FOnClick; } set { FOnClick = value; } }
-    public TNotifyEvent OnDblClick { get { return FOnDblClick; } set { FOnDblClick = value; } }
-    public TMouseEvent OnMouseDown { get { return FOnMouseDown; } set { FOnMouseDown = value; } }
-    public TMouseEvent OnMouseUp { get { return FOnMouseUp; } set { FOnMouseUp = value; } }
-    public TMouseMoveEvent OnMouseMove { get { return FOnMouseMove; } set { FOnMouseMove = value; } }
-    public TNotifyEvent OnMouseEnter { get { return FOnMouseEnter; } set { FOnMouseEnter = value; } }
-    public TNotifyEvent OnMouseLeave { get { return FOnMouseLeave; } set { FOnMouseLeave = value; } }
-    public TNotifyEvent OnResize { get { return FOnResize; } set { FOnResize = value; } }
-    public TCanResizeEvent OnCanResize { get { return FOnCanResize; } set { FOnCanResize = value; } }
-    public TConstrainedResizeEvent OnConstrainedResize { get { return FOnConstrainedResize; } set { FOnConstrainedResize = value; } }
-    public TContextPopupEvent OnContextPopup { get { return FOnContextPopup; } set { FOnContextPopup = value; } }
-    public TDragDropEvent OnDragDrop { get { return FOnDragDrop; } set { FOnDragDrop = value; } }
-    public TDragOverEvent OnDragOver { get { return FOnDragOver; } set { FOnDragOver = value; } }
-    public TEndDragEvent OnEndDrag { get { return FOnEndDrag; } set { FOnEndDrag = value; } }
-    public TEndDragEvent OnEndDock { get { return FOnEndDrag; } set { FOnEndDrag = value; } }
-    public TStartDragEvent OnStartDrag { get { return FOnStartDrag; } set { FOnStartDrag = value; } }
-    public TStartDockEvent OnStartDock { get { return FOnStartDock; } set { FOnStartDock = value; } }
+    public TNotifyEvent get_OnClick() { return FOnClick; }
+    public void set_OnClick(TNotifyEvent Value) { FOnClick = Value; }
+    public event TNotifyEvent OnClick { add { FOnClick = (TNotifyEvent)Delegate.Combine(FOnClick, value); } remove { FOnClick = (TNotifyEvent)Delegate.Remove(FOnClick, value); } }
+    /// <summary>OnClick is stored unless the action link supplies it.</summary>
+    public bool stored_OnClick() { return FActionLink == null || !FActionLink.IsOnExecuteLinked(); }
+    public TNotifyEvent get_OnDblClick() { return FOnDblClick; }
+    public void set_OnDblClick(TNotifyEvent Value) { FOnDblClick = Value; }
+    public event TNotifyEvent OnDblClick { add { FOnDblClick = (TNotifyEvent)Delegate.Combine(FOnDblClick, value); } remove { FOnDblClick = (TNotifyEvent)Delegate.Remove(FOnDblClick, value); } }
+    public TMouseEvent get_OnMouseDown() { return FOnMouseDown; }
+    public void set_OnMouseDown(TMouseEvent Value) { FOnMouseDown = Value; }
+    public event TMouseEvent OnMouseDown { add { FOnMouseDown = (TMouseEvent)Delegate.Combine(FOnMouseDown, value); } remove { FOnMouseDown = (TMouseEvent)Delegate.Remove(FOnMouseDown, value); } }
+    public TMouseEvent get_OnMouseUp() { return FOnMouseUp; }
+    public void set_OnMouseUp(TMouseEvent Value) { FOnMouseUp = Value; }
+    public event TMouseEvent OnMouseUp { add { FOnMouseUp = (TMouseEvent)Delegate.Combine(FOnMouseUp, value); } remove { FOnMouseUp = (TMouseEvent)Delegate.Remove(FOnMouseUp, value); } }
+    public TMouseMoveEvent get_OnMouseMove() { return FOnMouseMove; }
+    public void set_OnMouseMove(TMouseMoveEvent Value) { FOnMouseMove = Value; }
+    public event TMouseMoveEvent OnMouseMove { add { FOnMouseMove = (TMouseMoveEvent)Delegate.Combine(FOnMouseMove, value); } remove { FOnMouseMove = (TMouseMoveEvent)Delegate.Remove(FOnMouseMove, value); } }
+    public TNotifyEvent get_OnMouseEnter() { return FOnMouseEnter; }
+    public void set_OnMouseEnter(TNotifyEvent Value) { FOnMouseEnter = Value; }
+    public event TNotifyEvent OnMouseEnter { add { FOnMouseEnter = (TNotifyEvent)Delegate.Combine(FOnMouseEnter, value); } remove { FOnMouseEnter = (TNotifyEvent)Delegate.Remove(FOnMouseEnter, value); } }
+    public TNotifyEvent get_OnMouseLeave() { return FOnMouseLeave; }
+    public void set_OnMouseLeave(TNotifyEvent Value) { FOnMouseLeave = Value; }
+    public event TNotifyEvent OnMouseLeave { add { FOnMouseLeave = (TNotifyEvent)Delegate.Combine(FOnMouseLeave, value); } remove { FOnMouseLeave = (TNotifyEvent)Delegate.Remove(FOnMouseLeave, value); } }
+    public TNotifyEvent get_OnResize() { return FOnResize; }
+    public void set_OnResize(TNotifyEvent Value) { FOnResize = Value; }
+    public event TNotifyEvent OnResize { add { FOnResize = (TNotifyEvent)Delegate.Combine(FOnResize, value); } remove { FOnResize = (TNotifyEvent)Delegate.Remove(FOnResize, value); } }
+    public TCanResizeEvent get_OnCanResize() { return FOnCanResize; }
+    public void set_OnCanResize(TCanResizeEvent Value) { FOnCanResize = Value; }
+    public event TCanResizeEvent OnCanResize { add { FOnCanResize = (TCanResizeEvent)Delegate.Combine(FOnCanResize, value); } remove { FOnCanResize = (TCanResizeEvent)Delegate.Remove(FOnCanResize, value); } }
+    public TConstrainedResizeEvent get_OnConstrainedResize() { return FOnConstrainedResize; }
+    public void set_OnConstrainedResize(TConstrainedResizeEvent Value) { FOnConstrainedResize = Value; }
+    public event TConstrainedResizeEvent OnConstrainedResize { add { FOnConstrainedResize = (TConstrainedResizeEvent)Delegate.Combine(FOnConstrainedResize, value); } remove { FOnConstrainedResize = (TConstrainedResizeEvent)Delegate.Remove(FOnConstrainedResize, value); } }
+    public TContextPopupEvent get_OnContextPopup() { return FOnContextPopup; }
+    public void set_OnContextPopup(TContextPopupEvent Value) { FOnContextPopup = Value; }
+    public event TContextPopupEvent OnContextPopup { add { FOnContextPopup = (TContextPopupEvent)Delegate.Combine(FOnContextPopup, value); } remove { FOnContextPopup = (TContextPopupEvent)Delegate.Remove(FOnContextPopup, value); } }
+    public TDragDropEvent get_OnDragDrop() { return FOnDragDrop; }
+    public void set_OnDragDrop(TDragDropEvent Value) { FOnDragDrop = Value; }
+    public event TDragDropEvent OnDragDrop { add { FOnDragDrop = (TDragDropEvent)Delegate.Combine(FOnDragDrop, value); } remove { FOnDragDrop = (TDragDropEvent)Delegate.Remove(FOnDragDrop, value); } }
+    public TDragOverEvent get_OnDragOver() { return FOnDragOver; }
+    public void set_OnDragOver(TDragOverEvent Value) { FOnDragOver = Value; }
+    public event TDragOverEvent OnDragOver { add { FOnDragOver = (TDragOverEvent)Delegate.Combine(FOnDragOver, value); } remove { FOnDragOver = (TDragOverEvent)Delegate.Remove(FOnDragOver, value); } }
+    public TEndDragEvent get_OnEndDrag() { return FOnEndDrag; }
+    public void set_OnEndDrag(TEndDragEvent Value) { FOnEndDrag = Value; }
+    public event TEndDragEvent OnEndDrag { add { FOnEndDrag = (TEndDragEvent)Delegate.Combine(FOnEndDrag, value); } remove { FOnEndDrag = (TEndDragEvent)Delegate.Remove(FOnEndDrag, value); } }
+    public TEndDragEvent get_OnEndDock() { return FOnEndDock; }
+    public void set_OnEndDock(TEndDragEvent Value) { FOnEndDock = Value; }
+    public event TEndDragEvent OnEndDock { add { FOnEndDock = (TEndDragEvent)Delegate.Combine(FOnEndDock, value); } remove { FOnEndDock = (TEndDragEvent)Delegate.Remove(FOnEndDock, value); } }
+    public TStartDragEvent get_OnStartDrag() { return FOnStartDrag; }
+    public void set_OnStartDrag(TStartDragEvent Value) { FOnStartDrag = Value; }
+    public event TStartDragEvent OnStartDrag { add { FOnStartDrag = (TStartDragEvent)Delegate.Combine(FOnStartDrag, value); } remove { FOnStartDrag = (TStartDragEvent)Delegate.Remove(FOnStartDrag, value); } }
+    public TStartDockEvent get_OnStartDock() { return FOnStartDock; }
+    public void set_OnStartDock(TStartDockEvent Value) { FOnStartDock = Value; }
+    public event TStartDockEvent OnStartDock { add { FOnStartDock = (TStartDockEvent)Delegate.Combine(FOnStartDock, value); } remove { FOnStartDock = (TStartDockEvent)Delegate.Remove(FOnStartDock, value); } }
 
     /// <summary>OnClick, or the action's execution when OnClick is the action's own.</summary>
     protected internal virtual void Click()
@@ -443,7 +498,7 @@ namespace Elrevia.Vcl
     /// message and copied back after it, as Delphi.NET's Perform overloads do.</summary>
     public int Perform<T>(uint Msg, int WParam, ref T LParam) where T : struct
     {
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(T)));
       try
       {
         Marshal.StructureToPtr(LParam, P, false);
@@ -451,14 +506,22 @@ namespace Elrevia.Vcl
         LParam = (T)Marshal.PtrToStructure(P, typeof(T));
         return Result;
       }
-      finally { Marshal.FreeHGlobal(P); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
+    }
+
+    /// <summary>Text as the Win32 stand-in passes it in LParam (the platform's default characters).</summary>
+    internal static byte[] AutoBytes(string S)
+    {
+      return Marshal.SystemDefaultCharSize == 2 ? System.Text.Encoding.Unicode.GetBytes(S + "\0") : System.Text.Encoding.Default.GetBytes(S + "\0");
     }
 
     public int Perform(uint Msg, int WParam, string LParam)
     {
-      IntPtr P = Marshal.StringToHGlobalUni(LParam ?? "");
+      byte[] B = AutoBytes(LParam ?? "");
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(B.Length);
+      Marshal.Copy(B, 0, P, B.Length);
       try { return Perform(Msg, WParam, (int)P); }
-      finally { Marshal.FreeHGlobal(P); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
     }
 
     /// <summary>Mouse bookkeeping (capture, click state, dragging), then Dispatch.</summary>
@@ -495,15 +558,14 @@ namespace Elrevia.Vcl
             if (M.LParam != 0 && M.WParam > 0)
             {
               int N = Math.Min(S.Length, M.WParam - 1);
-              char[] Buf = new char[N + 1];
-              S.CopyTo(0, Buf, 0, N);
-              Marshal.Copy(Buf, 0, (IntPtr)M.LParam, N + 1);
+              byte[] B = AutoBytes(S.Substring(0, N));
+              Marshal.Copy(B, 0, (IntPtr)M.LParam, Math.Min(B.Length, M.WParam * Marshal.SystemDefaultCharSize));
               M.Result = N;
             }
             break;
           }
         case MU.WM_SETTEXT:
-          FText = M.LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)M.LParam);
+          FText = M.LParam == 0 ? "" : Marshal.PtrToStringAuto((IntPtr)M.LParam);
           M.Result = 1;
           break;
       }

@@ -157,6 +157,14 @@ namespace Elrevia.Vcl
       AlignControl(null);
     }
 
+    /// <summary>After loading, the children are laid out (alignment waited for the load).</summary>
+    protected internal override void Loaded()
+    {
+      base.Loaded();
+      if (FWindow != null) TWinControlWindows.ApplyHint(this);
+      AlignControl(null);
+    }
+
     protected internal virtual void ControlListChange(bool Inserting, TControl Child) { }
     protected internal virtual void ControlChange(bool Inserting, TControl Child) { }
     protected internal virtual void ValidateInsert(TControl AControl) { }
@@ -562,9 +570,6 @@ namespace Elrevia.Vcl
     /// stand-in window procedure of its native class, else the text messages.</summary>
     internal int WindowDefault(int Msg, int WParam, int LParam)
     {
-      TStandInWndProc Proc;
-      if (FWinClassName != null && FWindow != null && WindowProcs.TryGetValue(FWinClassName, out Proc))
-        return Proc(FWindow, (uint)Msg, WParam, LParam);
       TMessage M = new TMessage(Msg, WParam, LParam);
       switch (Msg)
       {
@@ -585,8 +590,20 @@ namespace Elrevia.Vcl
         case MU.WM_NCHITTEST:
           M.Result = 1;
           break;
+        default:
+          TStandInWndProc Proc;
+          if (FWinClassName != null && FWindow != null && WindowProcs.TryGetValue(FWinClassName, out Proc))
+            return Proc(FWindow, (uint)Msg, WParam, LParam);
+          break;
       }
       return M.Result;
+    }
+
+    /// <summary>The default window procedure (Delphi's DefWndProc): the stand-in window
+    /// procedure of the window's class, as a TFNWndProc.</summary>
+    public TFNWndProc get_DefWndProc()
+    {
+      return new TFNWndProc((h, m, w, l) => WindowDefault((int)m, w, l));
     }
 
     /// <summary>Connects the Win32 stand-in to the VCL windows: SendMessage on a VCL window's
@@ -879,11 +896,23 @@ namespace Elrevia.Vcl
     protected internal virtual void DoEnter() { if (FOnEnter != null) FOnEnter(this); }
     protected internal virtual void DoExit() { if (FOnExit != null) FOnExit(this); }
 
-    public TKeyEvent OnKeyDown { get { return FOnKeyDown; } set { FOnKeyDown = value; } }
-    public TKeyEvent OnKeyUp { get { return FOnKeyUp; } set { FOnKeyUp = value; } }
-    public TKeyPressEvent OnKeyPress { get { return FOnKeyPress; } set { FOnKeyPress = value; } }
-    public TNotifyEvent OnEnter { get { return FOnEnter; } set { FOnEnter = value; } }
-    public TNotifyEvent OnExit { get { return FOnExit; } set { FOnExit = value; } }
+    public TKeyEvent get_OnKeyDown() { return FOnKeyDown; }
+
+    public void set_OnKeyDown(TKeyEvent Value) { FOnKeyDown = Value; }
+
+    public event TKeyEvent OnKeyDown { add { FOnKeyDown = (TKeyEvent)Delegate.Combine(FOnKeyDown, value); } remove { FOnKeyDown = (TKeyEvent)Delegate.Remove(FOnKeyDown, value); } }
+    public TKeyEvent get_OnKeyUp() { return FOnKeyUp; }
+    public void set_OnKeyUp(TKeyEvent Value) { FOnKeyUp = Value; }
+    public event TKeyEvent OnKeyUp { add { FOnKeyUp = (TKeyEvent)Delegate.Combine(FOnKeyUp, value); } remove { FOnKeyUp = (TKeyEvent)Delegate.Remove(FOnKeyUp, value); } }
+    public TKeyPressEvent get_OnKeyPress() { return FOnKeyPress; }
+    public void set_OnKeyPress(TKeyPressEvent Value) { FOnKeyPress = Value; }
+    public event TKeyPressEvent OnKeyPress { add { FOnKeyPress = (TKeyPressEvent)Delegate.Combine(FOnKeyPress, value); } remove { FOnKeyPress = (TKeyPressEvent)Delegate.Remove(FOnKeyPress, value); } }
+    public TNotifyEvent get_OnEnter() { return FOnEnter; }
+    public void set_OnEnter(TNotifyEvent Value) { FOnEnter = Value; }
+    public event TNotifyEvent OnEnter { add { FOnEnter = (TNotifyEvent)Delegate.Combine(FOnEnter, value); } remove { FOnEnter = (TNotifyEvent)Delegate.Remove(FOnEnter, value); } }
+    public TNotifyEvent get_OnExit() { return FOnExit; }
+    public void set_OnExit(TNotifyEvent Value) { FOnExit = Value; }
+    public event TNotifyEvent OnExit { add { FOnExit = (TNotifyEvent)Delegate.Combine(FOnExit, value); } remove { FOnExit = (TNotifyEvent)Delegate.Remove(FOnExit, value); } }
 
     // ---------------------------------------------------------------- painting
     public override void Invalidate()
@@ -972,10 +1001,18 @@ namespace Elrevia.Vcl
 
     // ---------------------------------------------------------------- docking
     public bool DockSite { get { return FDockSite; } set { FDockSite = value; } }
-    public TDockDropEvent OnDockDrop { get { return FOnDockDrop; } set { FOnDockDrop = value; } }
-    public TDockOverEvent OnDockOver { get { return FOnDockOver; } set { FOnDockOver = value; } }
-    public TUnDockEvent OnUnDock { get { return FOnUnDock; } set { FOnUnDock = value; } }
-    public TGetSiteInfoEvent OnGetSiteInfo { get { return FOnGetSiteInfo; } set { FOnGetSiteInfo = value; } }
+    public TDockDropEvent get_OnDockDrop() { return FOnDockDrop; }
+    public void set_OnDockDrop(TDockDropEvent Value) { FOnDockDrop = Value; }
+    public event TDockDropEvent OnDockDrop { add { FOnDockDrop = (TDockDropEvent)Delegate.Combine(FOnDockDrop, value); } remove { FOnDockDrop = (TDockDropEvent)Delegate.Remove(FOnDockDrop, value); } }
+    public TDockOverEvent get_OnDockOver() { return FOnDockOver; }
+    public void set_OnDockOver(TDockOverEvent Value) { FOnDockOver = Value; }
+    public event TDockOverEvent OnDockOver { add { FOnDockOver = (TDockOverEvent)Delegate.Combine(FOnDockOver, value); } remove { FOnDockOver = (TDockOverEvent)Delegate.Remove(FOnDockOver, value); } }
+    public TUnDockEvent get_OnUnDock() { return FOnUnDock; }
+    public void set_OnUnDock(TUnDockEvent Value) { FOnUnDock = Value; }
+    public event TUnDockEvent OnUnDock { add { FOnUnDock = (TUnDockEvent)Delegate.Combine(FOnUnDock, value); } remove { FOnUnDock = (TUnDockEvent)Delegate.Remove(FOnUnDock, value); } }
+    public TGetSiteInfoEvent get_OnGetSiteInfo() { return FOnGetSiteInfo; }
+    public void set_OnGetSiteInfo(TGetSiteInfoEvent Value) { FOnGetSiteInfo = Value; }
+    public event TGetSiteInfoEvent OnGetSiteInfo { add { FOnGetSiteInfo = (TGetSiteInfoEvent)Delegate.Combine(FOnGetSiteInfo, value); } remove { FOnGetSiteInfo = (TGetSiteInfoEvent)Delegate.Remove(FOnGetSiteInfo, value); } }
     [Browsable(false)] public int DockClientCount { get { return FDockClients == null ? 0 : FDockClients.Count; } }
     public TControl get_DockClients(int Index) { return FDockClients[Index]; }
     public bool UseDockManager;

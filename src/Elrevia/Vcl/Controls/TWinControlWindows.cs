@@ -104,6 +104,12 @@ namespace Elrevia.Vcl
       W.KeyDown += (s, e) =>
       {
         if (C.FWindow != W) return;
+        TCustomForm SF = C.GetParentForm();
+        if (SF != null && e.KeyCode != WF.Keys.ShiftKey && e.KeyCode != WF.Keys.ControlKey && e.KeyCode != WF.Keys.Menu)
+        {
+          TWMKey K = new TWMKey(new TMessage(CU.CN_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0));
+          if (SF.IsShortCut(ref K)) { e.Handled = true; e.SuppressKeyPress = true; return; }
+        }
         TMessage M = Send(C, e.Alt ? MU.WM_SYSKEYDOWN : MU.WM_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0);
         bool Eaten = M.Result != 0 || M.WParam == 0;
         if (!Eaten && (e.KeyCode == WF.Keys.Return || e.KeyCode == WF.Keys.Escape) && !(W is WF.TextBoxBase && ((WF.TextBoxBase)W).Multiline && e.KeyCode == WF.Keys.Return))
@@ -221,7 +227,7 @@ namespace Elrevia.Vcl
     /// <summary>CN_NOTIFY with an NMHDR in unmanaged memory; returns the handler's result.</summary>
     internal static int Notify(TWinControl C, int Code)
     {
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagNMHDR)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(tagNMHDR)));
       try
       {
         tagNMHDR H = new tagNMHDR();
@@ -229,7 +235,7 @@ namespace Elrevia.Vcl
         Marshal.StructureToPtr(H, P, false);
         return C.Perform(CU.CN_NOTIFY, 0, (int)P);
       }
-      finally { Marshal.FreeHGlobal(P); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
     }
 
     static void Scroll(TWinControl C, bool Vertical, int Code, int Pos)
@@ -242,7 +248,7 @@ namespace Elrevia.Vcl
     {
       if (e.Index < 0) { e.DrawBackground(); return; }
       uint DC = TCanvas.DCFromGraphics(e.Graphics);
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagDRAWITEMSTRUCT)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(tagDRAWITEMSTRUCT)));
       try
       {
         tagDRAWITEMSTRUCT D = new tagDRAWITEMSTRUCT();
@@ -255,12 +261,12 @@ namespace Elrevia.Vcl
         Marshal.StructureToPtr(D, P, false);
         C.Perform(CU.CN_DRAWITEM, 0, (int)P);
       }
-      finally { Marshal.FreeHGlobal(P); TCanvas.ReleaseDC(DC); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); TCanvas.ReleaseDC(DC); }
     }
 
     static void MeasureItem(TWinControl C, WF.MeasureItemEventArgs e, uint CtlType)
     {
-      IntPtr P = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagMEASUREITEMSTRUCT)));
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(tagMEASUREITEMSTRUCT)));
       try
       {
         tagMEASUREITEMSTRUCT M = new tagMEASUREITEMSTRUCT();
@@ -270,7 +276,7 @@ namespace Elrevia.Vcl
         M = (tagMEASUREITEMSTRUCT)Marshal.PtrToStructure(P, typeof(tagMEASUREITEMSTRUCT));
         e.ItemHeight = (int)M.itemHeight;
       }
-      finally { Marshal.FreeHGlobal(P); }
+      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
     }
 
     /// <summary>The standard native window classes and the WinForms controls that stand for them.</summary>

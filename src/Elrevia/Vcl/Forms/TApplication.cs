@@ -26,10 +26,33 @@ namespace Elrevia.Vcl
     public int HintPause = 500, HintHidePause = 2500;
     public TBiDiMode BiDiMode;
 
+    internal WF.Control FSyncWindow;
+
     public TApplication(Component AOwner)
     {
       TComponentHelper.Create(this, AOwner);
       FTitle = System.IO.Path.GetFileNameWithoutExtension(ExeName);
+      Elrevia.Vcl.Classes.Unit.WakeMainThread = new TNotifyEvent(WakeMainThread);
+    }
+
+    /// <summary>Runs what other threads queued through TThread.Synchronize (main thread only).</summary>
+    internal void CheckSynchronize()
+    {
+      if (FSyncWindow == null)
+      {
+        FSyncWindow = new WF.Control();
+        FSyncWindow.CreateControl();
+        IntPtr H = FSyncWindow.Handle;
+      }
+      Elrevia.Vcl.Classes.Unit.CheckSynchronize();
+    }
+
+    /// <summary>A worker queued a Synchronize: the main thread's loop runs it at once.</summary>
+    void WakeMainThread(object Sender)
+    {
+      WF.Control W = FSyncWindow;
+      if (W != null && W.IsHandleCreated)
+        W.BeginInvoke(new Action(CheckSynchronize));
     }
 
     public void Initialize() { WF.Application.EnableVisualStyles(); }
@@ -65,8 +88,12 @@ namespace Elrevia.Vcl
         WF.Form F = FMainForm.Window as WF.Form;
         if (F != null && !FTerminated)
         {
+          CheckSynchronize();
           F.FormClosed += (s, e) => FTerminated = true;
-          WF.Application.Run(F);
+          EventHandler Idle = (s, e) => { CheckSynchronize(); if (FOnIdle != null) FOnIdle(this); };
+          WF.Application.Idle += Idle;
+          try { WF.Application.Run(F); }
+          finally { WF.Application.Idle -= Idle; }
         }
       }
       finally { FRunning = false; }
@@ -85,12 +112,13 @@ namespace Elrevia.Vcl
 
     [Browsable(false)] public bool Terminated { get { return FTerminated; } }
 
-    public void ProcessMessages() { WF.Application.DoEvents(); }
+    public void ProcessMessages() { WF.Application.DoEvents(); CheckSynchronize(); }
 
     /// <summary>One round of the message loop: the pending messages, or a short wait when idle.</summary>
     public void HandleMessage()
     {
       WF.Application.DoEvents();
+      CheckSynchronize();
       if (FOnIdle != null) FOnIdle(this);
       System.Threading.Thread.Sleep(10);
     }

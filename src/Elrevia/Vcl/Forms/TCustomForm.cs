@@ -422,9 +422,16 @@ namespace Elrevia.Vcl
       Broadcast(ref M);
     }
 
-    public bool IsShortCut(ref TWMKey Message)
+    /// <summary>A key that is a shortcut of the form's menu or of one of its action lists runs it.</summary>
+    public virtual bool IsShortCut(ref TWMKey Message)
     {
-      return FMenu != null && FMenu.IsShortCut(ref Message);
+      if (FMenu != null && FMenu.IsShortCut(ref Message)) return true;
+      for (int I = 0; I < ComponentCount; I++)
+      {
+        TCustomActionList L = get_Components(I) as TCustomActionList;
+        if (L != null && L.IsShortCut(ref Message)) return true;
+      }
+      return false;
     }
 
     // ---------------------------------------------------------------- focus
@@ -478,15 +485,35 @@ namespace Elrevia.Vcl
     public bool Active { get { return Elrevia.Vcl.Forms.Unit.Screen.FActiveForm == this; } }
     public int PixelsPerInch { get { return 96; } set { } }
 
-    public TNotifyEvent OnCreate { get { return FOnCreate; } set { FOnCreate = value; } }
-    public TNotifyEvent OnDestroy { get { return FOnDestroy; } set { FOnDestroy = value; } }
-    public TNotifyEvent OnShow { get { return FOnShow; } set { FOnShow = value; } }
-    public TNotifyEvent OnHide { get { return FOnHide; } set { FOnHide = value; } }
-    public TNotifyEvent OnActivate { get { return FOnActivate; } set { FOnActivate = value; } }
-    public TNotifyEvent OnDeactivate { get { return FOnDeactivate; } set { FOnDeactivate = value; } }
-    public TNotifyEvent OnPaint { get { return FOnPaint; } set { FOnPaint = value; } }
-    public TCloseEvent OnClose { get { return FOnClose; } set { FOnClose = value; } }
-    public TCloseQueryEvent OnCloseQuery { get { return FOnCloseQuery; } set { FOnCloseQuery = value; } }
+    public TNotifyEvent get_OnCreate() { return FOnCreate; }
+
+    public void set_OnCreate(TNotifyEvent Value) { FOnCreate = Value; }
+
+    public event TNotifyEvent OnCreate { add { FOnCreate = (TNotifyEvent)Delegate.Combine(FOnCreate, value); } remove { FOnCreate = (TNotifyEvent)Delegate.Remove(FOnCreate, value); } }
+    public TNotifyEvent get_OnDestroy() { return FOnDestroy; }
+    public void set_OnDestroy(TNotifyEvent Value) { FOnDestroy = Value; }
+    public event TNotifyEvent OnDestroy { add { FOnDestroy = (TNotifyEvent)Delegate.Combine(FOnDestroy, value); } remove { FOnDestroy = (TNotifyEvent)Delegate.Remove(FOnDestroy, value); } }
+    public TNotifyEvent get_OnShow() { return FOnShow; }
+    public void set_OnShow(TNotifyEvent Value) { FOnShow = Value; }
+    public event TNotifyEvent OnShow { add { FOnShow = (TNotifyEvent)Delegate.Combine(FOnShow, value); } remove { FOnShow = (TNotifyEvent)Delegate.Remove(FOnShow, value); } }
+    public TNotifyEvent get_OnHide() { return FOnHide; }
+    public void set_OnHide(TNotifyEvent Value) { FOnHide = Value; }
+    public event TNotifyEvent OnHide { add { FOnHide = (TNotifyEvent)Delegate.Combine(FOnHide, value); } remove { FOnHide = (TNotifyEvent)Delegate.Remove(FOnHide, value); } }
+    public TNotifyEvent get_OnActivate() { return FOnActivate; }
+    public void set_OnActivate(TNotifyEvent Value) { FOnActivate = Value; }
+    public event TNotifyEvent OnActivate { add { FOnActivate = (TNotifyEvent)Delegate.Combine(FOnActivate, value); } remove { FOnActivate = (TNotifyEvent)Delegate.Remove(FOnActivate, value); } }
+    public TNotifyEvent get_OnDeactivate() { return FOnDeactivate; }
+    public void set_OnDeactivate(TNotifyEvent Value) { FOnDeactivate = Value; }
+    public event TNotifyEvent OnDeactivate { add { FOnDeactivate = (TNotifyEvent)Delegate.Combine(FOnDeactivate, value); } remove { FOnDeactivate = (TNotifyEvent)Delegate.Remove(FOnDeactivate, value); } }
+    public TNotifyEvent get_OnPaint() { return FOnPaint; }
+    public void set_OnPaint(TNotifyEvent Value) { FOnPaint = Value; }
+    public event TNotifyEvent OnPaint { add { FOnPaint = (TNotifyEvent)Delegate.Combine(FOnPaint, value); } remove { FOnPaint = (TNotifyEvent)Delegate.Remove(FOnPaint, value); } }
+    public TCloseEvent get_OnClose() { return FOnClose; }
+    public void set_OnClose(TCloseEvent Value) { FOnClose = Value; }
+    public event TCloseEvent OnClose { add { FOnClose = (TCloseEvent)Delegate.Combine(FOnClose, value); } remove { FOnClose = (TCloseEvent)Delegate.Remove(FOnClose, value); } }
+    public TCloseQueryEvent get_OnCloseQuery() { return FOnCloseQuery; }
+    public void set_OnCloseQuery(TCloseQueryEvent Value) { FOnCloseQuery = Value; }
+    public event TCloseQueryEvent OnCloseQuery { add { FOnCloseQuery = (TCloseQueryEvent)Delegate.Combine(FOnCloseQuery, value); } remove { FOnCloseQuery = (TCloseQueryEvent)Delegate.Remove(FOnCloseQuery, value); } }
 
     public override void WMPaint(ref TWMPaint Message)
     {

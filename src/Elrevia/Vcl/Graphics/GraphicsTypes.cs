@@ -1,3 +1,7 @@
+// Bare TColor, TFont, TFontStyles also bind in the few files that import Elrevia.Vcl.Graphics but not Elrevia.Vcl.
+global using TColor = Elrevia.Vcl.TColor;
+global using TFont = Elrevia.Vcl.TFont;
+global using TFontStyles = Elrevia.Vcl.TFontStyles;
 using System;
 using Elrevia.Delphi;
 
@@ -31,6 +35,11 @@ namespace Elrevia.Vcl
   {
     MinValue = 0,
     MaxValue = 255,
+    // The charset names a form layout may give (Delphi's IdentToCharset).
+    ANSI_CHARSET = 0, DEFAULT_CHARSET = 1, SYMBOL_CHARSET = 2, MAC_CHARSET = 77, SHIFTJIS_CHARSET = 128,
+    HANGEUL_CHARSET = 129, JOHAB_CHARSET = 130, GB2312_CHARSET = 134, CHINESEBIG5_CHARSET = 136, GREEK_CHARSET = 161,
+    TURKISH_CHARSET = 162, VIETNAMESE_CHARSET = 163, HEBREW_CHARSET = 177, ARABIC_CHARSET = 178, BALTIC_CHARSET = 186,
+    RUSSIAN_CHARSET = 204, THAI_CHARSET = 222, EASTEUROPE_CHARSET = 238, OEM_CHARSET = 255,
   }
 
   /// <summary>What a canvas has made valid (its handle, and the font, pen and brush selected into it):

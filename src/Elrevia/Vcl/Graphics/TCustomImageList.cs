@@ -1,3 +1,5 @@
+// Bare TImageList also binds in files that import Elrevia.Vcl.ImgList but not Elrevia.Vcl.
+global using TImageList = Elrevia.Vcl.TImageList;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -56,8 +58,22 @@ namespace Elrevia.Vcl
     internal TImageType FImageType = TImageType.itImage;
     internal bool FMasked = true, FShareImages;
     internal int FHandle;
+    internal System.Windows.Forms.ImageList FShared;
     internal TNotifyEvent FOnChange;
     protected internal bool Disposed_;
+
+    static TCustomImageList()
+    {
+      Elrevia.Vcl.CommCtrl.Unit.ImageListHook = DrawHook;
+    }
+
+    /// <summary>ImageList_Draw(Ex) on the handle of a VCL image list.</summary>
+    internal static bool DrawHook(uint himl, int Index, uint DC, int X, int Y, int Style)
+    {
+      TCustomImageList List = Elrevia.Vcl.Units.Windows.GdiObjectOf(himl) as TCustomImageList;
+      System.Drawing.Graphics G = Elrevia.Vcl.Units.Windows.GraphicsOf(DC);
+      return List != null && G != null && List.DrawImage(G, X, Y, Index, true);
+    }
 
     public TCustomImageList(Component AOwner)
     {
@@ -79,7 +95,7 @@ namespace Elrevia.Vcl
         foreach (TChangeLink Link in FClients.ToArray())
           Link.FSender = null;
         FClients.Clear();
-        if (FHandle != 0)
+        if (FHandle != 0 && FShared == null)
           Elrevia.Vcl.Units.Windows.RemoveDC((uint)FHandle);
         FHandle = 0;
         Disposed_ = true;
@@ -116,8 +132,19 @@ namespace Elrevia.Vcl
     }
 
     /// <summary>Cuts Image into Width-wide tiles; pixels of MaskColor (clNone: none) become transparent.</summary>
+    /// <summary>Stops showing a system image list (its handle); the list then holds its own images.</summary>
+    internal void Unshare()
+    {
+      if (FShared != null)
+      {
+        FShared = null;
+        FHandle = 0;
+      }
+    }
+
     internal int AddTiles(Bitmap Image, Color? MaskColor, Bitmap Mask)
     {
+      Unshare();
       int Result = FImages.Count;
       if (Image == null)
         return -1;
@@ -170,6 +197,7 @@ namespace Elrevia.Vcl
     {
       if (Image == null || Image.Empty)
         return -1;
+      Unshare();
       Image.HandleNeeded();
       using (Bitmap B = Image.FImage.FIcon.ToBitmap())
       using (Bitmap S = new Bitmap(B, FWidth, FHeight))
@@ -185,6 +213,7 @@ namespace Elrevia.Vcl
     {
       if (Value == null)
         return;
+      Unshare();
       foreach (Bitmap B in Value.FImages)
         FImages.Add(B.Width == FWidth && B.Height == FHeight ? new Bitmap(B) : new Bitmap(B, FWidth, FHeight));
       Change();
@@ -192,6 +221,7 @@ namespace Elrevia.Vcl
 
     public void Clear()
     {
+      Unshare();
       FImages.Clear();
       Change();
     }
@@ -205,18 +235,25 @@ namespace Elrevia.Vcl
     }
 
     /// <summary>The image at Index (null when out of range).</summary>
-    public Bitmap GetImage(int Index)
+    public Image GetImage(int Index)
     {
+      if (FShared != null)
+        return Index >= 0 && Index < FShared.Images.Count ? FShared.Images[Index] : null;
       return Index >= 0 && Index < FImages.Count ? FImages[Index] : null;
     }
 
     /// <summary>Draws the image at (X, Y); a disabled image is drawn grey.</summary>
     public void Draw(TCanvas Canvas, int X, int Y, int Index, bool Enabled = true)
     {
-      Bitmap B = GetImage(Index);
-      if (B == null || Canvas == null)
-        return;
-      System.Drawing.Graphics G = Canvas.Graphics;
+      if (Canvas != null && DrawImage(Canvas.Graphics, X, Y, Index, Enabled))
+        Canvas.Changed();
+    }
+
+    internal bool DrawImage(System.Drawing.Graphics G, int X, int Y, int Index, bool Enabled)
+    {
+      Image B = GetImage(Index);
+      if (B == null)
+        return false;
       if (FBkColor != Elrevia.Vcl.Units.Graphics.clNone)
         using (SolidBrush Bk = new SolidBrush(Elrevia.Vcl.Units.Graphics.ColorToDrawing(FBkColor)))
           G.FillRectangle(Bk, X, Y, FWidth, FHeight);
@@ -231,13 +268,13 @@ namespace Elrevia.Vcl
             new float[] { 0.25f, 0.25f, 0.25f, 0, 1 } }));
           G.DrawImage(B, new Rectangle(X, Y, B.Width, B.Height), 0, 0, B.Width, B.Height, GraphicsUnit.Pixel, A);
         }
-      Canvas.Changed();
+      return true;
     }
 
     /// <summary>Puts the image at Index into Image, on a white background.</summary>
     public bool GetBitmap(int Index, TBitmap Image)
     {
-      Bitmap B = GetImage(Index);
+      Image B = GetImage(Index);
       if (B == null || Image == null)
         return false;
       Image.SetSize(FWidth, FHeight);
@@ -249,25 +286,25 @@ namespace Elrevia.Vcl
 
     public void GetIcon(int Index, TIcon Image)
     {
-      Bitmap B = GetImage(Index);
+      Bitmap B = GetImage(Index) as Bitmap;
       if (B == null || Image == null)
         return;
       Image.NewImage(System.Drawing.Icon.FromHandle(B.GetHicon()), null);
       Image.Changed(Image);
     }
 
-    [Browsable(false)] public int Count { get { return FImages.Count; } }
+    [Browsable(false)] public int Count { get { return FShared != null ? FShared.Images.Count : FImages.Count; } }
 
     public int Width
     {
       get { return FWidth; }
-      set { if (value != FWidth) { FWidth = value; FImages.Clear(); Change(); } }
+      set { if (value != FWidth) { Unshare(); FWidth = value; FImages.Clear(); Change(); } }
     }
 
     public int Height
     {
       get { return FHeight; }
-      set { if (value != FHeight) { FHeight = value; FImages.Clear(); Change(); } }
+      set { if (value != FHeight) { Unshare(); FHeight = value; FImages.Clear(); Change(); } }
     }
 
     public TColor BkColor { get { return FBkColor; } set { if (value != FBkColor) { FBkColor = value; Change(); } } }
@@ -278,8 +315,9 @@ namespace Elrevia.Vcl
     public bool ShareImages { get { return FShareImages; } set { FShareImages = value; } }
     public TNotifyEvent OnChange { get { return FOnChange; } set { FOnChange = value; } }
 
-    /// <summary>The list's handle (HIMAGELIST); setting a handle of another list takes over its images
-    /// (shares them with ShareImages).</summary>
+    /// <summary>The list's handle (HIMAGELIST). Setting the handle of another list takes over its images
+    /// (shares them with ShareImages); setting a system image list's (a WinForms ImageList, from
+    /// SHGetFileInfo) shows that list.</summary>
     [Browsable(false)]
     public int Handle
     {
@@ -291,12 +329,26 @@ namespace Elrevia.Vcl
       }
       set
       {
-        TCustomImageList Source = Elrevia.Vcl.Units.Windows.GdiObjectOf((uint)value) as TCustomImageList;
-        if (Source == null || Source == this)
+        object Source = Elrevia.Vcl.Units.Windows.GdiObjectOf((uint)value);
+        TCustomImageList List = Source as TCustomImageList;
+        if (Source is System.Windows.Forms.ImageList)
+        {
+          if (FHandle != 0 && FShared == null)
+            Elrevia.Vcl.Units.Windows.RemoveDC((uint)FHandle);
+          FShared = (System.Windows.Forms.ImageList)Source;
+          FHandle = value;
+          FWidth = FShared.ImageSize.Width;
+          FHeight = FShared.ImageSize.Height;
+        }
+        else if (List != null && List != this)
+        {
+          Unshare();
+          FWidth = List.FWidth;
+          FHeight = List.FHeight;
+          FImages = FShareImages ? List.FImages : new List<Bitmap>(List.FImages);
+        }
+        else
           return;
-        FWidth = Source.FWidth;
-        FHeight = Source.FHeight;
-        FImages = FShareImages ? Source.FImages : new List<Bitmap>(Source.FImages);
         Change();
       }
     }

@@ -30,6 +30,7 @@ namespace Elrevia.Vcl.StrUtils
     public static char[] CharArrayOf(string S) => S == null ? new char[0] : S.ToCharArray();
     public static bool StartsStr(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.Ordinal);
     public static bool EndsStr(string ASubText, string AText) => (AText ?? "").EndsWith(ASubText ?? "", StringComparison.Ordinal);
+    public static bool StartsText(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase);
 
     /// <summary>Finds SearchString in Buf after the selection (soDown) or before it; returns its
     /// 1-based position, or -1 when there is none. soWholeWord wants non-word characters (or the

@@ -311,7 +311,6 @@ namespace Elrevia.Vcl
       Disposed_ = true;
       base.Dispose();
     }
-    public void Free() => TObjectHelper.Free(this);
 
     internal void ImageListChange(object Sender) { if (Sender == FImages) Change(); }
 

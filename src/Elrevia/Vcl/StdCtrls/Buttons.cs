@@ -1,5 +1,6 @@
 // The Buttons unit's classes that the copy lacks: TSpeedButton (a TGraphicControl), TButtonGlyph
 // and TGlyphCache; the copy's TBitBtn (Elrevia.Vcl.Buttons) is reached bare everywhere.
+global using TBitBtn = Elrevia.Vcl.Buttons.TBitBtn;
 global using TBitBtnKind = Elrevia.Vcl.Buttons.TBitBtnKind;
 global using TButtonLayout = Elrevia.Vcl.Buttons.TButtonLayout;
 global using TButtonState = Elrevia.Vcl.Buttons.TButtonState;
@@ -20,7 +21,7 @@ namespace Elrevia.Vcl.Buttons
 
   /// <summary>The image lists that hold button glyphs, one per glyph size, shared by all buttons.</summary>
   [TUnitName("Elrevia.Vcl.Buttons")]
-  public class TGlyphCache : MarshalByRefObject
+  public class TGlyphCache : MarshalByRefObject, IDisposable
   {
     internal readonly Dictionary<long, TImageList> FLists = new Dictionary<long, TImageList>();
     internal readonly Dictionary<TImageList, int> FUses = new Dictionary<TImageList, int>();
@@ -52,13 +53,13 @@ namespace Elrevia.Vcl.Buttons
     }
 
     public bool Empty => FLists.Count == 0;
-    public void Free() { foreach (var L in FLists.Values) L.Free(); FLists.Clear(); FUses.Clear(); }
+    public void Dispose() { foreach (var L in FLists.Values) L.Free(); FLists.Clear(); FUses.Clear(); }
   }
 
   /// <summary>The glyph and caption of a bitmap or speed button: up to four glyphs side by side in
   /// one bitmap (up, disabled, down, exclusive), laid out with the caption and drawn on a canvas.</summary>
   [TUnitName("Elrevia.Vcl.Buttons")]
-  public class TButtonGlyph : MarshalByRefObject
+  public class TButtonGlyph : MarshalByRefObject, IDisposable
   {
     internal TBitmap FOriginal;
     internal TNumGlyphs FNumGlyphs = (TNumGlyphs)1;
@@ -72,7 +73,7 @@ namespace Elrevia.Vcl.Buttons
       FTransparentColor = TColor.clOlive;
     }
 
-    public void Free() => FOriginal.Free();
+    public void Dispose() => FOriginal.Free();
 
     internal void GlyphChanged(object Sender)
     {

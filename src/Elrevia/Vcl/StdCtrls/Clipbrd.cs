@@ -134,7 +134,6 @@ namespace Elrevia.Vcl.Clipbrd
     }
 
     public void Dispose() { }
-    public void Free() => Dispose();
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTClipboard : ClassReference

@@ -52,7 +52,6 @@ namespace Elrevia.Vcl.Dialogs
       Disposed_ = true;
       base.Dispose();
     }
-    public void Free() => TObjectHelper.Free(this);
 
     protected internal virtual void DoClose() { if (FOnClose != null) FOnClose(this); }
     protected internal virtual void DoShow() { if (FOnShow != null) FOnShow(this); }
@@ -156,6 +155,33 @@ namespace Elrevia.Vcl.Dialogs
     public class MetaClass : CommonDialogFactory
     {
       public static new MetaClass Instance = new MetaClass();
+    }
+  }
+
+  /// <summary>The custom colours of a colour dialog, as CHOOSECOLOR's array (Delphi's local record).</summary>
+  internal struct dn
+  {
+    internal IntPtr CustomColorsArray;
+  }
+
+  /// <summary>How the file names of a multi-select open dialog are separated (Delphi's local record).</summary>
+  internal struct dl
+  {
+    internal char Separator;
+  }
+
+  /// <summary>The running find or replace dialog of a TFindDialog: its window, the FINDREPLACE
+  /// record handed to it, and the window procedure the dialog's messages reach.</summary>
+  [TUnitName("Elrevia.Vcl.Dialogs")]
+  internal class TFindDlgResources : IDisposable
+  {
+    [Elrevia.Vcl.Windows.HWND] internal uint FFindHandle;
+    internal IntPtr FFindReplacePtr;
+    internal TFNWndProc FObjectInstance;
+
+    public void Dispose()
+    {
+      if (FFindReplacePtr != IntPtr.Zero) { System.Runtime.InteropServices.Marshal.FreeHGlobal(FFindReplacePtr); FFindReplacePtr = IntPtr.Zero; }
     }
   }
 

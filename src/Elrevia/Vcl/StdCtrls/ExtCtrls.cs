@@ -320,7 +320,6 @@ namespace Elrevia.Vcl
       Disposed_ = true;
       base.Dispose();
     }
-    public void Free() => TObjectHelper.Free(this);
 
     internal void UpdateTimer()
     {
@@ -372,7 +371,7 @@ namespace Elrevia.Vcl
       Visible = false;
       Enabled = RadioGroup.Enabled;
       ParentShowHint = false;
-      OnClick = RadioGroup.ButtonClick;
+      set_OnClick(RadioGroup.ButtonClick);
       Parent = RadioGroup;
     }
 

@@ -111,7 +111,6 @@ namespace Elrevia.Vcl
       Disposed_ = true;
       base.Dispose();
     }
-    public void Free() => TObjectHelper.Free(this);
 
     // ---- the item tree ----
 
@@ -459,7 +458,6 @@ namespace Elrevia.Vcl
       Disposed_ = true;
       base.Dispose();
     }
-    public void Free() => TObjectHelper.Free(this);
 
     internal void ImageListChange(object Sender) { if (Sender == FImages) MenuChanged(null, null, false); }
 
@@ -630,7 +628,6 @@ namespace Elrevia.Vcl
     public object Pop() { object R = Peek(); if (FList.Count > 0) FList.RemoveAt(FList.Count - 1); return R; }
     public object Peek() => FList.Count > 0 ? FList[FList.Count - 1] : null;
     public void ClearItem(TMenuItem AItem) => FList.RemoveAll(O => O == AItem);
-    public void Free() => FList.Clear();
   }
 }
 

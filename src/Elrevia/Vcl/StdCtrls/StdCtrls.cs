@@ -15,6 +15,8 @@ namespace Elrevia.Vcl
   public enum TListBoxStyle : byte { lbStandard, lbOwnerDrawFixed, lbOwnerDrawVariable, lbVirtual, lbVirtualOwnerDraw }
   public enum TScrollStyle : byte { ssNone, ssHorizontal, ssVertical, ssBoth }
   public enum TStaticBorderStyle : byte { sbsNone, sbsSingle, sbsSunken }
+  public enum TScrollCode : byte { scLineUp, scLineDown, scPageUp, scPageDown, scPosition, scTrack, scTop, scBottom, scEndScroll }
+  public delegate void TScrollEvent(object Sender, TScrollCode ScrollCode, ref int ScrollPos);
   public delegate void TMeasureItemEvent(TWinControl Control, int Index, ref int Height);
   public delegate string TLBGetDataEvent(TWinControl Control, int Index);
   public delegate object TLBGetDataObjectEvent(TWinControl Control, int Index);
@@ -566,11 +568,10 @@ namespace Elrevia.Vcl
       base.Click();
     }
 
-    public virtual void UpdateStyle(bool ADefault)
+    /// <summary>Shows the button as the default one (BS_DEFPUSHBUTTON) or not.</summary>
+    protected internal virtual void SetButtonStyle(bool ADefault)
     {
-      // The default look follows the focus as in Windows: a focused push button is the default.
-      bool Active = ADefault;
-      if (Active != FActive) { FActive = Active; if (HandleAllocated()) Win.SendMessage(Handle, (uint)Win.BM_SETSTYLE, Active ? Win.BS_DEFPUSHBUTTON : Win.BS_PUSHBUTTON, 1); }
+      if (HandleAllocated()) Win.SendMessage(Handle, (uint)Win.BM_SETSTYLE, ADefault ? Win.BS_DEFPUSHBUTTON : Win.BS_PUSHBUTTON, 1);
     }
 
     [MessageMethod(StdMsg.CM_DIALOGKEY)]
@@ -603,7 +604,7 @@ namespace Elrevia.Vcl
         {
           FDefault = value;
           TCustomForm Form = Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
-          if (HandleAllocated() && (Form == null || Form.ActiveControl is not TButton)) UpdateStyle(value);
+          if (Form == null || Form.ActiveControl is not TButton) { FActive = value; SetButtonStyle(value); }
         }
       }
     }

@@ -87,7 +87,7 @@ namespace Elrevia.Vcl
       CreateSubClass(ref Params, "LISTBOX");
       Params.Style |= StdMsg.WS_HSCROLL | StdMsg.WS_VSCROLL | (uint)Win.LBS_NOTIFY | ListBoxStyleMasks.Data[IsVirtual ? 1 : 0]
         | ListBoxStyleMasks.LBStyles[(int)FStyle] | ListBoxStyleMasks.Sorteds[FSorted ? 1 : 0]
-        | ListBoxStyleMasks.MultiSelects[FMultiSelect ? 1 : 0] | ListBoxStyleMasks.ExtendSelects[FExtendedSelect ? 1 : 0]
+        | ListBoxStyleMasks.MultiSelects[FMultiSelect ? 1 : 0] | (FMultiSelect ? ListBoxStyleMasks.ExtendSelects[FExtendedSelect ? 1 : 0] : 0u)
         | ListBoxStyleMasks.IntegralHeights[FIntegralHeight ? 1 : 0] | ListBoxStyleMasks.MultiColumns[FColumns != 0 ? 1 : 0]
         | ListBoxStyleMasks.TabStops[FTabWidth != 0 ? 1 : 0] | (FBorderStyle == TBorderStyle.bsSingle ? StdMsg.WS_BORDER : 0u);
     }
@@ -661,5 +661,6 @@ namespace Elrevia.Vcl.StdCtrls
     internal static readonly int[] OuterStyles = { 0, 2 /* BDR_SUNKENOUTER */, 1 /* BDR_RAISEDOUTER */, 0 };
     internal static readonly int[] EdgeStyles = { 0, 0, 0x1000 /* BF_SOFT */, 0x4000 /* BF_FLAT */ };
     internal static readonly int[] Ctl3DStyles = { 0x8000 /* BF_MONO */, 0 };
+    internal static readonly uint[] SBKinds = { 0u /* SBS_HORZ */, 1u /* SBS_VERT */ };
   }
 }

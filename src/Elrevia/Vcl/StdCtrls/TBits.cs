@@ -42,7 +42,6 @@ namespace Elrevia.Vcl
       return FBits.Length;
     }
 
-    public void Free() { }
   }
 
   [TUnitName("Elrevia.Vcl.Classes")]

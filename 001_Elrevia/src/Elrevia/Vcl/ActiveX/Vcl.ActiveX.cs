@@ -5,7 +5,7 @@ namespace Elrevia.Vcl.ActiveX
   using System.Runtime.InteropServices;
   using Elrevia.Delphi;
   using Elrevia.Vcl;
-  using Variant = Elrevia.Vcl.Variants.Variant;
+  using Variant = Elrevia.Vcl.Variant;
 
 
   #region Interface

@@ -3,7 +3,6 @@ using Elrevia.Delphi.System;
 using Elrevia.Vcl.Types;
 using System;
 using System.Runtime.CompilerServices;
-using Elrevia.Vcl.StdActns;
 
 namespace Elrevia.Vcl.ActnList
 {

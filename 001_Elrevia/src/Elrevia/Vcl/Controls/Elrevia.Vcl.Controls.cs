@@ -2,6 +2,7 @@ using System;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Menus;
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.Controls {
     public class TWinControlActionLinkClass : TAliasTypeBase {

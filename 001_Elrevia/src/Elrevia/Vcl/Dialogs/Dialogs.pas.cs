@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Dialogs
 		
 		internal Elrevia.Vcl.TColor FColor;
 		internal TColorDialogOptions FOptions;
-		internal Elrevia.Vcl.Classes.TStrings FCustomColors;
+		internal Elrevia.Vcl.TStrings FCustomColors;
 		static TColorDialog()
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
@@ -96,7 +96,7 @@ namespace Elrevia.Vcl.Dialogs
 		
 		public TColorDialog(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
-			FCustomColors = new Elrevia.Vcl.Classes.TStringList();
+			FCustomColors = new Elrevia.Vcl.TStringList();
 		}
 		
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Elrevia.Vcl.Dialogs
 			}
 		}
 		
-		internal void SetCustomColors( Elrevia.Vcl.Classes.TStrings Value)
+		internal void SetCustomColors( Elrevia.Vcl.TStrings Value)
 		{
 			FCustomColors.Assign(Value);
 		}
@@ -228,7 +228,7 @@ namespace Elrevia.Vcl.Dialogs
 		}
 		
 		[Browsable(true)]
-		public Elrevia.Vcl.Classes.TStrings CustomColors
+		public Elrevia.Vcl.TStrings CustomColors
 		{
 			get { return FCustomColors; }
 			set { SetCustomColors(value); }
@@ -287,7 +287,7 @@ namespace Elrevia.Vcl.Dialogs
 		private const int GWL_WNDPROC = -4;
 		private const int GWL_HWNDPARENT = -8;
 		
-		internal Elrevia.Vcl.Classes.TStrings FHistoryList;
+		internal Elrevia.Vcl.TStrings FHistoryList;
 		internal TOpenOptions FOptions;
 		internal String FFilter;
 		internal int FFilterIndex;
@@ -296,12 +296,12 @@ namespace Elrevia.Vcl.Dialogs
 		internal String FTitle;
 		internal String FDefaultExt;
 		internal String FFileName;
-		internal Elrevia.Vcl.Classes.TStrings FFiles;
+		internal Elrevia.Vcl.TStrings FFiles;
 		internal TFileEditStyle FFileEditStyle;
 		internal Elrevia.Vcl.Classes.TNotifyEvent FOnSelectionChange;
 		internal Elrevia.Vcl.Classes.TNotifyEvent FOnFolderChange;
 		internal Elrevia.Vcl.Classes.TNotifyEvent FOnTypeChange;
-		internal Elrevia.Vcl.Forms.TCloseQueryEvent FOnCanClose;
+		internal Elrevia.Vcl.TCloseQueryEvent FOnCanClose;
 		internal TIncludeItemEvent FOnIncludeItem;
 		internal TOpenOptionsEx FOptionsEx;
 		internal Elrevia.Vcl.CommDlg.TFNCommDlgHook FExplorerHookDelegate;
@@ -447,12 +447,12 @@ namespace Elrevia.Vcl.Dialogs
 		/// <summary>
 		/// Reads and discards the legacy FileEditStyle value so that older streams still load.
 		/// </summary>
-		internal void ReadFileEditStyle(Classes.TReader Reader)
+		internal void ReadFileEditStyle(TReader Reader)
 		{
 			Reader.ReadIdent();
 		}
 		
-		internal void SetHistoryList( Elrevia.Vcl.Classes.TStrings Value)
+		internal void SetHistoryList( Elrevia.Vcl.TStrings Value)
 		{
 			FHistoryList.Assign(Value);
 		}
@@ -523,7 +523,7 @@ namespace Elrevia.Vcl.Dialogs
 				FOnIncludeItem(OFN, ref Include);
 		}
 		
-		protected internal override void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		protected internal override void DefineProperties(Elrevia.Vcl.TFiler Filer)
 		{
 			base.DefineProperties(Filer);
 			Filer.DefineProperty("FileEditStyle", new Elrevia.Vcl.Classes.TReaderProc(ReadFileEditStyle), null, false);
@@ -647,12 +647,12 @@ namespace Elrevia.Vcl.Dialogs
 		
 		public TOpenDialog(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
-			FHistoryList = new Elrevia.Vcl.Classes.TStringList();
+			FHistoryList = new Elrevia.Vcl.TStringList();
 			// These two options are the defaults, and their combined value matches the Options
 			// DefaultValue of 524292.
 			FOptions = TOpenOptions.ofHideReadOnly | TOpenOptions.ofEnableSizing;
 			FOptionsEx = (TOpenOptionsEx)0;
-			FFiles = new Elrevia.Vcl.Classes.TStringList();
+			FFiles = new Elrevia.Vcl.TStringList();
 			FFilterIndex = 1;
 			FFileEditStyle = TFileEditStyle.fsEdit;
 			// The delegate is kept in a field so the hook passed to native code stays reachable
@@ -710,13 +710,13 @@ namespace Elrevia.Vcl.Dialogs
 		}
 		
 		[Browsable(false)]
-		public Elrevia.Vcl.Classes.TStrings Files
+		public Elrevia.Vcl.TStrings Files
 		{
 			get { return FFiles; }
 		}
 		
 		[Browsable(false)]
-		public Elrevia.Vcl.Classes.TStrings HistoryList
+		public Elrevia.Vcl.TStrings HistoryList
 		{
 			get { return FHistoryList; }
 			set { SetHistoryList(value); }
@@ -782,7 +782,7 @@ namespace Elrevia.Vcl.Dialogs
 		/// Each event holds a single handler. Adding a handler replaces the previous one, and
 		/// removing only clears the handler if it is the current one.
 		/// </summary>
-		public event Elrevia.Vcl.Forms.TCloseQueryEvent OnCanClose
+		public event Elrevia.Vcl.TCloseQueryEvent OnCanClose
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCanClose(value); }
@@ -791,13 +791,13 @@ namespace Elrevia.Vcl.Dialogs
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public Elrevia.Vcl.Forms.TCloseQueryEvent get_OnCanClose()
+		public Elrevia.Vcl.TCloseQueryEvent get_OnCanClose()
 		{
 			return FOnCanClose;
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public void set_OnCanClose(Elrevia.Vcl.Forms.TCloseQueryEvent Value)
+		public void set_OnCanClose(Elrevia.Vcl.TCloseQueryEvent Value)
 		{
 			FOnCanClose = Value;
 		}

@@ -8,10 +8,8 @@ using Elrevia.Vcl.CommDlg;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Dlgs;
-using Elrevia.Vcl.ExtCtrls;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
-using Elrevia.Vcl.Math;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Printers;
 using Elrevia.Vcl.StdCtrls;
@@ -80,8 +78,8 @@ public class Unit
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Variants.Unit).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Types.Unit).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Dlgs.Unit).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Math.Unit).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.Unit).TypeHandle);
+      RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Math).TypeHandle);
+      RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ExtCtrls).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StrUtils.Unit).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
       InitializeUnit();
@@ -416,7 +414,7 @@ public class Unit
     Result.Canvas.Font = Result.Font;
     Result.KeyPreview = true;
     Result.Position = TPosition.poDesigned;
-    Result.OnKeyDown = (Result as TMessageForm).CustomKeyDown;
+    Result.set_OnKeyDown((Result as TMessageForm).CustomKeyDown);
     TButton[] DialogButtons = new TButton[(byte)TMsgDlgBtn.mbHelp + 1];
     TLabel DialogMessage;
     TPoint AveCharSize = GetAveCharSize(Result.Canvas);
@@ -486,7 +484,7 @@ public class Unit
       if (IconTextHeight < 32)
         IconTextHeight = 32;
     }
-    Result.ClientWidth = Math.Unit.Max(IconTextWidth, ButtonGroupWidth) + HSpacing * 2;
+    Result.ClientWidth = Math.Max(IconTextWidth, ButtonGroupWidth) + HSpacing * 2;
     Result.ClientHeight = IconTextHeight + ButtonHeight + VertSpacing + VSpacing * 2;
     Result.Left = Screen.Width / 2 - Result.Width / 2;
     Result.Top = Screen.Height / 2 - Result.Height / 2;
@@ -558,7 +556,7 @@ public class Unit
         DialogButtons[(int)(byte)B].SetBounds(X, IconTextHeight + VSpacing + VertSpacing, ButtonWidth, ButtonHeight);
         X += ButtonWidth + ButtonSpacing;
         if (B == TMsgDlgBtn.mbHelp)
-          DialogButtons[(int)(byte)B].OnClick = (Result as TMessageForm).HelpButtonClick;
+          DialogButtons[(int)(byte)B].set_OnClick((Result as TMessageForm).HelpButtonClick);
       }
       B = (TMsgDlgBtn)(byte)((byte)B + 1);
     }
@@ -754,9 +752,9 @@ public class Unit
    {
       InitGlobals();
       // Puts TCommonDialog into the same class group as TControl.
-      Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.Controls.TControl.MetaClass.Instance);
-      Elrevia.Vcl.Classes.Unit.ActivateClassGroup(Elrevia.Vcl.Controls.TControl.MetaClass.Instance);
-      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TCommonDialog.MetaClass.Instance, Elrevia.Vcl.Controls.TControl.MetaClass.Instance);
+      Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.TControl.MetaClass.Instance);
+      Elrevia.Vcl.Classes.Unit.ActivateClassGroup(Elrevia.Vcl.TControl.MetaClass.Instance);
+      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TCommonDialog.MetaClass.Instance, Elrevia.Vcl.TControl.MetaClass.Instance);
    }
 }
 

@@ -12,7 +12,6 @@ using Elrevia.Vcl.SysUtils;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Types;
 using System.Runtime.InteropServices;
-using HWND = System.UInt32;
 
 namespace Elrevia.Vcl.Dialogs
 {

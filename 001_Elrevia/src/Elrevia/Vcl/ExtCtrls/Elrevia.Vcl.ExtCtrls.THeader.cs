@@ -7,19 +7,19 @@ namespace Elrevia.Vcl.ExtCtrls
     /// Header strip whose sections are held in a THeaderStrings list; every section but the last
     /// has a stored width, and the last one stretches to fill the rest of the client area.
     /// </summary>
-    public class THeader : Elrevia.Vcl.Controls.TCustomControl
+    public class THeader : Elrevia.Vcl.TCustomControl
     {
-        internal Elrevia.Vcl.Classes.TStrings FSections;
+        internal Elrevia.Vcl.TStrings FSections;
         internal Elrevia.Vcl.Types.TPoint FHitTest;
         internal bool FCanResize;
         internal bool FAllowResize;
-        internal Elrevia.Vcl.Forms.TBorderStyle FBorderStyle;
+        internal Elrevia.Vcl.TBorderStyle FBorderStyle;
         internal int FResizeSection;
         internal int FMouseOffset;
         internal TSectionEvent FOnSizing;
         internal TSectionEvent FOnSized;
 
-        internal void SetBorderStyle(Elrevia.Vcl.Forms.TBorderStyle Value) {
+        internal void SetBorderStyle(Elrevia.Vcl.TBorderStyle Value) {
             if( Value != FBorderStyle ) {
                 FBorderStyle = Value;
                 RecreateWnd();
@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.ExtCtrls
                 FSections.Clear();
         }
     
-        internal void SetSections(Elrevia.Vcl.Classes.TStrings Strings) => FSections.Assign( Strings ) ;
+        internal void SetSections(Elrevia.Vcl.TStrings Strings) => FSections.Assign( Strings ) ;
     
         /// <summary>
         /// Width of section X. For the last section this is the client width minus the stored
@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.ExtCtrls
         /// Runs on every cursor update. It finds the section border under the mouse and decides
         /// whether a drag may start.
         /// </summary>
-        [Elrevia.Delphi.System.MessageMethod(32)]
+        [Elrevia.Delphi.MessageMethod(32)]
         public virtual void WMSetCursor(ref Elrevia.Vcl.Messages.TWMSetCursor Msg) {
             int i;
             uint Cursor;
@@ -101,16 +101,16 @@ namespace Elrevia.Vcl.ExtCtrls
             }
             // At design time the borders can be dragged even when AllowResize is false. Without a
             // hit border, the inherited cursor handling is used.
-            FCanResize = ( FAllowResize || ( Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0 ) && ( Cursor != 0 ) ;
+            FCanResize = ( FAllowResize || ( Elrevia.Vcl.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0 ) && ( Cursor != 0 ) ;
             if( FCanResize ) Elrevia.Vcl.Windows.Unit.SetCursor( Cursor ) ;
             else base.WMSetCursor( ref Msg );
         }
-        [Elrevia.Delphi.System.MessageMethod(132)]
+        [Elrevia.Delphi.MessageMethod(132)]
         public virtual void WMNCHitTest(ref Elrevia.Vcl.Messages.TWMPosition Msg) {
             base.WMNCHitTest( ref Msg );
             FHitTest = Elrevia.Vcl.Windows.Unit.SmallPointToPoint( Msg.Pos ) ;
         }
-        [Elrevia.Delphi.System.MessageMethod(0x5)]
+        [Elrevia.Delphi.MessageMethod(0x5)]
         public virtual void WMSize(ref Elrevia.Vcl.Messages.TWMSize Msg) {
             base.WMSize( ref Msg );
             Invalidate();
@@ -155,7 +155,7 @@ namespace Elrevia.Vcl.ExtCtrls
                 )  );
         }
     
-        protected internal override void CreateParams(ref Elrevia.Vcl.Controls.TCreateParams Params) {
+        protected internal override void CreateParams(ref Elrevia.Vcl.TCreateParams Params) {
             base.CreateParams( ref Params );
             Params.Style |= eb.BorderStyles[ (int)( FBorderStyle ) ];
             // Horizontal and vertical redraw styles are removed; WMSize invalidates the control
@@ -163,12 +163,12 @@ namespace Elrevia.Vcl.ExtCtrls
             Params.WindowClass.style &= ~( Elrevia.Vcl.Windows.Unit.CS_HREDRAW | Elrevia.Vcl.Windows.Unit.CS_VREDRAW );
         }
     
-        protected internal override void MouseDown(Elrevia.Vcl.Controls.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
+        protected internal override void MouseDown(Elrevia.Vcl.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
             base.MouseDown( Button, Shift, X, Y );
             // Because && binds tighter than ||, a left click captures in all cases and a right
             // click captures only at design time. In both cases FCanResize must already be set by
             // WMSetCursor.
-            if( ( ( Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0 ) && ( Button == Elrevia.Vcl.Controls.TMouseButton.mbRight ) || ( Button == Elrevia.Vcl.Controls.TMouseButton.mbLeft ) ) if( FCanResize ) Elrevia.Vcl.Windows.Unit.SetCapture( Handle ) ;
+            if( ( ( Elrevia.Vcl.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0 ) && ( Button == Elrevia.Vcl.TMouseButton.mbRight ) || ( Button == Elrevia.Vcl.TMouseButton.mbLeft ) ) if( FCanResize ) Elrevia.Vcl.Windows.Unit.SetCapture( Handle ) ;
         }
     
         protected internal override void MouseMove(Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
@@ -205,7 +205,7 @@ namespace Elrevia.Vcl.ExtCtrls
         /// Releases the capture and raises Sized once per drag, then clears FCanResize so the next
         /// press needs a fresh hit test.
         /// </summary>
-        protected internal override void MouseUp(Elrevia.Vcl.Controls.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
+        protected internal override void MouseUp(Elrevia.Vcl.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
             if( FCanResize ) {
                 Elrevia.Vcl.Windows.Unit.ReleaseCapture();
                 Sized( FResizeSection, ((FSections as THeaderStrings).FList[
@@ -224,22 +224,22 @@ namespace Elrevia.Vcl.ExtCtrls
         /// </summary>
         protected internal virtual void Sized(int ASection, int AWidth) {
             if( FOnSized != null ) FOnSized( this, ASection, AWidth ) ;
-            if(( Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0)
+            if(( Elrevia.Vcl.TComponentHelper.get_ComponentState( this ) & Elrevia.Vcl.Classes.TComponentState.csDesigning ) != 0)
             {
-               Elrevia.Vcl.Forms.TCustomForm aform ;
+               Elrevia.Vcl.TCustomForm aform ;
                aform = Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
                if (aform != null) aform.Designer.Modified();
             }
         }
     
         public THeader(System.ComponentModel.Component AOwner) : base( AOwner ) {
-            ControlStyle |= Elrevia.Vcl.Controls.TControlStyle.csDesignInteractive | Elrevia.Vcl.Controls.TControlStyle.csOpaque ;
+            ControlStyle |= Elrevia.Vcl.TControlStyle.csDesignInteractive | Elrevia.Vcl.TControlStyle.csOpaque ;
             Width = 250;
             Height = 25;
             FSections = new Elrevia.Vcl.ExtCtrls.THeaderStrings();
             (FSections as THeaderStrings).FHeader = this;
             FAllowResize = true;
-            FBorderStyle = Elrevia.Vcl.Forms.TBorderStyle.bsSingle ;
+            FBorderStyle = Elrevia.Vcl.TBorderStyle.bsSingle ;
         }
     
         public override void Dispose() {
@@ -255,13 +255,13 @@ namespace Elrevia.Vcl.ExtCtrls
         /// Last index gives the computed fill width, not the stored one.
         /// </summary>
         [System.Runtime.CompilerServices.IndexerName("SectionWidth")] [System.ComponentModel.BrowsableAttribute(false)] public int this [int X] { get { return GetWidth( X ) ;}  set { SetWidth( X, value ) ;} } 
-        [System.ComponentModel.DefaultValueAttribute((Int16)( Elrevia.Vcl.Controls.TAlign.alNone ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.Controls.TAlign Align { get { return base.Align ;}  set { base.Align= value ;} } 
+        [System.ComponentModel.DefaultValueAttribute((Int16)( Elrevia.Vcl.TAlign.alNone ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.TAlign Align { get { return base.Align ;}  set { base.Align= value ;} } 
         [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] [System.ComponentModel.BrowsableAttribute(true)] public bool AllowResize { get { return FAllowResize ;}  set { FAllowResize= value ;} } 
-        public Elrevia.Vcl.Controls.TAnchors get_Anchors() { return base.Anchors ;} 
-        public void set_Anchors(Elrevia.Vcl.Controls.TAnchors Value) { base.Anchors= Value ;} 
+        public Elrevia.Vcl.TAnchors get_Anchors() { return base.Anchors ;} 
+        public void set_Anchors(Elrevia.Vcl.TAnchors Value) { base.Anchors= Value ;} 
         public Boolean stored_Anchors() { return base.stored_Anchors() ;} 
-        [System.ComponentModel.BrowsableAttribute(true)] [System.ComponentModel.DefaultValueAttribute((Int16)( Elrevia.Vcl.Forms.TBorderStyle.bsSingle ))] public Elrevia.Vcl.Forms.TBorderStyle BorderStyle { get { return FBorderStyle ;}  set { SetBorderStyle( value ) ;} } 
-        [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.Controls.TSizeConstraints Constraints { get { return base.Constraints ;}  [param:System.Runtime.InteropServices.In]set { base.Constraints= value ;} } 
+        [System.ComponentModel.BrowsableAttribute(true)] [System.ComponentModel.DefaultValueAttribute((Int16)( Elrevia.Vcl.TBorderStyle.bsSingle ))] public Elrevia.Vcl.TBorderStyle BorderStyle { get { return FBorderStyle ;}  set { SetBorderStyle( value ) ;} } 
+        [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.TSizeConstraints Constraints { get { return base.Constraints ;}  [param:System.Runtime.InteropServices.In]set { base.Constraints= value ;} } 
         public Boolean get_Enabled() { return base.Enabled ;} 
         public void set_Enabled(Boolean Value) { base.Enabled= Value ;} 
         public Boolean stored_Enabled() { return base.stored_Enabled() ;} 
@@ -275,20 +275,20 @@ namespace Elrevia.Vcl.ExtCtrls
         /// Setting this merges the new titles in through THeaderStrings.Assign and keeps the widths
         /// of titles that match.
         /// </summary>
-        [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.Classes.TStrings Sections { get { return FSections ;}  set { SetSections( value ) ;} } 
+        [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.TStrings Sections { get { return FSections ;}  set { SetSections( value ) ;} } 
         public Boolean get_ShowHint() { return base.ShowHint ;} 
         public void set_ShowHint(Boolean Value) { base.ShowHint= Value ;} 
         public Boolean stored_ShowHint() { return base.stored_ShowHint() ;} 
-        [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.Controls.TTabOrder TabOrder { get { return base.TabOrder ;}  set { base.TabOrder= value ;} } 
+        [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.TTabOrder TabOrder { get { return base.TabOrder ;}  set { base.TabOrder= value ;} } 
         [System.ComponentModel.DefaultValueAttribute((Int16)( 0 ))] [System.ComponentModel.BrowsableAttribute(true)] public Boolean TabStop { get { return base.TabStop ;}  set { base.TabStop= value ;} } 
         public Boolean get_Visible() { return base.Visible ;} 
         public void set_Visible(Boolean Value) { base.Visible= Value ;} 
         public Boolean stored_Visible() { return base.stored_Visible() ;} 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public Elrevia.Vcl.Controls.TContextPopupEvent get_OnContextPopup() { return base.get_OnContextPopup() ;} 
+        public Elrevia.Vcl.TContextPopupEvent get_OnContextPopup() { return base.get_OnContextPopup() ;} 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public void set_OnContextPopup(Elrevia.Vcl.Controls.TContextPopupEvent Value) { base.set_OnContextPopup( Value ) ;} 
-        public event Elrevia.Vcl.Controls.TContextPopupEvent OnContextPopup {
+        public void set_OnContextPopup(Elrevia.Vcl.TContextPopupEvent Value) { base.set_OnContextPopup( Value ) ;} 
+        public event Elrevia.Vcl.TContextPopupEvent OnContextPopup {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { base.OnContextPopup += value ; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { base.OnContextPopup -= value ; } }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

@@ -8,17 +8,17 @@ namespace Elrevia.Vcl.ExtCtrls
     /// String list whose entries are header sections. Titles are the strings, and changes repaint
     /// the owning header when one is set.
     /// </summary>
-    internal class THeaderStrings : Elrevia.Vcl.Classes.TStrings, System.IDisposable
+    internal class THeaderStrings : Elrevia.Vcl.TStrings, System.IDisposable
     {
         internal THeader FHeader;
-        internal Elrevia.Vcl.Classes.TList FList=new Elrevia.Vcl.Classes.TList();
+        internal Elrevia.Vcl.TList FList=new Elrevia.Vcl.TList();
         protected internal bool Disposed_;
         /// <summary>
         /// Each stored item is either a plain title, which gets width 75, or NUL + width + NUL +
         /// title. Example: "\0" + "120" + "\0" + "Name" gives width 120 and title "Name". A width
         /// that cannot be read falls back to 75.
         /// </summary>
-        internal void ReadData(Elrevia.Vcl.Classes.TReader Reader) {
+        internal void ReadData(Elrevia.Vcl.TReader Reader) {
             Reader.ReadListBegin();
             Clear();
             while( ! Reader.EndOfList() ) {
@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.ExtCtrls
             Reader.ReadListEnd();
         }
     
-        internal void WriteData(Elrevia.Vcl.Classes.TWriter Writer) {
+        internal void WriteData(Elrevia.Vcl.TWriter Writer) {
             THeaderSection Section;
             int i;
             Writer.WriteListBegin();
@@ -54,8 +54,8 @@ namespace Elrevia.Vcl.ExtCtrls
             }
             Writer.WriteListEnd();
         }
-        protected internal override void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) {
-            if( Filer is Elrevia.Vcl.Classes.TReader ) base.DefineProperties( Filer ) ;
+        protected internal override void DefineProperties(Elrevia.Vcl.TFiler Filer) {
+            if( Filer is Elrevia.Vcl.TReader ) base.DefineProperties( Filer ) ;
             // Only written when there is at least one section.
             Filer.DefineProperty( "Sections", new Elrevia.Vcl.Classes.TReaderProc(ReadData), new Elrevia.Vcl.Classes.TWriterProc(WriteData), ( Count > 0 ) ) ;
         }
@@ -101,7 +101,7 @@ namespace Elrevia.Vcl.ExtCtrls
                     object o;
                     o=FList;
                     Elrevia.Vcl.SysUtils.Unit.FreeAndNil( ref o);
-                    FList=o as Elrevia.Vcl.Classes.TList;
+                    FList=o as Elrevia.Vcl.TList;
                 }
                 Disposed_ = true;
             }
@@ -113,18 +113,18 @@ namespace Elrevia.Vcl.ExtCtrls
         /// the partly built list is freed and the old list is left as it was.
         /// </summary>
         public override void Assign(System.MarshalByRefObject Source) {
-            if( Source is Elrevia.Vcl.Classes.TStrings ) {
+            if( Source is Elrevia.Vcl.TStrings ) {
                 int i;
                 int j;
-                Elrevia.Vcl.Classes.TStrings AParts;
+                Elrevia.Vcl.TStrings AParts;
                 string s;
                 bool Found;
                 THeaderSection Section;
-                AParts = Source as Elrevia.Vcl.Classes.TStrings;
+                AParts = Source as Elrevia.Vcl.TStrings;
                 BeginUpdate();
                 try {
-                    Elrevia.Vcl.Classes.TList List;
-                    List = new Elrevia.Vcl.Classes.TList();
+                    Elrevia.Vcl.TList List;
+                    List = new Elrevia.Vcl.TList();
                     try {
                         Found =  false ;
                         // Goes backwards so deleting an item does not shift indexes still to be

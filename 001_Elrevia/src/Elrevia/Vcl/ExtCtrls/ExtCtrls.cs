@@ -6,8 +6,6 @@ using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Designintf;
-using Elrevia.Vcl.Dsgnintf;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.Menus;
@@ -43,7 +41,7 @@ namespace Elrevia.Vcl.ExtCtrls
     {
       // While the form is streaming in, only the index is stored; pages may not exist yet, so
       // ReadState checks the range and shows the page once loading ends.
-      if ((System.Int32)((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this)) & (TComponentState.csLoading)) != 0)
+      if ((System.Int32)((Elrevia.Vcl.TComponentHelper.get_ComponentState(this)) & (TComponentState.csLoading)) != 0)
         FPageIndex = Value;
       else
       if ((Value != FPageIndex) && (Value >= 0) && (Value < FPageList.Count))
@@ -156,7 +154,7 @@ namespace Elrevia.Vcl.ExtCtrls
       FAccess.Add(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDefault"));
       PageIndex = 0;
       // Clears one bit of the component style flags and leaves the other bits unchanged.
-      Elrevia.Vcl.Classes.TComponentHelper.set_FComponentStyle(this, (TComponentStyle)(byte)((byte)Elrevia.Vcl.Classes.TComponentHelper.get_ComponentStyle(this) & ~1));
+      Elrevia.Vcl.TComponentHelper.set_FComponentStyle(this, (TComponentStyle)(byte)((byte)Elrevia.Vcl.TComponentHelper.get_ComponentStyle(this) & ~1));
       ControlStyle = ControlStyle | TControlStyle.csParentBackground;
       {
        // TPage is registered for streaming only once per process; the shared flag prevents
@@ -266,7 +264,7 @@ namespace Elrevia.Vcl.ExtCtrls
     #region Property DragCursor
       [System.ComponentModel.DefaultValue((short)(-12))]
       [System.ComponentModel.Browsable(true)]
-      public new Elrevia.Vcl.Controls.TCursor DragCursor
+      public new Elrevia.Vcl.TCursor DragCursor
       {
           get { return base.DragCursor; }
           set { base.DragCursor = value; }
@@ -321,7 +319,7 @@ namespace Elrevia.Vcl.ExtCtrls
     #endregion Property Enabled
     #region Property Constraints
       [System.ComponentModel.Browsable(true)]
-      public new Elrevia.Vcl.Controls.TSizeConstraints Constraints
+      public new Elrevia.Vcl.TSizeConstraints Constraints
       {
           get { return base.Constraints; }
           set { base.Constraints = value; }
@@ -424,7 +422,7 @@ namespace Elrevia.Vcl.ExtCtrls
     #region Property TabOrder
       [System.ComponentModel.Browsable(true)]
       [System.ComponentModel.DefaultValue((short)(-1))]
-      public new Elrevia.Vcl.Controls.TTabOrder TabOrder
+      public new Elrevia.Vcl.TTabOrder TabOrder
       {
           get { return base.TabOrder; }
           set { base.TabOrder = value; }
@@ -877,7 +875,7 @@ namespace Elrevia.Vcl.ExtCtrls
       PageList.Delete(Index);
       Notebook.PageIndex = 0;
       // At design time the form designer is told that the form changed, so the removal is saved.
-      if ((System.Int32)((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(Notebook)) & (TComponentState.csDesigning)) != 0)
+      if ((System.Int32)((Elrevia.Vcl.TComponentHelper.get_ComponentState(Notebook)) & (TComponentState.csDesigning)) != 0)
       {
         TCustomForm Form = Elrevia.Vcl.Forms.Unit.GetParentForm(Notebook);
         if ((object)Form != null)
@@ -898,7 +896,7 @@ namespace Elrevia.Vcl.ExtCtrls
       PageList.Insert(Index, AObject);
       // A newly inserted page always becomes the current page.
       Notebook.PageIndex = Index;
-      if ((System.Int32)((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(Notebook)) & (TComponentState.csDesigning)) != 0)
+      if ((System.Int32)((Elrevia.Vcl.TComponentHelper.get_ComponentState(Notebook)) & (TComponentState.csDesigning)) != 0)
       {
         TCustomForm Form = Elrevia.Vcl.Forms.Unit.GetParentForm(Notebook);
         if ((object)Form != null)

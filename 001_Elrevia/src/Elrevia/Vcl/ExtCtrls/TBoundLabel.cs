@@ -12,11 +12,11 @@ namespace Elrevia.Vcl.ExtCtrls
     /// and events it keeps public. Left and Top have getters only here, so through this type the
     /// label is placed only by SetBounds, which the owning edit calls.
     /// </summary>
-    public class TBoundLabel : Elrevia.Vcl.StdCtrls.TCustomLabel
+    public class TBoundLabel : Elrevia.Vcl.TCustomLabel
     {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public class TBoundLabelMeta : Elrevia.Vcl.StdCtrls.TCustomLabel.rv
+        public class TBoundLabelMeta : Elrevia.Vcl.TCustomLabel.rv
         {
             /// <summary>
             /// Single shared metaclass object, created when this nested type is first initialized.
@@ -27,7 +27,7 @@ namespace Elrevia.Vcl.ExtCtrls
             {
                 // Records TBoundLabel as the type this metaclass creates.
                 FInstanceTypeHandle = typeof(TBoundLabel).TypeHandle;
-                FClassParent = Elrevia.Vcl.StdCtrls.TCustomLabel.rv.biv;
+                FClassParent = Elrevia.Vcl.TCustomLabel.rv.biv;
             }
 
             static TBoundLabelMeta()
@@ -61,7 +61,7 @@ public TBoundLabel(System.ComponentModel.Component AOwner)
   // separate component.
   this.SetSubComponent(true);
   // The caption starts as the owner's name. With a null owner it keeps the base default.
-  if(AOwner != null) Caption = Elrevia.Vcl.Classes.TComponentHelper.get_Name(AOwner);
+  if(AOwner != null) Caption = Elrevia.Vcl.TComponentHelper.get_Name(AOwner);
 }
 internal int GetTop()
 {
@@ -104,8 +104,8 @@ protected internal override void AdjustBounds()
   base.AdjustBounds();
   // Only an owner of type TCustomLabeledEdit re-places the label. It passes its current
   // LabelPosition, so the side stays the same and only the coordinates are recomputed.
-  if(Elrevia.Vcl.Classes.TComponentHelper.get_Owner(this) is TCustomLabeledEdit)
-    ((TCustomLabeledEdit) Elrevia.Vcl.Classes.TComponentHelper.get_Owner(this)).SetLabelPosition(((TCustomLabeledEdit) Elrevia.Vcl.Classes.TComponentHelper.get_Owner(this)).LabelPosition);
+  if(Elrevia.Vcl.TComponentHelper.get_Owner(this) is TCustomLabeledEdit)
+    ((TCustomLabeledEdit) Elrevia.Vcl.TComponentHelper.get_Owner(this)).SetLabelPosition(((TCustomLabeledEdit) Elrevia.Vcl.TComponentHelper.get_Owner(this)).LabelPosition);
 }
 #region Properties
   /// <summary>
@@ -132,10 +132,10 @@ protected internal override void AdjustBounds()
  public string Caption
   {
     // TCaption marks both the returned and the assigned value as caption text.
-    [return: Elrevia.Vcl.Controls.TCaption]
+    [return: Elrevia.Vcl.TCaption]
     get { return base.Caption; }
     [param: In]
-    [param: Elrevia.Vcl.Controls.TCaption]
+    [param: Elrevia.Vcl.TCaption]
     set { base.Caption = value; }
   }
 
@@ -163,7 +163,7 @@ protected internal override void AdjustBounds()
   /// </summary>
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.DefaultValue((short)(-12))]
- public Elrevia.Vcl.Controls.TCursor DragCursor
+ public Elrevia.Vcl.TCursor DragCursor
   {
     get { return base.DragCursor; }
     set { base.DragCursor = value; }
@@ -174,7 +174,7 @@ protected internal override void AdjustBounds()
   /// </summary>
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.DefaultValue((short)0)]
- public Elrevia.Vcl.Controls.TDragKind DragKind
+ public Elrevia.Vcl.TDragKind DragKind
   {
     get { return base.DragKind; }
     set { base.DragKind = value; }
@@ -185,7 +185,7 @@ protected internal override void AdjustBounds()
   /// </summary>
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.DefaultValue((short)0)]
- public Elrevia.Vcl.Controls.TDragMode DragMode
+ public Elrevia.Vcl.TDragMode DragMode
   {
     get { return base.DragMode; }
     set { base.DragMode = value; }
@@ -334,7 +334,7 @@ protected internal override void AdjustBounds()
   /// </summary>
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.DefaultValue((short)0)]
- public Elrevia.Vcl.StdCtrls.TTextLayout Layout
+ public Elrevia.Vcl.TTextLayout Layout
   {
     get { return base.Layout; }
     set { base.Layout = value; }
@@ -404,18 +404,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TContextPopupEvent get_OnContextPopup()
+  public Elrevia.Vcl.TContextPopupEvent get_OnContextPopup()
   {
     return base.get_OnContextPopup();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnContextPopup(Elrevia.Vcl.Controls.TContextPopupEvent Value)
+  public void set_OnContextPopup(Elrevia.Vcl.TContextPopupEvent Value)
   {
     base.set_OnContextPopup(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TContextPopupEvent OnContextPopup
+  public event Elrevia.Vcl.TContextPopupEvent OnContextPopup
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnContextPopup += value; }
@@ -450,18 +450,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TDragDropEvent get_OnDragDrop()
+  public Elrevia.Vcl.TDragDropEvent get_OnDragDrop()
   {
     return base.get_OnDragDrop();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnDragDrop(Elrevia.Vcl.Controls.TDragDropEvent Value)
+  public void set_OnDragDrop(Elrevia.Vcl.TDragDropEvent Value)
   {
     base.set_OnDragDrop(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TDragDropEvent OnDragDrop
+  public event Elrevia.Vcl.TDragDropEvent OnDragDrop
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnDragDrop += value; }
@@ -473,18 +473,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TDragOverEvent get_OnDragOver()
+  public Elrevia.Vcl.TDragOverEvent get_OnDragOver()
   {
     return base.get_OnDragOver();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnDragOver(Elrevia.Vcl.Controls.TDragOverEvent Value)
+  public void set_OnDragOver(Elrevia.Vcl.TDragOverEvent Value)
   {
     base.set_OnDragOver(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TDragOverEvent OnDragOver
+  public event Elrevia.Vcl.TDragOverEvent OnDragOver
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnDragOver += value; }
@@ -496,18 +496,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TEndDragEvent get_OnEndDock()
+  public Elrevia.Vcl.TEndDragEvent get_OnEndDock()
   {
     return base.get_OnEndDock();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnEndDock(Elrevia.Vcl.Controls.TEndDragEvent Value)
+  public void set_OnEndDock(Elrevia.Vcl.TEndDragEvent Value)
   {
     base.set_OnEndDock(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TEndDragEvent OnEndDock
+  public event Elrevia.Vcl.TEndDragEvent OnEndDock
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnEndDock += value; }
@@ -519,18 +519,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TEndDragEvent get_OnEndDrag()
+  public Elrevia.Vcl.TEndDragEvent get_OnEndDrag()
   {
     return base.get_OnEndDrag();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnEndDrag(Elrevia.Vcl.Controls.TEndDragEvent Value)
+  public void set_OnEndDrag(Elrevia.Vcl.TEndDragEvent Value)
   {
     base.set_OnEndDrag(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TEndDragEvent OnEndDrag
+  public event Elrevia.Vcl.TEndDragEvent OnEndDrag
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnEndDrag += value; }
@@ -542,18 +542,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TMouseEvent get_OnMouseDown()
+  public Elrevia.Vcl.TMouseEvent get_OnMouseDown()
   {
     return base.get_OnMouseDown();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnMouseDown(Elrevia.Vcl.Controls.TMouseEvent Value)
+  public void set_OnMouseDown(Elrevia.Vcl.TMouseEvent Value)
   {
     base.set_OnMouseDown(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TMouseEvent OnMouseDown
+  public event Elrevia.Vcl.TMouseEvent OnMouseDown
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnMouseDown += value; }
@@ -565,18 +565,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TMouseMoveEvent get_OnMouseMove()
+  public Elrevia.Vcl.TMouseMoveEvent get_OnMouseMove()
   {
     return base.get_OnMouseMove();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnMouseMove(Elrevia.Vcl.Controls.TMouseMoveEvent Value)
+  public void set_OnMouseMove(Elrevia.Vcl.TMouseMoveEvent Value)
   {
     base.set_OnMouseMove(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TMouseMoveEvent OnMouseMove
+  public event Elrevia.Vcl.TMouseMoveEvent OnMouseMove
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnMouseMove += value; }
@@ -588,18 +588,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TMouseEvent get_OnMouseUp()
+  public Elrevia.Vcl.TMouseEvent get_OnMouseUp()
   {
     return base.get_OnMouseUp();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnMouseUp(Elrevia.Vcl.Controls.TMouseEvent Value)
+  public void set_OnMouseUp(Elrevia.Vcl.TMouseEvent Value)
   {
     base.set_OnMouseUp(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TMouseEvent OnMouseUp
+  public event Elrevia.Vcl.TMouseEvent OnMouseUp
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnMouseUp += value; }
@@ -611,18 +611,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TStartDockEvent get_OnStartDock()
+  public Elrevia.Vcl.TStartDockEvent get_OnStartDock()
   {
     return base.get_OnStartDock();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnStartDock(Elrevia.Vcl.Controls.TStartDockEvent Value)
+  public void set_OnStartDock(Elrevia.Vcl.TStartDockEvent Value)
   {
     base.set_OnStartDock(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TStartDockEvent OnStartDock
+  public event Elrevia.Vcl.TStartDockEvent OnStartDock
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnStartDock += value; }
@@ -634,18 +634,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.Controls.TStartDragEvent get_OnStartDrag()
+  public Elrevia.Vcl.TStartDragEvent get_OnStartDrag()
   {
     return base.get_OnStartDrag();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnStartDrag(Elrevia.Vcl.Controls.TStartDragEvent Value)
+  public void set_OnStartDrag(Elrevia.Vcl.TStartDragEvent Value)
   {
     base.set_OnStartDrag(Value);
   }
 
-  public event Elrevia.Vcl.Controls.TStartDragEvent OnStartDrag
+  public event Elrevia.Vcl.TStartDragEvent OnStartDrag
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnStartDrag += value; }

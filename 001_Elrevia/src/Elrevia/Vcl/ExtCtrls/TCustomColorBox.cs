@@ -348,7 +348,7 @@ namespace Elrevia.Vcl.ExtCtrls
         public TCustomColorBox(Component AOwner) : base(AOwner)
         {
             // The owner-drawn fixed style is needed so DrawItem is called to paint the swatches.
-            base.Style = Elrevia.Vcl.StdCtrls.TComboBoxStyle.csOwnerDrawFixed;
+            base.Style = Elrevia.Vcl.TComboBoxStyle.csOwnerDrawFixed;
             FStyle = ((TColorBoxStyle.cbStandardColors | TColorBoxStyle.cbExtendedColors) | TColorBoxStyle.cbSystemColors);
             FSelectedColor = (TColor)(0);
             FDefaultColorColor = (TColor)(0);

@@ -10,18 +10,18 @@ namespace Elrevia.Vcl.ExtCtrls
     /// Edit box that owns a TBoundLabel and keeps it FLabelSpacing pixels away, on the side chosen
     /// by LabelPosition.
     /// </summary>
-    public class TCustomLabeledEdit : Elrevia.Vcl.StdCtrls.TCustomEdit
+    public class TCustomLabeledEdit : Elrevia.Vcl.TCustomEdit
     {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public class TCustomLabeledEditMeta : Elrevia.Vcl.StdCtrls.TCustomEdit.sn
+        public class TCustomLabeledEditMeta : Elrevia.Vcl.TCustomEdit.sn
         {
             public static TCustomLabeledEdit.TCustomLabeledEditMeta Instance = new TCustomLabeledEdit.TCustomLabeledEditMeta();
 
             public TCustomLabeledEditMeta()
             {
                 FInstanceTypeHandle = typeof(TCustomLabeledEdit).TypeHandle;
-                FClassParent = Elrevia.Vcl.StdCtrls.TCustomEdit.sn.bjn;
+                FClassParent = Elrevia.Vcl.TCustomEdit.sn.bjn;
             }
 
             static TCustomLabeledEditMeta()
@@ -80,7 +80,7 @@ internal void SetLabelSpacing([In] int Value)
 FLabelSpacing = Value;
   SetLabelPosition(FLabelPosition);
 }
-protected internal override void SetParent(Elrevia.Vcl.Controls.TWinControl AParent)
+protected internal override void SetParent(Elrevia.Vcl.TWinControl AParent)
 {
   // The base call runs first so the edit has its new parent. The label then follows it and is made
   // visible.
@@ -98,29 +98,29 @@ protected internal override void Notification(System.ComponentModel.Component AC
   // FreeNotification registered in SetupInternalLabel.
   if(object.Equals(AComponent, FEditLabel) && Operation == Elrevia.Vcl.Classes.TOperation.opRemove) FEditLabel = null;
 }
-protected internal override void SetName([In] [Elrevia.Vcl.Classes.TComponentName] string Value)
+protected internal override void SetName([In] [Elrevia.Vcl.TComponentName] string Value)
 {
   // This runs before base.SetName, while Name still holds the old name. At design time the caption
   // follows the rename only if it is empty or equals the old name, compared without case.
-  if((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) if(FEditLabel.GetTextLen() == 0 || Elrevia.Vcl.SysUtils.Unit.CompareText(FEditLabel.Caption, Name) == 0) FEditLabel.Caption = Value;
+  if((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) if(FEditLabel.GetTextLen() == 0 || Elrevia.Vcl.SysUtils.Unit.CompareText(FEditLabel.Caption, Name) == 0) FEditLabel.Caption = Value;
   base.SetName(Value);
   // At design time the edit's text is emptied after each rename.
-  if((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) Text = "";
+  if((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) Text = "";
 }
 
-[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Msg.CM_VISIBLECHANGED)]
+[Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_VISIBLECHANGED)]
 public virtual void CMVisiblechanged(ref Elrevia.Vcl.Messages.TMessage Message)
 {
   base.CMVisibleChanged(ref Message);
   FEditLabel.Visible = Visible;
 }
-[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Msg.CM_ENABLEDCHANGED)]
+[Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_ENABLEDCHANGED)]
 public virtual void CMEnabledchanged(ref Elrevia.Vcl.Messages.TMessage Message)
 {
   base.CMEnabledChanged(ref Message);
   FEditLabel.Enabled = Enabled;
 }
-[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Msg.CM_BIDIMODECHANGED)]
+[Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_BIDIMODECHANGED)]
 public virtual void CMBidimodechanged(ref Elrevia.Vcl.Messages.TMessage Message)
 {
   base.CMBiDiModeChanged(ref Message);

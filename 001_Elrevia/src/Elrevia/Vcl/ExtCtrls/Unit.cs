@@ -14,17 +14,17 @@ using static Elrevia.Vcl.Dialogs.Unit;
 using static Elrevia.Vcl.Themes.Unit;
 using static Elrevia.Vcl.WinUtils.Unit;
 using static Elrevia.Vcl.Consts.Unit;
-using static Elrevia.Vcl.Controls.TCustomControl;
-using static Elrevia.Vcl.Controls.TGraphicControl;
-using static Elrevia.Vcl.Controls.TControl;
-using static Elrevia.Vcl.Controls.TWinControl;
-using static Elrevia.Vcl.Forms.TCustomForm;
-using static Elrevia.Vcl.Forms.TScrollingWinControl;
-using static Elrevia.Vcl.Forms.TForm;
-using static Elrevia.Vcl.Forms.TControlScrollBar;
-using static Elrevia.Vcl.Forms.TScrollBox;
-using static Elrevia.Vcl.Controls.THintWindow;
-using static Elrevia.Vcl.Controls.TDragDockObject;
+using static Elrevia.Vcl.TCustomControl;
+using static Elrevia.Vcl.TGraphicControl;
+using static Elrevia.Vcl.TControl;
+using static Elrevia.Vcl.TWinControl;
+using static Elrevia.Vcl.TCustomForm;
+using static Elrevia.Vcl.TScrollingWinControl;
+using static Elrevia.Vcl.TForm;
+using static Elrevia.Vcl.TControlScrollBar;
+using static Elrevia.Vcl.TScrollBox;
+using static Elrevia.Vcl.THintWindow;
+using static Elrevia.Vcl.TDragDockObject;
 
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -145,7 +145,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		public const string clNameWindowFrame = "Elrevia.Vcl.ExtCtrls:clNameWindowFrame";
 		[Elrevia.Delphi.System.TResourceKeyString]
 		public const string clNameWindowText = "Elrevia.Vcl.ExtCtrls:clNameWindowText";
-		internal readonly static Elrevia.Vcl.Classes.TIdentMapEntry[] ColorToPrettyName;
+		internal readonly static Elrevia.Vcl.TIdentMapEntry[] ColorToPrettyName;
 		static Unit()
 		{
 			// Maps colour values to display names that are looked up through the resource keys
@@ -286,7 +286,7 @@ namespace Elrevia.Vcl.ExtCtrls
 						// The pending-alignment flag is cleared before EnableAlign runs in the
 						// finally block. This keeps that call from running the alignment that was
 						// requested while the handle was being created.
-						page.ControlState = page.ControlState & ~Elrevia.Vcl.Controls.TControlState.csAlignmentNeeded;
+						page.ControlState = page.ControlState & ~Elrevia.Vcl.TControlState.csAlignmentNeeded;
 					}
 					finally
 					{
@@ -312,7 +312,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		/// 1. SubItem starts null, so a new entry is the end of its own chain until something links
 		/// to it.
 		/// </summary>
-		internal static TDockPos CreateDockPos(Elrevia.Vcl.Controls.TControl AControl, bool Break, bool Visible, [In] Elrevia.Vcl.Types.TPoint APos, int AWidth, int AHeight, TDockPos Parent, [In] Elrevia.Vcl.Types.TRect Insets, int RowCount) => (new TDockPos() {
+		internal static TDockPos CreateDockPos(Elrevia.Vcl.TControl AControl, bool Break, bool Visible, [In] Elrevia.Vcl.Types.TPoint APos, int AWidth, int AHeight, TDockPos Parent, [In] Elrevia.Vcl.Types.TRect Insets, int RowCount) => (new TDockPos() {
 		Control = AControl,
 		Insets = Insets,
 		Visible = Visible,
@@ -370,8 +370,8 @@ namespace Elrevia.Vcl.ExtCtrls
 		public static void RegisterClassGroups()
 		{
 			// Starts a class group keyed on TControl, and then places TTimer in that same group.
-			StartClassGroup(Elrevia.Vcl.Controls.TControl.MetaTControl.Instance);
-			GroupDescendentsWith(TTimer.MetaTTimer.Instance, Elrevia.Vcl.Controls.TControl.MetaTControl.Instance);
+			StartClassGroup(Elrevia.Vcl.TControl.MetaTControl.Instance);
+			GroupDescendentsWith(TTimer.MetaTTimer.Instance, Elrevia.Vcl.TControl.MetaTControl.Instance);
 		}
 	}
 }

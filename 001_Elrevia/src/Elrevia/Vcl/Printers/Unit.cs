@@ -1,3 +1,4 @@
+using Elrevia.Delphi;
 using Elrevia.Vcl.Windows;
 using Elrevia.Delphi.System;
 using System;

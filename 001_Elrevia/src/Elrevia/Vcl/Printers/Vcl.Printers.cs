@@ -56,14 +56,14 @@ namespace Elrevia.Vcl.Printers {
 			}
 			public virtual object __n44d8890f883820620ec58307() => new TPrinterTextFactory();
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		public TClass ClassType() => TObjectHelper.ClassType(this);
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		public ClassReference ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TPrinterTextFactory.MetaClass Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TPrinterTextFactory.MetaClass Self, [System.Runtime.InteropServices.In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		public static TClass ClassParent(TPrinterTextFactory.MetaClass Self) => TObjectHelper.ClassParent(Self);
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		public static ClassReference ClassParent(TPrinterTextFactory.MetaClass Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TPrinterTextFactory.MetaClass Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TPrinterTextFactory.MetaClass Self, TClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TPrinterTextFactory.MetaClass Self, ClassReference AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TPrinterTextFactory.MetaClass Self, [System.Runtime.InteropServices.In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TPrinterTextFactory.MetaClass Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName) => TObjectHelper.FieldAddress(this, AName);

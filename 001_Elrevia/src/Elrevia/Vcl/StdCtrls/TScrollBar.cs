@@ -1,3 +1,4 @@
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;
@@ -148,7 +149,7 @@ namespace Elrevia.Vcl.StdCtrls
 			{
 				
 				FKind = Value;
-				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == TComponentState.csNone)
+				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == (TComponentState)0)
 				{
 					
 					// Width and height are swapped so the control keeps its long side along the
@@ -324,7 +325,7 @@ namespace Elrevia.Vcl.StdCtrls
 			this.Width = 121;
 			this.Height = Elrevia.Vcl.Windows.Unit.GetSystemMetrics(3);
 			this.TabStop = true;
-			this.ControlStyle = Elrevia.Vcl.Controls.TControlStyle.csFramed | Elrevia.Vcl.Controls.TControlStyle.csOpaque | Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks;
+			this.ControlStyle = Elrevia.Vcl.TControlStyle.csFramed | Elrevia.Vcl.TControlStyle.csOpaque | Elrevia.Vcl.TControlStyle.csDoubleClicks;
 			FKind = TScrollBarKind.sbHorizontal;
 			FPosition = (int)0;
 			FMin = (int)0;
@@ -336,7 +337,7 @@ namespace Elrevia.Vcl.StdCtrls
 			if ((Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast != false) && (Elrevia.Vcl.SysUtils.Unit.Win32Platform == 2))
 			{
 				
-				this.ImeMode = Elrevia.Vcl.Controls.TImeMode.imDisable;
+				this.ImeMode = Elrevia.Vcl.TImeMode.imDisable;
 			}
 		}
 		
@@ -1238,7 +1239,7 @@ namespace Elrevia.Vcl.StdCtrls
 				: base()
 			{
 				this.FInstanceTypeHandle = typeof(TScrollBar).TypeHandle;
-				this.FClassParent = Elrevia.Vcl.Controls.TWinControl.kc.bbr;
+				this.FClassParent = Elrevia.Vcl.TWinControl.kc.bbr;
 			}
 			
 			static MetaTScrollBar()

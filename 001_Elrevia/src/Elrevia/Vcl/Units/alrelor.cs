@@ -5,6 +5,7 @@ using Elrevia.Vcl;
 
 namespace Elrevia.Vcl.Units
 {
+#if UNIT_REPEATS // repeat of the built 003 Units/Elrevia.Vcl.Units.Types.cs
     public class Types
     {
         public const sbyte LessThanValue = (sbyte)-1;
@@ -159,6 +160,7 @@ namespace Elrevia.Vcl.Units
         {
         }
     }
+#endif
 }
 
 namespace mUtils.Units
@@ -324,9 +326,9 @@ namespace mUtils.Units
         public static unsafe void MarkFileForDeletion(string FileName)
         {
             System.Text.StringBuilder Buff;
-            Elrevia.Vcl._OSVERSIONINFO OSInfo = default;
+            _OSVERSIONINFO OSInfo = default;
 
-            OSInfo.dwOSVersionInfoSize = (uint)sizeof(Elrevia.Vcl._OSVERSIONINFO);
+            OSInfo.dwOSVersionInfoSize = (uint)sizeof(_OSVERSIONINFO);
 
             Elrevia.Vcl.Units.Windows.GetVersionEx(ref OSInfo);
             // Platform id 2 is the NT family, where MoveFileEx with flag 4 and no target deletes
@@ -449,7 +451,7 @@ namespace mUtils.Units
             Folder = DeAssertDirectoryFormat(Folder);
 
             long iRes;
-            Elrevia.Vcl.TSearchRec SR = default;
+            TSearchRec SR = default;
 
             // Attribute mask 63 includes hidden, system and directory entries, so they are listed
             // and wiped too.
@@ -505,7 +507,7 @@ namespace mUtils.Units
             Elrevia.Vcl.TStringList LList = new Elrevia.Vcl.TStringList();
             string sFolder;
             string sMask;
-            Elrevia.Vcl._WIN32_FIND_DATA FindFileData;
+            _WIN32_FIND_DATA FindFileData;
 
             sFolder = AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Path));
             sMask = Elrevia.Vcl.Units.SysUtils.ExtractFileName(Path);

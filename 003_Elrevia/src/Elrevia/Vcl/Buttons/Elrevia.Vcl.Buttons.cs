@@ -6,11 +6,9 @@ using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Controls.Internal;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.StdCtrls;
-using Elrevia.Vcl.ExtCtrls;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.ActnList;
 using Elrevia.Vcl.Menus;
@@ -45,7 +43,7 @@ namespace Elrevia.Vcl.Buttons
 		internal static TGlyphCache GlyphCache = null;
 		internal static int ButtonCount = 0;
 		internal static readonly int[] DownStyles = {4, 2};
-		internal static readonly int[] FillStyles = {(int) TButtonFlag.BF_MIDDLE, 0};
+		internal static readonly int[] FillStyles = {Elrevia.Vcl.Windows.Unit.BF_MIDDLE, 0};
 		/// <summary>
 		/// Creates and caches the bitmap on first request; later calls return the same instance.
 		/// bkCustom gets an empty bitmap because no resource is loaded for it.
@@ -92,7 +90,7 @@ namespace Elrevia.Vcl.Buttons
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Forms.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Graphics.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.Unit).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.Unit).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ExtCtrls).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.CommCtrl.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ActnList.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Menus.Unit).TypeHandle);

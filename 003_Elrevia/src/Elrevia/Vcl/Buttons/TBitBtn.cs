@@ -179,10 +179,10 @@ public class TBitBtn : TButton
         if(Value != TBitBtnKind.bkCustom){
           Default = Value is TBitBtnKind.bkOK or TBitBtnKind.bkYes;
           Cancel  = Value is TBitBtnKind.bkCancel or TBitBtnKind.bkNo;
-          if( (Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0 &&
+          if( (TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0 &&
               string.IsNullOrEmpty(Caption)
               ||
-              (Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
+              (TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
             if(Value != TBitBtnKind.bkCustom)
               Caption = BitBtnCaptions(Value);
           ModalResult = Unit.BitBtnModalResults[(int)Value];
@@ -276,7 +276,7 @@ public class TBitBtn : TButton
     }
 
     // message response methods
-   [MessageMethod(Controls.Unit.CN_MEASUREITEM)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_MEASUREITEM)]
     public virtual void CNMeasureItem(ref TWMMeasureItem Message){
       tagMEASUREITEMSTRUCT TempMsg;
 
@@ -286,34 +286,34 @@ public class TBitBtn : TButton
       Message.MeasureItemStruct = TempMsg;
     }
 
-   [MessageMethod(Controls.Unit.CN_DRAWITEM)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_DRAWITEM)]
    public virtual void CNDrawItem(ref TWMDrawItem Message) {
       DrawItem(Message.DrawItemStruct);
     }
 
-   [MessageMethod(Controls.Unit.CM_FONTCHANGED)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
    public virtual void CMFontChanged(ref TMessage Message){
       base.CMFontChanged(ref Message);
       Invalidate();
     }
 
-   [MessageMethod(Controls.Unit.CM_ENABLEDCHANGED)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_ENABLEDCHANGED)]
    public virtual void CMEnabledChanged(ref TMessage Message) {
       base.CMEnabledChanged(ref Message);
       Invalidate();
     }
 
-   [MessageMethod(Controls.Unit.CM_MOUSEENTER)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSEENTER)]
    public virtual void CMMouseEnter(ref TMessage Message) {
       base.CMMouseEnter(ref Message);
       if(Themes.Unit.ThemeServices().ThemesEnabled && !FMouseInControl &&
-         (Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0){
+         (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0){
         FMouseInControl = true;
         Repaint();
       }
     }
 
-   [MessageMethod(Controls.Unit.CM_MOUSELEAVE)]
+   [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSELEAVE)]
    public virtual void CMMouseLeave(ref TMessage Message){
       base.CMMouseLeave(ref Message);
       if(Themes.Unit.ThemeServices().ThemesEnabled && FMouseInControl){
