@@ -1,7 +1,8 @@
 // Stand-in for shell32.dll (ShellExecute through Process.Start, file information, the folder
 // browser on the Windows Forms FolderBrowserDialog), ole32.dll (CoInitializeEx), comdlg32.dll (the
 // open/save/colour/font/print dialogs on their Windows Forms counterparts), comctl32.dll (control
-// initialisation, image-list drawing) and winmm.dll (mciSendString through SoundPlayer).
+// initialisation, image-list drawing), winmm.dll (mciSendString through SoundPlayer) and
+// hhctrl.ocx (HtmlHelp: the help file opened by the desktop's viewer).
 namespace Elrevia.Vcl.ShellAPI
 {
   using System;
@@ -32,6 +33,12 @@ namespace Elrevia.Vcl.ShellAPI
       }
       catch (System.ComponentModel.Win32Exception E) { return E.NativeErrorCode == 5 ? SE_ERR_ACCESSDENIED : E.NativeErrorCode == 1155 ? SE_ERR_NOASSOC : SE_ERR_FNF; }
       catch (Exception) { return SE_ERR_FNF; }
+    }
+
+    /// <summary>The form with no parameters (a null pointer).</summary>
+    public static int ShellExecute([HWND] uint hWnd, string Operation, string FileName, IntPtr Parameters, string Directory, int ShowCmd)
+    {
+      return ShellExecute(hWnd, Operation, FileName, Parameters == IntPtr.Zero ? null : System.Runtime.InteropServices.Marshal.PtrToStringAuto(Parameters), Directory, ShowCmd);
     }
 
     /// <summary>The icon, display name and type of a file or of a folder's item id list (a path, as
@@ -482,6 +489,38 @@ namespace Elrevia.Vcl.MMSystem
   {
     private static readonly Dictionary<string, SoundPlayer> Sounds = new Dictionary<string, SoundPlayer>(StringComparer.OrdinalIgnoreCase);
 
+    /// <summary>PlaySound/sndPlaySound: a wave file (SoundPlayer; SND_ASYNC, SND_LOOP) or a system
+    /// sound alias; a null sound (or SND_PURGE) stops what plays. False when nothing could be played.</summary>
+    public static LongBool PlaySoundStandIn(string pszSound, uint fdwSound)
+    {
+      if (pszSound == null || (fdwSound & SND_PURGE) != 0)
+      {
+        lock (Sounds) foreach (SoundPlayer S in Sounds.Values) S.Stop();
+        return (LongBool)(-1);
+      }
+      string File = pszSound.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+      try
+      {
+        if ((fdwSound & SND_ALIAS) != 0 || !System.IO.File.Exists(File))
+        {
+          SystemSound A = pszSound.IndexOf("Asterisk", StringComparison.OrdinalIgnoreCase) >= 0 ? SystemSounds.Asterisk
+            : pszSound.IndexOf("Exclamation", StringComparison.OrdinalIgnoreCase) >= 0 ? SystemSounds.Exclamation
+            : pszSound.IndexOf("Hand", StringComparison.OrdinalIgnoreCase) >= 0 ? SystemSounds.Hand
+            : pszSound.IndexOf("Question", StringComparison.OrdinalIgnoreCase) >= 0 ? SystemSounds.Question : null;
+          if (A == null && (fdwSound & SND_NODEFAULT) != 0) return LongBool.False;
+          (A ?? SystemSounds.Beep).Play();
+          return (LongBool)(-1);
+        }
+        SoundPlayer P;
+        lock (Sounds) if (!Sounds.TryGetValue(File, out P)) Sounds[File] = P = new SoundPlayer(File);
+        if ((fdwSound & SND_LOOP) != 0) P.PlayLooping();
+        else if ((fdwSound & SND_ASYNC) != 0) P.Play();
+        else P.PlaySync();
+        return (LongBool)(-1);
+      }
+      catch (Exception) { return LongBool.False; }
+    }
+
     /// <summary>The MCI string commands "play FILE" and "stop FILE" for wave files (SoundPlayer);
     /// 0 on success, an MCIERR_ code otherwise.</summary>
     public static uint mciSendString(string lpstrCommand, StringBuilder lpstrReturnString, uint uReturnLength, uint hwndCallback)
@@ -507,5 +546,51 @@ namespace Elrevia.Vcl.MMSystem
       }
       catch (Exception) { return MCIERR_DEVICE_NOT_READY; }
     }
+  }
+}
+
+namespace Elrevia.Vcl.HtmlHelp
+{
+  using System;
+  using System.Diagnostics;
+  using System.IO;
+  using System.Runtime.InteropServices;
+
+  /// <summary>The HtmlHelp API of hhctrl.ocx.</summary>
+  public class Unit
+  {
+    public const uint HH_DISPLAY_TOPIC = 0, HH_DISPLAY_TOC = 1, HH_DISPLAY_INDEX = 2, HH_DISPLAY_SEARCH = 3, HH_KEYWORD_LOOKUP = 0xD,
+      HH_HELP_CONTEXT = 0xF, HH_CLOSE_ALL = 0x12, HH_INITIALIZE = 0x1C, HH_UNINITIALIZE = 0x1D;
+    private static Process Viewer;
+
+    /// <summary>Shows a help file (a .chm, with any "::/topic" or "&gt;window" part dropped) in the
+    /// desktop's viewer; returns a nonzero window id when it is shown, 0 otherwise. HH_CLOSE_ALL
+    /// closes the viewer this started.</summary>
+    public static uint HtmlHelp([HWND] uint hwndCaller, string pszFile, uint uCommand, uint dwData)
+    {
+      if (uCommand == HH_CLOSE_ALL)
+      {
+        try { if (Viewer != null && !Viewer.HasExited) Viewer.CloseMainWindow(); }
+        catch (InvalidOperationException) { }
+        Viewer = null;
+        return 0;
+      }
+      if (uCommand != HH_DISPLAY_TOPIC && uCommand != HH_DISPLAY_TOC && uCommand != HH_DISPLAY_INDEX && uCommand != HH_DISPLAY_SEARCH
+        && uCommand != HH_KEYWORD_LOOKUP && uCommand != HH_HELP_CONTEXT) return 0;
+      string F = pszFile ?? "";
+      int Cut = F.IndexOf("::", StringComparison.Ordinal);
+      if (Cut >= 0) F = F.Substring(0, Cut);
+      Cut = F.IndexOf('>');
+      if (Cut >= 0) F = F.Substring(0, Cut);
+      F = F.Replace('\\', Path.DirectorySeparatorChar);
+      if (!File.Exists(F)) return 0;
+      try
+      {
+        if (Viewer == null || Viewer.HasExited) Viewer = Process.Start(new ProcessStartInfo(F) { UseShellExecute = true });
+        return 1;
+      }
+      catch (Exception) { return 0; }
+    }
+    public static uint HtmlHelp([HWND] uint hwndCaller, string pszFile, uint uCommand, IntPtr dwData) { return HtmlHelp(hwndCaller, pszFile, uCommand, 0u); }
   }
 }

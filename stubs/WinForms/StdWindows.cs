@@ -36,18 +36,24 @@ namespace Elrevia.Vcl
 
     // ---- common helpers ----
 
-    internal static string Str(int LParam) => LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam) ?? "";
+    // Text crosses in the platform's character set (Marshal's Auto: UTF-16 on Windows, the system
+    // encoding under Mono), as the Send*Message helpers send and read it; lengths count its units.
+    internal static string Str(int LParam) => LParam == 0 ? "" : Marshal.PtrToStringAuto((IntPtr)LParam) ?? "";
+    internal static byte[] Bytes(string S) => Marshal.SystemDefaultCharSize == 2 ? System.Text.Encoding.Unicode.GetBytes(S) : System.Text.Encoding.Default.GetBytes(S);
+    internal static int TextLen(string S) => Bytes(S).Length / Marshal.SystemDefaultCharSize;
 
-    /// <summary>Copies S into the caller's buffer with its terminating zero; returns its length.</summary>
-    internal static int PutStr(int LParam, string S, bool Zero = true)
+    /// <summary>Copies S into the caller's buffer (at most Max units), with its terminating zero
+    /// unless Zero is off; returns the units copied.</summary>
+    internal static int PutStr(int LParam, string S, bool Zero = true, int Max = int.MaxValue)
     {
+      byte[] B = Bytes(S);
+      int N = Math.Min(B.Length, Max * Marshal.SystemDefaultCharSize);
       if (LParam != 0)
       {
-        char[] C = S.ToCharArray();
-        Marshal.Copy(C, 0, (IntPtr)LParam, C.Length);
-        if (Zero) Marshal.WriteInt16((IntPtr)LParam, C.Length * 2, 0);
+        Marshal.Copy(B, 0, (IntPtr)LParam, N);
+        if (Zero) for (int I = 0; I < Marshal.SystemDefaultCharSize; I++) Marshal.WriteByte((IntPtr)LParam, N + I, 0);
       }
-      return S.Length;
+      return N / Marshal.SystemDefaultCharSize;
     }
 
     internal static void Notify(TWinControl Owner, int Code)
@@ -242,8 +248,7 @@ namespace Elrevia.Vcl
             if (WParam < 0 || WParam >= Starts.Count || LParam == 0) return 0;
             int Size = (ushort)Marshal.ReadInt16((IntPtr)LParam);
             string L = T.Substring(Starts[WParam], LineEnd(T, Starts, WParam) - Starts[WParam]);
-            if (L.Length > Size) L = L.Substring(0, Size);
-            return PutStr(LParam, L, false);
+            return PutStr(LParam, L, false, Size);
           }
         case Win.EM_GETFIRSTVISIBLELINE: return E.GetLineFromCharIndex(E.GetCharIndexFromPosition(new SD.Point(1, 1)));
       }
@@ -389,7 +394,7 @@ namespace Elrevia.Vcl
           case Win.LB_RESETCONTENT: Items.Clear(); L.Caret = -1; return 0;
           case Win.LB_GETCOUNT: return Items.Count;
           case Win.LB_GETTEXT: return InRange ? PutStr(LParam, Items[WParam].ToString()) : Win.LB_ERR;
-          case Win.LB_GETTEXTLEN: return InRange ? Items[WParam].ToString().Length : Win.LB_ERR;
+          case Win.LB_GETTEXTLEN: return InRange ? TextLen(Items[WParam].ToString()) : Win.LB_ERR;
           case Win.LB_SETCURSEL:
             if (L.SelectionMode != WF.SelectionMode.One) return Win.LB_ERR;
             L.SelectedIndex = InRange ? WParam : -1;
@@ -518,7 +523,7 @@ namespace Elrevia.Vcl
           case Win.CB_RESETCONTENT: Items.Clear(); return 0;
           case Win.CB_GETCOUNT: return Items.Count;
           case Win.CB_GETLBTEXT: return InRange ? PutStr(LParam, Items[WParam].ToString()) : Win.CB_ERR;
-          case Win.CB_GETLBTEXTLEN: return InRange ? Items[WParam].ToString().Length : Win.CB_ERR;
+          case Win.CB_GETLBTEXTLEN: return InRange ? TextLen(Items[WParam].ToString()) : Win.CB_ERR;
           case Win.CB_SETCURSEL:
             C.SelectedIndex = InRange ? WParam : -1;
             if (!InRange && C.DropDownStyle != WF.ComboBoxStyle.DropDownList) C.Text = "";

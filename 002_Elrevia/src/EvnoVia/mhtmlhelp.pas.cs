@@ -65,13 +65,13 @@ namespace EvnoVia {
 			MinovioHelpViewer = new TEvnoViaViewer();
 			// The help manager is returned into the viewer's own field so the viewer can call back
 			// into it.
-			HelpIntfs.Unit.RegisterViewer(MinovioHelpViewer, out MinovioHelpViewer.FHelpManager);
+			Elrevia.Vcl.HelpIntfs.Unit.RegisterViewer(MinovioHelpViewer, out MinovioHelpViewer.FHelpManager);
 
 			// Assign HTML Help selector
-			Forms.Unit.Application.HelpSystem.AssignHelpSelector(MinovioHelpViewer);
+			Elrevia.Vcl.Forms.Unit.Application.HelpSystem.AssignHelpSelector(MinovioHelpViewer);
 
 			// Set WinHelp handling - like MS
-			WinHelpViewer.Unit.WinHelpTester = new TMinovioWinHelpTester();
+			Elrevia.Vcl.WinHelpViewer.Unit.WinHelpTester = new TMinovioWinHelpTester();
 		}
 
 		/// <summary>

@@ -9,7 +9,9 @@ namespace Elrevia.Vcl {
     /// </summary>
     public delegate LongBool TFNDlgProc([HWND] uint p1, uint p2, int p3, int p4);
     
+#if FLAT_REPEATS // repeat of Elrevia.Vcl.CommDlg.TFNCommDlgHook (the one the dialog records take)
     public delegate uint TFNCommDlgHook([HWND] uint Wnd, uint Message, int wParam, int lParam);
+#endif
     
     /// <summary>
     /// Both device-mode records are passed by ref, so input and output are exchanged in place.

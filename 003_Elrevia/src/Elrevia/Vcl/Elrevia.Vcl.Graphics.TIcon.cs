@@ -34,7 +34,7 @@ namespace Elrevia.Vcl
 			this.HandleNeeded();
 			if (this.FImage.FIcon != null)
 			{
-				LResult = (uint)this.FImage.FIcon.Handle.ToInt64();
+				LResult = Elrevia.Vcl.Units.Graphics.IconToHandle(this.FImage.FIcon);
 			}
 			else
 			{
@@ -60,7 +60,7 @@ namespace Elrevia.Vcl
 				{
 					case 0:
 						{
-							Image.FIcon = System.Drawing.Icon.FromHandle(new System.IntPtr((int)Elrevia.Vcl.Units.Graphics.StockIcon));
+							Image.FIcon = Elrevia.Vcl.Units.Graphics.HandleToIcon(Elrevia.Vcl.Units.Graphics.StockIcon);
 							break;
 						}
 
@@ -158,7 +158,7 @@ namespace Elrevia.Vcl
 			}
 			else
 			{
-				this.NewImage(System.Drawing.Icon.FromHandle(new System.IntPtr((int)Value)), null);
+				this.NewImage(Elrevia.Vcl.Units.Graphics.HandleToIcon(Value), null);
 			}
 			// Listeners are notified only after the new image is in place.
 			base.Changed(this);
@@ -381,7 +381,7 @@ namespace Elrevia.Vcl
 				this.NewImage(Img.FIcon.Clone() as System.Drawing.Icon, null);
 			}
 			// The caller owns the returned copy; the original is freed just below.
-			LResult = Elrevia.Vcl.Units.Windows.CopyIcon((uint)Img.FIcon.Handle.ToInt64());
+			LResult = Elrevia.Vcl.Units.Windows.CopyIcon(Elrevia.Vcl.Units.Graphics.IconToHandle(Img.FIcon));
 			Elrevia.Delphi.TObjectHelper.Free(Img.FIcon);
 			Img.FIcon = null;
 			base.Changed(this);

@@ -124,3 +124,4 @@ global using TUnDockEvent = Elrevia.Vcl.TUnDockEvent;
 global using TWndMethod = Elrevia.Vcl.TWndMethod;
 global using TTileMode = Elrevia.Vcl.TTileMode;
 global using ReservedOption = Elrevia.Vcl.ReservedOption;
+global using TCaptionAttribute = Elrevia.Vcl.TCaptionAttribute;

@@ -157,7 +157,6 @@ namespace Elrevia.Vcl
       public static kk bby;
       public kk() { FInstanceTypeHandle = typeof(TCustomControl).TypeHandle; FClassParent = TWinControl.kc.bbr; }
       static kk() { bby = new kk(); RuntimeHelpers.RunClassConstructor(typeof(TCustomControl).TypeHandle); }
-      public override object Create(Component AOwner) { return new TCustomControl(AOwner); }
     }
 
     [ComVisible(false), CLSCompliant(false)]

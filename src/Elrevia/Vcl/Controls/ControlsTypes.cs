@@ -1,4 +1,3 @@
-global using TCaptionAttribute = Elrevia.Vcl.Controls.TCaptionAttribute;
 // The small types of the Controls unit: TCreateParams, TModalResult, TCursor, TMouse,
 // TSizeConstraints, TControlCanvas, and the set-element enums of TControlStyle/TControlState.
 using System;
@@ -25,6 +24,10 @@ namespace Elrevia.Vcl
     public TWndClassInfo WindowClass;
     public string WinClassName;
   }
+
+  /// <summary>Marks a string as a caption (Delphi's TCaption).</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class TCaptionAttribute : Attribute { }
 
   /// <summary>What a custom alignment is told about the control being placed.</summary>
   public struct TAlignInfo
@@ -182,9 +185,3 @@ namespace Elrevia.Vcl
   }
 }
 
-namespace Elrevia.Vcl.Controls
-{
-  /// <summary>Marks a string as a caption (Delphi's TCaption).</summary>
-  [AttributeUsage(AttributeTargets.All)]
-  public class TCaptionAttribute : Attribute { }
-}

@@ -671,11 +671,13 @@ namespace Elrevia.Vcl
     public virtual void CMMouseEnter(ref TMessage Message)
     {
       FMouseInControl = true;
-      if (FParent != null) FParent.Perform(CU.CM_MOUSEENTER, 0, 0);
+      if (FParent != null) FParent.Perform(CU.CM_MOUSEENTER, 0, 1);
       if (Message.LParam == 0)
       {
         if (FHint != "" && Elrevia.Vcl.Forms.Unit.Application != null)
           Elrevia.Vcl.Forms.Unit.Application.Hint = FHint;
+        if (!(this is TWinControl) && FParent != null && EffectiveShowHint && FHint != "")
+          TWinControlWindows.SetHint(FParent, CU.GetShortHint(FHint));
         if (FOnMouseEnter != null) FOnMouseEnter(this);
       }
     }
@@ -684,11 +686,13 @@ namespace Elrevia.Vcl
     public virtual void CMMouseLeave(ref TMessage Message)
     {
       FMouseInControl = false;
-      if (FParent != null) FParent.Perform(CU.CM_MOUSELEAVE, 0, 0);
+      if (FParent != null) FParent.Perform(CU.CM_MOUSELEAVE, 0, 1);
       if (Message.LParam == 0)
       {
         if (FHint != "" && Elrevia.Vcl.Forms.Unit.Application != null)
           Elrevia.Vcl.Forms.Unit.Application.Hint = "";
+        if (!(this is TWinControl) && FParent != null && EffectiveShowHint && FHint != "")
+          TWinControlWindows.ApplyHint(FParent);
         if (FOnMouseLeave != null) FOnMouseLeave(this);
       }
     }

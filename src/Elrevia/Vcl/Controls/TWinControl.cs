@@ -106,10 +106,6 @@ namespace Elrevia.Vcl
     {
       return Index < FControls.Count ? FControls[Index] : FWinControls[Index - FControls.Count];
     }
-    public TControl[] Controls
-    {
-      get { TControl[] R = new TControl[ControlCount]; for (int I = 0; I < R.Length; I++) R[I] = get_Controls(I); return R; }
-    }
 
     public void InsertControl(TControl AControl)
     {
@@ -510,8 +506,13 @@ namespace Elrevia.Vcl
     {
       if (Disposed_) return;
       TComponentHelper.Destroying(this);
-      for (int I = ControlCount - 1; I >= 0; I--)
-        if (I < ControlCount) get_Controls(I).Parent = null;
+      // As Delphi's TWinControl.Destroy: the children go with their parent.
+      while (ControlCount > 0)
+      {
+        TControl C = get_Controls(ControlCount - 1);
+        RemoveControl(C);
+        C.Free();
+      }
       DestroyHandle();
       base.Dispose();
     }

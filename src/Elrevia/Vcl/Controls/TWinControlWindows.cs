@@ -30,8 +30,9 @@ namespace Elrevia.Vcl
       }
     }
 
-    static readonly WF.ToolTip HintWindow = new WF.ToolTip();
-    static readonly HashSet<WF.Control> OwnPaint = new HashSet<WF.Control>();
+    static WF.ToolTip FHintWindow;
+    /// <summary>The tooltip that shows the controls' hints (made with the first window).</summary>
+    static WF.ToolTip HintWindow { get { if (FHintWindow == null) FHintWindow = new WF.ToolTip(); return FHintWindow; } }
 
     /// <summary>Sends WM_PAINT with an HDC for the WinForms Graphics.</summary>
     internal static void PaintVcl(TWinControl C, WF.Control W, System.Drawing.Graphics G)
@@ -100,6 +101,12 @@ namespace Elrevia.Vcl
         if (C.FWindow != W) return;
         if (C.FMouseControl != null) { TControl M = C.FMouseControl; C.FMouseControl = null; M.Perform(CU.CM_MOUSELEAVE, 0, 0); }
         C.Perform(CU.CM_MOUSELEAVE, 0, 0);
+      };
+      W.MouseWheel += (s, e) =>
+      {
+        if (C.FWindow != W || C.FOnMouseWheel == null) return;
+        bool Handled = false;
+        C.FOnMouseWheel(C, TControl.KeysToShiftState(MouseKeys(e.Button)), e.Delta, C.ClientToScreen(new TPoint(e.X, e.Y)), ref Handled);
       };
       W.KeyDown += (s, e) =>
       {
@@ -170,7 +177,7 @@ namespace Elrevia.Vcl
 
     internal static void Detach(TWinControl C, WF.Control W)
     {
-      HintWindow.SetToolTip(W, null);
+      if (FHintWindow != null) FHintWindow.SetToolTip(W, null);
     }
 
     internal static void ApplyFont(TWinControl C)
@@ -192,6 +199,15 @@ namespace Elrevia.Vcl
     internal static void ApplyHint(TWinControl C)
     {
       string H = C.EffectiveShowHint ? CU.GetShortHint(C.FHint) : null;
+      SetHint(C, H);
+    }
+
+    /// <summary>The tooltip of a window (a graphic child's hint shows on its parent's window while
+    /// the mouse is over the child).</summary>
+    internal static void SetHint(TWinControl C, string H)
+    {
+      if (C.FWindow == null) return;
+      HintWindow.Active = Elrevia.Vcl.Forms.Unit.Application == null || Elrevia.Vcl.Forms.Unit.Application.FShowHint;
       HintWindow.SetToolTip(C.FWindow, string.IsNullOrEmpty(H) ? null : H);
     }
 

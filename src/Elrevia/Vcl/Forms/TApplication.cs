@@ -310,6 +310,8 @@ namespace Elrevia.Vcl
       return FCursors.TryGetValue(Index, out C) ? C : TWinControlWindows.ToCursor((TCursor)Index);
     }
     public void set_Cursors(int Index, WF.Cursor Value) { FCursors[Index] = Value; }
+    public WF.Cursor get_Cursors(TCursor Index) { return get_Cursors((int)Index); }
+    public void set_Cursors(TCursor Index, WF.Cursor Value) { FCursors[(int)Index] = Value; }
 
     public int Width { get { return WF.Screen.PrimaryScreen.Bounds.Width; } }
     public int Height { get { return WF.Screen.PrimaryScreen.Bounds.Height; } }
@@ -328,6 +330,8 @@ namespace Elrevia.Vcl
       WF.Screen S = C != null ? WF.Screen.FromControl(C) : WF.Screen.PrimaryScreen;
       return new TMonitor(S, Array.IndexOf(WF.Screen.AllScreens, S));
     }
+
+    public TMonitor MonitorFromWindow(int Handle, TMonitorDefaultTo MonitorDefault = TMonitorDefaultTo.mdNearest) { return MonitorFromWindow((uint)Handle, MonitorDefault); }
 
     /// <summary>The names of the installed font families.</summary>
     public TStrings Fonts

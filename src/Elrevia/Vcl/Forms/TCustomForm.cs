@@ -51,7 +51,6 @@ namespace Elrevia.Vcl
     {
       public static new ScrollingWinControlMetaclass Instance = new ScrollingWinControlMetaclass();
       public ScrollingWinControlMetaclass() { FInstanceTypeHandle = typeof(TScrollingWinControl).TypeHandle; FClassParent = TWinControl.kc.bbr; }
-      public override object CreateInstance(Component AOwner) { return new TScrollingWinControl(AOwner); }
     }
   }
 
@@ -75,7 +74,7 @@ namespace Elrevia.Vcl
       protected override void OnFormClosing(WF.FormClosingEventArgs e)
       {
         base.OnFormClosing(e);
-        if (Owner.FWindow != this || Owner.FClosingWindow) return;
+        if (Owner.FWindow != this || Owner.FClosingWindow || e.CloseReason == WF.CloseReason.ApplicationExitCall || e.CloseReason == WF.CloseReason.WindowsShutDown) return;
         // The window's close box: the VCL Close decides (OnCloseQuery, OnClose).
         e.Cancel = true;
         if (Owner.IsModal) Owner.ModalResult = TModalResult.mrCancel;
@@ -123,6 +122,11 @@ namespace Elrevia.Vcl
         finally { FFormState &= ~TFormState.fsCreating; }
       }
       DoCreate();
+      if ((FFormState & TFormState.fsVisible) != 0)
+      {
+        FFormState &= ~TFormState.fsVisible;
+        Visible = true;
+      }
     }
 
     void InitForm()
@@ -241,8 +245,24 @@ namespace Elrevia.Vcl
 
     public override bool Showing { get { return FWindow != null && FWindow.Visible; } }
 
+    /// <summary>A form made visible by its layout shows once the layout is read.</summary>
+    protected internal override void Loaded()
+    {
+      base.Loaded();
+      if ((FFormState & TFormState.fsVisible) != 0)
+      {
+        FFormState &= ~TFormState.fsVisible;
+        Visible = true;
+      }
+    }
+
     protected internal override void SetVisible(bool Value)
     {
+      if ((FFormState & TFormState.fsCreating) != 0 || IsLoading)
+      {
+        if (Value) FFormState |= TFormState.fsVisible; else FFormState &= ~TFormState.fsVisible;
+        return;
+      }
       if (FVisible == Value && (FWindow != null && FWindow.Visible == Value || !Value)) return;
       if (FParent != null) { base.SetVisible(Value); if (FWindow != null) FWindow.Visible = Value; return; }
       FVisible = Value;
@@ -325,11 +345,11 @@ namespace Elrevia.Vcl
         }
         finally { F.Shown -= ModalShown; }
         if (FModalResult == 0) FModalResult = TModalResult.mrCancel;
-        FVisible = false;
         DoHide();
       }
       finally
       {
+        FVisible = false;
         FFormState &= ~TFormState.fsModal;
         FClosingWindow = false;
       }

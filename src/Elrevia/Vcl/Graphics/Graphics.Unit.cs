@@ -79,6 +79,39 @@ namespace Elrevia.Vcl.Units
       FileFormats.Add(new TFileFormat("jpg", "JPEG images", typeof(TBitmap)));
     }
 
+    internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<System.Drawing.Icon, object> IconHandles =
+      new System.Runtime.CompilerServices.ConditionalWeakTable<System.Drawing.Icon, object>();
+
+    /// <summary>The HICON of an icon: a GDI handle-table handle, one per Icon (a native icon pointer does
+    /// not fit the copy's uint handles on 64-bit Mono).</summary>
+    public static uint IconToHandle(System.Drawing.Icon Icon)
+    {
+      if (Icon == null)
+        return 0;
+      lock (IconHandles)
+      {
+        object Handle;
+        if (!IconHandles.TryGetValue(Icon, out Handle))
+        {
+          Handle = Elrevia.Vcl.Units.Windows.AddGdi(Icon);
+          IconHandles.Add(Icon, Handle);
+        }
+        return (uint)Handle;
+      }
+    }
+
+    /// <summary>The icon of an HICON (null for another or an unknown handle).</summary>
+    public static System.Drawing.Icon HandleToIcon(uint Handle)
+    {
+      System.Drawing.Icon Icon = Elrevia.Vcl.Units.Windows.GdiObjectOf(Handle) as System.Drawing.Icon;
+      object Known;
+      if (Icon != null)
+        lock (IconHandles)
+          if (!IconHandles.TryGetValue(Icon, out Known))
+            IconHandles.Add(Icon, Handle);
+      return Icon;
+    }
+
     /// <summary>The RGB value of a colour; a system colour is looked up.</summary>
     public static int ColorToRGB(TColor Color)
     {

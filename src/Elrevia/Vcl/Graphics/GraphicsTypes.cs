@@ -116,3 +116,9 @@ namespace Elrevia.Vcl.Graphics
   /// <summary>The second spelling of the Graphics unit class.</summary>
   public class Unit : Elrevia.Vcl.Units.Graphics { }
 }
+
+namespace Elrevia.Vcl.GraphUtil
+{
+  /// <summary>The second spelling of the GraphUtil unit class.</summary>
+  public class Unit : Elrevia.Vcl.Units.GraphUtil { }
+}

@@ -42,11 +42,6 @@ namespace Elrevia.Vcl
       SetGraphics(null);
     }
 
-    public void Free()
-    {
-      Elrevia.Delphi.TObjectHelper.Free(this);
-    }
-
     internal void FontChanged(object Sender) { FState &= ~TCanvasState.csFontValid; }
     internal void PenChanged(object Sender) { FState &= ~TCanvasState.csPenValid; }
     internal void BrushChanged(object Sender) { FState &= ~TCanvasState.csBrushValid; }

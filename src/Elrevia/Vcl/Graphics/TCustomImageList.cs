@@ -19,7 +19,7 @@ namespace Elrevia.Vcl
 
   /// <summary>Tells its OnChange when the image list it is registered with changes.</summary>
   [TUnitName("Elrevia.Vcl.ImgList")]
-  public class TChangeLink
+  public class TChangeLink : IDisposable
   {
     internal TCustomImageList FSender;
     internal TNotifyEvent FOnChange;
@@ -36,18 +36,18 @@ namespace Elrevia.Vcl
         FOnChange(FSender);
     }
 
-    public void Free()
+    /// <summary>Leaves the image list it is registered with (Delphi's destructor).</summary>
+    public virtual void Dispose()
     {
       if (FSender != null)
         FSender.UnRegisterChanges(this);
-      Elrevia.Delphi.TObjectHelper.Free(this);
     }
   }
 
   /// <summary>A list of same-sized images (System.Drawing bitmaps with transparency), drawn by index.
   /// Its Handle is a GDI handle-table handle of the list itself, which the Win32 stand-ins resolve.</summary>
   [TUnitName("Elrevia.Vcl.ImgList")]
-  public class TCustomImageList : Component
+  public class TCustomImageList : Component, IDisposable
   {
     internal int FWidth = 16, FHeight = 16;
     internal List<Bitmap> FImages = new List<Bitmap>();
@@ -101,11 +101,6 @@ namespace Elrevia.Vcl
         Disposed_ = true;
         base.Dispose();
       }
-    }
-
-    public void Free()
-    {
-      Elrevia.Delphi.TObjectHelper.Free(this);
     }
 
     /// <summary>Tells the registered links and OnChange that the images changed.</summary>

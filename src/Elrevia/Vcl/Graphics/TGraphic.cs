@@ -96,11 +96,6 @@ namespace Elrevia.Vcl
       TPersistentHelper.AssignTo(this, Dest);
     }
 
-    public void Free()
-    {
-      Elrevia.Delphi.TObjectHelper.Free(this);
-    }
-
     public ClassReference ClassType()
     {
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
@@ -159,11 +154,6 @@ namespace Elrevia.Vcl
       }
     }
 
-    public void Free()
-    {
-      Dispose();
-    }
-
     [ComVisible(false), CLSCompliant(false)]
     public class SharedImageClassInfo : ClassReference
     {
@@ -190,6 +180,11 @@ namespace Elrevia.Vcl
       if (Image == null)
         Image = FNoImage ?? (FNoImage = new Bitmap(1, 1));
       SetGraphics(System.Drawing.Graphics.FromImage(Image));
+    }
+
+    public override void Dispose()
+    {
+      FreeContext();
     }
 
     internal void FreeContext()
@@ -567,11 +562,6 @@ namespace Elrevia.Vcl
       if (FGraphic != null)
         FGraphic.Free();
       FGraphic = null;
-    }
-
-    public void Free()
-    {
-      Elrevia.Delphi.TObjectHelper.Free(this);
     }
 
     protected internal virtual void Changed(object Sender)

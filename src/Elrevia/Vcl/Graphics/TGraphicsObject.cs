@@ -127,11 +127,6 @@ namespace Elrevia.Vcl
       TPersistentHelper.AssignTo(this, Dest);
     }
 
-    public void Free()
-    {
-      Elrevia.Delphi.TObjectHelper.Free(this);
-    }
-
     public ClassReference ClassType()
     {
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
@@ -430,7 +425,7 @@ namespace Elrevia.Vcl
   }
 
   /// <summary>Keeps a copy of a graphics object and puts it back on Free (Delphi's TRecall).</summary>
-  public class TRecall
+  public class TRecall : IDisposable
   {
     internal TGraphicsObject FStorage, FReference;
 
@@ -445,11 +440,12 @@ namespace Elrevia.Vcl
 
     public void Forget() { FReference = null; }
 
-    public void Free()
+    public virtual void Dispose()
     {
       if (FReference != null)
         FReference.Assign(FStorage);
       FReference = null;
+      FStorage.Free();
     }
   }
 

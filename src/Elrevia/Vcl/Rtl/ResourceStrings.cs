@@ -31,6 +31,12 @@ namespace Elrevia.Vcl.Consts
       "SPreviewLabel", "Preview", "SPropertyOutOfRange", "%s property out of range",
       "SResetUsageData", "Reset all usage data?", "SScrollBarRange", "Scrollbar property out of range",
       "STextNotFound", "Text not found: \"%s\"",
+      "SmkcBkSp", "BkSp", "SmkcTab", "Tab", "SmkcEsc", "Esc", "SmkcEnter", "Enter", "SmkcSpace", "Space",
+      "SmkcPgUp", "PgUp", "SmkcPgDn", "PgDn", "SmkcEnd", "End", "SmkcHome", "Home", "SmkcLeft", "Left",
+      "SmkcUp", "Up", "SmkcRight", "Right", "SmkcDown", "Down", "SmkcIns", "Ins", "SmkcDel", "Del",
+      "SmkcShift", "Shift+", "SmkcCtrl", "Ctrl+", "SmkcAlt", "Alt+",
+      "SMenuNotFound", "Sub-menu is not in menu", "SMenuIndexError", "Menu index out of range",
+      "SMenuReinserted", "Menu inserted twice",
     };
 
     // A field initializer, so that it runs with the unit's own class constructor.

@@ -242,7 +242,9 @@ namespace Elrevia.Vcl
       set { if (FSecondaryShortCuts == null) FSecondaryShortCuts = new TShortCutList(); FSecondaryShortCuts.Assign(value); }
     }
     public bool Visible { get => FVisible; set { if (value != FVisible) { ForEachLink(L => L.SetVisible(value)); FVisible = value; Change(); } } }
-    public THintEvent OnHint { get => FOnHint; set => FOnHint = value; }
+    public THintEvent get_OnHint() => FOnHint;
+    public void set_OnHint(THintEvent Value) => FOnHint = Value;
+    public event THintEvent OnHint { add => FOnHint = value; remove { if (FOnHint == value) FOnHint = null; } }
     internal bool SavedEnabledState { get => FSavedEnabledState; set => FSavedEnabledState = value; }
 
     static TCustomAction() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ActnList.Unit).TypeHandle); }

@@ -358,3 +358,9 @@ namespace Elrevia.Vcl.Buttons
     }
   }
 }
+
+namespace Elrevia.Vcl.Units
+{
+  /// <summary>The unit class of Buttons under its Delphi 8 spelling (members: Elrevia.Vcl.Buttons.Unit).</summary>
+  public class Buttons : Elrevia.Vcl.Buttons.Unit { }
+}

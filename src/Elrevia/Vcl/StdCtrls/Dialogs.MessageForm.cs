@@ -1,12 +1,6 @@
 // The Dialogs unit's TMessageForm: the form that MessageDlg, MessageDlgPos and ShowMessage (the
-// unit's routines, 003 Units/Dialogs.cs) build with a label, an icon and a button per answer.
+// unit's routines, Elrevia.Vcl.Dialogs.Unit) build with a label, an icon and a button per answer.
 global using TMessageForm = Elrevia.Vcl.Dialogs.TMessageForm;
-
-namespace Elrevia.Vcl
-{
-  /// <summary>The CreateNew marker that 003 Units/Dialogs.cs passes to the message form.</summary>
-  public enum InternalControlFlag : byte { }
-}
 
 namespace Elrevia.Vcl.Dialogs
 {
@@ -22,7 +16,6 @@ namespace Elrevia.Vcl.Dialogs
     public TLabel Message;
 
     public TMessageForm(Component AOwner, int Dummy, apq Marker) : base(AOwner, Dummy, Marker) { }
-    public TMessageForm(Component AOwner, int Dummy, InternalControlFlag Marker) : base(AOwner, Dummy, default(apq)) { }
 
     internal void HelpButtonClick(object Sender) => Elrevia.Vcl.Forms.Unit.Application.HelpContext((int)HelpContext);
 

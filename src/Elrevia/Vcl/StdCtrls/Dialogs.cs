@@ -29,12 +29,15 @@ namespace Elrevia.Vcl.Dialogs
   public class TCommonDialog : Component, IDisposable
   {
     internal bool FCtl3D = true;
-    internal int FDefWndProc, FHelpContext;
+    internal IntPtr FDefWndProc;
+    internal int FHelpContext;
     [Elrevia.Vcl.Windows.HWND] internal uint FHandle;
     internal TWinControl FRedirector;
     internal TFNWndProc FObjectInstance;
     internal string FTemplate;
-    internal int FTemplateModule;
+    internal uint FTemplateModule;
+    internal Elrevia.Vcl.CommDlg.TFNCommDlgHook FDialogHookDelegate;
+    public static uint HelpMsg;
     internal TNotifyEvent FOnClose, FOnShow;
     public bool Disposed_;
 
@@ -42,6 +45,7 @@ namespace Elrevia.Vcl.Dialogs
     {
       TComponentHelper.Create(this, AOwner);
       FObjectInstance = Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(MainWndProc);
+      FDialogHookDelegate = DialogHook;
     }
 
     public new virtual void Dispose()
@@ -79,10 +83,24 @@ namespace Elrevia.Vcl.Dialogs
     {
       TMessage M = Message as TMessage ?? (Message as TWMNoParams);
       if (M == null || FHandle == 0) return;
-      M.Result = FDefWndProc != 0 ? Elrevia.Vcl.Windows.Unit.CallWindowProc(FDefWndProc, FHandle, (uint)M.Msg, M.WParam, M.LParam)
+      M.Result = FDefWndProc != IntPtr.Zero ? Elrevia.Vcl.Windows.Unit.CallWindowProc(FDefWndProc, FHandle, (uint)M.Msg, M.WParam, M.LParam)
         : Elrevia.Vcl.Windows.Unit.DefWindowProc(FHandle, (uint)M.Msg, M.WParam, M.LParam);
       if (M.Msg == 0x0110 /* WM_INITDIALOG */) DoShow();
       else if (M.Msg == 0x0002 /* WM_DESTROY */) DoClose();
+    }
+
+    /// <summary>The hook of the common dialog: on WM_INITDIALOG it centres the dialog and
+    /// subclasses it, so that its messages reach WndProc.</summary>
+    public virtual uint DialogHook([Elrevia.Vcl.Windows.HWND] uint Wnd, uint Msg, int WParam, int LParam)
+    {
+      if (Msg == 0x0110 /* WM_INITDIALOG */)
+      {
+        Elrevia.Vcl.Dialogs.Unit.CenterWindow(Wnd);
+        FHandle = Wnd;
+        FDefWndProc = Elrevia.Vcl.Windows.Unit.SetWindowLong(Wnd, -4 /* GWL_WNDPROC */, FObjectInstance);
+        Elrevia.Vcl.Windows.Unit.CallWindowProc(FObjectInstance, Wnd, Msg, WParam, LParam);
+      }
+      return 0;
     }
 
     /// <summary>Runs the dialog function of the descendant with the other windows of the
@@ -121,13 +139,16 @@ namespace Elrevia.Vcl.Dialogs
     public bool Ctl3D { get => FCtl3D; set => FCtl3D = value; }
     public int HelpContext { get => FHelpContext; set => FHelpContext = value; }
     public string Template { get => FTemplate; set => FTemplate = value; }
-    public TNotifyEvent OnClose { get => FOnClose; set => FOnClose = value; }
-    public TNotifyEvent OnShow { get => FOnShow; set => FOnShow = value; }
+    public TNotifyEvent get_OnClose() => FOnClose;
+    public void set_OnClose(TNotifyEvent Value) => FOnClose = Value;
+    public event TNotifyEvent OnClose { add => FOnClose = value; remove { if (FOnClose == value) FOnClose = null; } }
+    public TNotifyEvent get_OnShow() => FOnShow;
+    public void set_OnShow(TNotifyEvent Value) => FOnShow = Value;
+    public event TNotifyEvent OnShow { add => FOnShow = value; remove { if (FOnShow == value) FOnShow = null; } }
     public Component Owner => TComponentHelper.get_Owner(this);
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.set_Name(this, value); }
     public int Tag { get => TComponentHelper.get_Tag(this); set => TComponentHelper.set_Tag(this, value); }
     public TComponentState ComponentState => TComponentHelper.get_ComponentState(this);
-    public string ClassName() => TObjectHelper.ClassName(this);
 
     static TCommonDialog() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Dialogs.Unit).TypeHandle); }
 
@@ -170,6 +191,12 @@ namespace Elrevia.Vcl.Dialogs
     internal char Separator;
   }
 
+  /// <summary>The print ranges' PD_ flags (Delphi's local constant of TPrintDialog.Execute).</summary>
+  internal static class dq
+  {
+    internal static readonly int[] PrintRanges = { 0 /* PD_ALLPAGES */, 1 /* PD_SELECTION */, 2 /* PD_PAGENUMS */ };
+  }
+
   /// <summary>The running find or replace dialog of a TFindDialog: its window, the FINDREPLACE
   /// record handed to it, and the window procedure the dialog's messages reach.</summary>
   [TUnitName("Elrevia.Vcl.Dialogs")]
@@ -204,4 +231,10 @@ namespace Elrevia.Vcl.Dialogs
     }
   }
 
+}
+
+namespace Elrevia.Vcl.Units
+{
+  /// <summary>The unit class of Dialogs under its Delphi 8 spelling (members: Elrevia.Vcl.Dialogs.Unit).</summary>
+  public class Dialogs : Elrevia.Vcl.Dialogs.Unit { }
 }

@@ -175,8 +175,12 @@ namespace Elrevia.Vcl
     public bool AutoSnap { get => FAutoSnap; set => FAutoSnap = value; }
     public int MinSize { get => FMinSize; set => FMinSize = value; }
     public TResizeStyle ResizeStyle { get => FResizeStyle; set => FResizeStyle = value; }
-    public TSplitterCanResizeEvent OnCanResize { get => FOnCanResize; set => FOnCanResize = value; }
-    public TNotifyEvent OnMoved { get => FOnMoved; set => FOnMoved = value; }
+    public TSplitterCanResizeEvent get_OnCanResize() => FOnCanResize;
+    public void set_OnCanResize(TSplitterCanResizeEvent Value) => FOnCanResize = Value;
+    public event TSplitterCanResizeEvent OnCanResize { add => FOnCanResize = value; remove { if (FOnCanResize == value) FOnCanResize = null; } }
+    public TNotifyEvent get_OnMoved() => FOnMoved;
+    public void set_OnMoved(TNotifyEvent Value) => FOnMoved = Value;
+    public event TNotifyEvent OnMoved { add => FOnMoved = value; remove { if (FOnMoved == value) FOnMoved = null; } }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTSplitter : TGraphicControl.vh
@@ -188,4 +192,144 @@ namespace Elrevia.Vcl
     }
   }
 
+}
+
+namespace Elrevia.Vcl.ExtCtrls
+{
+  using Elrevia.Vcl;
+
+  /// <summary>The pen colours and canvas of Frame3D's rings (Delphi's local record).</summary>
+  internal struct FrameColors
+  {
+    internal TCanvas Canvas;
+    internal TColor TopColor, BottomColor;
+  }
+
+  /// <summary>Where a control of a control bar docks: its band's row break, position, size and
+  /// insets, the values being tried while dragging (Temp*), and the chain of bands it carries.</summary>
+  internal class TDockPos
+  {
+    internal TControl Control;
+    internal TRect Insets;
+    internal bool Visible, Break, TempBreak;
+    internal TPoint Pos, TempPos;
+    internal int Width, Height, RowCount, TempRow, TempWidth;
+    internal TDockPos Parent, SubItem;
+  }
+}
+
+namespace Elrevia.Vcl.ExtCtrls
+{
+  using Elrevia.Vcl;
+  using Elrevia.Vcl.Dialogs;
+  using G = Elrevia.Vcl.Units.Graphics;
+
+  /// <summary>The header's border styles (Delphi's local constant of THeader.CreateParams).</summary>
+  internal static class eb
+  {
+    internal static readonly uint[] BorderStyles = { 0u, 0x800000u /* WS_BORDER */ };
+  }
+
+  /// <summary>The colour lists of the colour boxes: the standard 16, the 4 extended and the system
+  /// colours (Graphics' colour names, in that order), with the custom, default and none entries.</summary>
+  internal static class ColorLists
+  {
+    internal const int StandardColorsCount = 16, ExtendedColorsCount = 4;
+
+    internal static void Populate(TStrings Items, TColorBoxStyle Style, TColor DefaultColor, TColor NoneColor, TColor CustomColor, System.Action<string> ColorCallBack)
+    {
+      Items.Clear();
+      for (int I = 0; I < G.ColorNames.Length; I++)
+      {
+        TColor C = G.ColorValues[I];
+        if (C == TColor.clNone || C == TColor.clDefault) continue;
+        bool Wanted = I < StandardColorsCount ? (Style & TColorBoxStyle.cbStandardColors) != 0
+          : I < StandardColorsCount + ExtendedColorsCount ? (Style & TColorBoxStyle.cbExtendedColors) != 0
+          : (Style & TColorBoxStyle.cbSystemColors) != 0;
+        if (Wanted) ColorCallBack(G.ColorNames[I]);
+      }
+      if ((Style & TColorBoxStyle.cbIncludeDefault) != 0) Items.InsertObject(0, "Default", DefaultColor);
+      if ((Style & TColorBoxStyle.cbIncludeNone) != 0) Items.InsertObject(0, "None", NoneColor);
+      if ((Style & TColorBoxStyle.cbCustomColor) != 0) Items.InsertObject(0, "Custom...", CustomColor);
+    }
+
+    internal static int IndexOf(TStrings Items, TColor AColor)
+    {
+      for (int I = 0; I < Items.Count; I++) if (Items.get_Objects(I) is TColor C && C == AColor) return I;
+      return -1;
+    }
+
+    /// <summary>Lets the user pick the custom entry's colour with a colour dialog.</summary>
+    internal static bool PickCustomColor(TStrings Items)
+    {
+      var Dialog = new TColorDialog(null);
+      try
+      {
+        TColor Color = (TColor)G.ColorToRGB(Items.get_Objects(0) is TColor C ? C : TColor.clBlack);
+        Dialog.Color = Color;
+        Dialog.CustomColors.Text = string.Format("ColorA={0:X8}", (int)Color);
+        if (!Dialog.Execute()) return false;
+        Items.set_Objects(0, Dialog.Color);
+        return true;
+      }
+      finally { Dialog.Free(); }
+    }
+  }
+
+  public partial class TCustomColorBox
+  {
+    public TColor GetColor(int Index) => Items.get_Objects(Index) is TColor C ? C : TColor.clBlack;
+    public int IndexOfColor(TColor AColor) => ColorLists.IndexOf(Items, AColor);
+
+    /// <summary>Fills the list from Style (keeping the custom colour and the selection), then
+    /// lets OnGetColors change it; without a window it waits for CreateWnd.</summary>
+    protected internal virtual void PopulateList()
+    {
+      if (!HandleAllocated()) { FNeedToPopulate = true; return; }
+      Items.BeginUpdate();
+      try
+      {
+        TColor Custom = (Style & TColorBoxStyle.cbCustomColor) != 0 && Items.Count > 0 ? GetColor(0) : TColor.clBlack;
+        TColor Selected = FSelectedColor;
+        ColorLists.Populate(Items, Style, FDefaultColorColor, FNoneColorColor, Custom, ColorCallBack);
+        if (FOnGetColors != null) FOnGetColors(this, Items);
+        SetSelected(Selected);
+      }
+      finally { Items.EndUpdate(); }
+    }
+
+    protected internal virtual bool PickCustomColor()
+    {
+      bool Result = ColorLists.PickCustomColor(Items);
+      if (Result) Invalidate();
+      return Result;
+    }
+  }
+
+  public partial class TCustomColorListBox
+  {
+    public TColor GetColor(int Index) => Items.get_Objects(Index) is TColor C ? C : TColor.clBlack;
+
+    protected internal virtual void PopulateList()
+    {
+      if (!HandleAllocated()) { FNeedToPopulate = true; return; }
+      Items.BeginUpdate();
+      try
+      {
+        TColor Custom = (FStyle & TColorBoxStyle.cbCustomColor) != 0 && Items.Count > 0 ? GetColor(0) : TColor.clBlack;
+        TColor Selected = FSelectedColor;
+        ColorLists.Populate(Items, FStyle, FDefaultColorColor, FNoneColorColor, Custom, ColorCallBack);
+        if (FOnGetColors != null) FOnGetColors(this, Items);
+        SetSelected(Selected);
+      }
+      finally { Items.EndUpdate(); }
+    }
+
+    protected internal virtual bool PickCustomColor()
+    {
+      bool Result = ColorLists.PickCustomColor(Items);
+      if (Result) Invalidate();
+      return Result;
+    }
+  }
 }

@@ -11,19 +11,6 @@ namespace Elrevia.Vcl
 
   public enum TPanelBevel : byte { bvNone, bvLowered, bvRaised, bvSpace }
 
-  /// <summary>The two pen colours of a bevel's edges (TBevel.Paint).</summary>
-  internal struct ColorPair
-  {
-    internal TColor Color1, Color2;
-  }
-
-  /// <summary>The pen colours of Frame3D's rings.</summary>
-  internal struct GradientDrawState
-  {
-    internal TCanvas Canvas;
-    internal TColor TopColor, BottomColor;
-  }
-
   // ---- TCustomPanel ---------------------------------------------------------------------------
 
   [TUnitName("Elrevia.Vcl.ExtCtrls")]
@@ -240,7 +227,9 @@ namespace Elrevia.Vcl
     public bool Proportional { get => FProportional; set { if (FProportional != value) { FProportional = value; PictureChanged(this); } } }
     public bool Stretch { get => FStretch; set { if (FStretch != value) { FStretch = value; PictureChanged(this); } } }
     public bool Transparent { get => FTransparent; set { if (FTransparent != value) { FTransparent = value; PictureChanged(this); } } }
-    public TNotifyEvent OnProgress { get => FOnProgress; set => FOnProgress = value; }
+    public TNotifyEvent get_OnProgress() => FOnProgress;
+    public void set_OnProgress(TNotifyEvent Value) => FOnProgress = Value;
+    public event TNotifyEvent OnProgress { add => FOnProgress = value; remove { if (FOnProgress == value) FOnProgress = null; } }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTImage : TGraphicControl.vh
@@ -278,7 +267,9 @@ namespace Elrevia.Vcl
     }
 
     public new TCanvas Canvas => base.Canvas;
-    public TNotifyEvent OnPaint { get => FOnPaint; set => FOnPaint = value; }
+    public TNotifyEvent get_OnPaint() => FOnPaint;
+    public void set_OnPaint(TNotifyEvent Value) => FOnPaint = Value;
+    public event TNotifyEvent OnPaint { add => FOnPaint = value; remove { if (FOnPaint == value) FOnPaint = null; } }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTPaintBox : TGraphicControl.vh
@@ -340,7 +331,9 @@ namespace Elrevia.Vcl
 
     public bool Enabled { get => FEnabled; set { if (FEnabled != value) { FEnabled = value; UpdateTimer(); } } }
     public int Interval { get => FInterval; set { if (FInterval != value) { FInterval = value; UpdateTimer(); } } }
-    public TNotifyEvent OnTimer { get => FOnTimer; set { FOnTimer = value; UpdateTimer(); } }
+    public TNotifyEvent get_OnTimer() => FOnTimer;
+    public void set_OnTimer(TNotifyEvent Value) { FOnTimer = Value; UpdateTimer(); }
+    public event TNotifyEvent OnTimer { add => set_OnTimer(value); remove { if (FOnTimer == value) set_OnTimer(null); } }
     public Component Owner => TComponentHelper.get_Owner(this);
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.set_Name(this, value); }
     public int Tag { get => TComponentHelper.get_Tag(this); set => TComponentHelper.set_Tag(this, value); }
@@ -405,6 +398,10 @@ namespace Elrevia.Vcl
   public class TRadioGroup : TCustomRadioGroup
   {
     public TRadioGroup(Component AOwner) : base(AOwner) { }
+
+    public new int Columns { get => base.Columns; set => base.Columns = value; }
+    public new int ItemIndex { get => base.ItemIndex; set => base.ItemIndex = value; }
+    public new TStrings Items { get => base.Items; set => base.Items = value; }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTRadioGroup : TCustomRadioGroup.aiz

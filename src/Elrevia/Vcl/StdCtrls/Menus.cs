@@ -18,7 +18,6 @@ namespace Elrevia.Vcl
   public enum TMenuItemAutoFlag : byte { maAutomatic, maManual, maParent }
   public enum TMenuAutoFlag : byte { maAutomatic, maManual }
   public enum TPopupAlignment : byte { paLeft, paRight, paCenter }
-  public enum TTrackButton : byte { tbRightButton, tbLeftButton }
   public enum TFindItemKind : byte { fkCommand, fkHandle, fkShortCut }
   public delegate void TMenuChangeEvent(object Sender, TMenuItem Source, bool Rebuild);
   public delegate void TMenuDrawItemEvent(object Sender, TCanvas ACanvas, TRect ARect, bool Selected);
@@ -56,7 +55,7 @@ namespace Elrevia.Vcl
     protected internal override bool IsImageIndexLinked() => base.IsImageIndexLinked() && FClient.ImageIndex == A.ImageIndex;
     protected internal override bool IsShortCutLinked() => base.IsShortCutLinked() && FClient.ShortCut == A.ShortCut;
     protected internal override bool IsVisibleLinked() => base.IsVisibleLinked() && FClient.Visible == A.Visible;
-    protected internal override bool IsOnExecuteLinked() => base.IsOnExecuteLinked() && Elrevia.Vcl.Classes.Unit.DelegatesEqual(FClient.OnClick, A.get_OnExecute());
+    protected internal override bool IsOnExecuteLinked() => base.IsOnExecuteLinked() && Elrevia.Vcl.Classes.Unit.DelegatesEqual(FClient.get_OnClick(), A.get_OnExecute());
     protected internal override void SetAutoCheck(bool Value) { if (IsAutoCheckLinked()) FClient.AutoCheck = Value; }
     protected internal override void SetCaption(string Value) { if (IsCaptionLinked()) FClient.Caption = Value; }
     protected internal override void SetChecked(bool Value) { if (IsCheckedLinked()) FClient.Checked = Value; }
@@ -66,7 +65,7 @@ namespace Elrevia.Vcl
     protected internal override void SetImageIndex(int Value) { if (IsImageIndexLinked()) FClient.ImageIndex = Value; }
     protected internal override void SetShortCut(TShortCut Value) { if (IsShortCutLinked()) FClient.ShortCut = Value; }
     protected internal override void SetVisible(bool Value) { if (IsVisibleLinked()) FClient.Visible = Value; }
-    protected internal override void SetOnExecute(TNotifyEvent Value) { if (IsOnExecuteLinked()) FClient.OnClick = Value; }
+    protected internal override void SetOnExecute(TNotifyEvent Value) { if (IsOnExecuteLinked()) FClient.set_OnClick(Value); }
   }
 
   [TUnitName("Elrevia.Vcl.Menus")]
@@ -403,11 +402,21 @@ namespace Elrevia.Vcl
     public TMenuItemAutoFlag AutoHotkeys { get => FAutoHotkeys; set => FAutoHotkeys = value; }
     public TMenuItemAutoFlag AutoLineReduction { get => FAutoLineReduction; set => FAutoLineReduction = value; }
     public ushort Command => FCommand;
-    public TNotifyEvent OnClick { get => FOnClick; set => FOnClick = value; }
-    public TMenuDrawItemEvent OnDrawItem { get => FOnDrawItem; set => FOnDrawItem = value; }
-    public TAdvancedMenuDrawItemEvent OnAdvancedDrawItem { get => FOnAdvancedDrawItem; set => FOnAdvancedDrawItem = value; }
-    public TMenuMeasureItemEvent OnMeasureItem { get => FOnMeasureItem; set => FOnMeasureItem = value; }
-    internal TMenuChangeEvent OnChange { get => FOnChange; set => FOnChange = value; }
+    public TNotifyEvent get_OnClick() => FOnClick;
+    public void set_OnClick(TNotifyEvent Value) => FOnClick = Value;
+    public event TNotifyEvent OnClick { add => FOnClick = value; remove { if (FOnClick == value) FOnClick = null; } }
+    public TMenuDrawItemEvent get_OnDrawItem() => FOnDrawItem;
+    public void set_OnDrawItem(TMenuDrawItemEvent Value) => FOnDrawItem = Value;
+    public event TMenuDrawItemEvent OnDrawItem { add => FOnDrawItem = value; remove { if (FOnDrawItem == value) FOnDrawItem = null; } }
+    public TAdvancedMenuDrawItemEvent get_OnAdvancedDrawItem() => FOnAdvancedDrawItem;
+    public void set_OnAdvancedDrawItem(TAdvancedMenuDrawItemEvent Value) => FOnAdvancedDrawItem = Value;
+    public event TAdvancedMenuDrawItemEvent OnAdvancedDrawItem { add => FOnAdvancedDrawItem = value; remove { if (FOnAdvancedDrawItem == value) FOnAdvancedDrawItem = null; } }
+    public TMenuMeasureItemEvent get_OnMeasureItem() => FOnMeasureItem;
+    public void set_OnMeasureItem(TMenuMeasureItemEvent Value) => FOnMeasureItem = Value;
+    public event TMenuMeasureItemEvent OnMeasureItem { add => FOnMeasureItem = value; remove { if (FOnMeasureItem == value) FOnMeasureItem = null; } }
+    internal TMenuChangeEvent get_OnChange() => FOnChange;
+    internal void set_OnChange(TMenuChangeEvent Value) => FOnChange = Value;
+    internal event TMenuChangeEvent OnChange { add => FOnChange = value; remove { if (FOnChange == value) FOnChange = null; } }
     public Component Owner => TComponentHelper.get_Owner(this);
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.set_Name(this, value); }
     public int Tag { get => TComponentHelper.get_Tag(this); set => TComponentHelper.set_Tag(this, value); }
@@ -536,7 +545,9 @@ namespace Elrevia.Vcl
     public TMenuAutoFlag AutoHotkeys { get => FAutoHotkeys; set => FAutoHotkeys = value; }
     public TMenuAutoFlag AutoLineReduction { get => FAutoLineReduction; set => FAutoLineReduction = value; }
     public TBiDiMode BiDiMode { get => FBiDiMode; set => FBiDiMode = value; }
-    public TNotifyEvent OnChange { get => FOnChange; set => FOnChange = value; }
+    public TNotifyEvent get_OnChange() => FOnChange;
+    public void set_OnChange(TNotifyEvent Value) => FOnChange = Value;
+    public event TNotifyEvent OnChange { add => FOnChange = value; remove { if (FOnChange == value) FOnChange = null; } }
     public Component Owner => TComponentHelper.get_Owner(this);
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.set_Name(this, value); }
     public int Tag { get => TComponentHelper.get_Tag(this); set => TComponentHelper.set_Tag(this, value); }
@@ -695,8 +706,12 @@ namespace Elrevia.Vcl.Menus
     public bool AutoPopup { get => FAutoPopup; set => FAutoPopup = value; }
     [Browsable(false)] public Component PopupComponent { get => FPopupComponent; set => FPopupComponent = value; }
     public TTrackButton TrackButton { get => FTrackButton; set => FTrackButton = value; }
-    public TNotifyEvent OnPopup { get => FOnPopup; set => FOnPopup = value; }
-    public TNotifyEvent OnClose { get => FOnClose; set => FOnClose = value; }
+    public TNotifyEvent get_OnPopup() => FOnPopup;
+    public void set_OnPopup(TNotifyEvent Value) => FOnPopup = Value;
+    public event TNotifyEvent OnPopup { add => FOnPopup = value; remove { if (FOnPopup == value) FOnPopup = null; } }
+    public TNotifyEvent get_OnClose() => FOnClose;
+    public void set_OnClose(TNotifyEvent Value) => FOnClose = Value;
+    public event TNotifyEvent OnClose { add => FOnClose = value; remove { if (FOnClose == value) FOnClose = null; } }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class MetaTPopupMenu : TMenu.MetaTMenu

@@ -207,9 +207,14 @@ namespace Elrevia.Vcl
       get => (ControlStyle & TControlStyle.csOpaque) == 0;
       set { if (Transparent != value) { ControlStyle = value ? ControlStyle & ~TControlStyle.csOpaque : ControlStyle | TControlStyle.csOpaque; Invalidate(); } }
     }
+    public virtual bool stored_Transparent() => Transparent;
     public bool WordWrap { get => FWordWrap; set { if (FWordWrap != value) { FWordWrap = value; AdjustBounds(); Invalidate(); } } }
-    public TNotifyEvent OnMouseEnter { get => FOnMouseEnter; set => FOnMouseEnter = value; }
-    public TNotifyEvent OnMouseLeave { get => FOnMouseLeave; set => FOnMouseLeave = value; }
+    public TNotifyEvent get_OnMouseEnter() => FOnMouseEnter;
+    public void set_OnMouseEnter(TNotifyEvent Value) => FOnMouseEnter = Value;
+    public event TNotifyEvent OnMouseEnter { add => FOnMouseEnter = value; remove { if (FOnMouseEnter == value) FOnMouseEnter = null; } }
+    public TNotifyEvent get_OnMouseLeave() => FOnMouseLeave;
+    public void set_OnMouseLeave(TNotifyEvent Value) => FOnMouseLeave = Value;
+    public event TNotifyEvent OnMouseLeave { add => FOnMouseLeave = value; remove { if (FOnMouseLeave == value) FOnMouseLeave = null; } }
     public new TCanvas Canvas => base.Canvas;
 
     static TCustomLabel() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle); }
@@ -306,6 +311,9 @@ namespace Elrevia.Vcl
       if (FOnChange != null) FOnChange(this);
     }
 
+    /// <summary>The text is the window's (the user edits it there).</summary>
+    protected internal override string GetText() => HandleAllocated() ? Window.Text ?? "" : base.GetText();
+
     protected internal override void DoEnter()
     {
       if (FAutoSelect && (Elrevia.Vcl.Windows.Unit.GetKeyState(1) >= 0)) SelectAll();
@@ -374,7 +382,9 @@ namespace Elrevia.Vcl
       set { if (FReadOnly != value) { FReadOnly = value; if (HandleAllocated()) Win.SendMessage(Handle, (uint)Win.EM_SETREADONLY, value ? 1 : 0, 0); } }
     }
     public TAlignment Alignment { get => FAlignment; set { if (FAlignment != value) { FAlignment = value; RecreateWnd(); } } }
-    public TNotifyEvent OnChange { get => FOnChange; set => FOnChange = value; }
+    public TNotifyEvent get_OnChange() => FOnChange;
+    public void set_OnChange(TNotifyEvent Value) => FOnChange = Value;
+    public event TNotifyEvent OnChange { add => FOnChange = value; remove { if (FOnChange == value) FOnChange = null; } }
 
     static TCustomEdit() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle); StdWindows.Register(); }
 
@@ -747,7 +757,7 @@ namespace Elrevia.Vcl
         {
           if (Parent != null)
             for (int I = 0; I < Parent.ControlCount; I++)
-              if (Parent.Controls[I] is TRadioButton Sibling && Sibling != this) Sibling.SetChecked(false);
+              if (Parent.get_Controls(I) is TRadioButton Sibling && Sibling != this) Sibling.SetChecked(false);
           Changed();
           if (!FClicksDisabled) Click();
         }

@@ -326,11 +326,21 @@ namespace Elrevia.Vcl
     public bool Sorted { get => FSorted; set { if (FSorted != value) { FSorted = value; RecreateWnd(); } } }
     public TListBoxStyle Style { get => FStyle; set { if (FStyle != value) { FStyle = value; RecreateWnd(); } } }
     public int TabWidth { get => FTabWidth; set { FTabWidth = value; RecreateWnd(); } }
-    public TDrawItemEvent OnDrawItem { get => FOnDrawItem; set => FOnDrawItem = value; }
-    public TMeasureItemEvent OnMeasureItem { get => FOnMeasureItem; set => FOnMeasureItem = value; }
-    public TLBGetDataEvent OnData { get => FOnData; set => FOnData = value; }
-    public TLBGetDataObjectEvent OnDataObject { get => FOnDataObject; set => FOnDataObject = value; }
-    public TLBFindDataEvent OnDataFind { get => FOnDataFind; set => FOnDataFind = value; }
+    public TDrawItemEvent get_OnDrawItem() => FOnDrawItem;
+    public void set_OnDrawItem(TDrawItemEvent Value) => FOnDrawItem = Value;
+    public event TDrawItemEvent OnDrawItem { add => FOnDrawItem = value; remove { if (FOnDrawItem == value) FOnDrawItem = null; } }
+    public TMeasureItemEvent get_OnMeasureItem() => FOnMeasureItem;
+    public void set_OnMeasureItem(TMeasureItemEvent Value) => FOnMeasureItem = Value;
+    public event TMeasureItemEvent OnMeasureItem { add => FOnMeasureItem = value; remove { if (FOnMeasureItem == value) FOnMeasureItem = null; } }
+    public TLBGetDataEvent get_OnData() => FOnData;
+    public void set_OnData(TLBGetDataEvent Value) => FOnData = Value;
+    public event TLBGetDataEvent OnData { add => FOnData = value; remove { if (FOnData == value) FOnData = null; } }
+    public TLBGetDataObjectEvent get_OnDataObject() => FOnDataObject;
+    public void set_OnDataObject(TLBGetDataObjectEvent Value) => FOnDataObject = Value;
+    public event TLBGetDataObjectEvent OnDataObject { add => FOnDataObject = value; remove { if (FOnDataObject == value) FOnDataObject = null; } }
+    public TLBFindDataEvent get_OnDataFind() => FOnDataFind;
+    public void set_OnDataFind(TLBFindDataEvent Value) => FOnDataFind = Value;
+    public event TLBFindDataEvent OnDataFind { add => FOnDataFind = value; remove { if (FOnDataFind == value) FOnDataFind = null; } }
 
     static TCustomListBox() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle); StdWindows.Register(); }
 
@@ -551,6 +561,9 @@ namespace Elrevia.Vcl
       if (FOnChange != null) FOnChange(this);
     }
 
+    /// <summary>The text is the window's (the edit part, or the chosen item).</summary>
+    protected internal override string GetText() => HandleAllocated() ? Window.Text ?? "" : base.GetText();
+
     protected internal virtual void DropDown() { if (FOnDropDown != null) FOnDropDown(this); }
     protected internal virtual void CloseUp() { if (FOnCloseUp != null) FOnCloseUp(this); }
     protected internal new virtual void Select()
@@ -611,10 +624,18 @@ namespace Elrevia.Vcl
     }
     public int SelLength { get => GetSelLength(); set => SetSelLength(value); }
     public int SelStart { get => GetSelStart(); set => SetSelStart(value); }
-    public TNotifyEvent OnChange { get => FOnChange; set => FOnChange = value; }
-    public TNotifyEvent OnSelect { get => FOnSelect; set => FOnSelect = value; }
-    public TNotifyEvent OnDropDown { get => FOnDropDown; set => FOnDropDown = value; }
-    public TNotifyEvent OnCloseUp { get => FOnCloseUp; set => FOnCloseUp = value; }
+    public TNotifyEvent get_OnChange() => FOnChange;
+    public void set_OnChange(TNotifyEvent Value) => FOnChange = Value;
+    public event TNotifyEvent OnChange { add => FOnChange = value; remove { if (FOnChange == value) FOnChange = null; } }
+    public TNotifyEvent get_OnSelect() => FOnSelect;
+    public void set_OnSelect(TNotifyEvent Value) => FOnSelect = Value;
+    public event TNotifyEvent OnSelect { add => FOnSelect = value; remove { if (FOnSelect == value) FOnSelect = null; } }
+    public TNotifyEvent get_OnDropDown() => FOnDropDown;
+    public void set_OnDropDown(TNotifyEvent Value) => FOnDropDown = Value;
+    public event TNotifyEvent OnDropDown { add => FOnDropDown = value; remove { if (FOnDropDown == value) FOnDropDown = null; } }
+    public TNotifyEvent get_OnCloseUp() => FOnCloseUp;
+    public void set_OnCloseUp(TNotifyEvent Value) => FOnCloseUp = Value;
+    public event TNotifyEvent OnCloseUp { add => FOnCloseUp = value; remove { if (FOnCloseUp == value) FOnCloseUp = null; } }
 
     static TCustomCombo() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle); StdWindows.Register(); }
 

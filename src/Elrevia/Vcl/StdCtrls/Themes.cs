@@ -136,7 +136,11 @@ namespace Elrevia.Vcl
     /// <summary>Whether the part is partly transparent: check and radio boxes and group boxes are.</summary>
     public bool HasTransparentParts(TThemedElementDetails Details) => Details.Element == TThemedElement.teButton && Details.Part >= 2;
 
-    public TNotifyEvent OnThemeChange { get => FOnThemeChange; set => FOnThemeChange = value; }
+    public TNotifyEvent get_OnThemeChange() => FOnThemeChange;
+
+    public void set_OnThemeChange(TNotifyEvent Value) => FOnThemeChange = Value;
+
+    public event TNotifyEvent OnThemeChange { add => FOnThemeChange = value; remove { if (FOnThemeChange == value) FOnThemeChange = null; } }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class kq : ClassReference

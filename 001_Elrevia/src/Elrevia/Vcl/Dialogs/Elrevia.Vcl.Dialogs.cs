@@ -49,10 +49,10 @@ public class Unit
   internal static readonly TPrinterOrientation[] Orientation = new TPrinterOrientation[] { TPrinterOrientation.poPortrait, TPrinterOrientation.poLandscape };
   internal static readonly uint[] FindOptions = new uint[] { 1, 8, 32768, 65536, 16384, 4, 2048, 1024, 4096, 16, 32, 2, 128 };
   
-  internal static string[] Captions = new string[] { Consts.Unit.SMsgDlgWarning, Consts.Unit.SMsgDlgError, Consts.Unit.SMsgDlgInformation, Consts.Unit.SMsgDlgConfirm, "" };
+  internal static string[] Captions = new string[] { Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgWarning), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgError), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgInformation), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgConfirm), "" };
   internal static int[] IconIDs = new int[] { 32515, 32513, 32516, 32514, -1 };
   internal static string[] ButtonNames = new string[] { "Yes", "No", "OK", "Cancel", "Abort", "Retry", "Ignore", "All", "NoToAll", "YesToAll", "Help" };
-  internal static string[] ButtonCaptions = new string[] { Consts.Unit.SMsgDlgYes, Consts.Unit.SMsgDlgNo, Consts.Unit.SMsgDlgOK, Consts.Unit.SMsgDlgCancel, Consts.Unit.SMsgDlgAbort, Consts.Unit.SMsgDlgRetry, Consts.Unit.SMsgDlgIgnore, Consts.Unit.SMsgDlgAll, Consts.Unit.SMsgDlgNoToAll, Consts.Unit.SMsgDlgYesToAll, Consts.Unit.SMsgDlgHelp };
+  internal static string[] ButtonCaptions = new string[] { Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgYes), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgNo), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgOK), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgCancel), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgAbort), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgRetry), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgIgnore), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgAll), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgNoToAll), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgYesToAll), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgHelp) };
   internal static int[] ModalResults = new int[] { 6, 7, 1, 2, 3, 4, 5, 8, 9, 10, 0 };
   internal static int[] ButtonWidths = new int[ 11 ];
 
@@ -665,14 +665,14 @@ public class Unit
       
       OKButton = new TButton(Form);
       OKButton.Parent = Form;
-      OKButton.Caption = Consts.Unit.SMsgDlgOK;
+      OKButton.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgOK);
       OKButton.ModalResult = (TModalResult)1;
       OKButton.Default = true;
       OKButton.SetBounds(MulDiv(38, DialogUnits.X, 4), ButtonTop, ButtonWidth, ButtonHeight);
       
       CancelButton = new TButton(Form);
       CancelButton.Parent = Form;
-      CancelButton.Caption = Consts.Unit.SMsgDlgCancel;
+      CancelButton.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SMsgDlgCancel);
       CancelButton.ModalResult = (TModalResult)2;
       CancelButton.Cancel = true;
       CancelButton.SetBounds(MulDiv(92, DialogUnits.X, 4), Edit.Top + Edit.Height + 15, ButtonWidth, ButtonHeight);
@@ -722,7 +722,7 @@ public class Unit
       SaveDlg.Title = ATitle;
       SaveDlg.DefaultExt = ADefaultExt;
       if (string.IsNullOrEmpty(AFilter))
-        SaveDlg.Filter = Consts.Unit.SDefaultFilter;
+        SaveDlg.Filter = Elrevia.Delphi.Units.System.LoadResString(typeof(Consts.Unit), Consts.Unit.SDefaultFilter);
       else
         SaveDlg.Filter = AFilter;
       SaveDlg.InitialDir = AInitialDir;

@@ -4,7 +4,7 @@ using static Elrevia.Vcl.Forms.Unit;
 using static Elrevia.Vcl.Menus.Unit;
 using static Elrevia.Vcl.Messages.Unit;
 using static Elrevia.Vcl.SysUtils.Unit;
-using static Elrevia.Delphi.System.Unit;
+using static Elrevia.Delphi.Units.System;
 using static Elrevia.Vcl.Windows.Unit;
 using static Elrevia.Vcl.Units.Graphics;
 using static Elrevia.Vcl.StdCtrls.Unit;
@@ -21,9 +21,6 @@ using static Elrevia.Vcl.TWinControl;
 using static Elrevia.Vcl.TCustomForm;
 using static Elrevia.Vcl.TScrollingWinControl;
 using static Elrevia.Vcl.TForm;
-using static Elrevia.Vcl.TControlScrollBar;
-using static Elrevia.Vcl.TScrollBox;
-using static Elrevia.Vcl.THintWindow;
 using static Elrevia.Vcl.TDragDockObject;
 
 using System.Drawing;

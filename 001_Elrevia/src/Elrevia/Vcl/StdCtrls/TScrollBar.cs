@@ -351,7 +351,7 @@ namespace Elrevia.Vcl.StdCtrls
 			// case.
 			if (AMax < AMin | AMax < FPageSize)
 			{
-				throw new EInvalidOperation(Elrevia.Vcl.Consts.Unit.SScrollBarRange);
+				throw new EInvalidOperation(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SScrollBarRange));
 			}
 			if (APosition < AMin)
 			{

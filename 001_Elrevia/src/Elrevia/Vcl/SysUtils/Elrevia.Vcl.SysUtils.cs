@@ -299,9 +299,9 @@ namespace Elrevia.Vcl.SysUtils
       return Result;
     }
 
-    public static string AdjustLineBreaks([In] string S, [In] TTextLineBreakStyle Style = TTextLineBreakStyle.tlbsCRLF)
+    public static string AdjustLineBreaks([In] string S, [In] Elrevia.Delphi.TTextLineBreakStyle Style = Elrevia.Delphi.TTextLineBreakStyle.tlbsCRLF)
     {
-      if (Style == TTextLineBreakStyle.tlbsCRLF)
+      if (Style == Elrevia.Delphi.TTextLineBreakStyle.tlbsCRLF)
       {
         int I, Res;
         StringBuilder Dest;

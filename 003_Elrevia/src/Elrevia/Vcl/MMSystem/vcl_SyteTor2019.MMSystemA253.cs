@@ -7,13 +7,10 @@ namespace Elrevia.Vcl.MMSystem
 	public partial class Unit
 	{
 		/// <summary>
-		/// CharSet.Auto chooses the string form for the platform. SetLastError allows
-		/// Marshal.GetLastWin32Error to be read after a false result. hmod carries a module handle
-		/// as an int.
+		/// winmm's PlaySound, through its stand-in (stubs/Win32). hmod carries a module handle as an int.
 		/// </summary>
-		[System.Runtime.InteropServices.DllImport("Winmm.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "PlaySound", SetLastError = true)]
-		static public extern Elrevia.Delphi.System.LongBool PlaySound(string pszSound, [param: Elrevia.Vcl.Windows.HMODULE()]
-		int hmod, uint fdwSound);
+		static public Elrevia.Delphi.System.LongBool PlaySound(string pszSound, [param: Elrevia.Vcl.Windows.HMODULE()]
+		int hmod, uint fdwSound) => PlaySoundStandIn(pszSound, fdwSound);
 		/// <summary>
 		/// Initializes the base units, then runs the empty MMSystem() body.
 		/// </summary>

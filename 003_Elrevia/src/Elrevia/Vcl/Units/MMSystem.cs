@@ -9,16 +9,15 @@ namespace Elrevia.Vcl.Units {
 
   internal class MMSystem : Elrevia.Vcl.MMSystem.Unit {
     /// <summary>
-    /// CharSet.Auto picks the ANSI or wide entry point at run time. SetLastError lets callers read
-    /// the error code after a failure.
+    /// winmm's PlaySound and sndPlaySound, through their stand-in (stubs/Win32).
     /// </summary>
-    [DllImport("winmm.dll", EntryPoint="PlaySound", CharSet=CharSet.Auto, SetLastError=true), SuppressUnmanagedCodeSecurity] internal static extern LongBool PlaySound(string pszSound, [HMODULE] int hmod, uint fdwSound);
-    [DllImport("winmm.dll", EntryPoint="sndPlaySound", CharSet=CharSet.Auto, SetLastError=true), SuppressUnmanagedCodeSecurity] internal static extern LongBool sndPlaySound(string lpszSoundName, uint uFlags);
+    internal static new LongBool PlaySound(string pszSound, [HMODULE] int hmod, uint fdwSound) => PlaySoundStandIn(pszSound, fdwSound);
+    internal static LongBool sndPlaySound(string lpszSoundName, uint uFlags) => PlaySoundStandIn(lpszSoundName, uFlags);
     /// <summary>
     /// IntPtr overload of sndPlaySound, for passing a pointer such as a null or unmanaged buffer
     /// instead of a string.
     /// </summary>
-    [DllImport("winmm.dll", EntryPoint="sndPlaySound", CharSet=CharSet.Auto, SetLastError=true), SuppressUnmanagedCodeSecurity] internal static extern LongBool sndPlaySound(IntPtr lpszSoundName, uint uFlags);
+    internal static LongBool sndPlaySound(IntPtr lpszSoundName, uint uFlags) => PlaySoundStandIn(lpszSoundName == IntPtr.Zero ? null : Marshal.PtrToStringAuto(lpszSoundName), uFlags);
     static MMSystem() {
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Windows).TypeHandle);

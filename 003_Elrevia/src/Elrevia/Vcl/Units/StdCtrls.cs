@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.Units {
         static StdCtrls() {
             StdCtrls.BorderStyles = new uint[] { 0u, 8388608u }
             ;
-            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(WinUtils)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(Types)), (typeof(ActnList)), (typeof(Consts)), (typeof(RTLConsts)) }) {
+            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(WinUtils)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(Types)), (typeof(ActnList)), (typeof(Themes)), (typeof(Consts)), (typeof(RTLConsts)) }) {
                 RuntimeHelpers.RunClassConstructor(Unit.TypeHandle);
             }
             InitStdCtrls();
