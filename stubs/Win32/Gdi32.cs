@@ -478,18 +478,10 @@ namespace Elrevia.Vcl.Windows
     public static BOOL DrawIconEx([HDC] uint hdc, int xLeft, int yTop, uint hIcon, int cxWidth, int cyWidth, uint istepIfAniCur, uint hbrFlickerFreeDraw, uint diFlags)
     {
       DCInfo D = DCOf(hdc);
-      if (D == null || hIcon == 0) return false;
-      try
-      {
-        using (Icon I = Icon.FromHandle(new IntPtr(hIcon)))
-          D.G.DrawIcon(I, new DRect(xLeft, yTop, cxWidth > 0 ? cxWidth : I.Width, cyWidth > 0 ? cyWidth : I.Height));
-        return true;
-      }
-      catch (Exception) { return false; }
-    }
-    public static BOOL DrawIconEx([HDC] uint hdc, int xLeft, int yTop, IntPtr hIcon, int cxWidth, int cyWidth, uint istepIfAniCur, uint hbrFlickerFreeDraw, uint diFlags)
-    {
-      return DrawIconEx(hdc, xLeft, yTop, (uint)hIcon.ToInt64(), cxWidth, cyWidth, istepIfAniCur, hbrFlickerFreeDraw, diFlags);
+      Icon I = GdiOf<Icon>(hIcon);
+      if (D == null || I == null) return false;
+      D.G.DrawIcon(I, new DRect(xLeft, yTop, cxWidth > 0 ? cxWidth : I.Width, cyWidth > 0 ? cyWidth : I.Height));
+      return true;
     }
 
     /// <summary>Fills a rectangle with a horizontal or vertical gradient between two vertices.</summary>
@@ -598,30 +590,42 @@ namespace Elrevia.Vcl.Windows
       return true;
     }
 
-    // ---- Icons and bitmaps ----
+    // ---- Icons and bitmaps (an HICON is a handle-table handle of a System.Drawing.Icon) ----
+    private static readonly Dictionary<int, uint> StockIcons = new Dictionary<int, uint>();
     public static uint LoadIcon([HINST] uint hInstance, int lpIconName)
     {
-      Icon I;
-      switch (lpIconName)
+      lock (StockIcons)
       {
-        case IDI_HAND: I = SystemIcons.Hand; break;
-        case IDI_QUESTION: I = SystemIcons.Question; break;
-        case IDI_EXCLAMATION: I = SystemIcons.Exclamation; break;
-        case IDI_ASTERISK: I = SystemIcons.Asterisk; break;
-        case IDI_WINLOGO: I = SystemIcons.WinLogo; break;
-        case IDI_APPLICATION: I = SystemIcons.Application; break;
-        default: return 0;
+        uint H;
+        if (StockIcons.TryGetValue(lpIconName, out H)) return H;
+        Icon I;
+        switch (lpIconName)
+        {
+          case IDI_HAND: I = SystemIcons.Hand; break;
+          case IDI_QUESTION: I = SystemIcons.Question; break;
+          case IDI_EXCLAMATION: I = SystemIcons.Exclamation; break;
+          case IDI_ASTERISK: I = SystemIcons.Asterisk; break;
+          case IDI_WINLOGO: I = SystemIcons.WinLogo; break;
+          case IDI_APPLICATION: I = SystemIcons.Application; break;
+          default: return 0;
+        }
+        return StockIcons[lpIconName] = AddGdi(I);
       }
-      return (uint)I.Handle.ToInt64();
     }
     /// <summary>An icon resource of a module by name: the program's resources hold none.</summary>
     public static uint LoadIcon([HINST] uint hInstance, string lpIconName) { return 0; }
     public static uint CopyIcon(uint hIcon)
     {
-      try { return hIcon == 0 ? 0 : (uint)((Icon)Icon.FromHandle(new IntPtr(hIcon)).Clone()).Handle.ToInt64(); }
-      catch (Exception) { return 0; }
+      Icon I = GdiOf<Icon>(hIcon);
+      return I == null ? 0 : AddGdi((Icon)I.Clone());
     }
-    public static BOOL DestroyIcon(uint hIcon) { return hIcon != 0; }
+    public static BOOL DestroyIcon(uint hIcon)
+    {
+      lock (StockIcons) if (StockIcons.ContainsValue(hIcon)) return true;
+      if (GdiOf<Icon>(hIcon) == null) return false;
+      RemoveDC(hIcon);
+      return true;
+    }
 
     /// <summary>The system bitmap OBM_CHECKBOXES (the 4 x 3 check box states, 13 x 13 each); a
     /// bitmap resource of a module by name is not available.</summary>

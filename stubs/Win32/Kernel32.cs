@@ -1,6 +1,7 @@
 // Stand-in for kernel32.dll, advapi32.dll (registry), version.dll and mpr.dll (network drives):
 // files and directories, the private-profile (INI) functions, the registry, code pages and locales,
-// global memory, modules, version information, time and errors, done with .NET where it can.
+// global memory (below 2 GB, for the code's 32-bit handles), modules, version information, time and
+// errors, done with .NET where it can.
 namespace Elrevia.Vcl.Windows
 {
   using System;

@@ -1,7 +1,7 @@
 // Stand-in for shell32.dll (ShellExecute through Process.Start, file information, the folder
 // browser on the Windows Forms FolderBrowserDialog), ole32.dll (CoInitializeEx), comdlg32.dll (the
 // open/save/colour/font/print dialogs on their Windows Forms counterparts), comctl32.dll (control
-// initialisation, image-list drawing), winmm.dll (mciSendString through SoundPlayer) and
+// initialisation, image-list drawing), winmm.dll (PlaySound, mciSendString through SoundPlayer) and
 // hhctrl.ocx (HtmlHelp: the help file opened by the desktop's viewer).
 namespace Elrevia.Vcl.ShellAPI
 {
@@ -57,7 +57,7 @@ namespace Elrevia.Vcl.ShellAPI
         int Index = P.Length == 0 ? 0 : SystemImageIndex(P, Dir);
         psfi.iIcon = Index;
         if ((uFlags & SHGFI_ICON) != 0)
-          psfi.hIcon = (uint)Icon.FromHandle(((Bitmap)SystemImages((uFlags & SHGFI_SMALLICON) != 0).Images[Index]).GetHicon()).Handle.ToInt64();
+          psfi.hIcon = Elrevia.Vcl.Windows.Unit.AddGdi(Icon.FromHandle(((Bitmap)SystemImages((uFlags & SHGFI_SMALLICON) != 0).Images[Index]).GetHicon()));
       }
       string Name = Path.GetFileName(P.TrimEnd(Path.DirectorySeparatorChar));
       string Ext = Path.GetExtension(P).TrimStart('.').ToUpperInvariant();

@@ -603,11 +603,11 @@ namespace Elrevia.Vcl.Windows
     }
     public static uint GetMessageTime() { return (uint)Environment.TickCount; }
 
-    // ---- Cursors ----
-    private static readonly Dictionary<uint, Cursor> CursorTable = new Dictionary<uint, Cursor>();
+    // ---- Cursors (an HCURSOR is a handle-table handle of a Windows Forms Cursor) ----
+    private static readonly Dictionary<int, uint> StockCursors = new Dictionary<int, uint>();
+    private static readonly Dictionary<Cursor, uint> CursorHandles = new Dictionary<Cursor, uint>();
     private static uint CurrentCursor;
-    /// <summary>The system cursor of an IDC_ id (a handle of a Windows Forms cursor); 0 for a cursor
-    /// resource of a module.</summary>
+    /// <summary>The system cursor of an IDC_ id; 0 for a cursor resource of a module.</summary>
     public static uint LoadCursor([HINST] uint hInstance, int lpCursorName)
     {
       Cursor C;
@@ -629,29 +629,28 @@ namespace Elrevia.Vcl.Windows
         case IDC_HELP: C = Cursors.Help; break;
         default: return 0;
       }
-      uint Handle = (uint)C.Handle.ToInt64();
-      lock (CursorTable) CursorTable[Handle] = C;
-      return Handle;
+      return HandleOfCursor(C);
+    }
+    private static uint HandleOfCursor(Cursor C)
+    {
+      lock (CursorHandles)
+      {
+        uint H;
+        if (!CursorHandles.TryGetValue(C, out H)) CursorHandles[C] = H = AddGdi(C);
+        return H;
+      }
     }
     public static uint LoadCursor([HINST] uint hInstance, string lpCursorName) { return 0; }
     public static uint SetCursor(uint hCursor)
     {
       uint Old = CurrentCursor;
-      Cursor C;
-      lock (CursorTable) CursorTable.TryGetValue(hCursor, out C);
       CurrentCursor = hCursor;
-      Cursor.Current = C ?? Cursors.Default;
+      Cursor.Current = GdiObjectOf(hCursor) as Cursor ?? Cursors.Default;
       return Old;
     }
     public static uint SetCursor(int hCursor) { return SetCursor((uint)hCursor); }
     /// <summary>The form of the VCL's Screen.Cursors (Windows Forms cursors).</summary>
-    public static uint SetCursor(Cursor hCursor)
-    {
-      if (hCursor == null) return SetCursor(0u);
-      uint Handle = (uint)hCursor.Handle.ToInt64();
-      lock (CursorTable) CursorTable[Handle] = hCursor;
-      return SetCursor(Handle);
-    }
+    public static uint SetCursor(Cursor hCursor) { return SetCursor(hCursor == null ? 0u : HandleOfCursor(hCursor)); }
 
     // ---- Menus (the VCL's menus are Windows Forms menus; no native menu handles exist) ----
     public static uint GetSubMenu(uint hMenu, int nPos) { return 0; }

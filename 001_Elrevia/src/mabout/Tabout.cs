@@ -40,7 +40,7 @@ public class Tabout : TForm
   {
     // 260 is MAX_PATH; GetShortPathName writes at most that many characters into the buffer.
     StringBuilder lpszShortPath = new StringBuilder(260);
-    Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", lpszShortPath, 260U);
+    Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", lpszShortPath, 260U);
     Unit.Sound = lpszShortPath.ToString();
     Elrevia.Delphi.System.TObjectHelper.Free(lpszShortPath);
     // The MCI command string is split on spaces, so the path is first shortened to its 8.3 form; a

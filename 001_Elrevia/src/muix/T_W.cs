@@ -20,8 +20,8 @@ using ShellAPI = Elrevia.Vcl.ShellAPI.Unit;
 using FileCtrl = Elrevia.Vcl.FileCtrl.Unit;
 using Windows = Elrevia.Vcl.Windows.Unit;
 using VclForms = Elrevia.Vcl.Forms.Unit;
-using Utils = mUtils.Unit;
-using automate = mautomate.Unit;
+using Utils = mUtils.Units.mUtils;
+using automate = mautomate.Units.mautomate;
 using ScriptExec = mscriptexec.Unit;
 using PlugInsUnit = mplugins.Unit;
 using WizardBrowseUnit = mwizardbrowse.Unit;
@@ -1490,7 +1490,7 @@ public class T_W : TForm
 					automate.AddProjectSupport(HTML.Items.get_Strings(Loop - 1));
 				}
 				automate.FinalizeProject(Utils.PROJDIR + Utils.ExtractFileNameOnly(Unit.CurrentProjectName) + ".mpr", LineCount);
-				automate.InitializeBuildContext(Utils.PROJDIR + Utils.ExtractFileNameOnly(Unit.CurrentProjectName) + ".mpr");
+				automate.InitializeBuildContext(Utils.PROJDIR + Utils.ExtractFileNameOnly(Unit.CurrentProjectName) + ".mpr", "");
 				BuildUnit.Build.ShowModal();
 				automate.FinalizeBuildContext();
 			}

@@ -24,17 +24,15 @@ namespace EvnoVia {
 		/// <summary>
 		/// Overload taking a pointer, for commands whose data is a structure or string.
 		/// </summary>
-		[DllImport("hhctrl.ocx", EntryPoint = "HtmlHelp", CharSet = CharSet.Ansi)]
 		[return: Elrevia.Vcl.Windows.HWND]
-		public static extern uint FHtmlHelpFunction([Elrevia.Vcl.Windows.HWND] uint hwndCaller, string pszFile, uint uCommand, IntPtr dwData);
+		public static uint FHtmlHelpFunction([Elrevia.Vcl.Windows.HWND] uint hwndCaller, string pszFile, uint uCommand, IntPtr dwData) { return Elrevia.Vcl.HtmlHelp.Unit.HtmlHelp(hwndCaller, pszFile, uCommand, dwData); }
 
 
 		/// <summary>
 		/// Overload taking a plain number, for commands whose data is an id or flag.
 		/// </summary>
-		[DllImport("hhctrl.ocx", EntryPoint = "HtmlHelp", CharSet = CharSet.Ansi)]
 		[return: Elrevia.Vcl.Windows.HWND]
-		public static extern uint FHtmlHelpFunction([Elrevia.Vcl.Windows.HWND] uint hwndCaller, string pszFile, uint uCommand, uint dwData);
+		public static uint FHtmlHelpFunction([Elrevia.Vcl.Windows.HWND] uint hwndCaller, string pszFile, uint uCommand, uint dwData) { return Elrevia.Vcl.HtmlHelp.Unit.HtmlHelp(hwndCaller, pszFile, uCommand, dwData); }
 
 
 

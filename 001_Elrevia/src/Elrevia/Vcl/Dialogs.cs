@@ -22,6 +22,7 @@ namespace Elrevia.Vcl {
     
     public delegate LongBool TFNAbortProc([HDC] uint DC, int p2);
     
+#if FLAT_REPEATS // repeats of Elrevia.Vcl.Dialogs.TColorDialogOption(s) (Dialogs/Elrevia.Vcl.Dialogs.2.cs), the ones TColorDialog takes
     public enum TColorDialogOption : byte {
         
         cdFullOpen,
@@ -53,4 +54,5 @@ namespace Elrevia.Vcl {
         
         cdAnyColor = 16,
     }
+#endif
 }

@@ -110,6 +110,7 @@ namespace Elrevia.Vcl {
         
         bkFlat,
     }
+#if FLAT_REPEATS // repeats of types whose home is another namespace (Elrevia.Vcl.ExtCtrls, Elrevia.Vcl.Buttons, Classes, Graphics)
     
     public enum TBevelShape : byte {
         
@@ -134,6 +135,7 @@ namespace Elrevia.Vcl {
         
         bsRaised,
     }
+#endif
     
     /// <summary>
     /// Minimum 1: a bevel width of zero is outside this subrange.

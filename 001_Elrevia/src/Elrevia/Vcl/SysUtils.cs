@@ -89,7 +89,9 @@ namespace Elrevia.Vcl {
         epWordEllipsis,
     }
     
+#if FLAT_REPEATS // repeat of Elrevia.Vcl.ActnList.TEnumActionProc (its home)
     public delegate void TEnumActionProc(string Category, [TAliasType(typeof(TBasicAction.km))] TBasicAction.km ActionClass, object Info);
+#endif
     
     public delegate void TExceptionEvent(object Sender, System.Exception E);
     

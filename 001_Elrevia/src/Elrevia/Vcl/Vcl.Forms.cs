@@ -65,6 +65,7 @@ namespace Elrevia.Vcl {
         biHelp = 8,
     }
     
+#if FLAT_REPEATS
     public enum TBiDiMode : byte {
         
         bdLeftToRight,
@@ -75,6 +76,7 @@ namespace Elrevia.Vcl {
         
         bdRightToLeftReadingOnly,
     }
+#endif
     
     public delegate void TShortCutEvent(ref TWMKey Msg, ref bool Handled);
     

@@ -125,3 +125,6 @@ global using TWndMethod = Elrevia.Vcl.TWndMethod;
 global using TTileMode = Elrevia.Vcl.TTileMode;
 global using ReservedOption = Elrevia.Vcl.ReservedOption;
 global using TCaptionAttribute = Elrevia.Vcl.TCaptionAttribute;
+global using TCMHintInfo = Elrevia.Vcl.TCMHintInfo;
+global using TCMDockNotification = Elrevia.Vcl.TCMDockNotification;
+global using TDockNotifyRec = Elrevia.Vcl.TDockNotifyRec;

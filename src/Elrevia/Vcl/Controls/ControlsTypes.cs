@@ -126,12 +126,11 @@ namespace Elrevia.Vcl
       Change();
     }
 
-    [DefaultValue(0)] public int MaxHeight { get { return FMaxHeight; } set { if (FMaxHeight != value) { FMaxHeight = value; if (value > 0 && value < FMinHeight) FMinHeight = value; Change(); } } }
-    [DefaultValue(0)] public int MaxWidth { get { return FMaxWidth; } set { if (FMaxWidth != value) { FMaxWidth = value; if (value > 0 && value < FMinWidth) FMinWidth = value; Change(); } } }
-    [DefaultValue(0)] public int MinHeight { get { return FMinHeight; } set { if (FMinHeight != value) { FMinHeight = value; if (FMaxHeight > 0 && value > FMaxHeight) FMaxHeight = value; Change(); } } }
-    [DefaultValue(0)] public int MinWidth { get { return FMinWidth; } set { if (FMinWidth != value) { FMinWidth = value; if (FMaxWidth > 0 && value > FMaxWidth) FMaxWidth = value; Change(); } } }
+    public TConstraintSize MaxHeight { get { return (TConstraintSize)FMaxHeight; } set { int V = (int)value; if (FMaxHeight != V) { FMaxHeight = V; if (V > 0 && V < FMinHeight) FMinHeight = V; Change(); } } }
+    public TConstraintSize MaxWidth { get { return (TConstraintSize)FMaxWidth; } set { int V = (int)value; if (FMaxWidth != V) { FMaxWidth = V; if (V > 0 && V < FMinWidth) FMinWidth = V; Change(); } } }
+    public TConstraintSize MinHeight { get { return (TConstraintSize)FMinHeight; } set { int V = (int)value; if (FMinHeight != V) { FMinHeight = V; if (FMaxHeight > 0 && V > FMaxHeight) FMaxHeight = V; Change(); } } }
+    public TConstraintSize MinWidth { get { return (TConstraintSize)FMinWidth; } set { int V = (int)value; if (FMinWidth != V) { FMinWidth = V; if (FMaxWidth > 0 && V > FMaxWidth) FMaxWidth = V; Change(); } } }
     public TNotifyEvent OnChange { get { return FOnChange; } set { FOnChange = value; } }
-    public void Free() { }
   }
 
   /// <summary>A canvas that draws on a control: a windowed control's window, or the part of the

@@ -26,7 +26,6 @@ namespace Elrevia.Vcl
     protected internal virtual TCursor GetDragCursor(bool Accepted, int X, int Y) { return Accepted ? TCursor.crDrag : TCursor.crNoDrop; }
     protected internal virtual void Finished(object Target, int X, int Y, bool Accepted) { }
     public virtual void Dispose() { }
-    public void Free() { Dispose(); }
   }
 
   [TUnitName("Elrevia.Vcl.Controls")]
@@ -100,7 +99,8 @@ namespace Elrevia.Vcl
       D.FDropAlign = ControlSide;
       D.FDropOnControl = DropControl;
       TRect R = NewDockSite.ClientRect;
-      D.FDockRect = NewDockSite.ClientToScreen(new TPoint(0, 0)).X == 0 ? R : R;
+      TPoint O = NewDockSite.ClientToScreen(new TPoint(0, 0));
+      D.FDockRect = new TRect(O.X + R.Left, O.Y + R.Top, O.X + R.Right, O.Y + R.Bottom);
       NewDockSite.DockDrop(D, 0, 0);
       return true;
     }
@@ -110,9 +110,11 @@ namespace Elrevia.Vcl
     {
       if (FHostDockSite != null && !FHostDockSite.DoUnDock(null, this))
         return false;
+      TWinControl Site = FHostDockSite;
       FHostDockSite = null;
       Align = TAlign.alNone;
       if (this is TCustomForm) Parent = null;
+      if (Site != null && Site.FAutoSize) Site.AdjustSize();
       BoundsRect = ScreenPos;
       DoEndDock(null, ScreenPos.Left, ScreenPos.Top);
       return true;
@@ -121,13 +123,17 @@ namespace Elrevia.Vcl
     /// <summary>Puts the control into the site (what a drop of a dock object does).</summary>
     internal void DockInto(TWinControl Site, TDragDockObject Source)
     {
+      if (FHostDockSite == null) { FUndockWidth = FWidth; FUndockHeight = FHeight; }
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
+      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this;
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
       FDockOrientation = Source.FDropAlign == TAlign.alLeft || Source.FDropAlign == TAlign.alRight ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
-      Align = Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
+      // The first client fills the site; the next ones share it on the side they were dropped.
+      Align = First || Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
       Visible = true;
+      if (Site.FAutoSize) Site.AdjustSize();
     }
 
     protected internal virtual void DoEndDock(object Target, int X, int Y) { if (FOnEndDock != null) FOnEndDock(this, Target, X, Y); }

@@ -13,7 +13,7 @@ namespace Elrevia.Vcl
   {
     internal Elrevia.Vcl.Classes.THelpType FHelpType;
     internal string FHelpKeyword = "";
-    internal int FHelpContext;
+    internal Elrevia.Vcl.Classes.THelpContext FHelpContext;
     internal TBiDiMode FBiDiMode;
     internal bool FParentBiDiMode = true;
     internal TScalingFlags FScalingFlags;
@@ -31,7 +31,11 @@ namespace Elrevia.Vcl
 
     public Elrevia.Vcl.Classes.THelpType HelpType { get { return FHelpType; } set { FHelpType = value; } }
     public string HelpKeyword { get { return FHelpKeyword; } set { FHelpKeyword = value ?? ""; FHelpType = Elrevia.Vcl.Classes.THelpType.htKeyword; } }
-    public int HelpContext { get { return FHelpContext; } set { FHelpContext = value; FHelpType = Elrevia.Vcl.Classes.THelpType.htContext; } }
+    public Elrevia.Vcl.Classes.THelpContext HelpContext { get { return FHelpContext; } set { FHelpContext = value; FHelpType = Elrevia.Vcl.Classes.THelpType.htContext; } }
+    public virtual bool stored_HelpContext() { return FActionLink == null || !FActionLink.IsHelpContextLinked(); }
+
+    /// <summary>Marks the control as a sub-component of its owner (stored with it).</summary>
+    public void SetSubComponent(bool IsSubComponent) { TComponentHelper.SetSubComponent(this, IsSubComponent); }
 
     public TBiDiMode BiDiMode { get { return FBiDiMode; } set { SetBiDiMode(value); } }
     public bool ParentBiDiMode { get { return FParentBiDiMode; } set { SetParentBiDiMode(value); } }
@@ -132,6 +136,26 @@ namespace Elrevia.Vcl
         if (FBrush == null) { FBrush = new TBrush(); FBrush.Color = FColor; }
         return FBrush;
       }
+    }
+
+    internal TAlignInsertBeforeEvent FOnAlignInsertBefore;
+    internal TAlignPositionEvent FOnAlignPosition;
+    public TAlignInsertBeforeEvent get_OnAlignInsertBefore() { return FOnAlignInsertBefore; }
+    public void set_OnAlignInsertBefore(TAlignInsertBeforeEvent Value) { FOnAlignInsertBefore = Value; }
+    public event TAlignInsertBeforeEvent OnAlignInsertBefore { add { FOnAlignInsertBefore = (TAlignInsertBeforeEvent)Delegate.Combine(FOnAlignInsertBefore, value); } remove { FOnAlignInsertBefore = (TAlignInsertBeforeEvent)Delegate.Remove(FOnAlignInsertBefore, value); } }
+    public TAlignPositionEvent get_OnAlignPosition() { return FOnAlignPosition; }
+    public void set_OnAlignPosition(TAlignPositionEvent Value) { FOnAlignPosition = Value; }
+    public event TAlignPositionEvent OnAlignPosition { add { FOnAlignPosition = (TAlignPositionEvent)Delegate.Combine(FOnAlignPosition, value); } remove { FOnAlignPosition = (TAlignPositionEvent)Delegate.Remove(FOnAlignPosition, value); } }
+
+    internal int FDesignWidth, FDesignHeight;
+
+    /// <summary>A layout also stores the design size of a window with anchored children (DesignSize).</summary>
+    protected internal override void DefineProperties(TFiler Filer)
+    {
+      base.DefineProperties(Filer);
+      Filer.DefineProperty("DesignSize",
+        R => { R.ReadListBegin(); FDesignWidth = R.ReadInteger(); FDesignHeight = R.ReadInteger(); R.ReadListEnd(); },
+        W => { W.WriteListBegin(); W.WriteInteger(ClientWidth); W.WriteInteger(ClientHeight); W.WriteListEnd(); }, false);
     }
 
     public virtual bool stored_Ctl3D() { return !FParentCtl3D; }

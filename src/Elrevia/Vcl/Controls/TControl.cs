@@ -133,7 +133,6 @@ namespace Elrevia.Vcl
     public virtual Component GetParentComponent() { return FParent; }
     public virtual bool HasParent() { return true; }
     protected internal virtual void SetParentComponent(Component Value) { if (Value is TWinControl) Parent = (TWinControl)Value; }
-    public void Free() { TObjectHelper.Free(this); }
     public ClassReference ClassType() { return TObjectHelper.ClassType(this); }
     public string ClassName() { return GetType().Name; }
     public static string ClassName(ClassReference Self) { return TObjectHelper.ClassName(Self); }
@@ -142,7 +141,11 @@ namespace Elrevia.Vcl
     public object FieldAddress(string AName) { return TObjectHelper.FieldAddress(this, AName); }
     public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
     protected internal virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignError(Dest, this); }
-    protected internal virtual void DefineProperties(TFiler Filer) { }
+    /// <summary>The unpublished data a layout stores for a control (IsControl).</summary>
+    protected internal virtual void DefineProperties(TFiler Filer)
+    {
+      Filer.DefineProperty("IsControl", R => FIsControl = R.ReadBoolean(), W => W.WriteBoolean(FIsControl), FIsControl);
+    }
     protected internal virtual MarshalByRefObject GetOwner() { return Owner; }
     public virtual string GetNamePath() { return Name; }
 
@@ -241,7 +244,7 @@ namespace Elrevia.Vcl
     {
       int W = NewWidth, H = NewHeight;
       if (!CanResize(ref W, ref H)) return false;
-      int MinW = FConstraints.MinWidth, MinH = FConstraints.MinHeight, MaxW = FConstraints.MaxWidth, MaxH = FConstraints.MaxHeight;
+      int MinW = FConstraints.FMinWidth, MinH = FConstraints.FMinHeight, MaxW = FConstraints.FMaxWidth, MaxH = FConstraints.FMaxHeight;
       ConstrainedResize(ref MinW, ref MinH, ref MaxW, ref MaxH);
       if (MaxW > 0 && W > MaxW) W = MaxW;
       if (MinW > 0 && W < MinW) W = MinW;
@@ -310,6 +313,7 @@ namespace Elrevia.Vcl
       FVisible = Value;
       Perform(CU.CM_VISIBLECHANGED, Value ? 1 : 0, 0);
       RequestAlign();
+      if (FHostDockSite != null) SendDockNotification(MU.WM_SHOWWINDOW, Value ? 1 : 0, 0);
     }
 
     protected internal virtual void VisibleChanging() { }

@@ -265,10 +265,13 @@ namespace Elrevia.Vcl
           C.SetBounds(L, T, Math.Max(W, 0), Math.Max(H, 0));
           C.FAnchorRight = AR; C.FAnchorBottom = AB;
         }
-      foreach (TAlign A in new TAlign[] { TAlign.alTop, TAlign.alBottom, TAlign.alLeft, TAlign.alRight, TAlign.alClient })
+      foreach (TAlign A in new TAlign[] { TAlign.alTop, TAlign.alBottom, TAlign.alLeft, TAlign.alRight, TAlign.alClient, TAlign.alCustom })
       {
-        List<TControl> L = All.FindAll(C => C.FAlign == A && (C.FVisible || (C.FControlStyle & TControlStyle.csNoDesignVisible) != 0 && false));
-        L.Sort((C1, C2) => InsertBefore(C1, C2, A, AControl) ? -1 : InsertBefore(C2, C1, A, AControl) ? 1 : All.IndexOf(C1) - All.IndexOf(C2));
+        List<TControl> L = All.FindAll(C => C.FAlign == A && C.FVisible);
+        if (A == TAlign.alCustom && FOnAlignInsertBefore != null)
+          L.Sort((C1, C2) => C1 == C2 ? 0 : FOnAlignInsertBefore(this, C1, C2) ? -1 : FOnAlignInsertBefore(this, C2, C1) ? 1 : All.IndexOf(C1) - All.IndexOf(C2));
+        else
+          L.Sort((C1, C2) => InsertBefore(C1, C2, A, AControl) ? -1 : InsertBefore(C2, C1, A, AControl) ? 1 : All.IndexOf(C1) - All.IndexOf(C2));
         foreach (TControl C in L)
         {
           int W = Math.Max(Rect.Right - Rect.Left, 0), H = Math.Max(Rect.Bottom - Rect.Top, 0);
@@ -279,6 +282,16 @@ namespace Elrevia.Vcl
             case TAlign.alLeft: C.SetBounds(Rect.Left, Rect.Top, C.FWidth, H); Rect.Left += C.FWidth; break;
             case TAlign.alRight: C.SetBounds(Rect.Right - C.FWidth, Rect.Top, C.FWidth, H); Rect.Right -= C.FWidth; break;
             case TAlign.alClient: C.SetBounds(Rect.Left, Rect.Top, W, H); break;
+            case TAlign.alCustom:
+              if (FOnAlignPosition != null)
+              {
+                int NL = C.FLeft, NT = C.FTop, NW = C.FWidth, NH = C.FHeight;
+                TAlignInfo Info = new TAlignInfo();
+                Info.ControlIndex = L.IndexOf(C); Info.Align = A;
+                FOnAlignPosition(this, C, ref NL, ref NT, ref NW, ref NH, ref Rect, Info);
+                C.SetBounds(NL, NT, NW, NH);
+              }
+              break;
           }
         }
       }
@@ -667,11 +680,7 @@ namespace Elrevia.Vcl
           G.TranslateTransform(C.FLeft, C.FTop);
           G.IntersectClip(new System.Drawing.Rectangle(0, 0, C.FWidth, C.FHeight));
           uint ChildDC = TCanvas.DCFromGraphics(G);
-          try
-          {
-            C.FControlState |= TControlState.csPaintCopy & 0;
-            C.Perform(MU.WM_PAINT, (int)ChildDC, 0);
-          }
+          try { C.Perform(MU.WM_PAINT, (int)ChildDC, 0); }
           finally { TCanvas.ReleaseDC(ChildDC); }
         }
         finally { G.Restore(S); }
@@ -1021,6 +1030,37 @@ namespace Elrevia.Vcl
     protected internal virtual void DockOver(TDragDockObject Source, int X, int Y, TDragState State, ref bool Accept)
     {
       if (FOnDockOver != null) FOnDockOver(this, Source, X, Y, State, ref Accept);
+    }
+
+    /// <summary>An auto-sized window takes the size of its content: its dock clients' undocked
+    /// sizes, or the extent of its visible children (nothing: it collapses).</summary>
+    protected internal override bool CanAutoSize(ref int NewWidth, ref int NewHeight)
+    {
+      int W = 0, H = 0;
+      bool Any = false;
+      if (FDockClients != null && FDockClients.Count > 0)
+        foreach (TControl C in FDockClients)
+        {
+          if (!C.FVisible) continue;
+          Any = true;
+          W = Math.Max(W, C.UndockWidth); H = Math.Max(H, C.UndockHeight);
+        }
+      else
+        for (int I = 0; I < ControlCount; I++)
+        {
+          TControl C = get_Controls(I);
+          if (!C.FVisible) continue;
+          Any = true;
+          W = Math.Max(W, C.FAlign == TAlign.alNone ? C.FLeft + C.FWidth : C.FWidth);
+          H = Math.Max(H, C.FAlign == TAlign.alNone ? C.FTop + C.FHeight : C.FHeight);
+        }
+      TRect R = GetClientRect();
+      int DW = FWidth - (R.Right - R.Left), DH = FHeight - (R.Bottom - R.Top);
+      if (!Any) { W = 0; H = 0; DW = DH = 0; }
+      // An aligned window keeps the size its alignment gives on the other axis.
+      if (FAlign != TAlign.alTop && FAlign != TAlign.alBottom && FAlign != TAlign.alClient) NewWidth = W + DW;
+      if (FAlign != TAlign.alLeft && FAlign != TAlign.alRight && FAlign != TAlign.alClient) NewHeight = H + DH;
+      return true;
     }
 
     protected internal virtual bool DoUnDock(TWinControl NewTarget, TControl Client)

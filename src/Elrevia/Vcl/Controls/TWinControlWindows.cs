@@ -32,21 +32,44 @@ namespace Elrevia.Vcl
 
     static WF.ToolTip FHintWindow;
     /// <summary>The tooltip that shows the controls' hints (made with the first window).</summary>
-    static WF.ToolTip HintWindow { get { if (FHintWindow == null) FHintWindow = new WF.ToolTip(); return FHintWindow; } }
+    static WF.ToolTip HintWindow
+    {
+      get
+      {
+        if (FHintWindow == null)
+        {
+          FHintWindow = new WF.ToolTip();
+          // CM_HINTSHOW lets the control cancel its hint (Result 1), as the VCL's hint machinery does.
+          FHintWindow.Popup += (s, e) =>
+          {
+            TWinControl W = TWinControl.FindWindowControl(e.AssociatedControl);
+            if (W == null) return;
+            TControl C = W.FMouseControl ?? W;
+            THintInfo I = new THintInfo();
+            I.HintControl = C; I.HintStr = CU.GetShortHint(C.FHint); I.CursorPos = C.ScreenToClient(CU.Mouse.CursorPos);
+            I.CursorRect = C.ClientRect; I.HideTimeout = FHintWindow.AutoPopDelay;
+            if (!C.DoHintShow(ref I)) e.Cancel = true;
+          };
+        }
+        return FHintWindow;
+      }
+    }
 
     /// <summary>Sends WM_PAINT with an HDC for the WinForms Graphics.</summary>
     internal static void PaintVcl(TWinControl C, WF.Control W, System.Drawing.Graphics G)
     {
       if (C == null || C.FWindow != W) return;
       uint DC = TCanvas.DCFromGraphics(G);
-      try { C.Perform(MU.WM_PAINT, (int)DC, 0); }
+      try { Send(C, MU.WM_PAINT, (int)DC, 0); }
       finally { TCanvas.ReleaseDC(DC); }
     }
 
+    /// <summary>A message from the window to the control (Delphi's MainWndProc): an exception
+    /// goes to Application.HandleException and the message loop goes on.</summary>
     internal static TMessage Send(TWinControl C, int Msg, int WParam, int LParam)
     {
       TMessage M = new TMessage(Msg, WParam, LParam);
-      if (C.FWindowProc != null) C.FWindowProc(ref M); else C.WndProc(ref M);
+      C.MainWndProc(ref M);
       return M;
     }
 
@@ -72,6 +95,7 @@ namespace Elrevia.Vcl
       {
         W.SetBounds(C.FLeft, C.FTop, C.FWidth, C.FHeight);
         W.TabStop = C.FTabStop;
+        if (C.FParent != null && C.FParent.FTabList.IndexOf(C) >= 0) W.TabIndex = C.FParent.FTabList.IndexOf(C);
       }
       if (C.FText != "") W.Text = C.FText;
       W.Enabled = C.FEnabled;
@@ -95,12 +119,12 @@ namespace Elrevia.Vcl
         Send(C, Msg, MouseKeys(WF.Control.MouseButtons), Pt(e.X, e.Y));
       };
       W.MouseMove += (s, e) => { if (C.FWindow == W) Send(C, MU.WM_MOUSEMOVE, MouseKeys(e.Button), Pt(e.X, e.Y)); };
-      W.MouseEnter += (s, e) => { if (C.FWindow == W) C.Perform(CU.CM_MOUSEENTER, 0, 0); };
+      W.MouseEnter += (s, e) => { if (C.FWindow == W) Send(C, CU.CM_MOUSEENTER, 0, 0); };
       W.MouseLeave += (s, e) =>
       {
         if (C.FWindow != W) return;
         if (C.FMouseControl != null) { TControl M = C.FMouseControl; C.FMouseControl = null; M.Perform(CU.CM_MOUSELEAVE, 0, 0); }
-        C.Perform(CU.CM_MOUSELEAVE, 0, 0);
+        Send(C, CU.CM_MOUSELEAVE, 0, 0);
       };
       W.MouseWheel += (s, e) =>
       {
@@ -117,12 +141,15 @@ namespace Elrevia.Vcl
           TWMKey K = new TWMKey(new TMessage(CU.CN_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0));
           if (SF.IsShortCut(ref K)) { e.Handled = true; e.SuppressKeyPress = true; return; }
         }
+        // The key first comes back to the control as CN_KEYDOWN (as Delphi reflects it), then WM_KEYDOWN.
+        TMessage CN = Send(C, CU.CN_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0);
+        if (CN.Result != 0 || CN.WParam == 0) { e.Handled = true; e.SuppressKeyPress = true; return; }
         TMessage M = Send(C, e.Alt ? MU.WM_SYSKEYDOWN : MU.WM_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0);
         bool Eaten = M.Result != 0 || M.WParam == 0;
         if (!Eaten && (e.KeyCode == WF.Keys.Return || e.KeyCode == WF.Keys.Escape) && !(W is WF.TextBoxBase && ((WF.TextBoxBase)W).Multiline && e.KeyCode == WF.Keys.Return))
         {
           TCustomForm F = C.GetParentForm();
-          if (F != null && F.Perform(CU.CM_DIALOGKEY, (int)e.KeyCode, 0) != 0) Eaten = true;
+          if (F != null && Send(F, CU.CM_DIALOGKEY, (int)e.KeyCode, 0).Result != 0) Eaten = true;
         }
         if (Eaten) { e.Handled = true; e.SuppressKeyPress = true; }
       };
@@ -138,16 +165,16 @@ namespace Elrevia.Vcl
         TMessage M = Send(C, e.Alt ? MU.WM_SYSKEYUP : MU.WM_KEYUP, (int)e.KeyCode, e.Alt ? 0x20000000 : 0);
         if (M.Result != 0 || M.WParam == 0) e.Handled = true;
       };
-      W.Enter += (s, e) => { if (C.FWindow == W) C.Perform(CU.CM_ENTER, 0, 0); };
-      W.Leave += (s, e) => { if (C.FWindow == W) C.Perform(CU.CM_EXIT, 0, 0); };
-      W.GotFocus += (s, e) => { if (C.FWindow == W) C.Perform(MU.WM_SETFOCUS, 0, 0); };
-      W.LostFocus += (s, e) => { if (C.FWindow == W) C.Perform(MU.WM_KILLFOCUS, 0, 0); };
+      W.Enter += (s, e) => { if (C.FWindow == W) Send(C, CU.CM_ENTER, 0, 0); };
+      W.Leave += (s, e) => { if (C.FWindow == W) Send(C, CU.CM_EXIT, 0, 0); };
+      W.GotFocus += (s, e) => { if (C.FWindow == W) Send(C, MU.WM_SETFOCUS, 0, 0); };
+      W.LostFocus += (s, e) => { if (C.FWindow == W) Send(C, MU.WM_KILLFOCUS, 0, 0); };
       W.Resize += (s, e) =>
       {
         if (C.FWindow != W || C.FCreatingWindow) return;
         bool Old = C.FFromWindow;
         C.FFromWindow = true;
-        try { C.Perform(MU.WM_SIZE, 0, Pt(W.Width, W.Height)); }
+        try { Send(C, MU.WM_SIZE, 0, Pt(W.Width, W.Height)); }
         finally { C.FFromWindow = Old; }
       };
       W.Move += (s, e) =>
@@ -155,7 +182,7 @@ namespace Elrevia.Vcl
         if (C.FWindow != W || C.FCreatingWindow) return;
         bool Old = C.FFromWindow;
         C.FFromWindow = true;
-        try { C.Perform(MU.WM_MOVE, 0, Pt(W.Left, W.Top)); }
+        try { Send(C, MU.WM_MOVE, 0, Pt(W.Left, W.Top)); }
         finally { C.FFromWindow = Old; }
       };
       if (!(W is VclPanel) && !(W is TCustomForm.VclForm))
@@ -237,7 +264,7 @@ namespace Elrevia.Vcl
     // ---------------------------------------------------------------- native notifications
     static void Command(TWinControl C, WF.Control W, int Code)
     {
-      if (C.FWindow == W) C.Perform(CU.CN_COMMAND, Code << 16, (int)C.FHandle);
+      if (C.FWindow == W) Send(C, CU.CN_COMMAND, Code << 16, (int)C.FHandle);
     }
 
     /// <summary>CN_NOTIFY with an NMHDR in unmanaged memory; returns the handler's result.</summary>
@@ -249,14 +276,14 @@ namespace Elrevia.Vcl
         tagNMHDR H = new tagNMHDR();
         H.hwndFrom = C.FHandle; H.code = Code;
         Marshal.StructureToPtr(H, P, false);
-        return C.Perform(CU.CN_NOTIFY, 0, (int)P);
+        return Send(C, CU.CN_NOTIFY, 0, (int)P).Result;
       }
       finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
     }
 
     static void Scroll(TWinControl C, bool Vertical, int Code, int Pos)
     {
-      C.Perform(Vertical ? CU.CN_VSCROLL : CU.CN_HSCROLL, (Pos << 16) | (Code & 0xFFFF), (int)C.FHandle);
+      Send(C, Vertical ? CU.CN_VSCROLL : CU.CN_HSCROLL, (Pos << 16) | (Code & 0xFFFF), (int)C.FHandle);
     }
 
     /// <summary>Owner drawing: CN_DRAWITEM with a DRAWITEMSTRUCT whose hDC draws on the item.</summary>
@@ -275,7 +302,7 @@ namespace Elrevia.Vcl
         D.hwndItem = C.FHandle; D.hDC = DC;
         D.rcItem = new TRect(e.Bounds.Left, e.Bounds.Top, e.Bounds.Right, e.Bounds.Bottom);
         Marshal.StructureToPtr(D, P, false);
-        C.Perform(CU.CN_DRAWITEM, 0, (int)P);
+        Send(C, CU.CN_DRAWITEM, 0, (int)P);
       }
       finally { Elrevia.Vcl.Windows.Unit.LowFree(P); TCanvas.ReleaseDC(DC); }
     }
@@ -288,7 +315,7 @@ namespace Elrevia.Vcl
         tagMEASUREITEMSTRUCT M = new tagMEASUREITEMSTRUCT();
         M.CtlType = CtlType; M.itemID = (uint)e.Index; M.itemHeight = (uint)e.ItemHeight; M.itemWidth = (uint)e.ItemWidth;
         Marshal.StructureToPtr(M, P, false);
-        C.Perform(CU.CN_MEASUREITEM, 0, (int)P);
+        Send(C, CU.CN_MEASUREITEM, 0, (int)P);
         M = (tagMEASUREITEMSTRUCT)Marshal.PtrToStructure(P, typeof(tagMEASUREITEMSTRUCT));
         e.ItemHeight = (int)M.itemHeight;
       }

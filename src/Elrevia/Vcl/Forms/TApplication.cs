@@ -33,11 +33,19 @@ namespace Elrevia.Vcl
       TComponentHelper.Create(this, AOwner);
       FTitle = System.IO.Path.GetFileNameWithoutExtension(ExeName);
       Elrevia.Vcl.Classes.Unit.WakeMainThread = new TNotifyEvent(WakeMainThread);
+      // An exception escaping an event handler goes to HandleException (OnException, or a message
+      // box) and the program goes on, as in Delphi's message loop.
+      WF.Application.ThreadException += (s, e) =>
+      {
+        Elrevia.Delphi.Units.System.CurrentDelphiException = e.Exception;
+        HandleException(this);
+      };
     }
 
     /// <summary>Runs what other threads queued through TThread.Synchronize (main thread only).</summary>
     internal void CheckSynchronize()
     {
+      if (System.Threading.Thread.CurrentThread != Elrevia.Delphi.Units.System.MainThread()) return;
       if (FSyncWindow == null)
       {
         FSyncWindow = new WF.Control();
@@ -97,6 +105,9 @@ namespace Elrevia.Vcl
         }
       }
       finally { FRunning = false; }
+      // As Delphi's DoneApplication when the program ends: the forms (owned by the application)
+      // are destroyed, so their OnDestroy handlers run.
+      TComponentHelper.DestroyComponents(this);
     }
 
     public void Terminate()
@@ -126,7 +137,7 @@ namespace Elrevia.Vcl
     public void HandleException(object Sender)
     {
       Exception E = Elrevia.Delphi.Units.System.CurrentDelphiException as Exception;
-      if (E == null) return;
+      if (E == null || E is Elrevia.Delphi.System.EAbort) return;
       if (FOnException != null) FOnException(Sender, E); else ShowException(E);
     }
 
@@ -178,6 +189,7 @@ namespace Elrevia.Vcl
     public object HelpSystem { get { return null; } }
 
     public bool HelpContext(int Context) { return HelpCommand(1, Context); }
+    public bool HelpContext(Elrevia.Vcl.Classes.THelpContext Context) { return HelpContext((int)Context); }
     public bool HelpKeyword(string Keyword) { return ShowHelp(Keyword); }
     public bool HelpJump(string JumpID) { return ShowHelp(JumpID); }
     public bool HelpCommand(int Command, int Data) { return ShowHelp(null); }
@@ -246,7 +258,6 @@ namespace Elrevia.Vcl
     public void BringToFront() { if (FMainForm != null) FMainForm.BringToFront(); }
     public void Minimize() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsMinimized; }
     public void Restore() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsNormal; }
-    public void Free() { TObjectHelper.Free(this); }
   }
 
   /// <summary>A display: its place on the desktop.</summary>

@@ -77,11 +77,87 @@ namespace Elrevia.Vcl
         if (Owner.FWindow != this || Owner.FClosingWindow || e.CloseReason == WF.CloseReason.ApplicationExitCall || e.CloseReason == WF.CloseReason.WindowsShutDown) return;
         // The window's close box: the VCL Close decides (OnCloseQuery, OnClose).
         e.Cancel = true;
-        if (Owner.IsModal) Owner.ModalResult = TModalResult.mrCancel;
-        else Owner.Close();
+        try
+        {
+          if (Owner.IsModal) Owner.ModalResult = TModalResult.mrCancel;
+          else Owner.Close();
+        }
+        catch (Exception E) { Owner.HandleError(E); }
       }
-      protected override void OnActivated(EventArgs e) { base.OnActivated(e); Owner.Perform(CU.CM_ACTIVATE, 0, 0); }
-      protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); Owner.Perform(CU.CM_DEACTIVATE, 0, 0); }
+      // A floating dockable form (DragKind = dkDock) moved by its title bar over a dock site
+      // docks there when the move ends (OnDockOver decides, OnDockDrop follows).
+      bool FMoving;
+      TWinControl FDockTarget;
+      TDragDockObject FDockObject;
+      bool FUndock;
+      protected override void OnResizeBegin(EventArgs e)
+      {
+        base.OnResizeBegin(e);
+        FMoving = Owner.FDragKind == TDragKind.dkDock && (Owner.FParent == null || Owner.FHostDockSite != null);
+        FDockTarget = null; FUndock = false;
+      }
+      protected override void OnMove(EventArgs e)
+      {
+        base.OnMove(e);
+        if (!FMoving || Owner.FWindow != this) return;
+        if (Owner.FHostDockSite != null)
+        {
+          // Docked: the caption dragged out of the site undocks the form when the move ends.
+          TPoint Q = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
+          TWinControl H = Owner.FHostDockSite;
+          TPoint O = H.ClientToScreen(new TPoint(0, 0));
+          FUndock = Q.X < O.X || Q.Y < O.Y || Q.X >= O.X + H.Width || Q.Y >= O.Y + H.Height;
+          return;
+        }
+        try
+        {
+          TPoint P = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
+          TControl C = Elrevia.Vcl.Controls.Unit.FindDragTarget(P, false);
+          TWinControl Site = C as TWinControl ?? (C != null ? C.Parent : null);
+          while (Site != null && (!Site.FDockSite || Site == Owner)) Site = Site.FParent;
+          if (Site != null && Site.GetParentForm() == Owner) Site = null;
+          if (Site != FDockTarget && FDockTarget != null) FDockTarget.DoDockOver(FDockObject, 0, 0, TDragState.dsDragLeave);
+          if (Site == null) { FDockTarget = null; return; }
+          TDragState State = Site == FDockTarget ? TDragState.dsDragMove : TDragState.dsDragEnter;
+          if (FDockObject == null || Site != FDockTarget) FDockObject = new TDragDockObject(Owner);
+          FDockObject.FDockRect = Owner.BoundsRect;
+          TPoint L = Site.ScreenToClient(P);
+          FDockTarget = Site.DoDockOver(FDockObject, L.X, L.Y, State) ? Site : null;
+        }
+        catch (Exception E) { Owner.HandleError(E); }
+      }
+      protected override void OnResizeEnd(EventArgs e)
+      {
+        base.OnResizeEnd(e);
+        TWinControl Site = FMoving ? FDockTarget : null;
+        bool Undock = FMoving && FUndock && Owner.FHostDockSite != null;
+        FMoving = false; FUndock = false;
+        FDockTarget = null;
+        if (Undock)
+        {
+          TPoint Q = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
+          TRect R = new TRect(Q.X - 20, Q.Y - 10, Q.X - 20 + Owner.UndockWidth, Q.Y - 10 + Owner.UndockHeight);
+          BeginInvoke(new Action(() =>
+          {
+            try { Owner.ManualFloat(R); }
+            catch (Exception E) { Owner.HandleError(E); }
+          }));
+          return;
+        }
+        if (Owner.FHostDockSite != null) { Owner.RequestAlign(); return; }
+        if (Site == null) return;
+        TPoint L = Site.ScreenToClient(Elrevia.Vcl.Controls.Unit.Mouse.CursorPos);
+        TDragDockObject D = FDockObject;
+        D.FDropAlign = TAlign.alNone;
+        // Docking remakes this window as a child: done after this event, not inside it.
+        BeginInvoke(new Action(() =>
+        {
+          try { Site.DockDrop(D, L.X, L.Y); }
+          catch (Exception E) { Owner.HandleError(E); }
+        }));
+      }
+      protected override void OnActivated(EventArgs e) { base.OnActivated(e); TWinControlWindows.Send(Owner, CU.CM_ACTIVATE, 0, 0); }
+      protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); TWinControlWindows.Send(Owner, CU.CM_DEACTIVATE, 0, 0); }
     }
 
     internal TFormState FFormState;
@@ -95,7 +171,6 @@ namespace Elrevia.Vcl
     internal TWinControl FActiveControl, FFocusedControl;
     internal TMainMenu FMenu;
     internal TIcon FIcon;
-    internal int FHelpContext;
     internal string FHelpFile = "", FHelpKeyword = "";
     internal int FClientWidth, FClientHeight;
     internal TNotifyEvent FOnCreate, FOnDestroy, FOnShow, FOnHide, FOnActivate, FOnDeactivate, FOnPaint;
@@ -157,7 +232,7 @@ namespace Elrevia.Vcl
     public override void Dispose()
     {
       if (Disposed_) return;
-      if (!IsDestroying) DoDestroy();
+      DoDestroy();
       Elrevia.Vcl.Forms.Unit.Screen.RemoveForm(this);
       if (Elrevia.Vcl.Forms.Unit.Application != null && Elrevia.Vcl.Forms.Unit.Application.FMainForm == this)
         Elrevia.Vcl.Forms.Unit.Application.FMainForm = null;
@@ -193,7 +268,14 @@ namespace Elrevia.Vcl
 
     void ApplyBorder(WF.Form F)
     {
-      if (FParent != null) { F.FormBorderStyle = WF.FormBorderStyle.None; return; }
+      if (FParent != null)
+      {
+        // A docked form shows a small caption (Delphi's dock grabber): dragging it out undocks.
+        F.FormBorderStyle = FHostDockSite != null && FDragKind == TDragKind.dkDock ? WF.FormBorderStyle.FixedToolWindow : WF.FormBorderStyle.None;
+        F.ControlBox = FHostDockSite != null;
+        F.MinimizeBox = F.MaximizeBox = false;
+        return;
+      }
       switch (FBorderStyle)
       {
         case TFormBorderStyle.bsNone: F.FormBorderStyle = WF.FormBorderStyle.None; break;
@@ -377,7 +459,19 @@ namespace Elrevia.Vcl
       }
     }
 
+    internal void HandleError(Exception E)
+    {
+      Elrevia.Delphi.Units.System.CurrentDelphiException = E;
+      Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
+    }
+
     void CloseModal()
+    {
+      try { DoCloseModal(); }
+      catch (Exception E) { FModalResult = 0; HandleError(E); }
+    }
+
+    void DoCloseModal()
     {
       if (!IsModal || FModalResult == 0 || FWindow == null) return;
       TCloseAction Action = TCloseAction.caNone;
@@ -421,8 +515,8 @@ namespace Elrevia.Vcl
     /// <summary>Frees the form once the messages being handled now are done.</summary>
     public void Release()
     {
-      if (FWindow != null && FWindow.IsHandleCreated) FWindow.BeginInvoke(new Action(Free));
-      else Free();
+      if (FWindow != null && FWindow.IsHandleCreated) FWindow.BeginInvoke(new Action(this.Free));
+      else this.Free();
     }
 
     [MessageMethod(CU.CM_ACTIVATE)]
@@ -499,11 +593,22 @@ namespace Elrevia.Vcl
       set { FMenu = value; if (FWindow is WF.Form) ((WF.Form)FWindow).Menu = value != null ? value.WindowMenu : null; }
     }
     public TIcon Icon { get { return FIcon; } set { FIcon = value; } }
-    public int HelpContext { get { return FHelpContext; } set { FHelpContext = value; } }
+    /// <summary>The monitor the form is on.</summary>
+    public TMonitor Monitor { get { return Elrevia.Vcl.Forms.Unit.Screen.MonitorFromWindow(HandleAllocated() ? Handle : 0u); } }
+    /// <summary>The form designer (IDE design time only): null at run time.</summary>
+    public IDesignerHook Designer { get { return FDesigner; } set { FDesigner = value; } }
+    internal IDesignerHook FDesigner;
     public string HelpFile { get { return FHelpFile; } set { FHelpFile = value ?? ""; } }
     public string HelpKeyword { get { return FHelpKeyword; } set { FHelpKeyword = value ?? ""; } }
     public bool Active { get { return Elrevia.Vcl.Forms.Unit.Screen.FActiveForm == this; } }
-    public int PixelsPerInch { get { return 96; } set { } }
+    public int PixelsPerInch { get { return FPixelsPerInch; } set { FPixelsPerInch = value; } }
+    /// <summary>The design font's text height and scaling switch of the layout (forms are not
+    /// rescaled here: the layouts are made for 96 pixels per inch).</summary>
+    public int TextHeight { get { return FTextHeight; } set { FTextHeight = value; } }
+    public bool Scaled { get { return FScaled; } set { FScaled = value; } }
+    public bool OldCreateOrder { get { return FOldCreateOrder; } set { FOldCreateOrder = value; } }
+    internal int FPixelsPerInch = 96, FTextHeight = 13;
+    internal bool FScaled = true, FOldCreateOrder;
 
     public TNotifyEvent get_OnCreate() { return FOnCreate; }
 

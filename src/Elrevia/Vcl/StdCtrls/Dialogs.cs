@@ -13,12 +13,15 @@ global using TMsgDlgBtn = Elrevia.Vcl.Dialogs.TMsgDlgBtn;
 global using TMsgDlgButtons = Elrevia.Vcl.Dialogs.TMsgDlgButtons;
 global using TOpenOptions = Elrevia.Vcl.Dialogs.TOpenOptions;
 global using TFindOptions = Elrevia.Vcl.Dialogs.TFindOptions;
+global using TColorDialogOption = Elrevia.Vcl.Dialogs.TColorDialogOption;
+global using TColorDialogOptions = Elrevia.Vcl.Dialogs.TColorDialogOptions;
 
 namespace Elrevia.Vcl.Dialogs
 {
   using System;
   using System.ComponentModel;
   using System.Runtime.CompilerServices;
+  using System.Runtime.InteropServices;
   using Elrevia.Delphi;
   using Elrevia.Vcl;
   using WF = System.Windows.Forms;
@@ -176,6 +179,67 @@ namespace Elrevia.Vcl.Dialogs
     public class MetaClass : CommonDialogFactory
     {
       public static new MetaClass Instance = new MetaClass();
+    }
+  }
+
+  /// <summary>The part of the copy's TOpenDialog that runs it (Delphi's Execute/DoExecute): the
+  /// OPENFILENAME record is filled from the properties, the dialog function of the class
+  /// (LaunchDialog: GetOpenFileName, GetSaveFileName) runs modally, and the chosen names come back.</summary>
+  public partial class TOpenDialog
+  {
+    public override bool Execute([Elrevia.Vcl.Windows.HWND] uint ParentWnd) => DoExecute(ParentWnd);
+
+    protected internal bool DoExecute([Elrevia.Vcl.Windows.HWND] uint ParentWnd)
+    {
+      const uint OFN_READONLY = 1, OFN_ENABLEHOOK = 0x20, OFN_EXTENSIONDIFFERENT = 0x400, OFN_EXPLORER = 0x80000, OFN_ENABLESIZING = 0x800000;
+      FFiles.Clear();
+      var OFN = new Elrevia.Vcl.CommDlg.tagOFN();
+      OFN.lStructSize = (uint)Marshal.SizeOf(typeof(Elrevia.Vcl.CommDlg.tagOFN));
+      OFN.hInstance = Elrevia.Vcl.WinUtils.Unit.HInstance();
+      OFN.lpstrFilter = string.IsNullOrEmpty(FFilter) ? null : FFilter.Replace('|', '\0') + "\0\0";
+      OFN.nFilterIndex = (uint)FFilterIndex;
+      FCurrentFilterIndex = FFilterIndex;
+      OFN.nMaxFile = (FOptions & TOpenOptions.ofAllowMultiSelect) != 0 ? 65519u : 260u;
+      int CharSize = Marshal.SystemDefaultCharSize;
+      IntPtr Buffer = Elrevia.Vcl.Windows.Unit.LowAlloc((int)(OFN.nMaxFile + 2) * CharSize);
+      IntPtr Data = IntPtr.Zero;
+      try
+      {
+        byte[] Name = CharSize == 2 ? System.Text.Encoding.Unicode.GetBytes(FFileName ?? "") : System.Text.Encoding.Default.GetBytes(FFileName ?? "");
+        for (int I = 0; I < (OFN.nMaxFile + 2) * CharSize; I++) Marshal.WriteByte(Buffer, I, 0);
+        Marshal.Copy(Name, 0, Buffer, Math.Min(Name.Length, (int)OFN.nMaxFile * CharSize));
+        OFN.lpstrFile = Buffer;
+        OFN.lpstrInitialDir = string.IsNullOrEmpty(FInitialDir) && Elrevia.Vcl.Dialogs.Unit.ForceCurrentDirectory ? "." : FInitialDir;
+        OFN.lpstrTitle = FTitle;
+        uint Flags = OFN_ENABLEHOOK;
+        for (int I = 0; I < Elrevia.Vcl.Dialogs.Unit.OpenOptions.Length; I++)
+          if (((uint)FOptions & (1u << I)) != 0) Flags |= Elrevia.Vcl.Dialogs.Unit.OpenOptions[I];
+        // ofOldStyleDialog sets OFN_EXPLORER in the table: new-style dialogs toggle it back on.
+        Flags ^= OFN_EXPLORER;
+        if ((Flags & OFN_EXPLORER) != 0 && string.IsNullOrEmpty(Template)) Flags |= OFN_ENABLESIZING;
+        OFN.Flags = Flags;
+        if (((int)FOptionsEx & 1) != 0) OFN.FlagsEx = Elrevia.Vcl.Dialogs.Unit.OpenOptionsEx[0];
+        OFN.lpstrDefExt = FDefaultExt;
+        OFN.lpfnHook = FExplorerHookDelegate;
+        OFN.hWndOwner = ParentWnd;
+        Data = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(Elrevia.Vcl.CommDlg.tagOFN)));
+        Marshal.StructureToPtr(OFN, Data, false);
+        bool Result = TaskModalDialog(Data) != LongBool.False;
+        if (Result)
+        {
+          OFN = (Elrevia.Vcl.CommDlg.tagOFN)Marshal.PtrToStructure(Data, typeof(Elrevia.Vcl.CommDlg.tagOFN));
+          if ((OFN.Flags & OFN_EXTENSIONDIFFERENT) != 0) FOptions |= TOpenOptions.ofExtensionDifferent; else FOptions &= ~TOpenOptions.ofExtensionDifferent;
+          if ((OFN.Flags & OFN_READONLY) != 0) FOptions |= TOpenOptions.ofReadOnly; else FOptions &= ~TOpenOptions.ofReadOnly;
+          FFilterIndex = (int)OFN.nFilterIndex;
+          GetFileNames(ref OFN);
+        }
+        return Result;
+      }
+      finally
+      {
+        if (Data != IntPtr.Zero) { Marshal.DestroyStructure(Data, typeof(Elrevia.Vcl.CommDlg.tagOFN)); Elrevia.Vcl.Windows.Unit.LowFree(Data); }
+        Elrevia.Vcl.Windows.Unit.LowFree(Buffer);
+      }
     }
   }
 

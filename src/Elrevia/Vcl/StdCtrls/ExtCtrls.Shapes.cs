@@ -3,6 +3,8 @@
 global using TShapeType = Elrevia.Vcl.ExtCtrls.TShapeType;
 global using TResizeStyle = Elrevia.Vcl.ExtCtrls.TResizeStyle;
 global using TLabelPosition = Elrevia.Vcl.ExtCtrls.TLabelPosition;
+global using TBevelShape = Elrevia.Vcl.ExtCtrls.TBevelShape;
+global using TBevelStyle = Elrevia.Vcl.ExtCtrls.TBevelStyle;
 global using TColorBoxStyle = Elrevia.Vcl.ExtCtrls.TColorBoxStyle;
 global using TColorBoxStyles = Elrevia.Vcl.ExtCtrls.TColorBoxStyles;
 

@@ -255,7 +255,7 @@ namespace Elrevia.Vcl.Dialogs
 	/// Wraps the system open-file dialog. Selected names go into Files while the dialog is running,
 	/// and FileName holds the first or only selection.
 	/// </summary>
-	public class TOpenDialog : TCommonDialog
+	public partial class TOpenDialog : TCommonDialog
 	{
 		#region TOpenDialogMeta
 		[CLSCompliant(false), ComVisible(false)]

@@ -357,7 +357,7 @@ namespace maboutexp {
 			System.Text.StringBuilder _USound = new System.Text.StringBuilder(260);
 			// The short path form is used because the path is pasted unquoted into an MCI command
 			// string, where spaces would split it; the buffer holds 260 characters.
-			Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", _USound, ((uint)260));
+			Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", _USound, ((uint)260));
 			maboutexp.Unit.Sound = _USound.ToString();
 			Elrevia.Delphi.System.TObjectHelper.Free(_USound);
 			// Plays asynchronously since no wait flag is given; FormClose stops it using the same

@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.Units {
             ExtCtrls.DefaultInsets.Top = 2;
             ExtCtrls.DefaultInsets.Right = 2;
             ExtCtrls.DefaultInsets.Bottom = 2;
-            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(StdCtrls)), (typeof(Types)), (typeof(Variants)), (typeof(Themes)), (typeof(WinUtils)), (typeof(Consts)) }) {
+            foreach (Type Unit in new Type[] { (typeof(Elrevia.Delphi.Units.System)), (typeof(Messages)), (typeof(Windows)), (typeof(SysUtils)), (typeof(Classes)), (typeof(Controls)), (typeof(Forms)), (typeof(Menus)), (typeof(Graphics)), (typeof(StdCtrls)), (typeof(Types)), (typeof(Variants)), (typeof(Dialogs)), (typeof(Themes)), (typeof(WinUtils)), (typeof(Consts)) }) {
                 RuntimeHelpers.RunClassConstructor(Unit.TypeHandle);
             }
             InitExtCtrls();
