@@ -102,6 +102,8 @@ namespace Elrevia.Tests
       int I = S.AddObject("d", O);
       Assert.Same(O, S.Objects[I]);
       Assert.Null(S.Objects[0]);
+      S.Add("three words");
+      Assert.Equal("three words", S[S.Count - 1]);
       S.Clear();
       Assert.Equal(0, S.Count);
     }

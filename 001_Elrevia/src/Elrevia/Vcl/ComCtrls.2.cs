@@ -173,11 +173,11 @@ namespace Elrevia.Vcl {
     /// <summary>
     /// Button, X and Y are by ref and may be changed by the handler.
     /// </summary>
-    public delegate void TSBPanelDMouseButtonDoubleEvent(TStatusBar StatusBar, TStatusPanel Panel, ref Word MouseButton, ref int X, ref int Y);
+    public delegate void TSBPanelDMouseButtonDoubleEvent(TStatusBar StatusBar, TStatusPanel Panel, ref ushort MouseButton, ref int X, ref int Y);
     
-    public delegate void TSBPanelMouseButtonDownEvent(TStatusBar StatusBar, TStatusPanel Panel, ref Word MouseButton, ref int X, ref int Y);
+    public delegate void TSBPanelMouseButtonDownEvent(TStatusBar StatusBar, TStatusPanel Panel, ref ushort MouseButton, ref int X, ref int Y);
     
-    public delegate void TSBPanelMouseButtonUpEvent(TStatusBar StatusBar, TStatusPanel Panel, ref Word MouseButton, ref int X, ref int Y);
+    public delegate void TSBPanelMouseButtonUpEvent(TStatusBar StatusBar, TStatusPanel Panel, ref ushort MouseButton, ref int X, ref int Y);
     
     public delegate LongBool TFNPrintHook(uint p1, uint p2, int p3, int p4, uint p5);
     

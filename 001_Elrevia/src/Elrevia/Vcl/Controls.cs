@@ -12,7 +12,9 @@ namespace Elrevia.Vcl {
         coAll,
     }
     
+#if ACTNMAN_TYPES
     public delegate void TControlCreatedEvent(object Sender, ref TCustomActionControl Control);
+#endif
     
     public enum TControlSide : byte {
         
@@ -150,11 +152,17 @@ namespace Elrevia.Vcl {
     /// <summary>
     /// SectionClass is by ref, so the handler can substitute the class used to create the section.
     /// </summary>
+#if HEADER_CONTROL
     public delegate void TCustomHCCreateSectionClassEvent(TCustomHeaderControl Sender, [TAliasType(typeof(THeaderSectionClass))] ref THeaderSection.afj SectionClass);
+#endif
     
+#if HEADER_CONTROL
     public delegate void TCustomSectionNotifyEvent(TCustomHeaderControl HeaderControl, THeaderSection Section);
+#endif
     
+#if HEADER_CONTROL
     public delegate void TCustomSectionTrackEvent(TCustomHeaderControl HeaderControl, THeaderSection Section, int Width, TSectionTrackState State);
+#endif
     
     public delegate void TDrawPanelEvent(TStatusBar StatusBar, TStatusPanel Panel, TRect Rect);
     
@@ -192,11 +200,19 @@ namespace Elrevia.Vcl {
         boCaptionOnlyBorder = 256,
     }
     
+#if ACTNMAN_TYPES
     public delegate void TCategoryCollapseEvent(object Sender, TButtonCategory Category);
+#endif
     
+#if ACTNMAN_TYPES
     public delegate void TCatButtonDrawIconEvent(object Sender, TButtonItem Button, TCanvas Canvas, TRect Rect, TButtonDrawState State, ref int TextOffset);
+#endif
     
+#if HEADER_CONTROL
     public delegate void TDrawSectionEvent(THeaderControl HeaderControl, THeaderSection Section, TRect Rect, bool Pressed);
+#endif
     
+#if HEADER_CONTROL
     public delegate void TCustomDrawSectionEvent(TCustomHeaderControl HeaderControl, THeaderSection Section, TRect Rect, bool Pressed);
+#endif
 }

@@ -7,7 +7,7 @@ using ElreviaSystem = Elrevia.Delphi.Units.System;
 namespace Elrevia.Vcl
 {
 [TUnitName("Elrevia.Vcl.FileCtrl")]
-public class TDriveComboBox : TCustomComboBox
+public class TDriveComboBox : Elrevia.Vcl.StdCtrls.TCustomComboBox
 {
 	internal TDirectoryListBox FDirList;
 	internal char FDrive;
@@ -1205,14 +1205,14 @@ public class TDriveComboBox : TCustomComboBox
 	
 	[System.CLSCompliant(false)]
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class aes : Elrevia.Vcl.TCustomComboBox.aaz
+	public class aes : Elrevia.Vcl.StdCtrls.TCustomComboBox.Class
 	{
 		public static aes  cev = new aes();
 		
 		public aes()
 		{
 			FInstanceTypeHandle = typeof(TDriveComboBox).TypeHandle;
-			FClassParent = TCustomComboBox.aaz.cbb;
+			FClassParent = Elrevia.Vcl.StdCtrls.TCustomComboBox.Class.TheClass;
 		}
 		
 		static aes()

@@ -78,7 +78,7 @@ namespace Elrevia.Vcl
 
     protected internal bool FShowGlyphs;
 
-    [MessageMethod(Controls.CM_FONTCHANGED)]
+    [MessageMethod(Controls.Unit.CM_FONTCHANGED)]
     public virtual void CMFontChanged(ref TMessage Message)
     {
       base.CMFontChanged(ref Message);
@@ -100,7 +100,7 @@ namespace Elrevia.Vcl
       int i;
       i = ItemIndex;
       // Only a selected item gives a name; no selection or an empty list gives the empty string.
-      if (i < 0 || Items.Count == 0 || !this[i])
+      if (i < 0 || Items.Count == 0 || !get_Selected(i))
         result = "";
       else
         result = Items.get_Strings(i);
@@ -120,7 +120,7 @@ namespace Elrevia.Vcl
       // A drive change is only applied when the letter differs without regard to case; it is
       // applied as "X:" through ApplyFilePath.
       if (Elrevia.Delphi.Units.System.UpCase(Value) != Elrevia.Delphi.Units.System.UpCase(FDirectory[0]))
-        ApplyFilePath(SysUtils.Format("%s:", new object[] { Value }));
+        ApplyFilePath(SysUtils.Unit.Format("%s:", new object[] { Value }));
     } /* SetDrive */
 
     internal void SetFileEdit(TEdit Value)
@@ -140,11 +140,11 @@ namespace Elrevia.Vcl
     internal void SetDirectory([In] String NewDirectory)
     {
       // Nothing happens when the new path differs only in case.
-      if (SysUtils.CompareText(NewDirectory, FDirectory) != 0)
+      if (SysUtils.Unit.CompareText(NewDirectory, FDirectory) != 0)
       {
         // The current FDirectory is made current first, so a relative NewDirectory is resolved
         // against this list's folder and not the process's.
-        if (FileCtrl.DirectoryExists(FDirectory))
+        if (FileCtrl.Unit.DirectoryExists(FDirectory))
         {
           Elrevia.Delphi.Units.System.ChDir(FDirectory);
           Elrevia.Delphi.Units.System.crd();
@@ -179,11 +179,11 @@ namespace Elrevia.Vcl
 
     internal void SetFileName([In] String NewFile)
     {
-      if (SysUtils.CompareText(NewFile, GetFileName()) != 0)
+      if (SysUtils.Unit.CompareText(NewFile, GetFileName()) != 0)
       {
         // LB_FINDSTRINGEXACT gives -1 when no item matches, which clears the selection; Change is
         // still called so links and OnChange see the result.
-        ItemIndex = Messages.SendTextMessage(Handle, Messages.LB_FINDSTRINGEXACT, 0, NewFile);
+        ItemIndex = Messages.Unit.SendTextMessage(Handle, Messages.Unit.LB_FINDSTRINGEXACT, 0, NewFile);
         Change();
       }
     } // SetFileName
@@ -214,7 +214,7 @@ namespace Elrevia.Vcl
       AskedForGlyphs = true;
       // Height starts from the font and is raised to the program glyph height plus one when glyphs
       // are shown. For a 16-pixel glyph and a 13-pixel font row, rows become 17 pixels.
-      NewHeight = FileCtrl.GetItemHeight(Font);
+      NewHeight = FileCtrl.Unit.GetItemHeight(Font);
       if (FShowGlyphs == AskedForGlyphs && NewHeight < ExeBMP.Height + 1)
         NewHeight = ExeBMP.Height + 1;
       ItemHeight = NewHeight;
@@ -233,11 +233,11 @@ namespace Elrevia.Vcl
     protected internal virtual void ReadBitmaps()
     {
       ExeBMP = new TBitmap();
-      ExeBMP.Handle = Windows.LoadBitmap(WinUtils.HInstance(), "EXECUTABLE");
+      ExeBMP.Handle = Windows.Unit.LoadBitmap(WinUtils.Unit.HInstance(), "EXECUTABLE");
       DirBMP = new TBitmap();
-      DirBMP.Handle = Windows.LoadBitmap(WinUtils.HInstance(), "CLOSEDFOLDER");
+      DirBMP.Handle = Windows.Unit.LoadBitmap(WinUtils.Unit.HInstance(), "CLOSEDFOLDER");
       UnknownBMP = new TBitmap();
-      UnknownBMP.Handle = Windows.LoadBitmap(WinUtils.HInstance(), "UNKNOWNFILE");
+      UnknownBMP.Handle = Windows.Unit.LoadBitmap(WinUtils.Unit.HInstance(), "UNKNOWNFILE");
     } // ReadBitmaps
 
     protected internal override void Click()
@@ -276,11 +276,11 @@ namespace Elrevia.Vcl
       {
         ushort Attrs = 0;
         // Builds the find-attribute mask from FileType: each set flag below ftNormal adds its
-        // entry from FileCtrl.Attributes, and the loop stops at ftNormal, so ftNormal itself never
+        // entry from FileCtrl.Unit.Attributes, and the loop stops at ftNormal, so ftNormal itself never
         // adds an attribute bit.
         for (TFileAttr Attr = TFileAttr.ftReadOnly; Attr != TFileAttr.ftNormal; Attr = ((TFileAttr)((byte)((byte)Attr + 1))))
           if (((((byte)Attr) < 8) ? (((byte)FileType) & (1 << ((byte)Attr))) : 0) != 0)
-            Attrs |= (ushort)FileCtrl.Attributes[(int)(byte)Attr];
+            Attrs |= (ushort)FileCtrl.Unit.Attributes[(int)(byte)Attr];
         // The listing runs relative to the current directory, so FDirectory is made current before
         // any search.
         Elrevia.Delphi.Units.System.ChDir(FDirectory);
@@ -291,7 +291,7 @@ namespace Elrevia.Vcl
         int AddRslt = 0;
         // The screen cursor is saved before the loop and always restored in the finally block,
         // even if a search throws.
-        TCursor SaveCursor = Forms.Screen.Cursor;
+        TCursor SaveCursor = Forms.Unit.Screen.Cursor;
         try
         {
           // i is the mask length; j is the zero-based start of the current pattern and becomes -1
@@ -303,24 +303,24 @@ namespace Elrevia.Vcl
             String TFileName = null;
             // k is the zero-based position of the next ';' at or after j, or -1 when this is the
             // last pattern. For "*.txt;*.doc", with j = 0, k = 5 and the first pattern is "*.txt".
-            int k = StrUtils.PosEx(";", FMask, j + 1) - 1;
+            int k = StrUtils.Unit.PosEx(";", FMask, j + 1) - 1;
             if (k >= 0)
               TFileName = Elrevia.Delphi.Units.System.ctm(FMask, j + 1, k - j);
             else
               TFileName = Elrevia.Delphi.Units.System.ctm(FMask, j + 1, i);
             TSearchRec sr = default(TSearchRec);
-            if (SysUtils.FindFirst(TFileName, Attrs, ref sr) == 0)
+            if (SysUtils.Unit.FindFirst(TFileName, Attrs, ref sr) == 0)
             {
               do
               {
                 // Entries are kept when FileType includes ftNormal, or when they carry at least
                 // one requested attribute.
                 if (((FileType & TFileType.ftNormal) != 0) || ((sr.Attr & Attrs) != 0))
-                  if ((sr.Attr & SysUtils.faDirectory) != 0)
+                  if ((sr.Attr & SysUtils.Unit.faDirectory) != 0)
                   {
                     // Folders are shown bracketed, as "[name]", so they read apart from file
                     // names.
-                    AddRslt = Items.Add(SysUtils.Format("[%s]", new object[] { sr.Name }));
+                    AddRslt = Items.Add(SysUtils.Unit.Format("[%s]", new object[] { sr.Name }));
                     if (ShowGlyphs)
                     {
                       // The glyph is only attached when ShowGlyphs is on, so a list read without
@@ -333,7 +333,7 @@ namespace Elrevia.Vcl
                     String Ext = null;
                     String ExtLower = null;
                     TBitmap ImageToUse = null;
-                    Ext = SysUtils.ExtractFileExt(sr.Name);
+                    Ext = SysUtils.Unit.ExtractFileExt(sr.Name);
                     // Files with no extension get an empty string, so they match no executable
                     // extension and keep the unknown-file glyph.
                     if (!String.IsNullOrEmpty(Ext))
@@ -354,11 +354,11 @@ namespace Elrevia.Vcl
                 // The hourglass appears once the hundredth entry is added, so short listings do
                 // not flash the cursor.
                 if (AddRslt == 100)
-                  Forms.Screen.Cursor = Controls.crHourGlass;
-              } while (SysUtils.FindNext(ref sr) == 0);
+                  Forms.Unit.Screen.Cursor = Controls.Unit.crHourGlass;
+              } while (SysUtils.Unit.FindNext(ref sr) == 0);
               // FindClose is only reached after a successful FindFirst, pairing each open search
               // with one close.
-              SysUtils.FindClose(ref sr);
+              SysUtils.Unit.FindClose(ref sr);
             }
 
             if (k >= 0)
@@ -374,7 +374,7 @@ namespace Elrevia.Vcl
         }
         finally
         {
-          Forms.Screen.Cursor = SaveCursor;
+          Forms.Unit.Screen.Cursor = SaveCursor;
         }
         // After a reload the selection is reported again, so the linked edit shows the mask and
         // OnChange fires even when nothing is selected.
@@ -395,7 +395,7 @@ namespace Elrevia.Vcl
         {
           // The bottom-left pixel colour is passed as the transparent colour, and the glyph is
           // centred vertically in the row.
-          Cnv.BrushCopy(Types.Bounds(Rect.Left + 2, (Rect.Top + Rect.Bottom - LBM.Height) / 2, LBM.Width, LBM.Height), LBM, Types.Bounds(0, 0, LBM.Width, LBM.Height), LBM.Canvas[0, LBM.Height - 1]);
+          Cnv.BrushCopy(Types.Unit.Bounds(Rect.Left + 2, (Rect.Top + Rect.Bottom - LBM.Height) / 2, LBM.Width, LBM.Height), LBM, Types.Unit.Bounds(0, 0, LBM.Width, LBM.Height), LBM.Canvas[0, LBM.Height - 1]);
           // Text starts 2 pixels in without a glyph, or 6 pixels past the glyph's width when one
           // is drawn.
           TextInd = LBM.Width + 6;
@@ -423,7 +423,7 @@ namespace Elrevia.Vcl
     {
       String FilePath = "";
       if (String.Compare(GetFileName(), "") != 0)
-        FilePath = FileCtrl.SlashSep(FDirectory, GetFileName());
+        FilePath = FileCtrl.Unit.SlashSep(FDirectory, GetFileName());
       return FilePath;
     } // GetFilePath
 
@@ -451,13 +451,13 @@ namespace Elrevia.Vcl
       if (!Disposed_)
       {
         object ExeObj = ExeBMP;
-        SysUtils.FreeAndNil(ref ExeObj);
+        SysUtils.Unit.FreeAndNil(ref ExeObj);
         ExeBMP = ExeObj as TBitmap;
         object DirObj = DirBMP;
-        SysUtils.FreeAndNil(ref DirObj);
+        SysUtils.Unit.FreeAndNil(ref DirObj);
         DirBMP = DirObj as TBitmap;
         object UnknownObj = UnknownBMP;
-        SysUtils.FreeAndNil(ref UnknownObj);
+        SysUtils.Unit.FreeAndNil(ref UnknownObj);
         UnknownBMP = UnknownObj as TBitmap;
         base.Dispose();
         Disposed_ = true;
@@ -477,17 +477,17 @@ namespace Elrevia.Vcl
       char TempDrive = '\0';
       // Nothing happens when the text already names the current file, compared without regard to
       // case; empty text is also ignored.
-      if (SysUtils.CompareText(FileName, EditText) != 0)
+      if (SysUtils.Unit.CompareText(FileName, EditText) != 0)
       {
         if (!((EditText?.Length ?? 0) == 0))
         {
-          FileCtrl.ProcessPath(EditText, ref TempDrive, ref TempDir, ref TempName);
+          FileCtrl.Unit.ProcessPath(EditText, ref TempDrive, ref TempDir, ref TempName);
           // With a linked folder list, the path is handed to it. Otherwise the drive, if any, is
           // joined with the folder part.
           if (FDirList != null)
             FDirList.Directory = EditText;
           else if (TempDrive != 0)
-            SetDirectory(SysUtils.Format("%s:%s", new object[] { TempDrive, TempDir }));
+            SetDirectory(SysUtils.Unit.Format("%s:%s", new object[] { TempDrive, TempDir }));
           else
             SetDirectory(TempDir);
           // A name with '*' or '?' becomes the new mask rather than a file to select.
@@ -498,7 +498,7 @@ namespace Elrevia.Vcl
             SetFileName(TempName);
             // The existence test uses the bare name, so it is relative to the current directory
             // that SetDirectory has just set.
-            if (SysUtils.FileExists(TempName))
+            if (SysUtils.Unit.FileExists(TempName))
             {
               // An existing file hidden by the current mask becomes the mask itself, so it can be
               // listed and selected.
@@ -509,7 +509,7 @@ namespace Elrevia.Vcl
               }
             }
             else
-              throw EInvalidOperation.CreateFmt(EInvalidOperation.np.bog, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SInvalidFileName"), new object[] { EditText });
+              throw EInvalidOperation.CreateFmt(EInvalidOperation.np.bog, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidFileName"), new object[] { EditText });
           }
 
         }
@@ -1547,9 +1547,9 @@ namespace Elrevia.Vcl
 
     static TFileListBox()
     {
-      // Runs FileCtrl's static setup first, because ReadFileNames uses FileCtrl.Attributes and
+      // Runs FileCtrl's static setup first, because ReadFileNames uses FileCtrl.Unit.Attributes and
       // other helpers from it.
-      RuntimeHelpers.RunClassConstructor(typeof(FileCtrl).TypeHandle);
+      RuntimeHelpers.RunClassConstructor(typeof(FileCtrl.Unit).TypeHandle);
     }
 #endregion
     }

@@ -82,7 +82,7 @@ namespace Elrevia.Vcl
                 {
                     W = FDirLabel.Width;
                 }
-                FDirLabel.Caption = FileCtrl.MinimizeName(Directory, FDirLabel.Canvas, W);
+                FDirLabel.Caption = FileCtrl.Unit.MinimizeName(Directory, FDirLabel.Canvas, W);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Elrevia.Vcl
             {
                 // A drive letter alone, such as "D:", is passed on, so SetDirectory handles the
                 // drive switch and the list rebuild.
-                SetDirectory(SysUtils.Format("%s:", new System.Object[] { (System.Object)(Value) }));
+                SetDirectory(SysUtils.Unit.Format("%s:", new System.Object[] { (System.Object)(Value) }));
             }
         }
 
@@ -133,7 +133,7 @@ namespace Elrevia.Vcl
             // Changing first to the directory now shown makes a relative NewDirectory resolve
             // against it and not against the process's previous working directory. The check is
             // skipped when the old directory no longer exists.
-            if (FileCtrl.DirectoryExists(FDirectory))
+            if (FileCtrl.Unit.DirectoryExists(FDirectory))
             {
                 Elrevia.Delphi.Units.System.ChDir(FDirectory);
                 Elrevia.Delphi.Units.System.crd();
@@ -156,7 +156,7 @@ namespace Elrevia.Vcl
             // the volume's case rules, so no rebuild or Change happens for a no-op.
             if (NewDirectory != null && NewDirectory.Length != 0 && FileCompareText(NewDirectory, Directory) != 0)
             {
-                FileCtrl.ProcessPath(NewDirectory, ref ADrive, ref Dir, ref FilePart);
+                FileCtrl.Unit.ProcessPath(NewDirectory, ref ADrive, ref Dir, ref FilePart);
                 try
                 {
                     // A drive switch happens before SetDir. It is routed through the attached
@@ -189,7 +189,7 @@ namespace Elrevia.Vcl
         internal void ResetItemHeight()
         {
             int I = 0;
-            I = FileCtrl.GetItemHeight(Font);
+            I = FileCtrl.Unit.GetItemHeight(Font);
             // Rows are at least one pixel taller than the folder bitmap, so icons are never
             // clipped. This needs ReadBitmaps to have run first, because OpenedBMP is read here.
             if (I < OpenedBMP.Height + 1)
@@ -238,7 +238,7 @@ namespace Elrevia.Vcl
             BuildList();
             // BuildList cannot set the selection before a handle exists, so the current-directory
             // item is selected here after the window is created.
-            ItemIndex = FileCtrl.DirLevel(Directory);
+            ItemIndex = FileCtrl.Unit.DirLevel(Directory);
         }
 
         protected internal override void DrawItem(int Index, TRect Rect, TOwnerDrawState State)
@@ -260,13 +260,13 @@ namespace Elrevia.Vcl
                 {
                     // Subfolder items all share one indent, one step deeper than the current
                     // directory, whatever their own list index is.
-                    Offset = ((FileCtrl.DirLevel(Directory) + 1) << 2) + 2;
+                    Offset = ((FileCtrl.Unit.DirLevel(Directory) + 1) << 2) + 2;
                 }
                 L = B.Width;
                 // The bitmap is centred vertically in the row. BrushCopy treats the colour of the
                 // bitmap's bottom-left pixel as transparent, so that pixel's colour must not be
                 // used elsewhere in the icon.
-                C.BrushCopy(Types.Bounds(Rect.Left + Offset, (Rect.Top + Rect.Bottom - B.Height) / 2, B.Width, B.Height), B, Types.Bounds(0, 0, B.Width, B.Height), B.Canvas[0, B.Height - 1]);
+                C.BrushCopy(Types.Unit.Bounds(Rect.Left + Offset, (Rect.Top + Rect.Bottom - B.Height) / 2, B.Width, B.Height), B, Types.Unit.Bounds(0, 0, B.Width, B.Height), B.Canvas[0, B.Height - 1]);
             }
             // When an item has no bitmap, L keeps 16 so its text still lines up with the rows that
             // have icons.
@@ -283,25 +283,25 @@ namespace Elrevia.Vcl
             int FindResult = 0;
             TSearchRec SearchRec = default(TSearchRec);
             result = 0;
-            FindResult = SysUtils.FindFirst(FileCtrl.SlashSep(ParentDirectory, "*.*"), SysUtils.faDirectory, ref SearchRec);
+            FindResult = SysUtils.Unit.FindFirst(FileCtrl.Unit.SlashSep(ParentDirectory, "*.*"), SysUtils.Unit.faDirectory, ref SearchRec);
             try
             {
                 while (FindResult == 0)
                 {
                     // A search with faDirectory also returns plain files, so the attribute is
                     // checked again. The "." and ".." entries are left out.
-                    if ((SearchRec.Attr & SysUtils.faDirectory) == SysUtils.faDirectory && Elrevia.Delphi.Units.System.csz(SearchRec.Name, ".") != 0 && Elrevia.Delphi.Units.System.csz(SearchRec.Name, "..") != 0)
+                    if ((SearchRec.Attr & SysUtils.Unit.faDirectory) == SysUtils.Unit.faDirectory && Elrevia.Delphi.Units.System.csz(SearchRec.Name, ".") != 0 && Elrevia.Delphi.Units.System.csz(SearchRec.Name, "..") != 0)
                     {
                         DirectoryList.Add(SearchRec.Name);
                         result++;
                     }
-                    FindResult = SysUtils.FindNext(ref SearchRec);
+                    FindResult = SysUtils.Unit.FindNext(ref SearchRec);
                 }
             }
             finally
             {
                 // FindClose runs in finally, so the search handle is released even if Add throws.
-                SysUtils.FindClose(ref SearchRec);
+                SysUtils.Unit.FindClose(ref SearchRec);
             }
             return result;
         }
@@ -324,8 +324,8 @@ namespace Elrevia.Vcl
                 Idx = 0;
                 // The drive part plus a trailing backslash names the volume root, which
                 // GetVolumeInformation needs.
-                DirNames = SysUtils.ExtractFileDrive(Directory) + "\\";
-                Windows.GetVolumeInformation(DirNames, null, 0, IntPtr.Zero, out Foo, out Attr, null, 0);
+                DirNames = SysUtils.Unit.ExtractFileDrive(Directory) + "\\";
+                Windows.Unit.GetVolumeInformation(DirNames, null, 0, IntPtr.Zero, out Foo, out Attr, null, 0);
                 // In the volume flags, bit 1 means case-sensitive search and bit 2 means
                 // case-preserved names. PreserveCase is true if either bit is set, so DisplayCase
                 // leaves text as it is.
@@ -466,13 +466,13 @@ namespace Elrevia.Vcl
             {
                 object o;
                 o = ClosedBMP;
-                SysUtils.FreeAndNil(ref o);
+                SysUtils.Unit.FreeAndNil(ref o);
                 ClosedBMP = o as TBitmap;
                 o = OpenedBMP;
-                SysUtils.FreeAndNil(ref o);
+                SysUtils.Unit.FreeAndNil(ref o);
                 OpenedBMP = o as TBitmap;
                 o = CurrentBMP;
-                SysUtils.FreeAndNil(ref o);
+                SysUtils.Unit.FreeAndNil(ref o);
                 CurrentBMP = o as TBitmap;
                 base.Dispose();
                 Disposed_ = true;
@@ -507,7 +507,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                result = SysUtils.CompareText(A, B);
+                result = SysUtils.Unit.CompareText(A, B);
             }
             return result;
         }
@@ -531,13 +531,13 @@ namespace Elrevia.Vcl
                 BMP = Items.get_Objects(Index) as TBitmap;
                 if (Index == 0)
                 {
-                    result = SysUtils.ExtractFileDrive(S) + "\\";
+                    result = SysUtils.Unit.ExtractFileDrive(S) + "\\";
                 }
                 else
                 {
                     if (object.Equals(BMP, ClosedBMP))
                     {
-                        result = FileCtrl.SlashSep(S, Items.get_Strings(Index));
+                        result = FileCtrl.Unit.SlashSep(S, Items.get_Strings(Index));
                     }
                     else
                     {
@@ -551,7 +551,7 @@ namespace Elrevia.Vcl
                             Count = 0;
                             // The drive part is removed, so S starts at the first backslash of the
                             // path.
-                            Elrevia.Delphi.Units.System.ctp(ref S, 1, SysUtils.ExtractFileDrive(S).Length);
+                            Elrevia.Delphi.Units.System.ctp(ref S, 1, SysUtils.Unit.ExtractFileDrive(S).Length);
                             // This scans for the (Index+1)-th backslash. For Directory
                             // "C:\Windows\System" and Index 1, S is "\Windows\System", the second
                             // backslash is at position 9, and the result is "C:\Windows".
@@ -569,7 +569,7 @@ namespace Elrevia.Vcl
                                     Count++;
                                 }
                             }
-                            result = SysUtils.ExtractFileDrive(Directory) + Elrevia.Delphi.Units.System.ctm(S, 1, P - 1);
+                            result = SysUtils.Unit.ExtractFileDrive(Directory) + Elrevia.Delphi.Units.System.ctm(S, 1, P - 1);
                         }
                     }
                 }
@@ -1033,11 +1033,11 @@ namespace Elrevia.Vcl
         }
 
         [Browsable(true)]
-        public new Elrevia.Vcl.TPopupMenu PopupMenu
+        public new TPopupMenu PopupMenu
         {
             get
             {
-                Elrevia.Vcl.TPopupMenu result = base.PopupMenu;
+                TPopupMenu result = base.PopupMenu;
                 return result;
             }
             set

@@ -400,7 +400,7 @@ namespace Elrevia.Vcl {
         /// <summary>
         /// Gets or sets the OnChange Elrevia.Vcl.THotKey event.
         /// </summary>
-        public event Elrevia.Vcl.TNotifyEvent OnChange {
+        public event TNotifyEvent OnChange {
             // Synchronized locks on this instance for the whole add. Concurrent subscribers
             // therefore cannot lose each other's handlers, but each add holds the same lock as
             // every other synchronized accessor on this control.
@@ -476,7 +476,7 @@ namespace Elrevia.Vcl {
         /// <summary>
         /// Gets or sets the OnEnter Elrevia.Vcl.THotKey event.
         /// </summary>
-        public event Elrevia.Vcl.TNotifyEvent OnEnter {
+        public event TNotifyEvent OnEnter {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
                 base.OnEnter += value;
@@ -509,7 +509,7 @@ namespace Elrevia.Vcl {
         /// <summary>
         /// Gets or sets the OnExit Elrevia.Vcl.THotKey event.
         /// </summary>
-        public event Elrevia.Vcl.TNotifyEvent OnExit {
+        public event TNotifyEvent OnExit {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
                 base.OnExit += value;

@@ -451,7 +451,7 @@ namespace Elrevia.Vcl
             }
         }
         
-        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Units.Messages.CN_DRAWITEM)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CN_DRAWITEM)]
         public virtual void CNDrawItem(ref TWMDrawItem Message)
         {
             tagDRAWITEMSTRUCT DrawItemStruct = default(tagDRAWITEMSTRUCT);
@@ -484,7 +484,7 @@ namespace Elrevia.Vcl
             }
         }
 
-        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Units.Messages.CM_FONTCHANGED)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
         public virtual void CMFontChanged(ref TMessage Message)
         {
             // The inherited handling runs first so the control's font is current before the height

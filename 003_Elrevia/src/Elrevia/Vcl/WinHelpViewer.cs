@@ -32,7 +32,7 @@ namespace Elrevia.Vcl
 			bool result;
 			TWinHelpFinder WndInfo;
 			result = true;
-			WndInfo = WinHelpViewer.FindWinHelp();
+			WndInfo = WinHelpViewer.Unit.FindWinHelp();
 			if (WndInfo.FoundMainWindow && QueryType == FLastCommandType)
 			{
 				switch (QueryType)
@@ -58,12 +58,12 @@ namespace Elrevia.Vcl
 			bool Result;
 			TWinHelpFinder WndInfo;
 			Result = false;
-			WndInfo = WinHelpViewer.FindWinHelp();
+			WndInfo = WinHelpViewer.Unit.FindWinHelp();
 			if (WndInfo.FoundMainWindow)
 			{
 				// Enumerates the windows of the thread that owns the help window.
 				// DialogEnumerationTester stops at the first dialog it finds.
-				Windows.EnumThreadWindows(Windows.GetWindowThreadProcessId(WndInfo.HelpWnd, IntPtr.Zero), new TFNWndEnumProc(WndInfo.DialogEnumerationTester), 0);
+				Windows.Unit.EnumThreadWindows(Windows.Unit.GetWindowThreadProcessId(WndInfo.HelpWnd, IntPtr.Zero), new TFNWndEnumProc(WndInfo.DialogEnumerationTester), 0);
 			}
 			if (!IsBusyWindow(WndInfo))
 			{
@@ -101,24 +101,24 @@ namespace Elrevia.Vcl
 			uint T;
 			string HelpName;
 			SoftShutDown();
-			T = Windows.GetTickCount();
+			T = Windows.Unit.GetTickCount();
 			do
 			{
 				// Sleep(0) gives up the rest of the time slice on each pass, so the wait polls
 				// instead of blocking.
-				Windows.Sleep(0);
+				Windows.Unit.Sleep(0);
 			}
-			while (! ((uint)(Windows.GetTickCount() - T) > 1000));
+			while (! ((uint)(Windows.Unit.GetTickCount() - T) > 1000));
 			HelpName = HelpFile("");
 			if (Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
 			{
-				Windows.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.HELP_FORCEFILE, (uint)0);
+				Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_FORCEFILE, (uint)0);
 			}
 		}
 
 		public TWinHelpViewer() {
 			// Registers this instance as the unit's viewer interface on construction.
-			WinHelpViewer.HelpViewerIntf = this;
+			WinHelpViewer.Unit.HelpViewerIntf = this;
 		}
 
 		/// <summary>
@@ -127,7 +127,7 @@ namespace Elrevia.Vcl
 		public virtual void Dispose() {
 			// Only the first call takes effect. Later calls leave the shared state alone.
 			if (!Disposed_) {
-				WinHelpViewer.HelpViewer = null;
+				WinHelpViewer.Unit.HelpViewer = null;
 				Disposed_ = true;
 			}
 		}
@@ -148,13 +148,13 @@ namespace Elrevia.Vcl
 			{
 				HelpName = Name;
 			}
-			if (Elrevia.Delphi.Units.System.bft(HelpName, "") == 0 && WinHelpViewer.WinHelpTester != null)
+			if (Elrevia.Delphi.Units.System.bft(HelpName, "") == 0 && WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				HelpName = WinHelpViewer.WinHelpTester.GetDefaultHelpFile();
+				HelpName = WinHelpViewer.Unit.WinHelpTester.GetDefaultHelpFile();
 			}
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				HelpName = WinHelpViewer.WinHelpTester.GetHelpPath() + Elrevia.Delphi.Units.System.bgg(SysUtils.PathDelim) + HelpName;
+				HelpName = WinHelpViewer.Unit.WinHelpTester.GetHelpPath() + Elrevia.Delphi.Units.System.bgg(SysUtils.Unit.PathDelim) + HelpName;
 			}
 			Result = HelpName;
 			return Result;
@@ -175,7 +175,7 @@ namespace Elrevia.Vcl
 
 		public string GetViewerName() {
 			string Result;
-			Result = WinHelpViewer.ViewerName;
+			Result = WinHelpViewer.Unit.ViewerName;
 			return Result;
 		}
 
@@ -184,9 +184,9 @@ namespace Elrevia.Vcl
 		/// </summary>
 		public int UnderstandsKeyword([In] string HelpString) {
 			int Result;
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				if (WinHelpViewer.WinHelpTester.CanShowALink(HelpString, HelpFile("")))
+				if (WinHelpViewer.Unit.WinHelpTester.CanShowALink(HelpString, HelpFile("")))
 				{
 					Result = 1;
 				}
@@ -205,9 +205,9 @@ namespace Elrevia.Vcl
 		/// </summary>
 		public TStringList GetHelpStrings([In] string HelpString) {
 			TStringList Result;
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				Result = WinHelpViewer.WinHelpTester.GetHelpStrings(HelpString);
+				Result = WinHelpViewer.Unit.WinHelpTester.GetHelpStrings(HelpString);
 			}
 			else
 			{
@@ -235,7 +235,7 @@ namespace Elrevia.Vcl
 				HelpName = HelpFile(HelpManager.GetHelpFile());
 				if (Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
 				{
-					Windows.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.HELP_CONTENTS, (uint)0);
+					Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_CONTENTS, (uint)0);
 				}
 			}
 		}
@@ -247,12 +247,12 @@ namespace Elrevia.Vcl
 			// An empty keyword throws before WinHelp is touched.
 			if (Elrevia.Delphi.Units.System.bft(HelpString, "") == 0)
 			{
-				throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(WinHelpViewer), "Elrevia.Vcl.WinHelpViewer:hNoKeyword"));
+				throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(WinHelpViewer.Unit), "Elrevia.Vcl.WinHelpViewer:hNoKeyword"));
 			}
 
 			// %0:s and %1:s are indexed specifiers, so two arguments fill four slots: the keyword
 			// goes into the first three and the help file into the last.
-			S = SysUtils.Format("IE(AL(\"%s\",4),\"AL(\\\"%0:s\\\",3)\",\"JK(\\\"%1:s\\\",\\\"%0:s\\\")\")"
+			S = SysUtils.Unit.Format("IE(AL(\"%s\",4),\"AL(\\\"%0:s\\\",3)\",\"JK(\\\"%1:s\\\",\\\"%0:s\\\")\")"
 				, new object [] {HelpString, HelpFile("")});
 			if (MakeWinHelpHappy())
 			{
@@ -262,7 +262,7 @@ namespace Elrevia.Vcl
 					// The last command is recorded only when it is actually sent.
 					FLastCommandType = TWHCommandType.twhCommand;
 					FLastCommand = S;
-					Windows.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.HELP_COMMAND, S);
+					Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_COMMAND, S);
 				}
 			}
 		}
@@ -277,7 +277,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		public void SoftShutDown() {
 			FLastCommandType = TWHCommandType.twhQuit;
-			Windows.WinHelp(0, "", (uint)Windows.HELP_QUIT, 0);
+			Windows.Unit.WinHelp(0, "", (uint)Windows.Unit.HELP_QUIT, 0);
 		}
 
 		/// <summary>
@@ -290,9 +290,9 @@ namespace Elrevia.Vcl
 			{
 				HelpManager = null;
 			}
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				WinHelpViewer.WinHelpTester = null;
+				WinHelpViewer.Unit.WinHelpTester = null;
 			}
 		}
 
@@ -302,9 +302,9 @@ namespace Elrevia.Vcl
 		public bool UnderstandsTopic([In] string Topic) {
 			bool Result;
 			Result = true;
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				Result = WinHelpViewer.WinHelpTester.CanShowTopic(Topic, HelpFile(""));
+				Result = WinHelpViewer.Unit.WinHelpTester.CanShowTopic(Topic, HelpFile(""));
 			}
 			return Result;
 		}
@@ -317,13 +317,13 @@ namespace Elrevia.Vcl
 			string Command;
 			string HelpName;
 
-			Command = SysUtils.Format("JumpID(\"\",\"%s\")", new Object[] {Topic});
+			Command = SysUtils.Unit.Format("JumpID(\"\",\"%s\")", new Object[] {Topic});
 			HelpName = HelpFile("");
 			if (MakeWinHelpHappy() && IsNewQuery(TWHCommandType.twhCommand, Command, 0) && Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
 			{
 				FLastCommandType = TWHCommandType.twhCommand;
 				FLastCommand = Command;
-				Windows.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.HELP_COMMAND, Command);
+				Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_COMMAND, Command);
 			}
 		}
 
@@ -333,9 +333,9 @@ namespace Elrevia.Vcl
 		public bool UnderstandsContext([In] int ContextID, [In] string HelpFileName) {
 			bool Result;
 			Result = true;
-			if (WinHelpViewer.WinHelpTester != null)
+			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				Result = WinHelpViewer.WinHelpTester.CanShowContext(ContextID, HelpFile(HelpFileName));
+				Result = WinHelpViewer.Unit.WinHelpTester.CanShowContext(ContextID, HelpFile(HelpFileName));
 			}
 			return Result;
 		}
@@ -352,7 +352,7 @@ namespace Elrevia.Vcl
 				FLastCommandType = TWHCommandType.twhContext;
 				FLastContext = ContextID;
 				// A negative ContextID wraps when cast, so -1 is sent as 4294967295.
-				Windows.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.HELP_CONTEXT, (uint)ContextID);
+				Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_CONTEXT, (uint)ContextID);
 			}
 		}
 
@@ -389,7 +389,7 @@ namespace Elrevia.Vcl
 					HelpName = HelpFile(HelpFileName);
 					// The handle and data are reinterpreted as unsigned. A Data of -1 reaches
 					// WinHelp as 4294967295.
-					Result = (int)Windows.WinHelp((uint)Handle, HelpName, (uint)Command, (uint)Data) != 0;
+					Result = (int)Windows.Unit.WinHelp((uint)Handle, HelpName, (uint)Command, (uint)Data) != 0;
 				}
 			}
 			return Result;
@@ -501,7 +501,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		static TWinHelpViewer()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(WinHelpViewer).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(WinHelpViewer.Unit).TypeHandle);
 		}
 
 		/// <summary>
@@ -557,9 +557,9 @@ namespace Elrevia.Vcl
 			StringBuilder WindowClassName;
 
 			WindowClassName = new StringBuilder(256);
-			Windows.GetClassName(wnd, WindowClassName, WindowClassName.Capacity);
+			Windows.Unit.GetClassName(wnd, WindowClassName, WindowClassName.Capacity);
 
-			if (SysUtils.CompareText(WindowClassName.ToString(), "MS_WINHELP") == 0)
+			if (SysUtils.Unit.CompareText(WindowClassName.ToString(), "MS_WINHELP") == 0)
 			{
 				HelpWnd = wnd;
 				FoundMainWindow = true;
@@ -579,7 +579,7 @@ namespace Elrevia.Vcl
 			StringBuilder WindowClassName;
 
 			WindowClassName = new StringBuilder(256);
-			Windows.GetClassName(wnd, WindowClassName, WindowClassName.Capacity);
+			Windows.Unit.GetClassName(wnd, WindowClassName, WindowClassName.Capacity);
 
 			if (String.Compare(WindowClassName.ToString(), "#32770", false) == 0)
 			{
@@ -680,7 +680,7 @@ namespace Elrevia.Vcl
 
 		static TWinHelpFinder()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(WinHelpViewer).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(WinHelpViewer.Unit).TypeHandle);
 		}
 
 		public TWinHelpFinder()
@@ -864,7 +864,7 @@ namespace Elrevia.Vcl
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomControlAction).TypeHandle);
 			}
 
-			public override object CreateInstance(System.ComponentModel.Component AOwner) {
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
 				return new TCustomControlAction(AOwner);
 			}
 		}
@@ -897,7 +897,7 @@ namespace Elrevia.Vcl
 
 		static TWMMouseWheel()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(Messages).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Messages).TypeHandle);
 		}
 
 		public TWMMouseWheel()
@@ -955,7 +955,7 @@ namespace Elrevia.Vcl
 
 		static TWMContextMenu()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(Messages).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Messages).TypeHandle);
 		}
 
 		public TWMContextMenu()
@@ -1070,7 +1070,7 @@ namespace Elrevia.Vcl
 
 		static TWMNotify()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(Messages).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Messages).TypeHandle);
 		}
 
 		public TWMNotify()

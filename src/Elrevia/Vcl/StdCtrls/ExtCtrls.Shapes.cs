@@ -15,6 +15,18 @@ namespace Elrevia.Vcl
   using System.Runtime.CompilerServices;
   using Elrevia.Delphi;
 
+  /// <summary>Where a control of a control bar docks: its band's row break, position, size and
+  /// insets, the values being tried while dragging (Temp*), and the chain of bands it carries.</summary>
+  internal class TDockPos
+  {
+    internal TControl Control;
+    internal TRect Insets;
+    internal bool Visible, Break, TempBreak;
+    internal TPoint Pos, TempPos;
+    internal int Width, Height, RowCount, TempRow, TempWidth;
+    internal TDockPos Parent, SubItem;
+  }
+
   [TUnitName("Elrevia.Vcl.ExtCtrls")]
   public class TShape : TGraphicControl
   {
@@ -207,17 +219,6 @@ namespace Elrevia.Vcl.ExtCtrls
     internal TColor TopColor, BottomColor;
   }
 
-  /// <summary>Where a control of a control bar docks: its band's row break, position, size and
-  /// insets, the values being tried while dragging (Temp*), and the chain of bands it carries.</summary>
-  internal class TDockPos
-  {
-    internal TControl Control;
-    internal TRect Insets;
-    internal bool Visible, Break, TempBreak;
-    internal TPoint Pos, TempPos;
-    internal int Width, Height, RowCount, TempRow, TempWidth;
-    internal TDockPos Parent, SubItem;
-  }
 }
 
 namespace Elrevia.Vcl.ExtCtrls

@@ -298,7 +298,16 @@ namespace Elrevia.Vcl
     {
       TComponentHelper.Create(this, AOwner);
       FTimer = new WF.Timer();
-      FTimer.Tick += (s, e) => Timer();
+      FTimer.Tick += (s, e) =>
+      {
+        try { Timer(); }
+        catch (Exception E)
+        {
+          // Mono raises Tick outside TWinControl.MainWndProc: hand the exception to the application as Delphi does
+          Elrevia.Delphi.Units.System.CurrentDelphiException = E;
+          Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
+        }
+      };
     }
 
     public new virtual void Dispose()

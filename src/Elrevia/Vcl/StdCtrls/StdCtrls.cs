@@ -264,6 +264,7 @@ namespace Elrevia.Vcl
       Height = 25;
       TabStop = true;
       ParentColor = false;
+      Color = TColor.clWindow;
     }
 
     protected internal override void CreateParams(ref TCreateParams Params)

@@ -61,6 +61,7 @@ namespace Elrevia.Vcl
       Height = 97;
       TabStop = true;
       ParentColor = false;
+      Color = TColor.clWindow;
       var L = new TListBoxStrings();
       L.ListBox = this;
       FItems = L;
@@ -102,13 +103,17 @@ namespace Elrevia.Vcl
       if (IsVirtual) Win.SendMessage(Handle, (uint)Win.LB_SETCOUNT, FCount, 0);
       if (FSaveItems != null)
       {
-        FItems.Assign(FSaveItems);
+        LoadRecreateItems(FSaveItems);
         FSaveItems.Free();
         FSaveItems = null;
         SetTopIndex(FSaveTopIndex);
         SetItemIndex(FSaveItemIndex);
       }
     }
+
+    /// <summary>Keeps the items while the window is recreated (Delphi 2006); TCheckListBox keeps its check states too.</summary>
+    protected internal virtual void SaveRecreateItems(TStrings RecreateItems) => RecreateItems.Assign(Items);
+    protected internal virtual void LoadRecreateItems(TStrings RecreateItems) => Items.Assign(RecreateItems);
 
     internal void SetWindowPos_Size(int W, int H) { if (Width != W || Height != H) SetBounds(Left, Top, W, H); }
 
@@ -117,7 +122,7 @@ namespace Elrevia.Vcl
       if (!IsVirtual && FItems.Count > 0)
       {
         FSaveItems = new TStringList();
-        FSaveItems.Assign(FItems);
+        SaveRecreateItems(FSaveItems);
         FSaveTopIndex = GetTopIndex();
         FSaveItemIndex = GetItemIndex();
       }
@@ -507,6 +512,7 @@ namespace Elrevia.Vcl
       Height = 25;
       TabStop = true;
       ParentColor = false;
+      Color = TColor.clWindow;
       FCanvas = new TControlCanvas();
       ((TControlCanvas)FCanvas).Control = this;
       FItemIndex = -1;

@@ -76,7 +76,7 @@ namespace Elrevia.Vcl.CheckLst
 			}
 		}
 
-		internal static object MakeSaveState(Elrevia.Vcl.StdCtrls.TCheckBoxState State, bool Disabled)
+		internal static object MakeSaveState(Elrevia.Vcl.TCheckBoxState State, bool Disabled)
 		{
 			return new Elrevia.Vcl.CheckLst.TSaveStateInfo(State, Disabled);
 		}
@@ -85,7 +85,7 @@ namespace Elrevia.Vcl.CheckLst
 		/// The argument must be a TSaveStateInfo. Any other object makes the cast yield null and
 		/// the field access throw.
 		/// </summary>
-		internal static Elrevia.Vcl.StdCtrls.TCheckBoxState GetSaveState(object AObject)
+		internal static Elrevia.Vcl.TCheckBoxState GetSaveState(object AObject)
 		{
 			return (AObject as Elrevia.Vcl.CheckLst.TSaveStateInfo).FState;
 		}

@@ -9,13 +9,13 @@ using Elrevia.Vcl.SysUtils;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Types;
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Menus;
 using Elrevia.Vcl.WinUtils;
-using Elrevia.Vcl.Imglist;
+using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.ActnList;
-using Elrevia.Vcl.Actions;
 using Elrevia.Vcl.Dialogs;
 using System.IO;
 
@@ -473,7 +473,7 @@ namespace Elrevia.Vcl.ComCtrls
                 return new TFileStream(Self.FFileName, OpenReadShareDenyNone);
             int ResHandle = Self.GetActualResHandle();
             if (!string.IsNullOrEmpty(Self.FResName))
-                return new Elrevia.Vcl.Classes.TResourceStream(
+                return new Elrevia.Vcl.TResourceStream(
                                             ResHandle,
                                             Self.FResName,
                                             "AVI");
@@ -481,8 +481,8 @@ namespace Elrevia.Vcl.ComCtrls
             {
                 object Id = Self.GetActualResId();
                 if (Id is string)
-                    return new Elrevia.Vcl.Classes.TResourceStream(ResHandle, Id as string, "AVI");
-                return new Elrevia.Vcl.Classes.TResourceStream(ResHandle, (int)Id, "AVI");
+                    return new Elrevia.Vcl.TResourceStream(ResHandle, Id as string, "AVI");
+                return new Elrevia.Vcl.TResourceStream(ResHandle, (int)Id, "AVI");
             }
         }
 

@@ -15,7 +15,7 @@ using Elrevia.Vcl;
 namespace Elrevia.Vcl.ComCtrls
 {
 #region Helper Classes
-  public class TToolBarDockObject : Elrevia.Vcl.Controls.TDragDockObject
+  public class TToolBarDockObject : Elrevia.Vcl.TDragDockObject
   {
     internal Elrevia.Vcl.Types.TRect FEraseDockRect;
     internal bool FErase;
@@ -115,7 +115,7 @@ namespace Elrevia.Vcl.ComCtrls
       return VToolDockImage;
     }
 
-    public TToolBarDockObject(Elrevia.Vcl.Controls.TControl AControl): base(AControl)
+    public TToolBarDockObject(Elrevia.Vcl.TControl AControl): base(AControl)
     {
     }
 
@@ -155,17 +155,17 @@ namespace Elrevia.Vcl.ComCtrls
       } else base.EraseDragDockImage();
     }
 
-    protected internal override Elrevia.Vcl.Controls.TCursor GetDragCursor(bool Accepted, int X, int Y) {
-      if (Accepted) return Elrevia.Vcl.Controls.TCursor.crDrag;
-      else return Elrevia.Vcl.Controls.TCursor.crNoDrop;
+    protected internal override Elrevia.Vcl.TCursor GetDragCursor(bool Accepted, int X, int Y) {
+      if (Accepted) return Elrevia.Vcl.TCursor.crDrag;
+      else return Elrevia.Vcl.TCursor.crNoDrop;
     }
 
     [System.Runtime.InteropServices.ComVisible(false)]
     [CLSCompliant(false)]
-    public new class __FactoryToolBarDockObject : Elrevia.Vcl.Controls.TDragDockObject.__Factory {
+    public new class __FactoryToolBarDockObject : Elrevia.Vcl.TDragDockObject.__Factory {
       public new static TToolBarDockObject.__FactoryToolBarDockObject __ClassInstance = new TToolBarDockObject.__FactoryToolBarDockObject();
       public __FactoryToolBarDockObject() {
-        FInstanceTypeHandle = typeof(TToolBarDockObject).TypeHandle; FClassParent = Elrevia.Vcl.Controls.TDragDockObject.__Factory.__ClassInstance;
+        FInstanceTypeHandle = typeof(TToolBarDockObject).TypeHandle; FClassParent = Elrevia.Vcl.TDragDockObject.__Factory.__ClassInstance;
       }
       static __FactoryToolBarDockObject() {
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TToolBarDockObject).TypeHandle);
@@ -187,7 +187,7 @@ namespace Elrevia.Vcl.ComCtrls
   /// </summary>
   public class TCoolBand : TCollectionItem
   {
-   internal Elrevia.Vcl.Forms.TBorderStyle FBorderStyle;
+   internal Elrevia.Vcl.TBorderStyle FBorderStyle;
    internal bool FBreak;
    internal bool FFixedSize;
    internal bool FVisible;
@@ -247,7 +247,7 @@ namespace Elrevia.Vcl.ComCtrls
       return FVisible && (!CoolBar().Vertical || !FHorizontalOnly);
     }
 
-    internal void SetBorderStyle(Elrevia.Vcl.Forms.TBorderStyle Value)
+    internal void SetBorderStyle(Elrevia.Vcl.TBorderStyle Value)
     {
       if (FBorderStyle != Value)
       {
@@ -484,7 +484,7 @@ namespace Elrevia.Vcl.ComCtrls
         (((TCoolBands) Collection)).FCoolBandHashTable.Remove(GetHashCode());
         base.Dispose();
         if (LControl != null)
-          if (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(LControl) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0) && (LControl.HandleAllocated())) {
+          if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(LControl) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0) && (LControl.HandleAllocated())) {
             LControl.BringToFront();
             LControl.Perform(45081u, 0, 0);
           }
@@ -563,7 +563,7 @@ namespace Elrevia.Vcl.ComCtrls
     }
 
     [System.ComponentModel.DefaultValueAttribute(0)]
-    public Elrevia.Vcl.Forms.TBorderStyle BorderStyle
+    public Elrevia.Vcl.TBorderStyle BorderStyle
     {
       get {return FBorderStyle;}
       set {SetBorderStyle(value);}
@@ -646,7 +646,7 @@ namespace Elrevia.Vcl.ComCtrls
     }
 
     private static TWinControl FindBand(TCoolBand Self, TWinControl AControl) {
-      if (AControl != null) return (TWinControl) Elrevia.Vcl.Classes.TComponentHelper.FindComponent(Elrevia.Vcl.Classes.TComponentHelper.get_Owner(Self.CoolBar()), AControl.Name);
+      if (AControl != null) return (TWinControl) Elrevia.Vcl.TComponentHelper.FindComponent(Elrevia.Vcl.TComponentHelper.get_Owner(Self.CoolBar()), AControl.Name);
       else return null;
     }
 

@@ -9,14 +9,13 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using System.Security;
-using Elrevia.Win32;
 #region Namespace VCL.ComCtrls
 
 namespace Elrevia.Vcl.ComCtrls
 {
 	#region TCoolBands
 	
-	public class TCoolBands : Elrevia.Vcl.Classes.TCollection
+	public class TCoolBands : Elrevia.Vcl.TCollection
 	{
 		internal TCoolBar FCoolBar;
 		internal bool FCreatingBand;
@@ -40,7 +39,7 @@ namespace Elrevia.Vcl.ComCtrls
 		}
 	
 		#region >> Update
-		protected internal override void Update(Elrevia.Vcl.Classes.TCollectionItem Item)
+		protected internal override void Update(Elrevia.Vcl.TCollectionItem Item)
 		{
 			// While a band is being created, per-item updates are suppressed so the cool bar is
 			// not refreshed against a half-built band.
@@ -105,7 +104,7 @@ namespace Elrevia.Vcl.ComCtrls
             {
 				// The hash table is freed before the base collection disposes; Disposed_ keeps a
 				// second Dispose from freeing it again.
-				Elrevia.Delphi.System.TObjectHelper.Free(FCoolBandHashTable);
+				Elrevia.Delphi.TObjectHelper.Free(FCoolBandHashTable);
 				base.Dispose();
 				Disposed_ = true;
 			}
@@ -122,7 +121,7 @@ namespace Elrevia.Vcl.ComCtrls
 	
 		// returns nil if the band is not found
 		#region >> FindBand
-		public TCoolBand FindBand(Elrevia.Vcl.Controls.TControl AControl)
+		public TCoolBand FindBand(Elrevia.Vcl.TControl AControl)
 		{
 			int d;
 	    
@@ -172,14 +171,14 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTCoolBands : Elrevia.Vcl.Classes.TCollection.MetaTCollection
+		public class MetaTCoolBands : Elrevia.Vcl.TCollection.MetaTCollection
 		{
 			public static new MetaTCoolBands Instance = new MetaTCoolBands();
 		
 			public MetaTCoolBands()
 			{
 				FInstanceTypeHandle = typeof(TCoolBands).TypeHandle;
-				FClassParent = Elrevia.Vcl.Classes.TCollection.MetaTCollection.Instance;
+				FClassParent = Elrevia.Vcl.TCollection.MetaTCollection.Instance;
 			}
 		
 			static MetaTCoolBands()
@@ -223,59 +222,59 @@ namespace Elrevia.Vcl.ComCtrls
 
 		public void Free()
 		{
-			Elrevia.Delphi.System.TObjectHelper.Free(this);
+			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 	
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.MetaClass ClassType()
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		public Elrevia.Delphi.ClassReference ClassType()
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 	
 		static public String ClassName(MetaECommonCalendarError Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 	
 		static public bool ClassNameIs(MetaECommonCalendarError Self, [In]string Name)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 	
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		static public Elrevia.Delphi.System.MetaClass ClassParent(MetaECommonCalendarError Self)
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		static public Elrevia.Delphi.ClassReference ClassParent(MetaECommonCalendarError Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 	
 		static public System.Type ClassInfo(MetaECommonCalendarError Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 	
-		static public bool InheritsFrom(MetaECommonCalendarError Self, Elrevia.Delphi.System.MetaClass AClass)
+		static public bool InheritsFrom(MetaECommonCalendarError Self, Elrevia.Delphi.ClassReference AClass)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 	
 		static public MemberInfo MethodAddress(MetaECommonCalendarError Self, [In]string AName)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 	
 		static public string MethodName(MetaECommonCalendarError Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 	
 		public Object FieldAddress([In]string AName)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+			return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
 		}
 	
 		public void Dispatch(ref Object Message)
 		{
-			Elrevia.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
+			Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
 		}
 	
 		static ECommonCalendarError()
@@ -297,7 +296,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaECommonCalendarError : Elrevia.Delphi.System.MetaClass
+		public class MetaECommonCalendarError : Elrevia.Delphi.ClassReference
 		{
 			public static MetaECommonCalendarError Instance = new MetaECommonCalendarError();
 		
@@ -337,7 +336,7 @@ namespace Elrevia.Vcl.ComCtrls
 	
 		public System.Type GetOriginalType()
 		{
-			return typeof(Elrevia.Delphi.System.MetaClass);
+			return typeof(Elrevia.Delphi.ClassReference);
 		}
 	}
 	#endregion
@@ -411,7 +410,7 @@ namespace Elrevia.Vcl.ComCtrls
 		/// </summary>
 		public TMonthCalColors(TCommonCalendar AOwner)
 		{
-			Elrevia.Vcl.Classes.TPersistentHelper.Create(this);
+			Elrevia.Vcl.TPersistentHelper.Create(this);
 			Owner = AOwner;
 			// The negative defaults match the DefaultValue attributes on the properties below; a
 			// default changed here must be changed there too, or streaming will store or drop the
@@ -430,7 +429,7 @@ namespace Elrevia.Vcl.ComCtrls
 			if ( (Object) (Source) == null )
 				LType = "nil";
 			else
-				LType = Elrevia.Delphi.System.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Source));
+				LType = Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Source));
 			
 			// Null or any type other than TMonthCalColors raises EConvertError; the message names
 			// the source class, or "nil" when the source is null, together with this class.
@@ -511,17 +510,17 @@ namespace Elrevia.Vcl.ComCtrls
         
 		protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
         {
-            Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
+            Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
         }
         
-		void Elrevia.Vcl.Classes.IPersistent.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		void Elrevia.Vcl.Classes.IPersistent.DefineProperties(Elrevia.Vcl.TFiler Filer)
         {
             DefineProperties(Filer);
         }
             
-		protected internal virtual void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		protected internal virtual void DefineProperties(Elrevia.Vcl.TFiler Filer)
         {
-            Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
+            Elrevia.Vcl.TPersistentHelper.DefineProperties(this, Filer);
         }
         
 		System.MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner()
@@ -531,7 +530,7 @@ namespace Elrevia.Vcl.ComCtrls
         
 		protected internal virtual System.MarshalByRefObject GetOwner()
         {
-            return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
+            return Elrevia.Vcl.TPersistentHelper.GetOwner(this);
         }
 
         #endregion
@@ -539,69 +538,69 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		public virtual string GetNamePath()
 		{
-			return Elrevia.Vcl.Classes.TPersistentHelper.GetNamePath(this);
+			return Elrevia.Vcl.TPersistentHelper.GetNamePath(this);
 		}
 		
 		public virtual Elrevia.Vcl.Classes.IDesignerNotify GetRootDesigner()
 		{
-			return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
+			return Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
 		}
 		
 		public void Free()
 		{
-			Elrevia.Delphi.System.TObjectHelper.Free(this);
+			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 	
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.MetaClass ClassType()
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		public Elrevia.Delphi.ClassReference ClassType()
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 	
 		static public String ClassName(MetaTMonthCalColors Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 	
 		static public bool ClassNameIs(MetaTMonthCalColors Self, [In]string Name)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 	
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TClass))]
-		static public Elrevia.Delphi.System.MetaClass ClassParent(MetaTMonthCalColors Self)
+		[return: Elrevia.Delphi.TAliasType(typeof(TClass))]
+		static public Elrevia.Delphi.ClassReference ClassParent(MetaTMonthCalColors Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 	
 		static public System.Type ClassInfo(MetaTMonthCalColors Self)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 	
-		static public bool InheritsFrom(MetaTMonthCalColors Self, Elrevia.Delphi.System.MetaClass AClass)
+		static public bool InheritsFrom(MetaTMonthCalColors Self, Elrevia.Delphi.ClassReference AClass)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 	
 		static public MemberInfo MethodAddress(MetaTMonthCalColors Self, [In]string AName)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 	
 		static public string MethodName(MetaTMonthCalColors Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 	
 		public Object FieldAddress([In]string AName)
 		{
-			return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+			return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
 		}
 	
 		public void Dispatch(ref Object Message)
 		{
-			Elrevia.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
+			Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
 		}
 	
 		static TMonthCalColors()
@@ -611,7 +610,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTMonthCalColors : Elrevia.Delphi.System.MetaClass
+		public class MetaTMonthCalColors : Elrevia.Delphi.ClassReference
 		{
 			public static MetaTMonthCalColors Instance = new MetaTMonthCalColors();
 		

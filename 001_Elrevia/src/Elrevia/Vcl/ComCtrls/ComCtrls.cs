@@ -2,7 +2,6 @@ using Elrevia.Delphi.System;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.ComStrs;
 using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.DbCtrls;
 using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Printers;
@@ -208,7 +207,7 @@ namespace Elrevia.Vcl.ComCtrls {
         } while (!(I == 32));
       }
       else
-        Elrevia.Vcl.Classes.TPersistentHelper.Assign(this, Source);
+        Elrevia.Vcl.TPersistentHelper.Assign(this, Source);
     }
 
     [System.ComponentModel.BrowsableAttribute(false)]
@@ -290,14 +289,14 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     public TParaAttributes(TCustomRichEdit AOwner) : base() {
-      Elrevia.Vcl.Classes.TPersistentHelper.Create(this);
+      Elrevia.Vcl.TPersistentHelper.Create(this);
       RichEdit = AOwner;
     }
     
     
     [System.CLSCompliantAttribute(false)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public class TParaAttributesClass : Elrevia.Delphi.System.TMetaClass {
+    public class TParaAttributesClass : Elrevia.Delphi.ClassReference {
       public             TParaAttributesClass () : base() {
         FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TParaAttributes).TypeHandle;
       }
@@ -314,23 +313,23 @@ namespace Elrevia.Vcl.ComCtrls {
     }
 
     protected internal virtual void AssignTo(MarshalByRefObject Dest) {
-      Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
+      Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
     }
 
     void Elrevia.Vcl.Classes.IAncestor.AssignTo(MarshalByRefObject Dest) {
       AssignTo(Dest);
     }
 
-    protected internal virtual void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) {
-      Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
+    protected internal virtual void DefineProperties(Elrevia.Vcl.TFiler Filer) {
+      Elrevia.Vcl.TPersistentHelper.DefineProperties(this, Filer);
     }
 
-    void Elrevia.Vcl.Classes.IAncestor.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) {
+    void Elrevia.Vcl.Classes.IAncestor.DefineProperties(Elrevia.Vcl.TFiler Filer) {
       DefineProperties(Filer);
     }
 
     protected internal virtual MarshalByRefObject GetOwner() {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
+      return Elrevia.Vcl.TPersistentHelper.GetOwner(this);
     }
 
     MarshalByRefObject Elrevia.Vcl.Classes.IAncestor.GetOwner() {
@@ -338,57 +337,57 @@ namespace Elrevia.Vcl.ComCtrls {
     }
 
     public virtual string GetNamePath() {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetNamePath(this);
+      return Elrevia.Vcl.TPersistentHelper.GetNamePath(this);
     }
 
     public virtual Elrevia.Vcl.Classes.IDesignerNotify GetRootDesigner() {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
+      return Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
     }
 
     public void Free() {
-      Elrevia.Delphi.System.TObjectHelper.Free(this);
+      Elrevia.Delphi.TObjectHelper.Free(this);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public Elrevia.Delphi.System.TMetaClass ClassType() {
-      return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.TClass))]
+    public Elrevia.Delphi.ClassReference ClassType() {
+      return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
     public static string ClassName(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self) {
-      return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
     public static bool ClassNameIs(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self, [System.Runtime.InteropServices.InAttribute()] string Name) {
-      return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self) {
-      return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.TClass))]
+    public static Elrevia.Delphi.ClassReference ClassParent(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self) {
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
     public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self) {
-      return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self, Elrevia.Delphi.System.TMetaClass AClass) {
-      return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+    public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self, Elrevia.Delphi.ClassReference AClass) {
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self, [System.Runtime.InteropServices.InAttribute()] string AName) {
-      return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
     public static string MethodName(Elrevia.Vcl.ComCtrls.TParaAttributes.TParaAttributesClass Self, System.Reflection.MemberInfo ACode) {
-      return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.InAttribute()] string AName) {
-      return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
     }
 
     public void Dispatch(ref object Message) {
-      Elrevia.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
+      Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
     }
 
     static             TParaAttributes () {
@@ -396,7 +395,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
   }
   
-  internal class TRichEditStrings : Elrevia.Vcl.Classes.TStrings, System.IDisposable {
+  internal class TRichEditStrings : Elrevia.Vcl.TStrings, System.IDisposable {
     internal TCustomRichEdit RichEdit;
     internal bool FPlainText;
     internal TConversion FConverter;
@@ -491,7 +490,7 @@ namespace Elrevia.Vcl.ComCtrls {
       RichEdit.Clear();
     }
     
-    public override void AddStrings(Elrevia.Vcl.Classes.TStrings Strings) {
+    public override void AddStrings(Elrevia.Vcl.TStrings Strings) {
       // The selection-change handler is suppressed during bulk adds and restored even on failure,
       // so it does not fire once per line.
       var SaveChange = RichEdit.OnSelectionChange;
@@ -551,7 +550,7 @@ namespace Elrevia.Vcl.ComCtrls {
         // If the caret did not end just past the inserted text, the editor rejected or truncated
         // it, which is reported as an insert error.
         if (RichEdit.SelStart != Range.cpMax + ((ML != null) ? ML.Length : 0))
-          throw new Elrevia.Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditInsertError"));
+          throw new Elrevia.Vcl.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditInsertError"));
       }
     }
     
@@ -590,7 +589,7 @@ namespace Elrevia.Vcl.ComCtrls {
       RichEdit.DoSetMaxLength(2147483632);
     }
     
-    public override void LoadFromStream(Elrevia.Vcl.Classes.TStream Stream, System.Text.Encoding Encoding) {
+    public override void LoadFromStream(Elrevia.Vcl.TStream Stream, System.Text.Encoding Encoding) {
       // When no encoding is given, a byte-order mark picks it: UTF-16 little-endian, then
       // big-endian, then UTF-8, falling back to the system default code page when none matches.
       if (Encoding == null) if (Unit.ContainsPreamble(Stream, System.Text.Encoding.Unicode.GetPreamble())) Encoding = System.Text.Encoding.Unicode; else if (Unit.ContainsPreamble(Stream, System.Text.Encoding.BigEndianUnicode.GetPreamble())) Encoding = System.Text.Encoding.BigEndianUnicode; else if (Unit.ContainsPreamble(Stream, System.Text.Encoding.UTF8.GetPreamble())) Encoding = System.Text.Encoding.UTF8; else Encoding = System.Text.Encoding.Default;
@@ -629,7 +628,7 @@ namespace Elrevia.Vcl.ComCtrls {
             Size = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(RichEdit.Handle, 1097, Flags, ref Boxed, true);
             es = (Elrevia.Vcl.RichEdit._editstream)Boxed;
             if (es.dwError != 0)
-              throw new Elrevia.Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditLoadFail"));
+              throw new Elrevia.Vcl.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditLoadFail"));
           }
         }
         finally {;
@@ -673,7 +672,7 @@ namespace Elrevia.Vcl.ComCtrls {
       }
     }
     
-    public override void SaveToStream(Elrevia.Vcl.Classes.TStream Stream, System.Text.Encoding Encoding) {
+    public override void SaveToStream(Elrevia.Vcl.TStream Stream, System.Text.Encoding Encoding) {
       TConversion client = ((FConverter != null)? FConverter : (RichEdit.DefaultConverter.CreateInstance() as TConversion));
       try {
         Elrevia.Vcl.ComCtrls.TRichEditStreamInfo Info = default;
@@ -703,7 +702,7 @@ namespace Elrevia.Vcl.ComCtrls {
           int Size = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(RichEdit.Handle, 1098, Flags, ref Boxed, true);
           es = (Elrevia.Vcl.RichEdit._editstream)Boxed;
           if (es.dwError != 0)
-            throw new Elrevia.Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditSaveFail"));
+            throw new Elrevia.Vcl.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sRichEditSaveFail"));
         }
         finally {;
           h.Free();
@@ -736,10 +735,10 @@ namespace Elrevia.Vcl.ComCtrls {
     
     [System.CLSCompliantAttribute(false)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    protected internal class TRichEditStringsClass : Elrevia.Vcl.Classes.TStrings.TStringsClass {
+    protected internal class TRichEditStringsClass : Elrevia.Vcl.TStrings.TStringsClass {
       public             TRichEditStringsClass () : base() {
         FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TRichEditStrings).TypeHandle;
-        FClassParent = Elrevia.Vcl.Classes.TStrings.TStringsClass.Instance;
+        FClassParent = Elrevia.Vcl.TStrings.TStringsClass.Instance;
       }
 
       public static Elrevia.Vcl.ComCtrls.TRichEditStrings.TRichEditStringsClass Instance;
@@ -761,7 +760,7 @@ namespace Elrevia.Vcl.ComCtrls {
   [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Auto)]
   public struct TRichEditStreamInfo {
     public TConversion Converter;
-    public Elrevia.Vcl.Classes.TStream Stream;
+    public Elrevia.Vcl.TStream Stream;
     public bool PlainText;
     public System.Text.Encoding Encoding;
 

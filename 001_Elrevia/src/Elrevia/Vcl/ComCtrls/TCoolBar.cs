@@ -6,12 +6,10 @@ using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.Menus;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Themes;
-using Elrevia.Vcl.ToolWin;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Classes;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -152,11 +150,11 @@ namespace Elrevia.Vcl.ComCtrls
             int Result = 0;
             bool UseBandName = false;
 
-            if ((Band != null) && (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible))
+            if ((Band != null) && (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible))
             {
                 // At design time an empty, control-less band shows its display name so the
                 // designer has something to click.
-                bool ShowBandName = (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0));
+                bool ShowBandName = (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0));
 
                 if (ShowText || ShowBandName)
                 {
@@ -242,7 +240,7 @@ namespace Elrevia.Vcl.ComCtrls
                 // The row ends before the next visible band that has a break or the wrap flag in
                 // FID.
                 for (I = Index; I < Limit; I++)
-                    if ((((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || FBands[I + 1].Visible) && (FBands[I + 1].Break || ((FBands[I + 1].FID & int.MinValue) != 0)))
+                    if ((((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || FBands[I + 1].Visible) && (FBands[I + 1].Break || ((FBands[I + 1].FID & int.MinValue) != 0)))
                     {
                         Limit = I;
                         break;
@@ -252,7 +250,7 @@ namespace Elrevia.Vcl.ComCtrls
                 // row.
                 if (Index > 0)
                     for (I = Index; I >= 1; I--)
-                        if ((((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || FBands[I].Visible) && (FBands[I].Break || ((FBands[I].FID & int.MinValue) != 0)))
+                        if ((((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || FBands[I].Visible) && (FBands[I].Break || ((FBands[I].FID & int.MinValue) != 0)))
                             break;
                         else
                             Index--;
@@ -261,7 +259,7 @@ namespace Elrevia.Vcl.ComCtrls
             for (I = Index; I <= Limit; I++)
             {
                 Band = FBands[I];
-                if (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
+                if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
                 {
                     if (Band.Control != null)
                     {
@@ -271,7 +269,7 @@ namespace Elrevia.Vcl.ComCtrls
                     }
                     else
                         IndentString = 0;
-                    bool UseBandName = ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0);
+                    bool UseBandName = ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0);
                     if (ShowText || UseBandName)
                     {
                         string Text;
@@ -379,7 +377,7 @@ namespace Elrevia.Vcl.ComCtrls
                 }
             }
         }
-        internal void SetAlign(Elrevia.Vcl.Controls.TAlign Value)
+        internal void SetAlign(Elrevia.Vcl.TAlign Value)
         {
             TAlign OldValue;
 
@@ -387,7 +385,7 @@ namespace Elrevia.Vcl.ComCtrls
             base.Align = Value;
             // Alignment does not change orientation while streaming, so a stored Vertical value is
             // not overwritten.
-            if (Align != OldValue && !((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csReading) != 0))
+            if (Align != OldValue && !((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csReading) != 0))
             {
                 if (Align == TAlign.alTop || Align == TAlign.alBottom)
                     Vertical = false;
@@ -479,7 +477,7 @@ namespace Elrevia.Vcl.ComCtrls
             if (FShowText != Value)
             {
                 FShowText = Value;
-                if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0))
+                if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0))
                     UpdateBands();
             }
         }
@@ -489,7 +487,7 @@ namespace Elrevia.Vcl.ComCtrls
             {
                 FVertical = Value;
                 RecreateWnd();
-                if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0) && HandleAllocated())
+                if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0) && HandleAllocated())
                     Elrevia.Vcl.Windows.Unit.RedrawWindow(Handle, IntPtr.Zero, 0, Elrevia.Vcl.Windows.Unit.RDW_ERASE | Elrevia.Vcl.Windows.Unit.RDW_INVALIDATE | Elrevia.Vcl.Windows.Unit.RDW_FRAME);
             }
         }
@@ -565,7 +563,7 @@ namespace Elrevia.Vcl.ComCtrls
                         Rect = (tagREBARBANDINFO)BandInfo;
                         if ((Found != 0) && (Rect.wID != 0))
                         {
-                            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0)
+                            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0)
                             {
                                 while ((I < FBands.Count) && !FBands[I].Visible)
                                     I++;
@@ -656,7 +654,7 @@ namespace Elrevia.Vcl.ComCtrls
                 }
                 else Focus = false;
 
-                if (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
+                if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
                 {
                     RebarInfo.cbSize = (uint)Marshal.SizeOf(typeof(Elrevia.Vcl.CommCtrl.tagREBARBANDINFO));
                     // The hash code is the band ID that PtInGripRect and ReadBands use to look the
@@ -689,7 +687,7 @@ namespace Elrevia.Vcl.ComCtrls
                         RebarInfo.hbmBack = Band.FDDB.Handle;
                     RebarInfo.iImage = Band.ImageIndex;
                     if (Band.Control != null)
-                        if (Band.Control.Visible || ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0))
+                        if (Band.Control.Visible || ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0))
                             RebarInfo.hwndChild = Band.Control.Handle;
                     RebarInfo.cx = (uint)Band.Width;
                     // A fixed-size band with no explicit minimum width uses its control's extent
@@ -704,7 +702,7 @@ namespace Elrevia.Vcl.ComCtrls
                     else RebarInfo.cxMinChild = (uint)Band.MinWidth;
                     RebarInfo.cyMinChild = (uint)Band.MinHeight;
                     RebarInfo.fMask |= Elrevia.Vcl.CommCtrl.Unit.RBBIM_CHILD | Elrevia.Vcl.CommCtrl.Unit.RBBIM_CHILDSIZE;
-                    if (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0))
+                    if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0))
                         UseBandName = true;
                     else UseBandName = false;
                     if (ShowText || UseBandName)
@@ -783,7 +781,7 @@ namespace Elrevia.Vcl.ComCtrls
                 if (AutoSize) AdjustSize();
             }
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_CAPTURECHANGED)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_CAPTURECHANGED)]
         public virtual void WMCaptureChanged(ref TMessage Message)
         {
             TCoolBar _temp_this = this;
@@ -795,7 +793,7 @@ namespace Elrevia.Vcl.ComCtrls
             // handles.
             Elrevia.Vcl.Windows.Unit.PostMessage(Handle, 0x1401, 0, 0);
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND)]
         public virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message)
         {
             // With themes off, the inherited erase only runs when part of the background can show.
@@ -809,7 +807,7 @@ namespace Elrevia.Vcl.ComCtrls
             _temp_this.DefaultHandler(ref o_for_Message);
             Message = o_for_Message as TWMEraseBkgnd;
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN)]
         public virtual void WMLButtonDown(ref TWMMouse Message)
         {
             TCoolBand Band = null;
@@ -820,24 +818,24 @@ namespace Elrevia.Vcl.ComCtrls
                 FTrackDrag = Message.Pos;
             base.WMLButtonDown(ref Message);
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP)]
         public virtual void WMLButtonUp(ref TWMMouse Message)
         {
             // At design time, or with bmNone, a release within 1 pixel of the press is treated as
             // a click. Capture is released without letting the native control maximize the band.
-            if ((((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0) && (BandMaximize != TCoolBandMaximize.bmNone)) ||
+            if ((((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0) && (BandMaximize != TCoolBandMaximize.bmNone)) ||
               ((FTrackDrag.X < Message.XPos - 1) || (FTrackDrag.X > Message.XPos + 1) ||
               (FTrackDrag.Y < Message.YPos - 1) || (FTrackDrag.Y > Message.YPos + 1)))
                 base.WMLButtonUp(ref Message);
             else MouseCapture = false;
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NOTIFYFORMAT)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NOTIFYFORMAT)]
         public virtual void WMNotifyFormat(ref TWMNotifyFormat Message)
         {
             Message.Result = Unit.DefWindowProc(Handle, Message.Msg, (int)Message.From, Message.Command);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SETCURSOR)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SETCURSOR)]
         public virtual void WMSetCursor(ref TWMSetCursor Message)
         {
             int Pos;
@@ -862,12 +860,12 @@ namespace Elrevia.Vcl.ComCtrls
             }
             else base.WMSetCursor(ref Message);
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
         public virtual void WMSize(ref TWMSize Message)
         {
             base.WMSize(ref Message);
         }
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_COLORCHANGED)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_COLORCHANGED)]
         public virtual void CMColorChanged(ref TMessage Message)
         {
             base.CMColorChanged(ref Message);
@@ -878,13 +876,13 @@ namespace Elrevia.Vcl.ComCtrls
                 Elrevia.Vcl.Windows.Unit.RedrawWindow(Handle, IntPtr.Zero, 0, Elrevia.Vcl.Windows.Unit.RDW_ERASE | Elrevia.Vcl.Windows.Unit.RDW_INVALIDATE | Elrevia.Vcl.Windows.Unit.RDW_FRAME);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DESIGNHITTEST)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DESIGNHITTEST)]
         public virtual void CMDesignHitTest(ref TWMMouse Message)
         {
             TCoolBand Band = null;
             // At design time, clicks on captions and grippers go to the control, so bands can be
             // dragged in the designer.
-            if (((ControlStyle & Elrevia.Vcl.Controls.TControlStyle.csDesignInteractive) == 0) &&
+            if (((ControlStyle & Elrevia.Vcl.TControlStyle.csDesignInteractive) == 0) &&
               ((PtInGripRect(Elrevia.Vcl.Windows.Unit.SmallPointToPoint(Message.Pos), ref Band) & 3) == 0))
             {
                 Message.Result = Elrevia.Vcl.Windows.Unit.HTCLIENT;
@@ -893,20 +891,20 @@ namespace Elrevia.Vcl.ComCtrls
                 base.CMDesignHitTest(ref Message);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(0x1400)]
+        [Elrevia.Delphi.MessageMethod(0x1400)]
         public virtual void CNBandChange(ref TMessage Message)
         {
             if (ReadBands()) Change();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CN_NOTIFY)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CN_NOTIFY)]
         public virtual void CNNotify(ref TWMNotify Message)
         {
             // On a height change, an autosized bar re-reads its layout and resizes itself. The
             // update block keeps the resize from triggering another rebuild. Otherwise the
             // background is repainted.
             if (Message.NMHdr.code == Elrevia.Vcl.CommCtrl.Unit.RBN_HEIGHTCHANGE)
-                if (IsAutoSized() && ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) &
+                if (IsAutoSized() && ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) &
                   (Elrevia.Vcl.Classes.TComponentState.csLoading |
                   Elrevia.Vcl.Classes.TComponentState.csDestroying)) == 0))
                 {
@@ -924,11 +922,11 @@ namespace Elrevia.Vcl.ComCtrls
                 else if (IsBackgroundDirty()) Invalidate();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSCOLORCHANGE)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSCOLORCHANGE)]
         public virtual void CMSysColorChange(ref TMessage Message)
         {
             base.CMSysColorChange(ref Message);
-            if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0))
+            if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0))
             {
                 // The message is forwarded as a native system-colour change so the rebar refreshes
                 // its own colours.
@@ -940,14 +938,14 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSFONTCHANGED)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSFONTCHANGED)]
         public virtual void CMSysFontChanged(ref TMessage Message)
         {
             base.CMSysFontChanged(ref Message);
             RecreateWnd();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_WININICHANGE)]
+        [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_WININICHANGE)]
         public virtual void CMWinIniChange(ref TWMWinIniChange Message)
         {
             base.CMWinIniChange(ref Message);
@@ -961,7 +959,7 @@ namespace Elrevia.Vcl.ComCtrls
             // New windowed children get their own band, and removed ones lose theirs. This does
             // not happen while loading or inside update blocks, which is where the bar itself
             // reparents controls.
-            if ((FUpdateCount == 0) && !((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0) && (Child is TWinControl))
+            if ((FUpdateCount == 0) && !((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0) && (Child is TWinControl))
             {
                 if (Inserting)
                 {
@@ -981,7 +979,7 @@ namespace Elrevia.Vcl.ComCtrls
             int I;
             // Layout is refreshed from the native control before each band's size is resynced to
             // its control.
-            if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) != 0) && (FUpdateCount == 0))
+            if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) != 0) && (FUpdateCount == 0))
                 if (((AControl == null) && (Bands.Count > 0)) || (AControl is TWinControl))
                 {
                     ReadBands();
@@ -995,7 +993,7 @@ namespace Elrevia.Vcl.ComCtrls
         {
             bool Result = false;
             if (HandleAllocated() && IsAutoSized())
-                if ((FBands.Count > 0) || !((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0))
+                if ((FBands.Count > 0) || !((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0))
                 {
                     if (Vertical && ((Align == TAlign.alNone) || ((Align >= TAlign.alLeft) && (Align < TAlign.alClient))))
                     {
@@ -1018,7 +1016,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// </summary>
         protected internal virtual void Change()
         {
-            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
+            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
             { // Tell the designer that the control has been modified
                 TCustomForm Form = Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
                 if ((Form != null) && (Form.Designer != null))
@@ -1050,7 +1048,7 @@ namespace Elrevia.Vcl.ComCtrls
             FCaptionFont.Handle = GetCaptionFont();
             FCaptionFontHeight = GetCaptionFontHeight();
             // While loading, the bands are built once in Loaded.
-            if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0)) UpdateBands();
+            if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) != 0)) UpdateBands();
         }
         [return: Elrevia.Vcl.Windows.HPALETTE]
         protected internal override uint GetPalette()
@@ -1076,7 +1074,7 @@ namespace Elrevia.Vcl.ComCtrls
         {
             TCoolBand Band;
             base.Notification(AComponent, Operation);
-            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0 && (Operation == TOperation.opRemove))
+            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0 && (Operation == TOperation.opRemove))
                 if (AComponent is TWinControl)
                 {
                     Band = Bands.FindBand(AComponent as TControl);
@@ -1087,7 +1085,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
         protected internal override void WndProc(ref TMessage Message)
         {
-            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
+            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
                 switch (Message.Msg)
                 {
                     case (int)Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE:
@@ -1096,14 +1094,14 @@ namespace Elrevia.Vcl.ComCtrls
                         {
                             // Design-time mouse moves and double clicks are let through to the
                             // control only for the duration of this call.
-                            ControlStyle = ControlStyle | Elrevia.Vcl.Controls.TControlStyle.csDesignInteractive;
+                            ControlStyle = ControlStyle | Elrevia.Vcl.TControlStyle.csDesignInteractive;
                             try
                             {
                                 base.WndProc(ref Message);
                             }
                             finally
                             {
-                                ControlStyle &= ~Elrevia.Vcl.Controls.TControlStyle.csDesignInteractive;
+                                ControlStyle &= ~Elrevia.Vcl.TControlStyle.csDesignInteractive;
                             }
                             return;
                         }
@@ -1133,7 +1131,7 @@ namespace Elrevia.Vcl.ComCtrls
             : base(AOwner)
         {
             Unit.CheckCommonControl(Elrevia.Vcl.CommCtrl.Unit.ICC_COOL_CLASSES);
-            ControlStyle = Elrevia.Vcl.Controls.TControlStyle.csAcceptsControls | Elrevia.Vcl.Controls.TControlStyle.csCaptureMouse | Elrevia.Vcl.Controls.TControlStyle.csClickEvents | Elrevia.Vcl.Controls.TControlStyle.csOpaque | Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks;
+            ControlStyle = Elrevia.Vcl.TControlStyle.csAcceptsControls | Elrevia.Vcl.TControlStyle.csCaptureMouse | Elrevia.Vcl.TControlStyle.csClickEvents | Elrevia.Vcl.TControlStyle.csOpaque | Elrevia.Vcl.TControlStyle.csDoubleClicks;
             Width = 150;
             Height = 75;
             // Assigning Align before FVertical is set makes the default bar horizontal.
@@ -1846,7 +1844,7 @@ namespace Elrevia.Vcl.ComCtrls
             for (int I = 0; I <= Self.FBands.Count - 1; I++)
             {
                 Band = Self.FBands[I];
-                if (((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(Self) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
+                if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(Self) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) || Band.Visible)
                     if (((Band.FID & int.MaxValue) == 0) || Band.Break || ((Band.FID & int.MinValue) != 0))
                     {
                         ++Rows;

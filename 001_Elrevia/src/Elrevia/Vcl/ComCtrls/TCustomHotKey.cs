@@ -171,7 +171,7 @@ namespace Elrevia.Vcl.ComCtrls
                     Elrevia.Vcl.Windows.Unit.MakeWord((byte)FHotKey, (byte)FModifiers), 0);
             }
 
-            [Elrevia.Delphi.System.MessageMethod(48401)]    // 0xBD11
+            [Elrevia.Delphi.MessageMethod(48401)]    // 0xBD11
             public virtual void CNCommand(ref TWMCommand Message)
             {
                 // The message is boxed for DefaultHandler and read back, so changes made by the
@@ -282,7 +282,7 @@ namespace Elrevia.Vcl.ComCtrls
                 public Factory()
                 {
                     this.FInstanceTypeHandle = typeof(TCustomHotKey).TypeHandle;
-                    this.FClassParent = Elrevia.Vcl.Controls.TWinControl.Factory.Instance;
+                    this.FClassParent = Elrevia.Vcl.TWinControl.Factory.Instance;
                 }
                 
                 static Factory() 

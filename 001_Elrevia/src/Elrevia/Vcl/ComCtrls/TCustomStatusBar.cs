@@ -9,6 +9,7 @@ using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Themes;
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.ComCtrls
 {
@@ -18,7 +19,7 @@ namespace Elrevia.Vcl.ComCtrls
     /// colors or the size grip's validity change, because those are fixed when the window is
     /// created.
     /// </summary>
-    public unsafe class TCustomStatusBar : global::Elrevia.Vcl.Controls.TWinControl
+    public unsafe class TCustomStatusBar : global::Elrevia.Vcl.TWinControl
     {
         #region Properties
 
@@ -234,7 +235,7 @@ namespace Elrevia.Vcl.ComCtrls
 
         #region Overridden Methods
 
-        [Elrevia.Delphi.System.MessageMethod(45116)]
+        [Elrevia.Delphi.MessageMethod(45116)]
         public virtual void CMBiDiModeChanged(
                        ref global::Elrevia.Vcl.Messages.TMessage Message )
         {
@@ -274,7 +275,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45069)]
+        [Elrevia.Delphi.MessageMethod(45069)]
         public virtual void CMColorChanged(
                        ref global::Elrevia.Vcl.Messages.TMessage Message )
         {
@@ -287,9 +288,9 @@ namespace Elrevia.Vcl.ComCtrls
             RecreateWnd();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45320)]
+        [Elrevia.Delphi.MessageMethod(45320)]
         public virtual void CMParentFontChanged(
-                       ref global::Elrevia.Vcl.Controls.TCMParentFontChanged Message )
+                       ref global::Elrevia.Vcl.TCMParentFontChanged Message )
         {
             base.CMParentFontChanged(ref Message);
             // A font inherited from the parent cannot also follow the system font. Inheriting
@@ -300,7 +301,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45092)]
+        [Elrevia.Delphi.MessageMethod(45092)]
         public virtual void CMSysColorChange(
                        ref global::Elrevia.Vcl.Messages.TMessage Message )
         {
@@ -309,7 +310,7 @@ namespace Elrevia.Vcl.ComCtrls
             RecreateWnd();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45093)]
+        [Elrevia.Delphi.MessageMethod(45093)]
         public virtual void CMWinIniChange(
                        ref global::Elrevia.Vcl.Messages.TWMWinIniChange Message )
         {
@@ -320,7 +321,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45109)]
+        [Elrevia.Delphi.MessageMethod(45109)]
         public virtual void CMSysFontChanged(
                        ref global::Elrevia.Vcl.Messages.TMessage Message )
         {
@@ -328,7 +329,7 @@ namespace Elrevia.Vcl.ComCtrls
             SyncToSystemFont();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(48171)]
+        [Elrevia.Delphi.MessageMethod(48171)]
         public virtual void CNDrawItem(
                        ref global::Elrevia.Vcl.Messages.TWMDrawItem Message )
         {
@@ -371,7 +372,7 @@ namespace Elrevia.Vcl.ComCtrls
             Message.Result = 1;
         }
 
-        [Elrevia.Delphi.System.MessageMethod(20)]
+        [Elrevia.Delphi.MessageMethod(20)]
         public virtual void WMEraseBkGnd(
                        ref global::Elrevia.Vcl.Messages.TWMEraseBkgnd Message )
         {
@@ -397,7 +398,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(14)]
+        [Elrevia.Delphi.MessageMethod(14)]
         public virtual void WMGetTextLength(
                        ref global::Elrevia.Vcl.Messages.TWMNoParams Message )
         {
@@ -406,7 +407,7 @@ namespace Elrevia.Vcl.ComCtrls
             Message.Result = (FSimpleText != null) ? FSimpleText.Length : 0;
         }
 
-        [Elrevia.Delphi.System.MessageMethod(15)]
+        [Elrevia.Delphi.MessageMethod(15)]
         public virtual void WMPaint(
                        ref global::Elrevia.Vcl.Messages.TWMPaint Message )
         {
@@ -418,14 +419,14 @@ namespace Elrevia.Vcl.ComCtrls
             base.WMPaint(ref Message);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(5)]
+        [Elrevia.Delphi.MessageMethod(5)]
         public virtual void WMSize(
                        ref global::Elrevia.Vcl.Messages.TWMSize Message )
         {
 #line 1055 "ComCtrls.pas"
             // During loading, resizing is skipped because the loaded properties are not complete
             // yet. The repaint still happens.
-            if((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) == 0)
+            if((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) == 0)
             {
                 Resize();
             }
@@ -446,7 +447,7 @@ namespace Elrevia.Vcl.ComCtrls
             // set by the system font from being scaled again.
             if(UseSystemFont)
             {
-                ScalingFlags = global::Elrevia.Vcl.Controls.TScalingFlags.sfTop;
+                ScalingFlags = global::Elrevia.Vcl.TScalingFlags.sfTop;
             }
 
             base.ChangeScale(M, D);
@@ -475,7 +476,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
 
         protected internal override void CreateParams(
-                    ref global::Elrevia.Vcl.Controls.TCreateParams Params )
+                    ref global::Elrevia.Vcl.TCreateParams Params )
         {
 #line 1904 "ComCtrls.pas"
 
@@ -572,7 +573,7 @@ namespace Elrevia.Vcl.ComCtrls
             return !(FUseSystemFont || ParentFont || DesktopFont);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(TStatusPanelClass))]
+        [return: Elrevia.Delphi.TAliasType(typeof(TStatusPanelClass))]
         protected internal virtual TStatusPanel.Meta GetPanelClass()
         {
 #line 520 "ComCtrls.pas"
@@ -580,7 +581,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
 #line 522 "ComCtrls.pas"
         protected internal override void SetParent(
-                    global::Elrevia.Vcl.Controls.TWinControl AParent )
+                    global::Elrevia.Vcl.TWinControl AParent )
         {
 #line 621 "ComCtrls.pas"
             base.SetParent(AParent);
@@ -592,16 +593,16 @@ namespace Elrevia.Vcl.ComCtrls
 #line 237 "ComCtrls.pas"
             // The bar starts docked at the bottom, 19 pixels tall and button-face colored. Its
             // size grip is requested, and it follows the system hint font.
-            ControlStyle = global::Elrevia.Vcl.Controls.TControlStyle.csCaptureMouse | global::Elrevia.Vcl.Controls.TControlStyle.csClickEvents | 
-                            global::Elrevia.Vcl.Controls.TControlStyle.csOpaque | global::Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks;
+            ControlStyle = global::Elrevia.Vcl.TControlStyle.csCaptureMouse | global::Elrevia.Vcl.TControlStyle.csClickEvents | 
+                            global::Elrevia.Vcl.TControlStyle.csOpaque | global::Elrevia.Vcl.TControlStyle.csDoubleClicks;
             Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.Graphics.Unit.clBtnFace;
             Height = 19;
-            Align = global::Elrevia.Vcl.Controls.TAlign.alBottom;
+            Align = global::Elrevia.Vcl.TAlign.alBottom;
             FPanels = CreatePanels();
 
         #line 244 "ComCtrls.pas"
-            FCanvas = new global::Elrevia.Vcl.Controls.TControlCanvas();
-            ((FCanvas as global::Elrevia.Vcl.Controls.TControlCanvas)).Control = this;
+            FCanvas = new global::Elrevia.Vcl.TControlCanvas();
+            ((FCanvas as global::Elrevia.Vcl.TControlCanvas)).Control = this;
             FSizeGrip = true;
             // ParentFont is cleared before system-font syncing. While ParentFont is set,
             // CMParentFontChanged would turn UseSystemFont off.
@@ -628,7 +629,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// handled. An OnHint handler takes precedence.
         /// </summary>
         public override bool ExecuteAction(
-                      global::Elrevia.Vcl.Classes.TBasicAction Action )
+                      global::Elrevia.Vcl.TBasicAction Action )
         {
 #line 1106 "ComCtrls.pas"
             if(AutoHint && Action is StdActns.THintAction && DoHint() == false)
@@ -857,18 +858,18 @@ namespace Elrevia.Vcl.ComCtrls
         internal void ValidateSizeGrip(
                     bool ARecreate )
         {
-            global::Elrevia.Vcl.Forms.TCustomForm Form;
+            global::Elrevia.Vcl.TCustomForm Form;
             bool SizeGripValid = false;
             Form = global::Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
             if((object)Form != null)
             {
-                if(Form.BorderStyle == global::Elrevia.Vcl.Forms.TFormBorderStyle.bsSizeable ||
-                   Form.BorderStyle == global::Elrevia.Vcl.Forms.TFormBorderStyle.bsSizeToolWin)
+                if(Form.BorderStyle == global::Elrevia.Vcl.TFormBorderStyle.bsSizeable ||
+                   Form.BorderStyle == global::Elrevia.Vcl.TFormBorderStyle.bsSizeToolWin)
                 {
                     global::Elrevia.Vcl.Types.TPoint BottomRight;
                     BottomRight = ClientToParent(global::Elrevia.Vcl.Types.Unit.Point(Width, Height), Form);
-                    SizeGripValid = BottomRight.X == ((global::Elrevia.Vcl.Controls.TControl)Form).ClientWidth &&
-                                    BottomRight.Y == ((global::Elrevia.Vcl.Controls.TControl)Form).ClientHeight;
+                    SizeGripValid = BottomRight.X == ((global::Elrevia.Vcl.TControl)Form).ClientWidth &&
+                                    BottomRight.Y == ((global::Elrevia.Vcl.TControl)Form).ClientHeight;
                 }
             }
 
@@ -1080,12 +1081,12 @@ namespace Elrevia.Vcl.ComCtrls
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public unsafe class Meta : global::Elrevia.Vcl.Controls.TWinControl.kc
+        public unsafe class Meta : global::Elrevia.Vcl.TWinControl.kc
         {
             public Meta()
             {
                 FInstanceTypeHandle = typeof(TCustomStatusBar).TypeHandle;
-                FClassParent = global::Elrevia.Vcl.Controls.TWinControl.kc.bbr;
+                FClassParent = global::Elrevia.Vcl.TWinControl.kc.bbr;
             }
 
             static Meta()

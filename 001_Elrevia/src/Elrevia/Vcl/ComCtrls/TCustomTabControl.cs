@@ -1,5 +1,5 @@
 namespace Elrevia.Vcl.ComCtrls {
-  public class TCustomTabControl : Elrevia.Vcl.Controls.TWinControl {
+  public class TCustomTabControl : Elrevia.Vcl.TWinControl {
     internal Elrevia.Vcl.TCanvas FCanvas;
     internal bool FHotTrack;
     internal Elrevia.Vcl.TChangeLink FImageChangeLink;
@@ -9,17 +9,17 @@ namespace Elrevia.Vcl.ComCtrls {
     internal bool FOwnerDraw;
     internal bool FRaggedRight;
     internal int FSaveTabIndex;
-    internal Elrevia.Vcl.Classes.TStringList FSaveTabs;
+    internal Elrevia.Vcl.TStringList FSaveTabs;
     internal bool FScrollOpposite;
-    internal Elrevia.Vcl.ComCtrls.TTabStyle FStyle;
+    internal Elrevia.Vcl.TTabStyle FStyle;
     internal Elrevia.Vcl.ComCtrls.TTabPosition FTabPosition;
-    internal Elrevia.Vcl.Classes.TStrings FTabs;
+    internal Elrevia.Vcl.TStrings FTabs;
     internal Elrevia.Vcl.Types.TSmallPoint FTabSize;
     internal bool FUpdating;
     internal Elrevia.Vcl.Types.TRect FSavedAdjustRect;
     internal Elrevia.Vcl.Classes.TNotifyEvent FOnChange;
     internal Elrevia.Vcl.ComCtrls.TTabChangingEvent FOnChanging;
-    internal Elrevia.Vcl.ComCtrls.TDrawTabEvent FOnDrawTab;
+    internal Elrevia.Vcl.TDrawTabEvent FOnDrawTab;
     internal Elrevia.Vcl.ComCtrls.TTabGetImageEvent FOnGetImageIndex;
 
     /// <summary>
@@ -132,11 +132,11 @@ namespace Elrevia.Vcl.ComCtrls {
     /// Styles other than tsTabs are only accepted while the tabs are on top. ParentBackground is on
     /// only for tsTabs.
     /// </summary>
-    internal void SetStyle(Elrevia.Vcl.ComCtrls.TTabStyle Value) {
+    internal void SetStyle(Elrevia.Vcl.TTabStyle Value) {
       if (FStyle != Value) {
-        if ((byte)Value != (byte)Elrevia.Vcl.ComCtrls.TTabStyle.tsTabs && (byte)TabPosition != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop)
-          throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabStyle"));
-        ParentBackground = Value == Elrevia.Vcl.ComCtrls.TTabStyle.tsTabs;
+        if ((byte)Value != (byte)Elrevia.Vcl.TTabStyle.tsTabs && (byte)TabPosition != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop)
+          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabStyle"));
+        ParentBackground = Value == Elrevia.Vcl.TTabStyle.tsTabs;
         FStyle = Value;
         RecreateWnd();
       }
@@ -149,7 +149,7 @@ namespace Elrevia.Vcl.ComCtrls {
     internal void SetTabHeight(short Value) {
       if (FTabSize.Y != Value) {
         if (Value < 0)
-          throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.Controls.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         FTabSize.Y = Value;
         UpdateTabSize();
       }
@@ -163,8 +163,8 @@ namespace Elrevia.Vcl.ComCtrls {
     /// </summary>
     internal void SetTabPosition(Elrevia.Vcl.ComCtrls.TTabPosition Value) {
       if (FTabPosition != Value) {
-        if ((byte)Value != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop && (byte)Style != (byte)Elrevia.Vcl.ComCtrls.TTabStyle.tsTabs)
-          throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabPosition"));
+        if ((byte)Value != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop && (byte)Style != (byte)Elrevia.Vcl.TTabStyle.tsTabs)
+          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabPosition"));
         FTabPosition = Value;
         if (!MultiLine)
           if (Value == Elrevia.Vcl.ComCtrls.TTabPosition.tpLeft || Value == Elrevia.Vcl.ComCtrls.TTabPosition.tpRight)
@@ -173,7 +173,7 @@ namespace Elrevia.Vcl.ComCtrls {
       }
     }
 
-    internal void SetTabs(Elrevia.Vcl.Classes.TStrings Value) => FTabs.Assign(Value);
+    internal void SetTabs(Elrevia.Vcl.TStrings Value) => FTabs.Assign(Value);
 
     /// <summary>
     /// Width 0 means no fixed width. CreateParams adds the fixed-width style only when the width is
@@ -184,7 +184,7 @@ namespace Elrevia.Vcl.ComCtrls {
       if (FTabSize.X != Value) {
         short oldWidth = 0;
         if (Value < 0)
-          throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.Controls.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         oldWidth = FTabSize.X;
         FTabSize.X = Value;
         if (oldWidth == 0 || Value == 0) RecreateWnd(); else UpdateTabSize();
@@ -215,18 +215,18 @@ namespace Elrevia.Vcl.ComCtrls {
       }
     }
 
-    [Elrevia.Delphi.System.MessageMethod(45070)]
+    [Elrevia.Delphi.MessageMethod(45070)]
     public virtual void CMFontChanged(ref Elrevia.Vcl.Messages.TMessage Message) {
       base.CMFontChanged(ref Message);
       if (HandleAllocated()) Perform(5u, 0, 0);
     }
 
-    [Elrevia.Delphi.System.MessageMethod(45092)]
+    [Elrevia.Delphi.MessageMethod(45092)]
     public virtual void CMSysColorChange(ref Elrevia.Vcl.Messages.TMessage Message) {
       // The system colour change is also passed to the native control, except while the component
       // is loading.
       base.CMSysColorChange(ref Message);
-      if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) == 0) {
+      if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csLoading) == 0) {
         Message.Msg = Elrevia.Vcl.Messages.Unit.WM_SYSCOLORCHANGE;
         var boxedMessage = (object)(Message) as object;
         DefaultHandler(ref boxedMessage);
@@ -234,11 +234,11 @@ namespace Elrevia.Vcl.ComCtrls {
       }
     }
 
-    [Elrevia.Delphi.System.MessageMethod(45096)]
+    [Elrevia.Delphi.MessageMethod(45096)]
     public virtual void CMTabStopChanged(ref Elrevia.Vcl.Messages.TMessage Message) {
       // A new window is made so the tab-stop style set in CreateParams follows TabStop. At design
       // time this is skipped.
-      if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0) RecreateWnd();
+      if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0) RecreateWnd();
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// unless CanChange returns true, which sets it to 0. OnChange fires only after the native
     /// control reports the change.
     /// </summary>
-    [Elrevia.Delphi.System.MessageMethod(48206)]
+    [Elrevia.Delphi.MessageMethod(48206)]
     public virtual void CNNotify(ref Elrevia.Vcl.Messages.TWMNotify Message) {
       switch (Message.NMHdr.code) {
         case Elrevia.Vcl.CommCtrl.Unit.TCN_SELCHANGING:
@@ -265,7 +265,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// context is never left holding this control's font or brush. A result of 1 tells the sender
     /// the item was drawn.
     /// </summary>
-    [Elrevia.Delphi.System.MessageMethod(48171)]
+    [Elrevia.Delphi.MessageMethod(48171)]
     public virtual void CNDrawItem(ref Elrevia.Vcl.Messages.TWMDrawItem Message) {
       int savedDC = 0;
       var drawItem = Message.DrawItemStruct;
@@ -284,7 +284,7 @@ namespace Elrevia.Vcl.ComCtrls {
       Message.Result = 1;
     }
 
-    [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.CommCtrl.Unit.TCM_ADJUSTRECT)]
+    [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.CommCtrl.Unit.TCM_ADJUSTRECT)]
     public virtual void TCMAdjustRect(ref Elrevia.Vcl.CommCtrl.TTCMAdjustRect Message) {
       // The default handling runs first. When the tabs are not on top and the call asks for the
       // smaller rectangle, the result is kept in FSavedAdjustRect. If the default handling throws,
@@ -308,10 +308,10 @@ namespace Elrevia.Vcl.ComCtrls {
     /// copied into FSaveTabs and FSaveTabIndex so that CreateWnd can restore them on the new
     /// window. With no tabs nothing is saved, and CreateWnd then skips the restore.
     /// </summary>
-    [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_DESTROY)]
+    [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_DESTROY)]
     public virtual void WMDestroy(ref Elrevia.Vcl.Messages.TWMNoParams Message) {
       if (FTabs != null && FTabs.Count > 0) {
-        FSaveTabs = new Elrevia.Vcl.Classes.TStringList();
+        FSaveTabs = new Elrevia.Vcl.TStringList();
         FSaveTabs.Assign(FTabs);
         FSaveTabIndex = GetTabIndex();
       }
@@ -327,10 +327,10 @@ namespace Elrevia.Vcl.ComCtrls {
       WindowHandle = 0;
     }
 
-    [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NOTIFYFORMAT)]
+    [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NOTIFYFORMAT)]
     public virtual void WMNotifyFormat(ref Elrevia.Vcl.Messages.TWMNotifyFormat Message) => Message.Result = Elrevia.Vcl.Windows.Unit.DefWindowProc(Handle, Message.Msg, (int)Message.From, Message.Command);
 
-    [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
+    [Elrevia.Delphi.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
     public virtual void WMSize(ref Elrevia.Vcl.Messages.TWMSize Message) {
       base.WMSize(ref Message);
       Elrevia.Vcl.Windows.Unit.RedrawWindow(Handle, System.IntPtr.Zero, 0, 5u);
@@ -342,7 +342,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// counts as handled even if OnChanging refuses the change. If none matches, the key goes to
     /// the base handler.
     /// </summary>
-    [Elrevia.Delphi.System.MessageMethod(45062)]
+    [Elrevia.Delphi.MessageMethod(45062)]
     public virtual void CMDialogChar(ref Elrevia.Vcl.Messages.TWMKey Message) {
       int index = 0;
       var lastIndex = FTabs.Count - 1;
@@ -384,7 +384,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// added. The redraw-on-resize class styles are removed and double clicks are enabled. WMSize
     /// repaints instead.
     /// </summary>
-    protected internal override void CreateParams(ref Elrevia.Vcl.Controls.TCreateParams Params) {
+    protected internal override void CreateParams(ref Elrevia.Vcl.TCreateParams Params) {
       Elrevia.Vcl.CommCtrl.Unit.InitCommonControl(8);
       base.CreateParams(ref Params);
       CreateSubClass(ref Params, "SysTabControl32");
@@ -402,7 +402,7 @@ namespace Elrevia.Vcl.ComCtrls {
       if (FOwnerDraw) Params.Style = Params.Style | Elrevia.Vcl.CommCtrl.Unit.TCS_OWNERDRAWFIXED;
       if (FTabSize.X != 0) Params.Style = Params.Style | Elrevia.Vcl.CommCtrl.Unit.TCS_FIXEDWIDTH;
       // Hot tracking is left off at design time even when HotTrack is set.
-      if (FHotTrack && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0)
+      if (FHotTrack && (Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0)
         Params.Style = Params.Style | Elrevia.Vcl.CommCtrl.Unit.TCS_HOTTRACK;
       if (FScrollOpposite) Params.Style = Params.Style | Elrevia.Vcl.CommCtrl.Unit.TCS_SCROLLOPPOSITE;
       Params.WindowClass.style = ((Params.WindowClass.style & ~(uint)(Elrevia.Vcl.Windows.Unit.CS_HREDRAW | Elrevia.Vcl.Windows.Unit.CS_VREDRAW)) | (Elrevia.Vcl.Windows.Unit.CS_DBLCLKS));
@@ -489,11 +489,11 @@ namespace Elrevia.Vcl.ComCtrls {
     protected internal bool OwnerDraw { get => FOwnerDraw; set => SetOwnerDraw(value); }
     protected internal bool RaggedRight { get => FRaggedRight; set => SetRaggedRight(value); }
     protected internal bool ScrollOpposite { get => FScrollOpposite; set => SetScrollOpposite(value); }
-    protected internal Elrevia.Vcl.ComCtrls.TTabStyle Style { get => FStyle; set => SetStyle(value); }
+    protected internal Elrevia.Vcl.TTabStyle Style { get => FStyle; set => SetStyle(value); }
     protected internal short TabHeight { get => FTabSize.Y; set => SetTabHeight(value); }
     protected internal int TabIndex { get => GetTabIndex(); set => SetTabIndex(value); }
     protected internal Elrevia.Vcl.ComCtrls.TTabPosition TabPosition { get => FTabPosition; set => SetTabPosition(value); }
-    protected internal Elrevia.Vcl.Classes.TStrings Tabs { get => FTabs; set => SetTabs(value); }
+    protected internal Elrevia.Vcl.TStrings Tabs { get => FTabs; set => SetTabs(value); }
     protected internal short TabWidth { get => FTabSize.X; set => SetTabWidth(value); }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -517,11 +517,11 @@ namespace Elrevia.Vcl.ComCtrls {
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-    protected internal Elrevia.Vcl.ComCtrls.TDrawTabEvent get_OnDrawTab() => FOnDrawTab;
+    protected internal Elrevia.Vcl.TDrawTabEvent get_OnDrawTab() => FOnDrawTab;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-    protected internal void set_OnDrawTab(Elrevia.Vcl.ComCtrls.TDrawTabEvent Value) => FOnDrawTab = Value;
+    protected internal void set_OnDrawTab(Elrevia.Vcl.TDrawTabEvent Value) => FOnDrawTab = Value;
     [System.ComponentModel.BrowsableAttribute(false)]
-    protected internal event Elrevia.Vcl.ComCtrls.TDrawTabEvent OnDrawTab {
+    protected internal event Elrevia.Vcl.TDrawTabEvent OnDrawTab {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add => set_OnDrawTab(value);
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { if ((object)get_OnDrawTab() == (object)value) set_OnDrawTab(null); }
     }
@@ -544,11 +544,11 @@ namespace Elrevia.Vcl.ComCtrls {
       Width = 289;
       Height = 193;
       TabStop = true;
-      this.ControlStyle = (Elrevia.Vcl.Controls.TControlStyle.csAcceptsControls | Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks);
+      this.ControlStyle = (Elrevia.Vcl.TControlStyle.csAcceptsControls | Elrevia.Vcl.TControlStyle.csDoubleClicks);
       FTabs = new TTabStrings();
       ((object)FTabs as Elrevia.Vcl.ComCtrls.TTabStrings).FTabControl = this;
-      FCanvas = new Elrevia.Vcl.Controls.TControlCanvas();
-      ((object)FCanvas as Elrevia.Vcl.Controls.TControlCanvas).Control = this;
+      FCanvas = new Elrevia.Vcl.TControlCanvas();
+      ((object)FCanvas as Elrevia.Vcl.TControlCanvas).Control = this;
       FImageChangeLink = new Elrevia.Vcl.TChangeLink();
       FImageChangeLink.set_OnChange(new Elrevia.Vcl.Classes.TNotifyEvent(ImageListChange));
     }
@@ -564,10 +564,10 @@ namespace Elrevia.Vcl.ComCtrls {
         FCanvas = ((canvas) as Elrevia.Vcl.TCanvas);
         object tabs = (object)(FTabs) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref tabs);
-        FTabs = ((tabs) as Elrevia.Vcl.Classes.TStrings);
+        FTabs = ((tabs) as Elrevia.Vcl.TStrings);
         object saveTabs = (object)(FSaveTabs) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref saveTabs);
-        FSaveTabs = ((saveTabs) as Elrevia.Vcl.Classes.TStringList);
+        FSaveTabs = ((saveTabs) as Elrevia.Vcl.TStringList);
         object imageChangeLink = (object)(FImageChangeLink) as object;
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref imageChangeLink);
         FImageChangeLink = ((imageChangeLink) as Elrevia.Vcl.TChangeLink);
@@ -658,12 +658,12 @@ namespace Elrevia.Vcl.ComCtrls {
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
-    public class TCustomTabControlClass : Elrevia.Vcl.Controls.TWinControl.TWinControlClass {
+    public class TCustomTabControlClass : Elrevia.Vcl.TWinControl.TWinControlClass {
       public static Elrevia.Vcl.ComCtrls.TCustomTabControl.TCustomTabControlClass Instance = new Elrevia.Vcl.ComCtrls.TCustomTabControl.TCustomTabControlClass();
 
       public TCustomTabControlClass() {
         FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TCustomTabControl).TypeHandle;
-        FClassParent = Elrevia.Vcl.Controls.TWinControl.TWinControlClass.Instance;
+        FClassParent = Elrevia.Vcl.TWinControl.TWinControlClass.Instance;
       }
       static TCustomTabControlClass() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TCustomTabControl).TypeHandle);
 

@@ -12,6 +12,7 @@ using Elrevia.Vcl.Windows;
 using System.Runtime.CompilerServices;
 
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.ComCtrls {
 

@@ -56,7 +56,7 @@ namespace Elrevia.Vcl.ComCtrls
 				this.FAutoSize = Value;
 				// AutoSize raises no section change; it asks the header control to resize instead,
 				// and only when a control is attached.
-				if (((global::Elrevia.Vcl.ComCtrls.THeaderSections) this.Collection).FHeaderControl != null) ((global::Elrevia.Vcl.Controls.TWinControl) ((global::Elrevia.Vcl.ComCtrls.THeaderSections) this.Collection).FHeaderControl).AdjustSize();
+				if (((global::Elrevia.Vcl.ComCtrls.THeaderSections) this.Collection).FHeaderControl != null) ((global::Elrevia.Vcl.TWinControl) ((global::Elrevia.Vcl.ComCtrls.THeaderSections) this.Collection).FHeaderControl).AdjustSize();
 			}
 		}
 		
@@ -160,7 +160,7 @@ namespace Elrevia.Vcl.ComCtrls
 				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(THeaderSection).TypeHandle);
 			}
 			
-			public override object __n44d8890f883820620ec58307(global::Elrevia.Vcl.Classes.TCollection Collection)
+			public override object __n44d8890f883820620ec58307(global::Elrevia.Vcl.TCollection Collection)
 			{
 				return new THeaderSection(Collection);
 			}

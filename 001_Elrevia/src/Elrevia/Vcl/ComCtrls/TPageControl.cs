@@ -7,7 +7,6 @@ namespace Elrevia.Vcl.ComCtrls {
     using Elrevia.Vcl.Classes;
     using Elrevia.Vcl.CommCtrl;
     using Elrevia.Vcl.Controls;
-    using Elrevia.Vcl.CommonTypes;
     using Elrevia.Vcl.Forms;
     using Elrevia.Vcl.Graphics;
     using Elrevia.Vcl.ImgList;
@@ -25,7 +24,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
     public class TPageControl : Elrevia.Vcl.ComCtrls.TCustomTabControl
     {
-        internal Elrevia.Vcl.Classes.TList FPages;
+        internal Elrevia.Vcl.TList FPages;
         internal TTabSheet FActivePage;
         internal TTabSheet FNewDockSheet;
         internal TTabSheet FUndockingPage;
@@ -328,7 +327,7 @@ namespace Elrevia.Vcl.ComCtrls {
         internal void RemovePage(TTabSheet Page)
         {
             TTabSheet NP;
-            NP = FindNextPage(Page, true, (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0);
+            NP = FindNextPage(Page, true, (Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0);
             // FindNextPage returns the page itself when it is the only candidate. In that case no
             // page stays active.
             if (object.Equals(NP, Page))
@@ -375,7 +374,7 @@ namespace Elrevia.Vcl.ComCtrls {
         {
             // This replaces the inherited style set as a whole. csDoubleClicks is needed for the
             // double-click undocking in WMLButtonDblClk.
-            this.ControlStyle = Elrevia.Vcl.Controls.TControlStyle.csOpaque|Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks;
+            this.ControlStyle = Elrevia.Vcl.TControlStyle.csOpaque|Elrevia.Vcl.TControlStyle.csDoubleClicks;
             FPages = new TList();
 
         }
@@ -570,7 +569,7 @@ namespace Elrevia.Vcl.ComCtrls {
             TCustomForm ParentForm;
             if (this.TabIndex >= 0)
                 UpdateActivePage();
-            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
+            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0)
             {
                 ParentForm = Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
                 if ((ParentForm != null) && (ParentForm.Designer != null))
@@ -608,7 +607,7 @@ namespace Elrevia.Vcl.ComCtrls {
         /// </summary>
         protected internal override void DoRemoveDockClient(TControl Client)
         {
-            if ((FUndockingPage != null) && ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0))
+            if ((FUndockingPage != null) && ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0))
             {
                 // The next page is selected first, so a remaining page is shown before the emptied
                 // sheet is freed.
@@ -780,7 +779,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)0)), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.Controls.TAlign Align
+        public Elrevia.Vcl.TAlign Align
         {
             get
             {
@@ -792,12 +791,12 @@ namespace Elrevia.Vcl.ComCtrls {
             }
         }
 
-        public Elrevia.Vcl.Controls.TAnchors get_Anchors()
+        public Elrevia.Vcl.TAnchors get_Anchors()
         {
             return base.Anchors;
         }
 
-        public void set_Anchors(Elrevia.Vcl.Controls.TAnchors Value)
+        public void set_Anchors(Elrevia.Vcl.TAnchors Value)
         {
             base.Anchors = Value;
         }
@@ -844,7 +843,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)(-12))), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.Controls.TCursor DragCursor
+        public Elrevia.Vcl.TCursor DragCursor
         {
             get
             {
@@ -857,7 +856,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)0)), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.Controls.TDragKind DragKind
+        public Elrevia.Vcl.TDragKind DragKind
         {
             get
             {
@@ -870,7 +869,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)0)), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.Controls.TDragMode DragMode
+        public Elrevia.Vcl.TDragMode DragMode
         {
             get
             {
@@ -1099,7 +1098,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)(-1))), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.Controls.TTabOrder TabOrder
+        public Elrevia.Vcl.TTabOrder TabOrder
         {
             get
             {
@@ -1610,7 +1609,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
         }
         [ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-        public class aan : Elrevia.Vcl.ComCtrls.TCustomTabControl.aaj
+        public class aan : Elrevia.Vcl.ComCtrls.TCustomTabControl.TCustomTabControlClass
         {
 
             public static Elrevia.Vcl.ComCtrls.TPageControl.aan bre = new Elrevia.Vcl.ComCtrls.TPageControl.aan();
@@ -1631,7 +1630,7 @@ namespace Elrevia.Vcl.ComCtrls {
             public aan()
             {
                 FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TPageControl).TypeHandle;
-                FClassParent = Elrevia.Vcl.ComCtrls.TCustomTabControl.aaj.bra;
+                FClassParent = Elrevia.Vcl.ComCtrls.TCustomTabControl.TCustomTabControlClass.Instance;
             }
         }
 

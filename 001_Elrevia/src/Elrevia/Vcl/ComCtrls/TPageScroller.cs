@@ -1,4 +1,5 @@
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Controls;

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.ComCtrls
     /// Changed, which sends the collection's Update and so reaches the owning bar's UpdatePanel or
     /// UpdatePanels.
     /// </summary>
-    public class TStatusPanel : global::Elrevia.Vcl.Classes.TCollectionItem
+    public class TStatusPanel : global::Elrevia.Vcl.TCollectionItem
     {
         #region Properties
 
@@ -218,7 +218,7 @@ namespace Elrevia.Vcl.ComCtrls
         #region TStatusPanel
 
         public TStatusPanel( 
-                    global::Elrevia.Vcl.Classes.TCollection Collection ) : base(Collection)
+                    global::Elrevia.Vcl.TCollection Collection ) : base(Collection)
         {
 #line 352 "ComCtrls.pas"
             // Inherits the bar's BiDiMode straight away. This happens only if the base constructor
@@ -345,12 +345,12 @@ namespace Elrevia.Vcl.ComCtrls
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public unsafe class Meta : global::Elrevia.Vcl.Classes.TCollectionItem.hz
+        public unsafe class Meta : global::Elrevia.Vcl.TCollectionItem.hz
         {
             public Meta()
             {
                 FInstanceTypeHandle = typeof(TStatusPanel).TypeHandle;
-                FClassParent = global::Elrevia.Vcl.Classes.TCollectionItem.hz.azs;
+                FClassParent = global::Elrevia.Vcl.TCollectionItem.hz.azs;
             }
 
             static Meta()
@@ -360,7 +360,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
 #line 65 "ComCtrls.pas"
             public override object __n44d8890f883820620ec58307(
-                               global::Elrevia.Vcl.Classes.TCollection Collection )
+                               global::Elrevia.Vcl.TCollection Collection )
             {
 #line 65 "ComCtrls.pas"
                 // Factory hook that CreatePanel uses to build a panel of the class chosen at

@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.ComCtrls
     /// Maps this alias type to the metaclass of TStatusPanel, so code asking for a panel class is
     /// handed TStatusPanel.Meta.
     /// </summary>
-    public class TStatusPanelClass : global::Elrevia.Delphi.System.TAliasTypeBase
+    public class TStatusPanelClass : global::Elrevia.Delphi.TAliasTypeBase
     {
         public System.Type GetOriginalType()
         {

@@ -2,7 +2,7 @@ using Elrevia.Vcl.Classes;
 
 namespace Elrevia.Vcl.ComCtrls
 {
-    public partial class TStatusPanels : global::Elrevia.Vcl.Classes.TCollection
+    public partial class TStatusPanels : global::Elrevia.Vcl.TCollection
     {
         #region Properties
 
@@ -117,7 +117,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// layout changed, so every part edge is recomputed.
         /// </summary>
         protected internal override void Update(
-                    global::Elrevia.Vcl.Classes.TCollectionItem Item )
+                    global::Elrevia.Vcl.TCollectionItem Item )
         {
 #line 693 "ComCtrls.pas"
             if(Item != null)
@@ -136,12 +136,12 @@ namespace Elrevia.Vcl.ComCtrls
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public unsafe class Meta : global::Elrevia.Vcl.Classes.TCollection.hy
+        public unsafe class Meta : global::Elrevia.Vcl.TCollection.hy
         {
             public Meta()
             {
                 FInstanceTypeHandle = typeof(TStatusPanels).TypeHandle;
-                FClassParent = global::Elrevia.Vcl.Classes.TCollection.hy.azr;
+                FClassParent = global::Elrevia.Vcl.TCollection.hy.azr;
             }
 
             static Meta()
@@ -150,7 +150,7 @@ namespace Elrevia.Vcl.ComCtrls
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStatusPanels).TypeHandle);
             }
 #line 176 "ComCtrls.pas"
-            public override object __n44d8890f883820620ec58307(
+            public virtual object __n44d8890f883820620ec58307(
                                TCustomStatusBar StatusBar )
             {
 #line 176 "ComCtrls.pas"

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Elrevia.Delphi.System;
+using Elrevia.Delphi;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Graphics;
@@ -35,7 +36,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// </summary>
         public TTabSheet(System.ComponentModel.Component AOwner) : base(AOwner)
         {
-            this.Align = Elrevia.Vcl.Controls.TAlign.alClient;
+            this.Align = Elrevia.Vcl.TAlign.alClient;
             this.ControlStyle = this.ControlStyle | new TControlStyle(new int[] { 0, 10, 18, });
             this.Visible = false;
             this.FTabVisible = true;
@@ -107,7 +108,7 @@ namespace Elrevia.Vcl.ComCtrls
         {
             // While the sheet is being read from a stream, only the flag is stored and no message
             // goes to the container's window.
-            if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0)
+            if ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0)
                 Elrevia.Vcl.Windows.Unit.SendMessage(PageControl.Handle, 4915, TabIndex, Elrevia.Vcl.Windows.Unit.MakeLong(Convert.ToUInt16(Value ? 1 : 0), 0));
             FHighlighted = Value;
         }
@@ -162,7 +163,7 @@ namespace Elrevia.Vcl.ComCtrls
                     System.Object[] Args = new System.Object[2];
                     Args[0] = Value;
                     Args[1] = Count;
-                    throw Elrevia.Vcl.Classes.EListError.CreateFmt(Elrevia.Vcl.Classes.EListError.ga.axx, Msg, Args);
+                    throw Elrevia.Vcl.EListError.CreateFmt(Elrevia.Vcl.EListError.ga.axx, Msg, Args);
                 }
                 // The old tab index is taken before the move, because TabIndex is computed from
                 // page order and is different afterwards. A negative value means the tab is
@@ -227,7 +228,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
 
 
-        [Elrevia.Delphi.System.MessageMethod(45074)]
+        [Elrevia.Delphi.MessageMethod(45074)]
         public virtual void CMTextChanged(ref Elrevia.Vcl.Messages.TMessage Message)
         {
             // A caption change redraws the tab only when it exists.
@@ -235,7 +236,7 @@ namespace Elrevia.Vcl.ComCtrls
                 FPageControl.UpdateTab(this);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45081)]
+        [Elrevia.Delphi.MessageMethod(45081)]
         public virtual void CMShowingChanged(ref Elrevia.Vcl.Messages.TMessage Message)
         {
             // Base handling runs first, so Showing already holds the new state when OnShow or
@@ -283,7 +284,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// With themes on and a nonzero border, the border is filled with the parent's tab body
         /// background instead of the default frame.
         /// </summary>
-        [Elrevia.Delphi.System.MessageMethod(133)]
+        [Elrevia.Delphi.MessageMethod(133)]
         public virtual void WMNCPaint(ref Elrevia.Vcl.Messages.TWMNCPaint Message)
         {
             Elrevia.Vcl.Themes.TThemeServices TS;
@@ -321,7 +322,7 @@ namespace Elrevia.Vcl.ComCtrls
                 base.WMNCPaint(ref Message);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(792)]
+        [Elrevia.Delphi.MessageMethod(792)]
         public virtual void WMPrintClient(ref Elrevia.Vcl.Messages.TWMPrint Message)
         {
             Elrevia.Vcl.Themes.TThemeServices TS;
@@ -355,7 +356,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// When streamed in with a container as its reader parent, the page joins that container,
         /// which also adds it to the page list.
         /// </summary>
-        protected internal override void ReadState(Elrevia.Vcl.Classes.TReader Reader)
+        protected internal override void ReadState(Elrevia.Vcl.TReader Reader)
         {
             base.ReadState(Reader);
             if (Reader.Parent is TPageControl)
@@ -375,13 +376,13 @@ namespace Elrevia.Vcl.ComCtrls
         /// <exclude/>
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class aam : Elrevia.Vcl.Controls.TWinControl.kc
+        public class aam : Elrevia.Vcl.TWinControl.kc
         {
             public static aam brd;
             public aam()
             {
                 this.FInstanceTypeHandle = typeof(TTabSheet).TypeHandle;
-                this.FClassParent = Elrevia.Vcl.Controls.TWinControl.kc.bbr;
+                this.FClassParent = Elrevia.Vcl.TWinControl.kc.bbr;
             }
             static aam()
             {
@@ -415,20 +416,20 @@ namespace Elrevia.Vcl.ComCtrls
 
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DefaultValue(0)]
-        new public Elrevia.Vcl.Controls.TBorderWidth BorderWidth
+        new public Elrevia.Vcl.TBorderWidth BorderWidth
         {
             get { return base.BorderWidth; }
             set { base.BorderWidth = value; }
         }
-        [return: Elrevia.Vcl.Controls.TCaption]
+        [return: Elrevia.Vcl.TCaption]
         public string get_Caption() { return base.Caption; }
-        public void set_Caption([System.Runtime.InteropServices.In] [Elrevia.Vcl.Controls.TCaption] string Value) { base.Caption = Value; }
+        public void set_Caption([System.Runtime.InteropServices.In] [Elrevia.Vcl.TCaption] string Value) { base.Caption = Value; }
         public bool stored_Caption() { return base.stored_Caption(); }
 
 
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DefaultValue((short)0)]
-        new public Elrevia.Vcl.Controls.TDragMode DragMode
+        new public Elrevia.Vcl.TDragMode DragMode
         {
             get { return base.DragMode; }
             set { base.DragMode = value; }
@@ -472,7 +473,7 @@ namespace Elrevia.Vcl.ComCtrls
         public bool stored_Left() { return false; }
 
         [System.ComponentModel.Browsable(true)]
-        new public Elrevia.Vcl.Controls.TSizeConstraints Constraints
+        new public Elrevia.Vcl.TSizeConstraints Constraints
         {
             get { return base.Constraints; }
             [param: System.Runtime.InteropServices.In]
@@ -529,9 +530,9 @@ namespace Elrevia.Vcl.ComCtrls
         public int get_Width() { return base.Width; }
         public void set_Width(int Value) { base.Width = Value; }
         public bool stored_Width() { return false; }
-        public Elrevia.Vcl.Controls.TContextPopupEvent get_OnContextPopup() { return base.get_OnContextPopup(); }
-        public void set_OnContextPopup(Elrevia.Vcl.Controls.TContextPopupEvent Value) { base.set_OnContextPopup(Value); }
-        public event Elrevia.Vcl.Controls.TContextPopupEvent OnContextPopup
+        public Elrevia.Vcl.TContextPopupEvent get_OnContextPopup() { return base.get_OnContextPopup(); }
+        public void set_OnContextPopup(Elrevia.Vcl.TContextPopupEvent Value) { base.set_OnContextPopup(Value); }
+        public event Elrevia.Vcl.TContextPopupEvent OnContextPopup
         {
             add
             {
@@ -542,9 +543,9 @@ namespace Elrevia.Vcl.ComCtrls
                 base.OnContextPopup -= value;
             }
         }
-        public Elrevia.Vcl.Controls.TDragDropEvent get_OnDragDrop() { return base.get_OnDragDrop(); }
-        public void set_OnDragDrop(Elrevia.Vcl.Controls.TDragDropEvent Value) { base.set_OnDragDrop(Value); }
-        public event Elrevia.Vcl.Controls.TDragDropEvent OnDragDrop
+        public Elrevia.Vcl.TDragDropEvent get_OnDragDrop() { return base.get_OnDragDrop(); }
+        public void set_OnDragDrop(Elrevia.Vcl.TDragDropEvent Value) { base.set_OnDragDrop(Value); }
+        public event Elrevia.Vcl.TDragDropEvent OnDragDrop
         {
             add
             {
@@ -555,9 +556,9 @@ namespace Elrevia.Vcl.ComCtrls
                 base.OnDragDrop -= value;
             }
         }
-        public Elrevia.Vcl.Controls.TDragOverEvent get_OnDragOver() { return base.get_OnDragOver(); }
-        public void set_OnDragOver(Elrevia.Vcl.Controls.TDragOverEvent Value) { base.set_OnDragOver(Value); }
-        public event Elrevia.Vcl.Controls.TDragOverEvent OnDragOver
+        public Elrevia.Vcl.TDragOverEvent get_OnDragOver() { return base.get_OnDragOver(); }
+        public void set_OnDragOver(Elrevia.Vcl.TDragOverEvent Value) { base.set_OnDragOver(Value); }
+        public event Elrevia.Vcl.TDragOverEvent OnDragOver
         {
             add
             {
@@ -568,9 +569,9 @@ namespace Elrevia.Vcl.ComCtrls
                 base.OnDragOver -= value;
             }
         }
-        public Elrevia.Vcl.Controls.TEndDragEvent get_OnEndDrag() { return base.get_OnEndDrag(); }
-        public void set_OnEndDrag(Elrevia.Vcl.Controls.TEndDragEvent Value) { base.set_OnEndDrag(Value); }
-        public event Elrevia.Vcl.Controls.TEndDragEvent OnEndDrag
+        public Elrevia.Vcl.TEndDragEvent get_OnEndDrag() { return base.get_OnEndDrag(); }
+        public void set_OnEndDrag(Elrevia.Vcl.TEndDragEvent Value) { base.set_OnEndDrag(Value); }
+        public event Elrevia.Vcl.TEndDragEvent OnEndDrag
         {
             add
             {
@@ -625,9 +626,9 @@ namespace Elrevia.Vcl.ComCtrls
                 if (object.ReferenceEquals(get_OnHide(), value)) set_OnHide(null);
             }
         }
-        public Elrevia.Vcl.Controls.TMouseEvent get_OnMouseDown() { return base.get_OnMouseDown(); }
-        public void set_OnMouseDown(Elrevia.Vcl.Controls.TMouseEvent Value) { base.set_OnMouseDown(Value); }
-        public event Elrevia.Vcl.Controls.TMouseEvent OnMouseDown
+        public Elrevia.Vcl.TMouseEvent get_OnMouseDown() { return base.get_OnMouseDown(); }
+        public void set_OnMouseDown(Elrevia.Vcl.TMouseEvent Value) { base.set_OnMouseDown(Value); }
+        public event Elrevia.Vcl.TMouseEvent OnMouseDown
         {
             add
             {
@@ -638,9 +639,9 @@ namespace Elrevia.Vcl.ComCtrls
                 base.OnMouseDown -= value;
             }
         }
-        public Elrevia.Vcl.Controls.TMouseMoveEvent get_OnMouseMove() { return base.get_OnMouseMove(); }
-        public void set_OnMouseMove(Elrevia.Vcl.Controls.TMouseMoveEvent Value) { base.set_OnMouseMove(Value); }
-        public event Elrevia.Vcl.Controls.TMouseMoveEvent OnMouseMove
+        public Elrevia.Vcl.TMouseMoveEvent get_OnMouseMove() { return base.get_OnMouseMove(); }
+        public void set_OnMouseMove(Elrevia.Vcl.TMouseMoveEvent Value) { base.set_OnMouseMove(Value); }
+        public event Elrevia.Vcl.TMouseMoveEvent OnMouseMove
         {
             add
             {
@@ -651,9 +652,9 @@ namespace Elrevia.Vcl.ComCtrls
                 base.OnMouseMove -= value;
             }
         }
-        public Elrevia.Vcl.Controls.TMouseEvent get_OnMouseUp() { return base.get_OnMouseUp(); }
-        public void set_OnMouseUp(Elrevia.Vcl.Controls.TMouseEvent Value) { base.set_OnMouseUp(Value); }
-        public event Elrevia.Vcl.Controls.TMouseEvent OnMouseUp
+        public Elrevia.Vcl.TMouseEvent get_OnMouseUp() { return base.get_OnMouseUp(); }
+        public void set_OnMouseUp(Elrevia.Vcl.TMouseEvent Value) { base.set_OnMouseUp(Value); }
+        public event Elrevia.Vcl.TMouseEvent OnMouseUp
         {
             add
             {
@@ -695,9 +696,9 @@ namespace Elrevia.Vcl.ComCtrls
                 if (object.ReferenceEquals(get_OnShow(), value)) set_OnShow(null);
             }
         }
-        public Elrevia.Vcl.Controls.TStartDragEvent get_OnStartDrag() { return base.get_OnStartDrag(); }
-        public void set_OnStartDrag(Elrevia.Vcl.Controls.TStartDragEvent Value) { base.set_OnStartDrag(Value); }
-        public event Elrevia.Vcl.Controls.TStartDragEvent OnStartDrag
+        public Elrevia.Vcl.TStartDragEvent get_OnStartDrag() { return base.get_OnStartDrag(); }
+        public void set_OnStartDrag(Elrevia.Vcl.TStartDragEvent Value) { base.set_OnStartDrag(Value); }
+        public event Elrevia.Vcl.TStartDragEvent OnStartDrag
         {
             add
             {

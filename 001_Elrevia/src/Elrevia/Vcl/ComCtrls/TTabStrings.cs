@@ -20,9 +20,9 @@ using Elrevia.Vcl.ComStrs;
   /// Caption list backed by the native tab control; captions live in the control, attached objects
   /// in FObjects, so both must be changed together and stay index-aligned.
   /// </summary>
-  internal class TTabStrings : Elrevia.Vcl.Classes.TStrings, System.IDisposable
+  internal class TTabStrings : Elrevia.Vcl.TStrings, System.IDisposable
   {
-    internal Elrevia.Vcl.Classes.TList FObjects;
+    internal Elrevia.Vcl.TList FObjects;
     internal TCustomTabControl FTabControl;
     protected internal bool Disposed_;
     protected internal override string Get(int Index)
@@ -101,7 +101,7 @@ using Elrevia.Vcl.ComStrs;
     }
     public TTabStrings(): base()
     {
-    FObjects = new Elrevia.Vcl.Classes.TList();
+    FObjects = new Elrevia.Vcl.TList();
     }
     public virtual void Dispose()
     {
@@ -161,13 +161,13 @@ using Elrevia.Vcl.ComStrs;
     
   	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [CLSCompliant(false)]
-    protected internal class aak : Elrevia.Vcl.Classes.TStrings.jz
+    protected internal class aak : Elrevia.Vcl.TStrings.jz
     {
       public static aak brb;
       public aak()
       {
         FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TTabStrings).TypeHandle;
-        FClassParent = Elrevia.Vcl.Classes.TStrings.jz.bbo;
+        FClassParent = Elrevia.Vcl.TStrings.jz.bbo;
       }
       static aak()
       {

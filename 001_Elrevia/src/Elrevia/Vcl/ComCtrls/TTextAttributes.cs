@@ -15,15 +15,10 @@ using Elrevia.Vcl.ComCtrls;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Menus;
-using Elrevia.Vcl.StdConvs;
 using Elrevia.Vcl.Buttons;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.ActnList;
-using Elrevia.Vcl.Design.DesignIntf;
-using Elrevia.Vcl.Design.DesignEditors;
 using Elrevia.Vcl.CommCtrl;
-using Elrevia.Vcl.Imaging.JPEG;
-using Elrevia.Vcl.Activex;
 
 namespace Elrevia.Vcl.ComCtrls {
   public class TTextAttributes
@@ -396,7 +391,7 @@ namespace Elrevia.Vcl.ComCtrls {
         ((Elrevia.Vcl.ComCtrls.TTextAttributes)Dest).Pitch = Pitch;
       }
       else 
-        Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
+        Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
     }
     
     void Elrevia.Vcl.Classes.IPersistent.AssignTo(
@@ -412,7 +407,7 @@ namespace Elrevia.Vcl.ComCtrls {
     public TTextAttributes(
       Elrevia.Vcl.ComCtrls.TCustomRichEdit AOwner
     , Elrevia.Vcl.ComCtrls.TAttributeType AttributeType) {
-      Elrevia.Vcl.Classes.TPersistentHelper.Create(this);
+      Elrevia.Vcl.TPersistentHelper.Create(this);
       RichEdit = AOwner;
       FType = AttributeType;
     }
@@ -441,7 +436,7 @@ namespace Elrevia.Vcl.ComCtrls {
         Size = ((Elrevia.Vcl.ComCtrls.TTextAttributes)Source).Size;
       }
       else 
-        Elrevia.Vcl.Classes.TPersistentHelper.Assign(this, Source);
+        Elrevia.Vcl.TPersistentHelper.Assign(this, Source);
     }
     
     [System.ComponentModel.Browsable(false)]
@@ -534,19 +529,19 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     protected internal virtual void DefineProperties(
-      Elrevia.Vcl.Classes.TFiler Filer
+      Elrevia.Vcl.TFiler Filer
     ) {
-      Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
+      Elrevia.Vcl.TPersistentHelper.DefineProperties(this, Filer);
     }
     
     void Elrevia.Vcl.Classes.IPersistent.DefineProperties(
-      Elrevia.Vcl.Classes.TFiler Filer)
+      Elrevia.Vcl.TFiler Filer)
     {
       DefineProperties(Filer);
     }
     
     protected internal virtual System.MarshalByRefObject GetOwner() {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
+      return Elrevia.Vcl.TPersistentHelper.GetOwner(this);
     }
     
     System.MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner()
@@ -555,81 +550,81 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     
     public virtual string GetNamePath() {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetNamePath(this);
+      return Elrevia.Vcl.TPersistentHelper.GetNamePath(this);
     }
     
     public virtual Elrevia.Vcl.Classes.IDesignerNotify GetRootDesigner(
     ) {
-      return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
+      return Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
     }
     
     public void Free() {
-      Elrevia.Delphi.System.TObjectHelper.Free(this);
+      Elrevia.Delphi.TObjectHelper.Free(this);
     }
     
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public Elrevia.Delphi.System.TClass ClassType() {
-      return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.TClass))]
+    public Elrevia.Delphi.TClass ClassType() {
+      return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
     
     public static string ClassName(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self)
     {
-      return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
     
     public static bool ClassNameIs(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self, 
       [System.Runtime.InteropServices.In()] string Name)
     {
-      return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
     
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public static Elrevia.Delphi.System.TClass ClassParent(
+    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.TClass))]
+    public static Elrevia.Delphi.TClass ClassParent(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self)
     {
-      return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
     
     public static System.Type 
       ClassInfo(
         Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self)
     {
-      return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
     
     public static bool InheritsFrom(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self, 
-      Elrevia.Delphi.System.TClass AClass)
+      Elrevia.Delphi.TClass AClass)
     {
-      return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
     
     public static System.Reflection.MemberInfo MethodAddress(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self, 
       [System.Runtime.InteropServices.In()] string AName)
     {
-      return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
     
     public static string MethodName(
       Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass Self, 
       System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
     
     public object FieldAddress(
       [System.Runtime.InteropServices.In()] string AName)
     {
-      return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
     }
     
     public void Dispatch(
       ref object Message)
     {
-      Elrevia.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
+      Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
     }
     
     /// <summary>
@@ -645,7 +640,7 @@ namespace Elrevia.Vcl.ComCtrls {
     [System.Runtime.InteropServices.ComVisible(false)]
     public class TTextAttributesClass
       :
-        Elrevia.Delphi.System.TClass
+        Elrevia.Delphi.TClass
     {
       public static Elrevia.Vcl.ComCtrls.TTextAttributes.TTextAttributesClass 
         __instance__;

@@ -12,9 +12,8 @@ using Elrevia.Vcl;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Menus;
 using Elrevia.Vcl.WinUtils;
-using Elrevia.Vcl.Imglist;
+using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.ActnList;
-using Elrevia.Vcl.Actions;
 using Elrevia.Vcl.Dialogs;
 
 

@@ -3,6 +3,7 @@
 namespace Elrevia.Vcl.ComCtrls
 {
   using Elrevia.Delphi.System;
+  using Elrevia.Delphi;
   using Elrevia.Vcl.Classes;
   using Elrevia.Vcl.Controls;
   using Elrevia.Vcl.Types;

@@ -5,7 +5,7 @@ namespace Elrevia.Vcl.ComCtrls
   using Elrevia.Delphi.System;
   using Elrevia.Vcl;
   using Elrevia.Vcl.Types;
-  using Variant = Elrevia.Vcl.Variants.Variant;
+  using Variant = Elrevia.Vcl.Variant;
 
 
   #region Interface
@@ -26,18 +26,26 @@ namespace Elrevia.Vcl.ComCtrls
   public enum TAutoCompleteOptions : byte { acoAutoSuggest = 1, acoAutoAppend = 2, acoSearch = 4,
     acoFilterPrefixes = 8, acoUseTab = 16, acoUpDownKeyDropsList = 32, acoRtlReading = 64 }
 
+#if NS_REPEATS
   public enum TCalDayOfWeek : byte { dowMonday, dowTuesday, dowWednesday, dowThursday,
     dowFriday, dowSaturday, dowSunday, dowLocaleDefault }
+#endif
 
+#if NS_REPEATS
   public enum TComboBoxExStyle : byte { csExDropDown, csExSimple, csExDropDownList }
+#endif
 
+#if NS_REPEATS
   public enum TComboBoxExStyleEx : byte { csExCaseSensitive, csExNoEditImage,
     csExNoEditImageIndent, csExNoSizeLimit, csExPathWordBreak }
+#endif
 
+#if NS_REPEATS
   [Serializable]
   [Flags]
   public enum TComboBoxExStyles : byte { csExCaseSensitive = 1, csExNoEditImage = 2,
     csExNoEditImageIndent = 4, csExNoSizeLimit = 8, csExPathWordBreak = 16 }
+#endif
 
   public enum TCommonAVI : byte { aviNone, aviFindFolder, aviFindFile, aviFindComputer,
     aviCopyFiles, aviCopyFile, aviRecycleFile, aviEmptyRecycle, aviDeleteFile }
@@ -54,10 +62,15 @@ namespace Elrevia.Vcl.ComCtrls
   public enum TConsistentAttributes : byte { caBold = 1, caColor = 2, caFace = 4, caItalic = 8,
     caSize = 16, caStrikeOut = 32, caUnderline = 64, caProtected = 128 }
 
+#if NS_REPEATS
   public enum TCoolBandMaximize : byte { bmNone, bmClick, bmDblClick }
+#endif
 
+#if NS_REPEATS
   public enum TCustomDrawStage : byte { cdPrePaint, cdPostPaint, cdPreErase, cdPostErase }
+#endif
 
+#if NS_REPEATS
   /// <summary>
   /// cdsIndeterminate is 256, which is why this set needs a ushort backing rather than a byte.
   /// </summary>
@@ -66,35 +79,58 @@ namespace Elrevia.Vcl.ComCtrls
   public enum TCustomDrawState : ushort { cdsSelected = 1, cdsGrayed = 2, cdsDisabled = 4,
     cdsChecked = 8, cdsFocused = 16, cdsDefault = 32, cdsHot = 64, cdsMarked = 128,
     cdsIndeterminate = 256 }
+#endif
 
+#if NS_REPEATS
   public enum TCustomDrawTarget : byte { dtControl, dtItem, dtSubItem }
+#endif
 
+#if NS_REPEATS
   public delegate void TCustomHCCreateSectionClassEvent(TCustomHeaderControl Sender,
     [TAliasType(typeof(THeaderSectionClass))]
     ref THeaderSection.MetaTHeaderSection SectionClass);
+#endif
 
+#if NS_REPEATS
   public delegate void TCustomSectionNotifyEvent(TCustomHeaderControl HeaderControl,
       THeaderSection Section);
+#endif
 
+#if NS_REPEATS
   public delegate void TCustomSectionTrackEvent(TCustomHeaderControl HeaderControl,
       THeaderSection Section, Int32 Width, TSectionTrackState State);
+#endif
 
+#if NS_REPEATS
   public enum TDTCalAlignment : byte { dtaLeft, dtaRight }
+#endif
 
+#if NS_REPEATS
   public enum TDTDateFormat : byte { dfShort, dfLong }
+#endif
 
+#if NS_REPEATS
   public enum TDTDateMode : byte { dmComboBox, dmUpDown }
+#endif
 
+#if NS_REPEATS
   public delegate void TDTParseInputEvent(object Sender, string UserString,
     ref Elrevia.Delphi.System.TDateTime DateAndTime, ref bool AllowChange);
+#endif
 
+#if NS_REPEATS
   public enum TDateTimeKind : byte { dtkDate, dtkTime }
+#endif
 
+#if NS_REPEATS
   public enum TDisplayCode : byte { drBounds, drIcon, drLabel, drSelectBounds }
+#endif
 
+#if HEADER_CONTROL
   public delegate void THCCreateSectionClassEvent(THeaderControl Sender,
     [TAliasType(typeof(THeaderSectionClass))]
     ref THeaderSection.MetaTHeaderSection SectionClass);
+#endif
 
   /// <summary>
   /// The bit values equal 1 &lt;&lt; ordinal of THKInvalidKey; note that hcNone is a real bit (1)
@@ -183,10 +219,10 @@ public enum THeaderSectionStyle : byte { hsText, hsOwnerDraw }
   /// positive if Item2 sorts first.
   /// </summary>
   public delegate void TLVCompareEvent(object Sender, TListItem Item1, TListItem Item2,
-      [Elrevia.Vcl.Variants.Variant] object Data, ref Int32 Compare);
+      [Elrevia.Vcl.Variant] object Data, ref Int32 Compare);
 
   public delegate Int32 TLVCompareProc(TListItem lParam1, TListItem lParam2,
-      [Elrevia.Vcl.Variants.Variant] object lParamSort);
+      [Elrevia.Vcl.Variant] object lParamSort);
 
   public delegate void TLVCreateItemClassEvent(TCustomListView Sender,
     [TAliasType(typeof(TListItemClass))]
@@ -295,7 +331,7 @@ public enum THeaderSectionStyle : byte { hsText, hsOwnerDraw }
 
   public delegate void TSBCreatePanelClassEvent(TCustomStatusBar Sender,
     [TAliasType(typeof(TStatusPanelClass))]
-    ref TStatusPanel.MetaTStatusPanel PanelClass);
+    ref TStatusPanel.Meta PanelClass);
 
   public enum TSearchDirection : byte { sdLeft, sdRight, sdAbove, sdBelow, sdAll }
 
@@ -305,33 +341,47 @@ public enum THeaderSectionStyle : byte { hsText, hsOwnerDraw }
   [Flags]
   public enum TSearchTypes : byte { stWholeWord = 1, stMatchCase = 2 }
 
+#if HEADER_CONTROL
   public delegate void TSectionNotifyEvent(THeaderControl HeaderControl,
       THeaderSection Section);
 
   public delegate void TSectionTrackEvent(THeaderControl HeaderControl,
       THeaderSection Section, Int32 Width, TSectionTrackState State);
+#endif
 
   public enum TSectionTrackState : byte { tsTrackBegin, tsTrackMove, tsTrackEnd }
 
+#if HEADER_CONTROL
   public delegate void TSectionDragEvent(
   object Sender, THeaderSection FromSection, THeaderSection ToSection, 
     ref bool AllowDrag);
+#endif
 
+#if NS_REPEATS
   public delegate void TCustomDrawSectionEvent(TCustomHeaderControl 
       HeaderControl, THeaderSection Section, TRect Rect, bool Pressed);
+#endif
 
+#if NS_REPEATS
   public delegate void TDrawSectionEvent(THeaderControl HeaderControl,
       THeaderSection Section, TRect Rect, bool Pressed);
+#endif
 
+#if NS_REPEATS
   public delegate void TCustomDrawPanelEvent(
     TCustomStatusBar StatusBar, TStatusPanel Panel, 
     TRect Rect);
+#endif
 
+#if NS_REPEATS
   public delegate void TDrawPanelEvent(TStatusBar StatusBar, TStatusPanel Panel,
       TRect Rect);
+#endif
 
+#if NS_REPEATS
   public delegate void TDrawTabEvent(TCustomTabControl Control, Int32 TabIndex,
       TRect Rect, bool Active);
+#endif
 
   public enum TSortType : byte { stNone, stData, stText, stBoth }
 
@@ -389,17 +439,19 @@ public enum THeaderSectionStyle : byte { hsText, hsOwnerDraw }
   public delegate void TTVCollapsingEvent(object Sender, TTreeNode Node, ref bool AllowCollapse);
 
   public delegate void TTVCompareEvent(object Sender, TTreeNode Node1, TTreeNode Node2,
-      [Elrevia.Vcl.Variants.Variant] object Data, ref Int32 Compare);
+      [Elrevia.Vcl.Variant] object Data, ref Int32 Compare);
 
   /// <summary>
   /// The return follows the same sign convention as the list comparer: negative, zero or positive.
   /// </summary>
   public delegate Int32 TTVCompareProc(TTreeNode lParam1, TTreeNode lParam2,
-      [Elrevia.Vcl.Variants.Variant] object lParamSort);
+      [Elrevia.Vcl.Variant] object lParamSort);
 
+#if NS_REPEATS
   public delegate void TTVCreateNodeClassEvent(TCustomTreeView Sender,
     [TAliasType(typeof(TTreeNodeClass))]
     ref TTreeNode.MetaTTreeNode NodeClass);
+#endif
   #endregion
 
 

@@ -371,6 +371,8 @@ public class Unit
   /// </summary>
   internal static TPoint GetAveCharSize(TCanvas Canvas)
   {
+    // A form's canvas draws through its window: make the window before measuring (Delphi's GetDeviceContext does)
+    if (Canvas is TControlCanvas CC && CC.Control is TWinControl CW) CW.HandleNeeded();
     int I;
     TPoint Result;
     TSize Size;

@@ -38,7 +38,7 @@ namespace Elrevia.Vcl.FileCtrl
 			// paths stay on one line.
 			System.String S = Elrevia.Vcl.FileCtrl.Unit.MinimizeName(_gsSelf.Caption, _gsSelf.Canvas, R.Right - R.Left);
 			// Flag 2048 is combined with the alignment flag taken from the Alignment property.
-			Elrevia.Vcl.Windows.Unit.DrawText(_gsSelf.Canvas.Handle, S, S != null ? S.Length : 0, ref R, (uint)(2048 | fd.Alignments[(int)_gsSelf.Alignment]));
+			Elrevia.Vcl.Windows.Unit.DrawText(_gsSelf.Canvas.Handle, S, S != null ? S.Length : 0, ref R, (uint)(2048 | Elrevia.Vcl.FileCtrl.Unit.Alignments[(int)_gsSelf.Alignment]));
 		}
 		#endregion
 
@@ -99,7 +99,7 @@ namespace Elrevia.Vcl.FileCtrl
 			public MetaTPathLabel()
 			{
 				FInstanceTypeHandle = typeof(TPathLabel).TypeHandle;
-				FClassParent = Elrevia.Vcl.StdCtrls.TCustomLabel.rv.biv;
+				FClassParent = Elrevia.Vcl.TCustomLabel.rv.biv;
 			}
 
 			static MetaTPathLabel()

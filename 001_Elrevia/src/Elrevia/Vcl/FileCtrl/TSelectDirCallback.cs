@@ -85,7 +85,7 @@ namespace Elrevia.Vcl.FileCtrl
 
 		[CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		protected internal class MetaTSelectDirCallback : Elrevia.Delphi.System.j
+		protected internal class MetaTSelectDirCallback : ClassReference
 		{
 			public static TSelectDirCallback.MetaTSelectDirCallback Instance;
 			public MetaTSelectDirCallback()

@@ -203,7 +203,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT53.Parent = this;
 			_gsT53.SetBounds(232, 192, 185, 19);
 			_gsT53.TabOrder = (TTabOrder)2;
-			_gsT53.OnChange = DriveListChange;
+			_gsT53.set_OnChange(DriveListChange);
 			TLabel _gsT54 = new TLabel(this);
 			TLabel _gsT55 = _gsT54;
 			_gsT55.Parent = this;
@@ -222,7 +222,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT57.TabStop = true;
 			_gsT57.ItemHeight = 17;
 			_gsT57.IntegralHeight = true;
-			_gsT57.OnChange = DirListChange;
+			_gsT57.set_OnChange(DirListChange);
 			TLabel _gsT58 = new TLabel(this);
 			TLabel _gsT59 = _gsT58;
 			_gsT59.Parent = this;
@@ -236,7 +236,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT510.TabOrder = (TTabOrder)6;
 			_gsT510.TabStop = true;
 			_gsT510.FileType = TFileType.ftNormal;
-			_gsT510.Mask = "*.*";
+			_gsT510.set_Mask("*.*");
 			_gsT510.Font.Color = (TColor)(-16777199);
 			_gsT510.ItemHeight = 13;
 			TLabel _gsT511 = new TLabel(this);
@@ -252,13 +252,13 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT513.Visible = false;
 			_gsT513.TabOrder = (TTabOrder)3;
 			_gsT513.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SNetworkCap");
-			_gsT513.OnClick = NetClick;
+			_gsT513.set_OnClick(NetClick);
 			OKButton = new TButton(this);
 			TButton _gsT514 = OKButton;
 			_gsT514.Parent = this;
 			_gsT514.SetBounds(172, 224, 77, 27);
 			_gsT514.TabOrder = (TTabOrder)4;
-			_gsT514.OnClick = OKClick;
+			_gsT514.set_OnClick(OKClick);
 			_gsT514.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOKButton");
 			// ModalResult 1 closes the dialog as OK unless OKClick resets it. Cancel uses 2.
 			_gsT514.ModalResult = (TModalResult)1;
@@ -277,7 +277,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT516.SetBounds(340, 224, 77, 27);
 			_gsT516.TabOrder = (TTabOrder)7;
 			_gsT516.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SHelpButton");
-			_gsT516.OnClick = HelpButtonClick;
+			_gsT516.set_OnClick(HelpButtonClick);
 			FormCreate(this);
 			ActiveControl = _gsSelf.DirList;
 		}
@@ -327,7 +327,7 @@ namespace Elrevia.Vcl.FileCtrl
 			public MetaTSelectDirDlg()
 			{
 				FInstanceTypeHandle = typeof(TSelectDirDlg).TypeHandle;
-				FClassParent = Elrevia.Vcl.Forms.TForm.ln.bda;
+				FClassParent = Elrevia.Vcl.TForm.ln.bda;
 			}
 
 			static MetaTSelectDirDlg()

@@ -4,7 +4,6 @@ using Elrevia.Vcl;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Math;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.TypInfo;
 using Elrevia.Vcl.Types;

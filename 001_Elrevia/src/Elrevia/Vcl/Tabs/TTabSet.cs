@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Consts;
@@ -375,7 +376,7 @@ namespace Elrevia.Vcl.Tabs
 							{
 								// Trim only down to the next smaller width, so the widest tabs
 								// never drop below the next group within a single round.
-								FreePixels = Elrevia.Vcl.Math.Unit.Min(SortedPos.Size - CurrSortPos.Size, OverFlow);
+								FreePixels = Elrevia.Vcl.Units.Math.Min(SortedPos.Size - CurrSortPos.Size, OverFlow);
 								break;
 							}
 							NumSizes++;
@@ -385,7 +386,7 @@ namespace Elrevia.Vcl.Tabs
 					}
 					// At least 1 pixel per tab each round, so the loop always makes progress even
 					// when the integer division gives 0.
-					FreePixels = Elrevia.Vcl.Math.Unit.Max(1, FreePixels / NumSizes);
+					FreePixels = Elrevia.Vcl.Units.Math.Max(1, FreePixels / NumSizes);
 					int TabPositionsCount2 = 0;
 					int NumSizesMinus1 = NumSizes - 1;
 					i = TabPositionsCount2;
@@ -421,7 +422,7 @@ namespace Elrevia.Vcl.Tabs
 					{
 						TTabPos Item;
 						Item.StartPos = (ushort) Pos;
-						Item.Size = (ushort) Elrevia.Vcl.Math.Unit.Min(ItemWidth(TabIndex), maxTabSize);
+						Item.Size = (ushort) Elrevia.Vcl.Units.Math.Min(ItemWidth(TabIndex), maxTabSize);
 						Pos += Item.Size + FEdgeWidth;
 						if (Pos <= StopPos)
 						{
@@ -632,7 +633,7 @@ namespace Elrevia.Vcl.Tabs
 				if (Images != null)
 				{
 					Images.RegisterChanges(FImageChangeLink);
-					Images.FreeNotification(this);
+					TComponentHelper.FreeNotification(Images, this);
 				}
 				CreateEdgeParts();
 				Invalidate();
@@ -756,7 +757,7 @@ namespace Elrevia.Vcl.Tabs
 			// instead of the dither brush.
 			if (Elrevia.Vcl.Themes.Unit.ThemeServices().ThemesEnabled && ParentBackground)
 			{
-				Perform(WM_ERASEBKGND, MemBitmap.Canvas.Handle.ToInt32(), 0);
+				Perform(WM_ERASEBKGND, (int)MemBitmap.Canvas.Handle, 0);
 			}
 			else
 			{

@@ -12,6 +12,7 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Graphics;
 using System.Reflection;
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 
 namespace Elrevia.Vcl.Tabs
@@ -407,7 +408,7 @@ namespace Elrevia.Vcl.Tabs
 			{
 				object tempref_FDownTimer = (object) FDownTimer as object;
 				SysUtils.Unit.FreeAndNil(ref tempref_FDownTimer);
-				FDownTimer = tempref_FDownTimer as Elrevia.Vcl.ExtCtrls.TTimer;
+				FDownTimer = tempref_FDownTimer as Elrevia.Vcl.TTimer;
 				object tempref_Bitmap = (object) Bitmap as object;
 				SysUtils.Unit.FreeAndNil(ref tempref_Bitmap);
 				Bitmap = tempref_Bitmap as Elrevia.Vcl.TBitmap;

@@ -10,6 +10,7 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
+using Elrevia.Vcl.FileCtrl;
 
 namespace Elrevia.Vcl.Units
 {
@@ -131,7 +132,7 @@ namespace Elrevia.Vcl.Units
                 uint x, y;
                 string result;
                 if ((int)Windows.GetVolumeInformation(DriveChar.ToString() + ":\\", VolName,
-                  (uint)VolName.Capacity, IntPtr.Zero, out x, out y, null, 0) != 0)
+                  VolName.Capacity, IntPtr.Zero, out x, out y, null, 0) != 0)
                     result = VolName.ToString();
                 else
                     result = "";

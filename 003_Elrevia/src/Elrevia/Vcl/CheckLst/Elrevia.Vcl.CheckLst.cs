@@ -7,7 +7,6 @@ using Elrevia.Vcl.SysUtils;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Controls.Internal;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.StdCtrls;

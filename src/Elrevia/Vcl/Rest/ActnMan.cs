@@ -1,0 +1,463 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Elrevia.Delphi;
+using WF = System.Windows.Forms;
+
+// The ActnMan / ActnMenus / ActnCtrls classes the copy names but does not declare: the action
+// manager, its action clients and action bars, and the bars themselves, written on Windows Forms.
+// A menu bar is a WinForms MenuStrip, a tool bar a ToolStrip; their items are made from the bar's
+// action clients (caption, image index, enabled/checked/visible state of the action) and run the
+// client's action when clicked.
+namespace Elrevia.Vcl
+{
+  /// <summary>A collection of action clients owned by an action client or an action manager.</summary>
+  public class TActionClientsCollection : TOwnedCollection
+  {
+    public TActionClientsCollection(MarshalByRefObject AOwner, ClassReference ItemClass) : base(AOwner, ItemClass) { }
+
+    /// <summary>The manager at the root of the owner chain.</summary>
+    public TCustomActionManager ActionManager
+    {
+      get
+      {
+        object O = FOwner;
+        while (O is TActionClient C) O = C.Collection is TOwnedCollection OC ? OC.Owner : null;
+        return O as TCustomActionManager;
+      }
+    }
+
+    protected internal override void Update(TCollectionItem Item) { ActionManager?.Changed(); }
+  }
+
+  /// <summary>The child items of an action client.</summary>
+  public class TActionClients : TActionClientsCollection
+  {
+    public TActionClients(TActionClient AOwner) : base(AOwner, TActionClientItem.MetaTActionClientItem.Instance) { }
+    public new TActionClientItem Add() => (TActionClientItem)base.Add();
+    public TActionClientItem this[int Index] { get => (TActionClientItem)get_Items(Index); }
+    public TActionClient ParentItem => (TActionClient)FOwner;
+  }
+
+  /// <summary>The action bars of an action manager.</summary>
+  public class TActionBars : TActionClientsCollection
+  {
+    public TActionBars(TCustomActionManager AOwner) : base(AOwner, TActionBarItem.MetaTActionBarItem.Instance) { }
+    public new TActionBarItem Add() => (TActionBarItem)base.Add();
+    public TActionBarItem this[int Index] { get => (TActionBarItem)get_Items(Index); }
+  }
+
+  /// <summary>An item that can hold child items (a bar or a menu entry).</summary>
+  public class TActionClient : TCollectionItem
+  {
+    internal TActionClients FItems;
+    internal bool FVisible = true;
+    internal string FCaption = "";
+    internal TColor FColor = TColor.clDefault;
+
+    public TActionClient(TCollection Collection) : base(Collection) { FItems = new TActionClients(this); }
+
+    public TActionClients Items { get => FItems; set => FItems.Assign(value); }
+    public bool HasItems => FItems.Count > 0;
+    public virtual string Caption { get => FCaption; set { if (FCaption != value) { FCaption = value; Changed(false); } } }
+    public bool Visible { get => FVisible; set { if (FVisible != value) { FVisible = value; Changed(false); } } }
+    public TColor Color { get => FColor; set { FColor = value; Changed(false); } }
+    public TCustomActionManager ActionManager => (Collection as TActionClientsCollection)?.ActionManager;
+    /// <summary>The bar this client shows on (its own for a bar item, its parent's otherwise).</summary>
+    public virtual TCustomActionBar ActionBar => (Collection is TActionClients C) ? C.ParentItem.ActionBar : null;
+
+    public override void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TActionClient S) { FCaption = S.FCaption; FVisible = S.FVisible; FColor = S.FColor; FItems.Assign(S.FItems); }
+      else base.Assign(Source);
+    }
+
+    public override void Dispose() { FItems.Dispose(); base.Dispose(); }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionClient : TCollectionItem.hd
+    {
+      public static new MetaTActionClient Instance = new MetaTActionClient();
+      public MetaTActionClient() { FInstanceTypeHandle = typeof(TActionClient).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
+      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClient(Collection);
+    }
+  }
+
+  /// <summary>An entry of a bar or menu, linked to an action.</summary>
+  public class TActionClientItem : TActionClient
+  {
+    internal TContainedAction FAction;
+    internal int FImageIndex = -1;
+    internal TShortCut FShortCut;
+    internal TNotifyEvent FOnClick;
+
+    public TActionClientItem(TCollection Collection) : base(Collection) { }
+
+    public TContainedAction Action { get => FAction; set { if (FAction != value) { FAction = value; Changed(false); } } }
+    /// <summary>Its own caption, else its action's.</summary>
+    public override string Caption
+    {
+      get => FCaption != "" ? FCaption : FAction is TCustomAction A ? A.Caption : "";
+      set => base.Caption = value;
+    }
+    public int ImageIndex
+    {
+      get => FImageIndex != -1 || !(FAction is TCustomAction A) ? FImageIndex : A.ImageIndex;
+      set { if (FImageIndex != value) { FImageIndex = value; Changed(false); } }
+    }
+    public TShortCut ShortCut { get => FShortCut != 0 || !(FAction is TCustomAction A) ? FShortCut : A.ShortCut; set => FShortCut = value; }
+    public bool Separator => FAction == null && FCaption == "|" || FCaption == "-";
+    public TActionClients ParentItems => Collection as TActionClients;
+    public TNotifyEvent get_OnClick() => FOnClick;
+    public void set_OnClick(TNotifyEvent Value) => FOnClick = Value;
+
+    /// <summary>Runs the item: its action (updated first, run when enabled), else its OnClick.</summary>
+    public virtual void Execute()
+    {
+      if (FAction != null)
+      {
+        FAction.Update();
+        if (!(FAction is TCustomAction A) || A.Enabled) FAction.Execute();
+      }
+      else if (FOnClick != null) FOnClick(this);
+    }
+
+    public override void Assign(MarshalByRefObject Source)
+    {
+      base.Assign(Source);
+      if (Source is TActionClientItem S) { FAction = S.FAction; FImageIndex = S.FImageIndex; FShortCut = S.FShortCut; }
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionClientItem : TActionClient.MetaTActionClient
+    {
+      public static new MetaTActionClientItem Instance = new MetaTActionClientItem();
+      public MetaTActionClientItem() { FInstanceTypeHandle = typeof(TActionClientItem).TypeHandle; FClassParent = TActionClient.MetaTActionClient.Instance; }
+      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClientItem(Collection);
+    }
+  }
+
+  /// <summary>An action manager's bar entry: the items of one action bar.</summary>
+  public class TActionBarItem : TActionClient
+  {
+    internal TCustomActionBar FActionBar;
+    public TActionBarItem(TCollection Collection) : base(Collection) { }
+
+    public override TCustomActionBar ActionBar => FActionBar;
+    public void SetActionBar(TCustomActionBar Value)
+    {
+      if (FActionBar == Value) return;
+      if (FActionBar != null && FActionBar.FActionClient == this) FActionBar.FActionClient = null;
+      FActionBar = Value;
+      if (Value != null)
+      {
+        Value.FActionClient = this;
+        if (ActionManager != null) Value.FActionManager = ActionManager;
+        Value.RecreateItems();
+      }
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionBarItem : TActionClient.MetaTActionClient
+    {
+      public static new MetaTActionBarItem Instance = new MetaTActionBarItem();
+      public MetaTActionBarItem() { FInstanceTypeHandle = typeof(TActionBarItem).TypeHandle; FClassParent = TActionClient.MetaTActionClient.Instance; }
+      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionBarItem(Collection);
+    }
+  }
+
+  /// <summary>An action list that also holds the action bars showing its actions.</summary>
+  public class TCustomActionManager : TCustomActionList
+  {
+    internal TActionBars FActionBars;
+    internal int FUpdating;
+
+    public TCustomActionManager(Component AOwner) : base(AOwner) { FActionBars = new TActionBars(this); }
+
+    public TActionBars ActionBars { get => FActionBars; set => FActionBars.Assign(value); }
+
+    /// <summary>Rebuilds the bars after their clients changed.</summary>
+    protected internal virtual void Changed()
+    {
+      if (FUpdating > 0) return;
+      for (int I = 0; I < FActionBars.Count; I++) FActionBars[I].ActionBar?.RecreateItems();
+    }
+
+    protected internal override void Change() { base.Change(); Changed(); }
+
+    protected internal override void Notification(Component AComponent, TOperation Operation)
+    {
+      base.Notification(AComponent, Operation);
+      if (Operation == TOperation.opRemove && AComponent is TCustomActionBar B)
+        for (int I = 0; I < FActionBars.Count; I++) if (FActionBars[I].FActionBar == B) FActionBars[I].FActionBar = null;
+    }
+
+    /// <summary>Finds the client of an action among all bars (depth first), or null.</summary>
+    public TActionClientItem FindItemByAction(TContainedAction Action)
+    {
+      TActionClientItem Find(TActionClients Items)
+      {
+        for (int I = 0; I < Items.Count; I++)
+        {
+          if (Items[I].Action == Action) return Items[I];
+          var R = Find(Items[I].Items);
+          if (R != null) return R;
+        }
+        return null;
+      }
+      for (int I = 0; I < FActionBars.Count; I++) { var R = Find(FActionBars[I].Items); if (R != null) return R; }
+      return null;
+    }
+
+    public override void Dispose()
+    {
+      if (Disposed_) return;
+      for (int I = 0; I < FActionBars.Count; I++) if (FActionBars[I].FActionBar != null) FActionBars[I].FActionBar.FActionManager = null;
+      FActionBars.Dispose();
+      base.Dispose();
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTCustomActionManager : TCustomActionList.li
+    {
+      public static MetaTCustomActionManager Instance = new MetaTCustomActionManager();
+      public MetaTCustomActionManager() { FInstanceTypeHandle = typeof(TCustomActionManager).TypeHandle; FClassParent = TCustomActionList.li.bcv; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionManager(AOwner);
+    }
+  }
+
+  public class TActionManager : TCustomActionManager
+  {
+    public TActionManager(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionManager : TCustomActionManager.MetaTCustomActionManager
+    {
+      public static new MetaTActionManager Instance = new MetaTActionManager();
+      public MetaTActionManager() { FInstanceTypeHandle = typeof(TActionManager).TypeHandle; FClassParent = TCustomActionManager.MetaTCustomActionManager.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TActionManager(AOwner);
+    }
+  }
+
+  /// <summary>A bar that shows the items of its action client (ActionClient, set through the
+  /// manager's ActionBars[i].ActionBar or ActionManager + the bar's own ActionClient).</summary>
+  public class TCustomActionBar : TCustomControl
+  {
+    internal TActionClient FActionClient;
+    internal TCustomActionManager FActionManager;
+    internal bool FRebuilding;
+
+    public TCustomActionBar(Component AOwner) : base(AOwner)
+    {
+      Align = TAlign.alTop;
+      Height = 24;
+    }
+
+    public TActionClient ActionClient { get => FActionClient; set { if (value is TActionBarItem B) B.SetActionBar(this); else { FActionClient = value; RecreateItems(); } } }
+    public TCustomActionManager ActionManager
+    {
+      get => FActionManager;
+      set
+      {
+        if (FActionManager == value) return;
+        FActionManager = value;
+        if (value == null) return;
+        TComponentHelper.FreeNotification(value, this);
+        for (int I = 0; I < value.ActionBars.Count; I++) if (value.ActionBars[I].ActionBar == this) return;
+        value.ActionBars.Add().SetActionBar(this);
+      }
+    }
+
+    protected internal override void Notification(Component AComponent, TOperation Operation)
+    {
+      base.Notification(AComponent, Operation);
+      if (Operation == TOperation.opRemove && AComponent == FActionManager) { FActionManager = null; FActionClient = null; RecreateItems(); }
+    }
+
+    /// <summary>The WinForms strip standing for the bar's window.</summary>
+    protected virtual WF.ToolStrip CreateStrip() => new WF.ToolStrip { GripStyle = WF.ToolStripGripStyle.Hidden };
+
+    protected internal override void CreateParams(ref TCreateParams Params)
+    {
+      base.CreateParams(ref Params);
+      CreateSubClass(ref Params, "TCustomActionBar");
+    }
+
+    protected internal override void CreateWnd() { base.CreateWnd(); RecreateItems(); }
+
+    static TCustomActionBar()
+    {
+      TWinControl.RegisterWindowClass("TCustomActionBar", (TWinControl C, ref TCreateParams P) =>
+      {
+        var S = ((TCustomActionBar)C).CreateStrip();
+        S.Dock = WF.DockStyle.None; S.AutoSize = false; S.Stretch = true; S.CanOverflow = true;
+        return S;
+      });
+    }
+
+    /// <summary>Rebuilds the strip's items from the action client's items.</summary>
+    public virtual void RecreateItems()
+    {
+      var S = FWindow as WF.ToolStrip;
+      if (S == null || FRebuilding) return;
+      FRebuilding = true;
+      try
+      {
+        S.SuspendLayout();
+        S.Items.Clear();
+        if (FActionClient != null)
+          for (int I = 0; I < FActionClient.Items.Count; I++)
+          {
+            var It = MakeItem(FActionClient.Items[I], true);
+            if (It != null) S.Items.Add(It);
+          }
+        S.ResumeLayout();
+      }
+      finally { FRebuilding = false; }
+    }
+
+    /// <summary>A strip item for a client: a button (tool bar) or a menu item with its sub-items.</summary>
+    protected virtual WF.ToolStripItem MakeItem(TActionClientItem Client, bool TopLevel)
+    {
+      if (!Client.Visible) return null;
+      if (Client.Separator) return new WF.ToolStripSeparator();
+      WF.ToolStripItem It = TopLevel && !(this is TCustomActionMenuBar) ? new WF.ToolStripButton() : (WF.ToolStripItem)new WF.ToolStripMenuItem();
+      It.Tag = Client;
+      RefreshItem(It);
+      if (It is WF.ToolStripMenuItem M && Client.HasItems)
+      {
+        for (int I = 0; I < Client.Items.Count; I++) { var Sub = MakeItem(Client.Items[I], false); if (Sub != null) M.DropDownItems.Add(Sub); }
+        M.DropDownOpening += (s, e) => { foreach (WF.ToolStripItem D in M.DropDownItems) RefreshItem(D); };
+      }
+      else It.Click += (s, e) => ItemClick(Client);
+      return It;
+    }
+
+    /// <summary>Takes the client's and its action's current caption, state and image.</summary>
+    protected virtual void RefreshItem(WF.ToolStripItem It)
+    {
+      var Client = It.Tag as TActionClientItem;
+      if (Client == null) return;
+      Client.Action?.Update();
+      var A = Client.Action as TCustomAction;
+      It.Text = Client.Caption;
+      It.ToolTipText = A != null ? Elrevia.Vcl.Controls.Unit.GetShortHint(A.Hint) : "";
+      It.Enabled = A == null || A.Enabled;
+      It.Visible = Client.Visible && (A == null || A.Visible);
+      if (It is WF.ToolStripMenuItem M)
+      {
+        M.Checked = A != null && A.Checked;
+        if (Client.ShortCut != 0) M.ShortcutKeyDisplayString = Elrevia.Vcl.Units.Menus.ShortCutToText(Client.ShortCut);
+      }
+      TCustomImageList Images = FActionManager?.Images;
+      int Index = Client.ImageIndex;
+      It.Image = Images != null && Index >= 0 && Index < Images.Count ? Images.GetImage(Index) : null;
+    }
+
+    /// <summary>Runs a clicked client; an exception goes to Application.HandleException.</summary>
+    protected virtual void ItemClick(TActionClientItem Client)
+    {
+      try { Client.Execute(); }
+      catch (Exception E)
+      {
+        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
+        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
+      }
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTCustomActionBar : TCustomControl.kk
+    {
+      public static MetaTCustomActionBar Instance = new MetaTCustomActionBar();
+      public MetaTCustomActionBar() { FInstanceTypeHandle = typeof(TCustomActionBar).TypeHandle; FClassParent = TCustomControl.kk.bby; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionBar(AOwner);
+    }
+  }
+
+  /// <summary>A bar whose items are menus.</summary>
+  public class TCustomActionMenuBar : TCustomActionBar
+  {
+    public TCustomActionMenuBar(Component AOwner) : base(AOwner) { }
+    protected override WF.ToolStrip CreateStrip() => new WF.MenuStrip();
+    /// <summary>Closes an open drop-down.</summary>
+    public virtual void CloseMenu() { if (FWindow is WF.MenuStrip M) foreach (WF.ToolStripItem I in M.Items) (I as WF.ToolStripMenuItem)?.HideDropDown(); }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTCustomActionMenuBar : TCustomActionBar.MetaTCustomActionBar
+    {
+      public static new MetaTCustomActionMenuBar Instance = new MetaTCustomActionMenuBar();
+      public MetaTCustomActionMenuBar() { FInstanceTypeHandle = typeof(TCustomActionMenuBar).TypeHandle; FClassParent = TCustomActionBar.MetaTCustomActionBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionMenuBar(AOwner);
+    }
+  }
+
+  /// <summary>The main menu bar of a form.</summary>
+  public class TCustomActionMainMenuBar : TCustomActionMenuBar
+  {
+    public TCustomActionMainMenuBar(Component AOwner) : base(AOwner) { }
+    /// <summary>MDI frames only: nothing to merge on a form without MDI children.</summary>
+    public virtual void MDIChildRestored() { }
+    public virtual void GetActiveMDIChild() { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTCustomActionMainMenuBar : TCustomActionMenuBar.MetaTCustomActionMenuBar
+    {
+      public static new MetaTCustomActionMainMenuBar Instance = new MetaTCustomActionMainMenuBar();
+      public MetaTCustomActionMainMenuBar() { FInstanceTypeHandle = typeof(TCustomActionMainMenuBar).TypeHandle; FClassParent = TCustomActionMenuBar.MetaTCustomActionMenuBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionMainMenuBar(AOwner);
+    }
+  }
+
+  public class TActionMainMenuBar : TCustomActionMainMenuBar
+  {
+    public TActionMainMenuBar(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionMainMenuBar : TCustomActionMainMenuBar.MetaTCustomActionMainMenuBar
+    {
+      public static new MetaTActionMainMenuBar Instance = new MetaTActionMainMenuBar();
+      public MetaTActionMainMenuBar() { FInstanceTypeHandle = typeof(TActionMainMenuBar).TypeHandle; FClassParent = TCustomActionMainMenuBar.MetaTCustomActionMainMenuBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TActionMainMenuBar(AOwner);
+    }
+  }
+
+  /// <summary>A bar whose top-level items are buttons (those with sub-items drop down).</summary>
+  public class TCustomActionToolBar : TCustomActionBar
+  {
+    public TCustomActionToolBar(Component AOwner) : base(AOwner) { }
+
+    protected override WF.ToolStripItem MakeItem(TActionClientItem Client, bool TopLevel)
+    {
+      if (TopLevel && Client.HasItems && Client.Visible && !Client.Separator)
+      {
+        var D = new WF.ToolStripDropDownButton { Tag = Client };
+        RefreshItem(D);
+        for (int I = 0; I < Client.Items.Count; I++) { var Sub = MakeItem(Client.Items[I], false); if (Sub != null) D.DropDownItems.Add(Sub); }
+        D.DropDownOpening += (s, e) => { foreach (WF.ToolStripItem It in D.DropDownItems) RefreshItem(It); };
+        return D;
+      }
+      return base.MakeItem(Client, TopLevel);
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTCustomActionToolBar : TCustomActionBar.MetaTCustomActionBar
+    {
+      public static new MetaTCustomActionToolBar Instance = new MetaTCustomActionToolBar();
+      public MetaTCustomActionToolBar() { FInstanceTypeHandle = typeof(TCustomActionToolBar).TypeHandle; FClassParent = TCustomActionBar.MetaTCustomActionBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionToolBar(AOwner);
+    }
+  }
+
+  public class TActionToolBar : TCustomActionToolBar
+  {
+    public TActionToolBar(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionToolBar : TCustomActionToolBar.MetaTCustomActionToolBar
+    {
+      public static new MetaTActionToolBar Instance = new MetaTActionToolBar();
+      public MetaTActionToolBar() { FInstanceTypeHandle = typeof(TActionToolBar).TypeHandle; FClassParent = TCustomActionToolBar.MetaTCustomActionToolBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TActionToolBar(AOwner);
+    }
+  }
+}
