@@ -27,8 +27,297 @@ namespace Elrevia.Vcl
     {
       if (Registered) return;
       Registered = true;
+      // The bridge's own defaults are registered in TWinControl's class constructor: run it first.
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWinControl).TypeHandle);
       TWinControl.RegisterWindowClass("SysListView32", (TWinControl C, ref TCreateParams P) => new WF.ListView());
       TWinControl.RegisterWindowProc("SysListView32", ListViewProc);
+      TWinControl.RegisterWindowClass("SysTabControl32", (TWinControl C, ref TCreateParams P) => new TabWindow(P.Style));
+      TWinControl.RegisterWindowProc("SysTabControl32", TabProc);
+      TWinControl.RegisterWindowClass("msctls_statusbar32", (TWinControl C, ref TCreateParams P) =>
+      {
+        WF.StatusStrip W = new WF.StatusStrip { Dock = WF.DockStyle.None, SizingGrip = (P.Style & 0x100) != 0, LayoutStyle = WF.ToolStripLayoutStyle.Table };
+        // The VCL status bar sends its panels' texts while it paints (WM_PAINT), as on Win32.
+        W.Paint += (s, e) => { if (C.FControls.Count == 0) TWinControlWindows.PaintVcl(C, W, e.Graphics); };
+        return W;
+      });
+      TWinControl.RegisterWindowProc("msctls_statusbar32", StatusProc);
+      TWinControl.RegisterWindowClass("msctls_progress32", (TWinControl C, ref TCreateParams P) => new WF.ProgressBar { Minimum = 0, Maximum = 100, Step = 10 });
+      TWinControl.RegisterWindowProc("msctls_progress32", ProgressProc);
+    }
+
+    /// <summary>An image list handle (a TCustomImageList's, or a WinForms ImageList's) as a WinForms ImageList.</summary>
+    static WF.ImageList ImageListOf(int Handle)
+    {
+      object O = Handle == 0 ? null : Elrevia.Vcl.Windows.Unit.GdiObjectOf((uint)Handle);
+      return O as WF.ImageList ?? TCustomTreeView.ToImageList(O as TCustomImageList);
+    }
+
+    static string Text(IntPtr P) { return P == IntPtr.Zero ? "" : Marshal.PtrToStringAuto(P) ?? ""; }
+
+    // ---------------------------------------------------------------- SysTabControl32
+    /// <summary>The tab control's window: a panel holding the strip of tabs (a WinForms TabControl
+    /// whose pages stay empty) at its top or bottom; the rest of the panel is the display area
+    /// where the VCL places the pages' windows (a WinForms TabControl takes no other children).</summary>
+    internal sealed class TabWindow : WF.Panel
+    {
+      internal readonly WF.TabControl Tabs = new WF.TabControl();
+      internal bool Setting;
+      internal TabWindow(uint Style)
+      {
+        bool Bottom = (Style & 2) != 0 && (Style & 0x80) == 0;
+        Tabs.Alignment = Bottom ? WF.TabAlignment.Bottom : WF.TabAlignment.Top;
+        Tabs.Dock = Bottom ? WF.DockStyle.Bottom : WF.DockStyle.Top;
+        Tabs.Multiline = (Style & 0x200) != 0;
+        if ((Style & 0x100) != 0) Tabs.Appearance = (Style & 8) != 0 ? WF.TabAppearance.FlatButtons : WF.TabAppearance.Buttons;
+        Tabs.Height = Tabs.ItemSize.Height + 4;
+        Tabs.Selecting += (s, e) => { if (!Setting && Notify(this, -552, null) != 0) e.Cancel = true; };
+        Tabs.SelectedIndexChanged += (s, e) => { if (!Setting) Notify(this, -551, null); };
+        Controls.Add(Tabs);
+      }
+      /// <summary>Height of the strip: one row of tabs per row.</summary>
+      internal int StripHeight { get { return Tabs.TabPages.Count == 0 ? 0 : Tabs.ItemSize.Height * Math.Max(1, Tabs.RowCount) + 4; } }
+      internal void Relayout() { Tabs.Height = Math.Max(StripHeight, 1); Tabs.Visible = Tabs.TabPages.Count > 0; }
+    }
+
+    static int TabProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      TabWindow W = Window as TabWindow;
+      if (W == null) return 0;
+      WF.TabControl T = W.Tabs;
+      switch (Msg)
+      {
+        case CC.TCM_GETITEMCOUNT: return T.TabPages.Count;
+        case CC.TCM_INSERTITEMW:
+        case CC.TCM_INSERTITEMA:
+        {
+          tagTCITEM I = Read<tagTCITEM>(LParam);
+          WF.TabPage P = new WF.TabPage(Text(I.pszText)) { ImageIndex = (I.mask & 2) != 0 ? I.iImage : -1 };
+          int At = WParam < 0 || WParam > T.TabPages.Count ? T.TabPages.Count : WParam;
+          W.Setting = true;
+          try { T.TabPages.Insert(At, P); if (T.TabPages.Count == 1) T.SelectedIndex = 0; }
+          finally { W.Setting = false; }
+          W.Relayout();
+          return At;
+        }
+        case CC.TCM_SETITEMW:
+        case CC.TCM_SETITEMA:
+        {
+          if (WParam < 0 || WParam >= T.TabPages.Count) return 0;
+          tagTCITEM I = Read<tagTCITEM>(LParam);
+          if ((I.mask & 1) != 0) T.TabPages[WParam].Text = Text(I.pszText);
+          if ((I.mask & 2) != 0) T.TabPages[WParam].ImageIndex = I.iImage;
+          W.Relayout();
+          return 1;
+        }
+        case CC.TCM_GETITEMW:
+        case CC.TCM_GETITEMA:
+        {
+          if (WParam < 0 || WParam >= T.TabPages.Count) return 0;
+          tagTCITEM I = Read<tagTCITEM>(LParam);
+          if ((I.mask & 1) != 0 && I.pszText != IntPtr.Zero) StdWindows.PutStr((int)I.pszText, T.TabPages[WParam].Text, true, Math.Max(0, I.cchTextMax - 1));
+          if ((I.mask & 2) != 0) I.iImage = T.TabPages[WParam].ImageIndex;
+          Marshal.StructureToPtr(I, (IntPtr)LParam, false);
+          return 1;
+        }
+        case CC.TCM_DELETEITEM:
+          if (WParam < 0 || WParam >= T.TabPages.Count) return 0;
+          W.Setting = true;
+          try { T.TabPages.RemoveAt(WParam); } finally { W.Setting = false; }
+          W.Relayout();
+          return 1;
+        case CC.TCM_DELETEALLITEMS:
+          W.Setting = true;
+          try { T.TabPages.Clear(); } finally { W.Setting = false; }
+          W.Relayout();
+          return 1;
+        case CC.TCM_GETCURSEL: return T.SelectedIndex;
+        case CC.TCM_SETCURSEL:
+        {
+          // As the native control, TCM_SETCURSEL sends no TCN_ notification.
+          int Old = T.SelectedIndex;
+          if (WParam < 0 || WParam >= T.TabPages.Count) return -1;
+          W.Setting = true;
+          try { T.SelectedIndex = WParam; } finally { W.Setting = false; }
+          return Old;
+        }
+        case CC.TCM_GETROWCOUNT: return Math.Max(1, T.RowCount);
+        case CC.TCM_SETIMAGELIST: { WF.ImageList L = ImageListOf(LParam); T.ImageList = L; W.Relayout(); return 0; }
+        case CC.TCM_GETITEMRECT:
+        {
+          if (WParam < 0 || WParam >= T.TabPages.Count) return 0;
+          SD.Rectangle R = T.GetTabRect(WParam);
+          R.Offset(T.Left, T.Top);
+          Marshal.StructureToPtr(new TRect(R.Left, R.Top, R.Right, R.Bottom), (IntPtr)LParam, false);
+          return 1;
+        }
+        case CC.TCM_HITTEST:
+        {
+          tagTCHITTESTINFO H = Read<tagTCHITTESTINFO>(LParam);
+          for (int I = 0; I < T.TabPages.Count; I++)
+          {
+            SD.Rectangle R = T.GetTabRect(I);
+            R.Offset(T.Left, T.Top);
+            if (R.Contains(H.pt.X, H.pt.Y)) { H.flags = 6; Marshal.StructureToPtr(H, (IntPtr)LParam, false); return I; }
+          }
+          H.flags = 1;
+          Marshal.StructureToPtr(H, (IntPtr)LParam, false);
+          return -1;
+        }
+        case CC.TCM_ADJUSTRECT:
+        {
+          // The display area is the window less the strip of tabs (and back for Larger).
+          TRect R = Read<TRect>(LParam);
+          int H = T.Visible ? T.Height : 0;
+          bool Bottom = T.Dock == WF.DockStyle.Bottom;
+          int D = WParam != 0 ? -1 : 1;
+          if (Bottom) R.Bottom -= D * H; else R.Top += D * H;
+          Marshal.StructureToPtr(R, (IntPtr)LParam, false);
+          return 0;
+        }
+        default: return 0;
+      }
+    }
+
+    // ---------------------------------------------------------------- msctls_statusbar32
+    /// <summary>The status bar's parts: one label per part (SB_SETPARTS), or the one simple-mode
+    /// label (SB_SIMPLE), whose texts SB_SETTEXT sets.</summary>
+    sealed class StatusParts
+    {
+      internal int[] Rights = new int[] { -1 };
+      internal string[] Texts = new string[] { "" };
+      internal string SimpleText = "";
+      internal bool Simple;
+    }
+    static readonly System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, StatusParts> Parts = new System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, StatusParts>();
+
+    static void ShowParts(WF.StatusStrip W, StatusParts P)
+    {
+      W.SuspendLayout();
+      try
+      {
+        int N = P.Simple ? 1 : P.Rights.Length;
+        while (W.Items.Count > N) W.Items.RemoveAt(W.Items.Count - 1);
+        while (W.Items.Count < N) W.Items.Add(new WF.ToolStripStatusLabel { TextAlign = SD.ContentAlignment.MiddleLeft, AutoSize = false, BorderSides = WF.ToolStripStatusLabelBorderSides.All, BorderStyle = WF.Border3DStyle.SunkenOuter });
+        int Left = 0;
+        for (int I = 0; I < N; I++)
+        {
+          WF.ToolStripStatusLabel L = (WF.ToolStripStatusLabel)W.Items[I];
+          int Right = P.Simple ? -1 : P.Rights[I];
+          L.Text = P.Simple ? P.SimpleText : P.Texts[I];
+          L.Spring = Right < 0;
+          if (Right >= 0) { L.Width = Math.Max(0, Right - Left); Left = Right; }
+        }
+      }
+      finally { W.ResumeLayout(); }
+    }
+
+    static int StatusProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      WF.StatusStrip W = Window as WF.StatusStrip;
+      if (W == null) return 0;
+      StatusParts P = Parts.GetValue(W, K => new StatusParts());
+      switch (Msg)
+      {
+        case CC.SB_SETPARTS:
+        {
+          int N = Math.Max(1, Math.Min(WParam, 256));
+          int[] R = new int[N];
+          if (LParam != 0) Marshal.Copy((IntPtr)LParam, R, 0, N);
+          string[] T = new string[N];
+          for (int I = 0; I < N; I++) T[I] = I < P.Texts.Length ? P.Texts[I] : "";
+          P.Rights = R; P.Texts = T;
+          ShowParts(W, P);
+          return 1;
+        }
+        case CC.SB_SETTEXTW:
+        case 0x401: // SB_SETTEXTA
+        {
+          int Part = WParam & 0xFF;
+          string S = Text((IntPtr)LParam);
+          if (Part == 255) P.SimpleText = S;
+          else if (Part < P.Texts.Length) P.Texts[Part] = S;
+          else return 0;
+          ShowParts(W, P);
+          return 1;
+        }
+        case CC.SB_GETTEXTW:
+        case 0x402: // SB_GETTEXTA
+        {
+          int Part = WParam & 0xFF;
+          string S = Part < P.Texts.Length ? P.Texts[Part] : "";
+          if (LParam != 0) StdWindows.PutStr(LParam, S);
+          return S.Length;
+        }
+        case 0x40C: // SB_GETTEXTLENGTHW
+        case 0x403: // SB_GETTEXTLENGTHA
+          return (WParam & 0xFF) < P.Texts.Length ? P.Texts[WParam & 0xFF].Length : 0;
+        case 0x406: // SB_GETPARTS
+          if (LParam != 0) Marshal.Copy(P.Rights, 0, (IntPtr)LParam, Math.Min(WParam, P.Rights.Length));
+          return P.Rights.Length;
+        case CC.SB_SIMPLE:
+          P.Simple = WParam != 0;
+          ShowParts(W, P);
+          return 0;
+        case 0x40A: // SB_GETRECT
+        {
+          if (WParam < 0 || WParam >= W.Items.Count) return 0;
+          SD.Rectangle B = W.Items[WParam].Bounds;
+          Marshal.StructureToPtr(new TRect(B.Left, B.Top, B.Right, B.Bottom), (IntPtr)LParam, false);
+          return 1;
+        }
+        case 0x2001: // SB_SETBKCOLOR
+          return 0;
+        default: return 0;
+      }
+    }
+
+    // ---------------------------------------------------------------- msctls_progress32
+    static int ProgressProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      WF.ProgressBar W = Window as WF.ProgressBar;
+      if (W == null) return 0;
+      int Old = W.Value;
+      switch (Msg)
+      {
+        case 0x401: // PBM_SETRANGE
+        {
+          int R = (W.Maximum << 16) | (W.Minimum & 0xFFFF);
+          SetRange(W, LParam & 0xFFFF, (LParam >> 16) & 0xFFFF);
+          return R;
+        }
+        case 0x406: // PBM_SETRANGE32
+        {
+          int R = (W.Maximum << 16) | (W.Minimum & 0xFFFF);
+          SetRange(W, WParam, LParam);
+          return R;
+        }
+        case 0x407: // PBM_GETRANGE
+          return WParam != 0 ? W.Minimum : W.Maximum;
+        case 0x402: W.Value = Clamp(W, WParam); return Old;              // PBM_SETPOS
+        case 0x403: W.Value = Clamp(W, W.Value + WParam); return Old;    // PBM_DELTAPOS
+        case 0x404: { int S = W.Step; W.Step = WParam; return S; }       // PBM_SETSTEP
+        case 0x405:                                                       // PBM_STEPIT: wraps round past the end
+        {
+          int V = W.Value + W.Step;
+          W.Value = V > W.Maximum ? W.Minimum + (V - W.Maximum - 1) % Math.Max(1, W.Maximum - W.Minimum + 1) : Clamp(W, V);
+          return Old;
+        }
+        case 0x408: return W.Value;                                       // PBM_GETPOS
+        case 0x409: W.ForeColor = SD.ColorTranslator.FromWin32(LParam); return 0; // PBM_SETBARCOLOR
+        case 0x2001: W.BackColor = SD.ColorTranslator.FromWin32(LParam); return 0; // PBM_SETBKCOLOR
+        default: return 0;
+      }
+    }
+
+    static int Clamp(WF.ProgressBar W, int V) { return Math.Max(W.Minimum, Math.Min(W.Maximum, V)); }
+
+    static void SetRange(WF.ProgressBar W, int Min, int Max)
+    {
+      if (Max < Min) Max = Min;
+      W.Minimum = Math.Min(Min, W.Maximum);
+      W.Maximum = Max;
+      W.Minimum = Min;
+      W.Value = Clamp(W, W.Value);
     }
 
     /// <summary>Sends the VCL control of W a CN_NOTIFY with Code and Extra bytes after the NMHDR.</summary>

@@ -127,5 +127,26 @@ namespace Elrevia.Tests
       }
       finally { F.Free(); }
     }
+
+    [Fact]
+    public void MessageDlgReturnsTheClickedButton()
+    {
+      var T = new WF.Timer { Interval = 100 };
+      T.Tick += (s, e) =>
+      {
+        foreach (WF.Form M in WF.Application.OpenForms)
+          if (M.Modal && M.Visible)
+            foreach (WF.Control C in M.Controls)
+              if (C is WF.Button B && B.Text == "&Yes") { T.Stop(); B.PerformClick(); return; }
+      };
+      T.Start();
+      try
+      {
+        int R = Elrevia.Vcl.Dialogs.Unit.MessageDlg("Go on?", Elrevia.Vcl.Dialogs.TMsgDlgType.mtConfirmation,
+          Elrevia.Vcl.Dialogs.TMsgDlgButtons.mbYes | Elrevia.Vcl.Dialogs.TMsgDlgButtons.mbNo, 0);
+        Assert.Equal((int)TModalResult.mrYes, R);
+      }
+      finally { T.Stop(); T.Dispose(); }
+    }
   }
 }

@@ -10,7 +10,7 @@ using Elrevia.Vcl.Units;
 
 namespace mcompilervariable {
     [Elrevia.Delphi.TUnitName("mcompilervariable")]
-    public class T_ZX : TForm {
+    public class TCompilerVariable : TForm {
         public TLabel Label1;
         public TEdit Variable;
         public TLabel Label2;
@@ -38,17 +38,17 @@ namespace mcompilervariable {
                     Forms.Application.Title,Windows.MB_ICONSTOP);
         }
         
-        static T_ZX() {
+        static TCompilerVariable() {
             // Runs the unit's class constructor before the form is used.
             RuntimeHelpers.RunClassConstructor(typeof(mcompilervariable.Units.mcompilervariable).TypeHandle);
         }
         
-        public T_ZX(Component AOwner) 
+        public TCompilerVariable(Component AOwner) 
             : base(AOwner)  {
         }
         
         [Elrevia.Delphi.TIdentifier("CreateNew")]
-        public T_ZX(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
+        public TCompilerVariable(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
             : base(AOwner,Dummy,CreateStyle)  {
         }
 
@@ -61,26 +61,26 @@ namespace mcompilervariable {
             public anx()
                 : base()
             {
-                // Metaclass record letting the VCL create T_ZX through its virtual constructors.
-                this.FInstanceTypeHandle = typeof(mcompilervariable.T_ZX).TypeHandle;
+                // Metaclass record letting the VCL create TCompilerVariable through its virtual constructors.
+                this.FInstanceTypeHandle = typeof(mcompilervariable.TCompilerVariable).TypeHandle;
                 this.FClassParent = TForm.po.bqa;
             }
             
             static anx()
             {
                 coc = new anx();
-                RuntimeHelpers.RunClassConstructor (typeof(mcompilervariable.T_ZX).TypeHandle);
+                RuntimeHelpers.RunClassConstructor (typeof(mcompilervariable.TCompilerVariable).TypeHandle);
             }
             
             public override object __n44d8890f883820620ec58307(Component AOwner)
             {
-                object form = new T_ZX(AOwner);
+                object form = new TCompilerVariable(AOwner);
                 return form;
             }
             
             public override object __n031d950c2947446590b0e203(Component AOwner, int Dummy, apq CreateStyle)
             {
-                object form = new T_ZX(AOwner, Dummy, CreateStyle);
+                object form = new TCompilerVariable(AOwner, Dummy, CreateStyle);
                 return form;
             }
         }

@@ -10,7 +10,7 @@ namespace mscrcontrolservice {
 /// Dialog that edits a service control command, choosing the actions on install and uninstall.
 /// </summary>
 [TUnitName("mscrcontrolservice")]
-public class T_T : TForm {
+public class TscrControlService : TForm {
     public TLabel Label4;
     public TEdit ServiceName;
     public TBitBtn BitBtn1;
@@ -27,15 +27,15 @@ public class T_T : TForm {
         // Focus goes to the service name, the first field.
         ServiceName.SetFocus();
     }
-    static T_T()
+    static TscrControlService()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrcontrolservice.Units.mscrcontrolservice).TypeHandle);
     }
-    public T_T(Component AOwner) : base(AOwner)
+    public TscrControlService(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_T(Component AOwner,
+    public TscrControlService(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

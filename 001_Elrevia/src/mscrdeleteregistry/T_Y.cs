@@ -14,7 +14,7 @@ namespace mscrdeleteregistry{
 	/// between deleting the whole key and deleting one value.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("mscrdeleteregistry")]
-	public class T_Y: Elrevia.Vcl.TForm
+	public class TscrDeleteRegistry: Elrevia.Vcl.TForm
 	{
 		      public  TLabel Label4;
       public  TComboBox Root;
@@ -36,7 +36,7 @@ namespace mscrdeleteregistry{
 
 		}
 		/// <summary>
-		/// Class record for T_Y. It builds T_Y through either constructor.
+		/// Class record for TscrDeleteRegistry. It builds TscrDeleteRegistry through either constructor.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class apa : Elrevia.Vcl.TForm.po
@@ -44,41 +44,41 @@ namespace mscrdeleteregistry{
 			public static apa cpg;
 			public apa() : base()
 			{
-				FInstanceTypeHandle = typeof(T_Y).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrDeleteRegistry).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
 			static apa()
 			{
 				cpg = new apa();
-				RuntimeHelpers.RunClassConstructor(typeof(T_Y).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrDeleteRegistry).TypeHandle);
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object result = new T_Y(AOwner);
+				object result = new TscrDeleteRegistry(AOwner);
 				return result;
 			}
 			
 			public override object __n031d950c2947446590b0e203(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams)
 			{
-				object result = new T_Y(AOwner, Dummy, CreateParams);
+				object result = new TscrDeleteRegistry(AOwner, Dummy, CreateParams);
 				return result;
 			}
 		}
 		
-		static T_Y()
+		static TscrDeleteRegistry()
 		{
 			//  Ensure referenced units are initialized.
 			RuntimeHelpers.RunClassConstructor(typeof(mscrdeleteregistry.Units.mscrdeleteregistry).TypeHandle);
 		}
 		
-		public T_Y(Component AOwner) : base(AOwner)
+		public TscrDeleteRegistry(Component AOwner) : base(AOwner)
 		{
 		}
 		
 		[Elrevia.Delphi.TIdentifier("CreateNew")]
-		public T_Y(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
+		public TscrDeleteRegistry(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
 		{
 		}
 	}

@@ -10,7 +10,7 @@ namespace mscrdsn{
 	using Elrevia.Vcl;
 	
 	[Elrevia.Delphi.TUnitName("mscrdsn")]
-	public class T_V: Elrevia.Vcl.TForm
+	public class TscrDSN: Elrevia.Vcl.TForm
 	{
 		      public  TLabel Label2;
       public  TLabel Label5;
@@ -151,41 +151,41 @@ namespace mscrdsn{
 			public static aoz cpf;
 			public aoz() : base()
 			{
-				FInstanceTypeHandle = typeof(T_V).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrDSN).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
 			static aoz()
 			{
 				cpf = new aoz();
-				RuntimeHelpers.RunClassConstructor(typeof(T_V).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrDSN).TypeHandle);
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object result = new T_V(AOwner);
+				object result = new TscrDSN(AOwner);
 				return result;
 			}
 			
 			public override object __n031d950c2947446590b0e203(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams)
 			{
-				object result = new T_V(AOwner, Dummy, CreateParams);
+				object result = new TscrDSN(AOwner, Dummy, CreateParams);
 				return result;
 			}
 		}
 		
-		static T_V()
+		static TscrDSN()
 		{
 			//  Ensure referenced units are initialized.
 			RuntimeHelpers.RunClassConstructor(typeof(mscrdsn.Units.mscrdsn).TypeHandle);
 		}
 		
-		public T_V(Component AOwner) : base(AOwner)
+		public TscrDSN(Component AOwner) : base(AOwner)
 		{
 		}
 		
 		[Elrevia.Delphi.TIdentifier("CreateNew")]
-		public T_V(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
+		public TscrDSN(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
 		{
 		}
 	}

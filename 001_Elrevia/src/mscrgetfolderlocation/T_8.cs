@@ -11,7 +11,7 @@ namespace mscrgetfolderlocation
 	using mui = global::mui.Units.mui;
 
 	[TUnitName("mscrgetfolderlocation")]
-	public class T_8 : TForm
+	public class TScrGetFolderLocation : TForm
 	{
 		public TLabel Label1;
 		public TComboBox Variable;
@@ -45,17 +45,17 @@ namespace mscrgetfolderlocation
 			Variable.Text = mui.scrForceValue;
 		}
 
-		static T_8()
+		static TScrGetFolderLocation()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(mscrgetfolderlocation.Units.mscrgetfolderlocation).TypeHandle);
 		}
 
-		public T_8(Component AOwner) : base(AOwner)
+		public TScrGetFolderLocation(Component AOwner) : base(AOwner)
 		{
 		}
 
 		[TIdentifierAttribute("CreateNew")]
-		public T_8(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew) : base(AOwner, Dummy, CreateNew)
+		public TScrGetFolderLocation(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew) : base(AOwner, Dummy, CreateNew)
 		{
 		}
 
@@ -66,25 +66,25 @@ namespace mscrgetfolderlocation
 			public static T_8Class Instance;
 			public T_8Class()
 			{
-				FInstanceTypeHandle = typeof(T_8).TypeHandle;
+				FInstanceTypeHandle = typeof(TScrGetFolderLocation).TypeHandle;
 				FClassParent = TFormClass.Instance;
 			}
 
 			static T_8Class()
 			{
 				Instance = new T_8Class();
-				RuntimeHelpers.RunClassConstructor(typeof(T_8).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TScrGetFolderLocation).TypeHandle);
 			}
 
 			public override object Create(Component AOwner)
 			{
-				object result = new T_8(AOwner);
+				object result = new TScrGetFolderLocation(AOwner);
 				return result;
 			}
 
 			public override object Create(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew)
 			{
-				object result = new T_8(AOwner, Dummy, CreateNew);
+				object result = new TScrGetFolderLocation(AOwner, Dummy, CreateNew);
 				return result;
 			}
 		}

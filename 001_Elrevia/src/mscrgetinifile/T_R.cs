@@ -10,7 +10,7 @@ namespace mscrgetinifile {
 /// Dialog that edits a read-INI-value command: file, section, key, and the target variable.
 /// </summary>
 [TUnitName("mscrgetinifile")]
-public class T_R : TForm {
+public class TscrGetINI : TForm {
     public TLabel Label3;
     public TLabel Label4;
     public TLabel Label6;
@@ -56,15 +56,15 @@ public class T_R : TForm {
         // The shown name comes from scrForceValue, not from the combo's earlier text.
         Variable.Text = LastValue;
     }
-    static T_R()
+    static TscrGetINI()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrgetinifile.Units.mscrgetinifile).TypeHandle);
     }
-    public T_R(Component AOwner) : base(AOwner)
+    public TscrGetINI(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_R(Component AOwner,
+    public TscrGetINI(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

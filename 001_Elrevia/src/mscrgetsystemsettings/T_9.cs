@@ -11,7 +11,7 @@ namespace mscrgetsystemsettings
 	using mui = global::mui.Units.mui;
 
 	[TUnitName("mscrgetsystemsettings")]
-	public class T_9 : TForm
+	public class TscrGetSystemSettings : TForm
 	{
 		public TLabel Label1;
 		public TComboBox Variable;
@@ -44,17 +44,17 @@ namespace mscrgetsystemsettings
 			Variable.Text = mui.scrForceValue;
 		}
 
-		static T_9()
+		static TscrGetSystemSettings()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(mscrgetsystemsettings.Units.mscrgetsystemsettings).TypeHandle);
 		}
 
-		public T_9(Component AOwner) : base(AOwner)
+		public TscrGetSystemSettings(Component AOwner) : base(AOwner)
 		{
 		}
 
 		[TIdentifierAttribute("CreateNew")]
-		public T_9(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew) : base(AOwner, Dummy, CreateNew)
+		public TscrGetSystemSettings(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew) : base(AOwner, Dummy, CreateNew)
 		{
 		}
 
@@ -65,25 +65,25 @@ namespace mscrgetsystemsettings
 			public static T_9Class Instance;
 			public T_9Class()
 			{
-				FInstanceTypeHandle = typeof(T_9).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrGetSystemSettings).TypeHandle;
 				FClassParent = TFormClass.Instance;
 			}
 
 			static T_9Class()
 			{
 				Instance = new T_9Class();
-				RuntimeHelpers.RunClassConstructor(typeof(T_9).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrGetSystemSettings).TypeHandle);
 			}
 
 			public override object Create(Component AOwner)
 			{
-				object result = new T_9(AOwner);
+				object result = new TscrGetSystemSettings(AOwner);
 				return result;
 			}
 
 			public override object Create(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(TCreateNew))] TCreateNew CreateNew)
 			{
-				object result = new T_9(AOwner, Dummy, CreateNew);
+				object result = new TscrGetSystemSettings(AOwner, Dummy, CreateNew);
 				return result;
 			}
 		}

@@ -10,7 +10,7 @@ namespace mscrinstallodbcdriver{
 	using Elrevia.Vcl;
 	
 	[Elrevia.Delphi.TUnitName("mscrinstallodbcdriver")]
-	public class T_U: Elrevia.Vcl.TForm
+	public class TscrInstallODBCDriver: Elrevia.Vcl.TForm
 	{
 		      public  TBitBtn BitBtn1;
       public  TBitBtn BitBtn2;
@@ -148,7 +148,7 @@ namespace mscrinstallodbcdriver{
 
 		}
 		/// <summary>
-		/// Class record for T_U. It points at T_U's type and creates instances through either
+		/// Class record for TscrInstallODBCDriver. It points at TscrInstallODBCDriver's type and creates instances through either
 		/// constructor.
 		/// </summary>
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
@@ -157,43 +157,43 @@ namespace mscrinstallodbcdriver{
 			public static aoy cpe;
 			public aoy() : base()
 			{
-				FInstanceTypeHandle = typeof(T_U).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrInstallODBCDriver).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
 			static aoy()
 			{
 				cpe = new aoy();
-				// Runs T_U's static constructor, so its unit is initialised before the first
+				// Runs TscrInstallODBCDriver's static constructor, so its unit is initialised before the first
 				// instance is created.
-				RuntimeHelpers.RunClassConstructor(typeof(T_U).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrInstallODBCDriver).TypeHandle);
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object result = new T_U(AOwner);
+				object result = new TscrInstallODBCDriver(AOwner);
 				return result;
 			}
 			
 			public override object __n031d950c2947446590b0e203(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams)
 			{
-				object result = new T_U(AOwner, Dummy, CreateParams);
+				object result = new TscrInstallODBCDriver(AOwner, Dummy, CreateParams);
 				return result;
 			}
 		}
 		
-		static T_U()
+		static TscrInstallODBCDriver()
 		{
 			//  Ensure referenced units are initialized.
 			RuntimeHelpers.RunClassConstructor(typeof(mscrinstallodbcdriver.Units.mscrinstallodbcdriver).TypeHandle);
 		}
 		
-		public T_U(Component AOwner) : base(AOwner)
+		public TscrInstallODBCDriver(Component AOwner) : base(AOwner)
 		{
 		}
 		
 		[Elrevia.Delphi.TIdentifier("CreateNew")]
-		public T_U(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
+		public TscrInstallODBCDriver(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
 		{
 		}
 	}

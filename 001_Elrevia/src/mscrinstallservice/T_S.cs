@@ -10,7 +10,7 @@ namespace mscrinstallservice {
 /// Dialog that edits a service install command across several tab pages.
 /// </summary>
 [TUnitName("mscrinstallservice")]
-public class T_S : TForm {
+public class TscrService : TForm {
     public TBitBtn BitBtn1;
     public TBitBtn BitBtn2;
     public TPageControl PageControl;
@@ -67,15 +67,15 @@ public class T_S : TForm {
         PageControl.ActivePage = TabSheet1;
         ServiceFile.SetFocus();
     }
-    static T_S()
+    static TscrService()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrinstallservice.Units.mscrinstallservice).TypeHandle);
     }
-    public T_S(Component AOwner) : base(AOwner)
+    public TscrService(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_S(Component AOwner,
+    public TscrService(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

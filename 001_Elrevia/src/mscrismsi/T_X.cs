@@ -13,7 +13,7 @@ namespace mscrismsi{
 	/// Form that pairs a package Guid with a script variable that receives the result of the check.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("mscrismsi")]
-	public class T_X: Elrevia.Vcl.TForm
+	public class TscrIsMSI: Elrevia.Vcl.TForm
 	{
 		      public  TLabel Label1;
       public  TEdit Guid;
@@ -68,41 +68,41 @@ namespace mscrismsi{
 			public static apb cph;
 			public apb() : base()
 			{
-				FInstanceTypeHandle = typeof(T_X).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrIsMSI).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
 			static apb()
 			{
 				cph = new apb();
-				RuntimeHelpers.RunClassConstructor(typeof(T_X).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrIsMSI).TypeHandle);
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object result = new T_X(AOwner);
+				object result = new TscrIsMSI(AOwner);
 				return result;
 			}
 			
 			public override object __n031d950c2947446590b0e203(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams)
 			{
-				object result = new T_X(AOwner, Dummy, CreateParams);
+				object result = new TscrIsMSI(AOwner, Dummy, CreateParams);
 				return result;
 			}
 		}
 		
-		static T_X()
+		static TscrIsMSI()
 		{
 			//  Ensure referenced units are initialized.
 			RuntimeHelpers.RunClassConstructor(typeof(mscrismsi.Units.mscrismsi).TypeHandle);
 		}
 		
-		public T_X(Component AOwner) : base(AOwner)
+		public TscrIsMSI(Component AOwner) : base(AOwner)
 		{
 		}
 		
 		[Elrevia.Delphi.TIdentifier("CreateNew")]
-		public T_X(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
+		public TscrIsMSI(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
 		{
 		}
 	}

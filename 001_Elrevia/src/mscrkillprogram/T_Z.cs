@@ -13,7 +13,7 @@ namespace mscrkillprogram{
 	/// Form that names a program to end by its window title and class name.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("mscrkillprogram")]
-	public class T_Z: Elrevia.Vcl.TForm
+	public class TscrKillProgram: Elrevia.Vcl.TForm
 	{
 		      public  TLabel Label1;
       public  TEdit Title;
@@ -30,7 +30,7 @@ namespace mscrkillprogram{
 			Title.SetFocus();
 		}
 		/// <summary>
-		/// Class record for T_Z. It builds T_Z through either constructor.
+		/// Class record for TscrKillProgram. It builds TscrKillProgram through either constructor.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class apc : Elrevia.Vcl.TForm.po
@@ -38,44 +38,44 @@ namespace mscrkillprogram{
 			public static apc cpi;
 			public apc() : base()
 			{
-				FInstanceTypeHandle = typeof(T_Z).TypeHandle;
+				FInstanceTypeHandle = typeof(TscrKillProgram).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
 			static apc()
 			{
 				cpi = new apc();
-				RuntimeHelpers.RunClassConstructor(typeof(T_Z).TypeHandle);
+				RuntimeHelpers.RunClassConstructor(typeof(TscrKillProgram).TypeHandle);
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object result = new T_Z(AOwner);
+				object result = new TscrKillProgram(AOwner);
 				return result;
 			}
 			
 			public override object __n031d950c2947446590b0e203(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams)
 			{
-				object result = new T_Z(AOwner, Dummy, CreateParams);
+				object result = new TscrKillProgram(AOwner, Dummy, CreateParams);
 				return result;
 			}
 		}
 		
 		/// <summary>
-		/// Runs the unit's static constructor before T_Z is used.
+		/// Runs the unit's static constructor before TscrKillProgram is used.
 		/// </summary>
-		static T_Z()
+		static TscrKillProgram()
 		{
 			//  Ensure referenced units are initialized.
 			RuntimeHelpers.RunClassConstructor(typeof(mscrkillprogram.Units.mscrkillprogram).TypeHandle);
 		}
 		
-		public T_Z(Component AOwner) : base(AOwner)
+		public TscrKillProgram(Component AOwner) : base(AOwner)
 		{
 		}
 		
 		[Elrevia.Delphi.TIdentifier("CreateNew")]
-		public T_Z(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
+		public TscrKillProgram(Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.DefaultParameterValue(default(Elrevia.Vcl.apq))] [System.Runtime.InteropServices.In()] Elrevia.Vcl.apq CreateParams) : base(AOwner, Dummy, CreateParams)
 		{
 		}
 	}

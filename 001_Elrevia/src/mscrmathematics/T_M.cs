@@ -11,7 +11,7 @@ namespace mscrmathematics {
 /// receives the result.
 /// </summary>
 [TUnitName("mscrmathematics")]
-public class T_M : TForm {
+public class TscrMathematics : TForm {
     public TLabel Label1;
     public TEdit Operand1;
     public TLabel Label2;
@@ -26,15 +26,15 @@ public class T_M : TForm {
     {
         Operand1.SetFocus();
     }
-    static T_M()
+    static TscrMathematics()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrmathematics.Units.mscrmathematics).TypeHandle);
     }
-    public T_M(Component AOwner) : base(AOwner)
+    public TscrMathematics(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_M(Component AOwner,
+    public TscrMathematics(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

@@ -10,7 +10,7 @@ namespace mscrreadtext {
 /// Dialog that edits a read-from-text-file command, offering known variable names for both combos.
 /// </summary>
 [TUnitName("mscrreadtext")]
-public class T_P : TForm {
+public class TscrReadText : TForm {
     public TLabel Label1;
     public TEdit Text;
     public TBitBtn BitBtn1;
@@ -82,15 +82,15 @@ public class T_P : TForm {
         LastValue = mui.Units.mui.scrForceValueX;
         Value.Text = LastValue;
     }
-    static T_P()
+    static TscrReadText()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrreadtext.Units.mscrreadtext).TypeHandle);
     }
-    public T_P(Component AOwner) : base(AOwner)
+    public TscrReadText(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_P(Component AOwner,
+    public TscrReadText(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

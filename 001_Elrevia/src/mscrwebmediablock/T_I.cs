@@ -11,7 +11,7 @@ namespace mscrwebmediablock {
 /// name is typed.
 /// </summary>
 [TUnitName("mscrwebmediablock")]
-public class T_I : TForm {
+public class TscrWebMediaBlock : TForm {
     public TLabel Label1;
     public TImage Image1;
     public TBevel Bevel1;
@@ -36,15 +36,15 @@ public class T_I : TForm {
         DownURL.Enabled = ((BlockName.Text != null) && (BlockName.Text.Length != 0));
         Skip.Enabled = ((BlockName.Text != null) && (BlockName.Text.Length != 0));
     }
-    static T_I()
+    static TscrWebMediaBlock()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrwebmediablock.Units.mscrwebmediablock).TypeHandle);
     }
-    public T_I(Component AOwner) : base(AOwner)
+    public TscrWebMediaBlock(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_I(Component AOwner,
+    public TscrWebMediaBlock(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

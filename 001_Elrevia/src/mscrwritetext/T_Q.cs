@@ -10,7 +10,7 @@ namespace mscrwritetext {
 /// file.
 /// </summary>
 [TUnitName("mscrwritetext")]
-public class T_Q : TForm {
+public class TscrWriteText : TForm {
     public TLabel Label1;
     public TEdit Text;
     public TBitBtn BitBtn1;
@@ -19,15 +19,15 @@ public class T_Q : TForm {
     public TEdit Value;
     public TRadioButton StartFile;
     public TRadioButton EndFile;
-    static T_Q()
+    static TscrWriteText()
     {
         RuntimeHelpers.RunClassConstructor(typeof(mscrwritetext.Units.mscrwritetext).TypeHandle);
     }
-    public T_Q(Component AOwner) : base(AOwner)
+    public TscrWriteText(Component AOwner) : base(AOwner)
     {
     }
     [TIdentifier("CreateNew")]
-    public T_Q(Component AOwner,
+    public TscrWriteText(Component AOwner,
         [DefaultParameterValue(0)] int Dummy,
         [In, DefaultParameterValue((TControl.__TEnumCreateNew)0)] TControl.__TEnumCreateNew d) : base(AOwner, Dummy, d)
     {

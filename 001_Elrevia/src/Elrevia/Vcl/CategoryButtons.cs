@@ -36,7 +36,7 @@ namespace Elrevia.Vcl {
 				// The link must hold the action before the change handler is installed and
 				// ActionChange runs, because both read the action back through the link.
 				ActionLink.Action = Value;
-				ActionLink.set_OnChange(new Elrevia.Vcl.TNotifyEvent(this.DoActionChange));
+				ActionLink.OnChange += new Elrevia.Vcl.Classes.TNotifyEvent(this.DoActionChange);
 				// While the action is still loading, CheckDefaults is true, so only values still
 				// at their defaults (empty caption or hint, image -1, no click handler) are
 				// copied. This keeps values read from the stream in place.
@@ -182,12 +182,12 @@ namespace Elrevia.Vcl {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		public Elrevia.Vcl.TNotifyEvent get_OnClick() {
+		public Elrevia.Vcl.Classes.TNotifyEvent get_OnClick() {
 			return FOnClick;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		public void set_OnClick(Elrevia.Vcl.TNotifyEvent Value) {
+		public void set_OnClick(Elrevia.Vcl.Classes.TNotifyEvent Value) {
 			FOnClick = Value;
 		}
 
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl {
 		/// Removing clears it only if the same delegate instance is removed, so removing a
 		/// different handler does nothing.
 		/// </summary>
-		public event Elrevia.Vcl.TNotifyEvent OnClick {
+		public event Elrevia.Vcl.Classes.TNotifyEvent OnClick {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add {
 				set_OnClick(value);
@@ -398,7 +398,7 @@ namespace Elrevia.Vcl {
 			}
 		}
 
-		protected internal override void SetOnExecute(Elrevia.Vcl.TNotifyEvent Value) {
+		protected internal override void SetOnExecute(Elrevia.Vcl.Classes.TNotifyEvent Value) {
 			if (IsOnExecuteLinked()) {
 				FClient.set_OnClick(Value);
 			}

@@ -12,9 +12,7 @@ namespace Elrevia.Vcl {
         coAll,
     }
     
-#if ACTNMAN_TYPES
     public delegate void TControlCreatedEvent(object Sender, ref TCustomActionControl Control);
-#endif
     
     public enum TControlSide : byte {
         
@@ -200,13 +198,9 @@ namespace Elrevia.Vcl {
         boCaptionOnlyBorder = 256,
     }
     
-#if ACTNMAN_TYPES
     public delegate void TCategoryCollapseEvent(object Sender, TButtonCategory Category);
-#endif
     
-#if ACTNMAN_TYPES
     public delegate void TCatButtonDrawIconEvent(object Sender, TButtonItem Button, TCanvas Canvas, TRect Rect, TButtonDrawState State, ref int TextOffset);
-#endif
     
 #if HEADER_CONTROL
     public delegate void TDrawSectionEvent(THeaderControl HeaderControl, THeaderSection Section, TRect Rect, bool Pressed);

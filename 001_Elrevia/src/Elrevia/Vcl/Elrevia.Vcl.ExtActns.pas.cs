@@ -5,32 +5,18 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using PascalUnit = Elrevia.Delphi.Unit;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
 using PascalUnitSystem = Elrevia.Delphi.Units.System;
-using PascalUnitConsoleTools = Elrevia.Delphi.Units.ConsoleTools;
-using PascalUnitRegistry = Elrevia.Delphi.Units.Registry;
-using PascalUnitWinconst = Elrevia.Vcl.Units.Winconst;
 using PascalUnitWindows = Elrevia.Vcl.Units.Windows;
 using PascalUnitMessages = Elrevia.Vcl.Units.Messages;
 using PascalUnitExtCtrls = Elrevia.Vcl.Units.ExtCtrls;
-using PascalUnitTypInfo = Elrevia.Vcl.Units.TypInfo;
-using PascalUnitAcTiveX = Elrevia.Vcl.Units.AcTiveX;
-using PascalUnitVarUtils = Elrevia.Vcl.Units.VarUtils;
 using PascalUnitCommDlg = Elrevia.Vcl.Units.CommDlg;
-using PascalUnitClipBrd = Elrevia.Vcl.Units.ClipBrd;
-using PascalUnitComObj = Elrevia.Vcl.Units.ComObj;
 using PascalUnitComCtrls = Elrevia.Vcl.Units.ComCtrls;
 using PascalUnitGraphics = Elrevia.Vcl.Units.Graphics;
 using PascalUnitStrUtils = Elrevia.Vcl.Units.StrUtils;
-using PascalUnitParsing = Elrevia.Vcl.DesignIntf.Parsing;
-using PascalUnitDesignIntf = Elrevia.Vcl.DesignIntf.DesignIntf;
-using PascalUnitDesignEditors = Elrevia.Vcl.DesignIntf.DesignEditors;
-using PascalUnitDsnConst = Elrevia.Vcl.Units.DsnConst;
-using PascalUnitRTLConsts = Elrevia.Delphi.Units.RTLConsts;
 namespace Elrevia.Vcl {
 [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ExtActns")]
 public class TNextTab : TTabAction {
@@ -316,7 +302,7 @@ public TNextTab( global::System.ComponentModel.Component AOwner ) : base( AOwner
     /// <summary>
     /// This lets code that holds only the factory create a TNextTab with the given owner.
     /// </summary>
-    public override object CreateInstance(global::System.ComponentModel.Component AOwner) {
+    public override object __n44d8890f883820620ec58307(global::System.ComponentModel.Component AOwner) {
       object result = default(object);
       result = new TNextTab( AOwner);
       return result; } // Create
@@ -339,7 +325,7 @@ public class TOpenPicture : TCommonDialogAction {
   /// than a plain common dialog.
   /// </summary>
   [return: Elrevia.Delphi.TAliasType(typeof(TCommonDialog.CommonDialogFactory))]
-  protected internal override TCommonDialog.CommonDialogFactory GetDialogClass() {
+  protected internal override TCommonDialog.pz GetDialogClass() {
   return TOpenPictureDialog.OpenPictureDialogFactory.Instance; }
 
   [Browsable(true)]
@@ -485,7 +471,7 @@ public TOpenPicture( global::System.ComponentModel.Component AOwner ) : base( AO
       Instance = new OpenPictureFactory();
       RuntimeHelpers.RunClassConstructor( typeof( TOpenPicture ).TypeHandle ); } // .cctor
 
-    public override object CreateInstance(global::System.ComponentModel.Component AOwner) {
+    public override object __n44d8890f883820620ec58307(global::System.ComponentModel.Component AOwner) {
       object result = default(object);
       result = new TOpenPicture( AOwner);
       return result; } // Create

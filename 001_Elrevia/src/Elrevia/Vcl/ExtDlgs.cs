@@ -15,14 +15,14 @@ namespace Elrevia.Vcl
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public class TOpenPictureDialogMeta : TOpenDialog.acs
+		public class TOpenPictureDialogMeta : TOpenDialog.TOpenDialogMeta
 		{
 			public static TOpenPictureDialog.TOpenPictureDialogMeta OpenPictureDialogInstance;
 			
 			public	TOpenPictureDialogMeta()
 			{
 				this.FInstanceTypeHandle = typeof(TOpenPictureDialog).TypeHandle;
-				this.FClassParent = TOpenDialog.acs.ccw;
+				this.FClassParent = TOpenDialog.TOpenDialogMeta.OpenDialogClass;
 			}
 			
 			public override object __n44d8890f883820620ec58307(Component AOwner)
@@ -488,11 +488,11 @@ namespace Elrevia.Vcl
 		}
 		#region LaunchDialog
 
-		protected internal override Elrevia.Delphi.LongBool LaunchDialog(IntPtr DialogData)
+		protected internal override Elrevia.Delphi.System.LongBool LaunchDialog(IntPtr DialogData)
 		{
 			// Only the launching call changes. Template, filter and preview handling come from
 			// TOpenPictureDialog.
-			Elrevia.Delphi.LongBool result = Elrevia.Vcl.Units.CommDlg.GetSaveFileName(DialogData);
+			Elrevia.Delphi.System.LongBool result = Elrevia.Vcl.Units.CommDlg.GetSaveFileName(DialogData);
 			return result;
 		}
 
@@ -561,7 +561,7 @@ namespace Elrevia.Vcl
 
 		#region GetDialogClass
 
-		protected internal override TCommonDialog.act GetDialogClass()
+		protected internal override TCommonDialog.pz GetDialogClass()
 		{
 			// The action creates its dialog from this class reference, so FDialog holds a
 			// TSavePictureDialog.

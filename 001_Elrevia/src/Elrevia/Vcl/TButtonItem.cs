@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using Elrevia.Vcl.Design;
 using Microsoft.Win32;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Vcl.Comctrls;
 
 namespace Elrevia.Vcl
 {
@@ -75,10 +72,10 @@ public class TButtonItem : TBaseButtonItem {
   
   [System.Runtime.InteropServices.ComVisibleAttribute(false)]
   [System.CLSCompliantAttribute(false)]
-  public class MetaTButtonItem : TBaseButtonItem.acg {
+  public class MetaTButtonItem : TBaseButtonItem.Meta {
     public MetaTButtonItem () : base() {
       FInstanceTypeHandle = typeof(TButtonItem).TypeHandle;
-      FClassParent = TBaseButtonItem.acg.cck;
+      FClassParent = TBaseButtonItem.Meta.Instance;
     }
     
     /// <summary>

@@ -13,7 +13,7 @@ namespace Elrevia.Vcl {
         /// </summary>
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public class THotKeyMetaClass : TCustomHotKey.agf {
+        public class THotKeyMetaClass : TCustomHotKey.Factory {
             
             /// <summary>
             /// The shared metaclass instance.
@@ -31,7 +31,7 @@ namespace Elrevia.Vcl {
                 // Links this metaclass to its parent's shared metaclass so that walking up the
                 // class chain reaches TCustomHotKey's metaclass. It relies on that parent value
                 // already being set when this constructor runs.
-                this.FClassParent = Elrevia.Vcl.TCustomHotKey.agf.cgi;
+                this.FClassParent = TCustomHotKey.Factory.Instance;
             }
             
             /// <summary>

@@ -4,7 +4,7 @@ namespace Elrevia.Vcl {
     /// <summary>
     /// Result is by ref; the callback's final value is returned for the message.
     /// </summary>
-    public delegate void TBrowseForFolderCallbackEvent(TBrowseForFolder Sender, [HWND] uint Wnd, uint uMsg, int lParam, int lpData, ref int Result);
+    public delegate void TBrowseForFolderCallbackEvent(Elrevia.Vcl.StdActns.TBrowseForFolder Sender, [HWND] uint Wnd, uint uMsg, int lParam, int lpData, ref int Result);
     
     public enum TBrowseForFolderOption : byte {
         

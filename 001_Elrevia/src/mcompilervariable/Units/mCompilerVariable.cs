@@ -1,14 +1,13 @@
 using System.Security;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using mui.Units;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Elrevia.Vcl.Units;
 
 namespace mcompilervariable.Units
 {
-    public class mcompilervariable
+    public partial class mcompilervariable
     {
         /// <summary>
         /// Single shared instance of the compiler variable screen.

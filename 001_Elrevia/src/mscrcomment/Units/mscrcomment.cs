@@ -5,7 +5,7 @@ using Elrevia.Vcl.Units;
 
 namespace mscrcomment.Units
 {
-	public class mscrcomment
+	public partial class mscrcomment
 	{
 		/// <summary>
 		/// Shared comment step editor dialog; null until something assigns it.

@@ -8,7 +8,7 @@ using Elrevia.Vcl.Units;
 
 namespace mscrdisplaydialog.Units
 {
-    public class mscrdisplaydialog
+    public partial class mscrdisplaydialog
     {
         /// <summary>
         /// Single shared instance of the script display dialog.

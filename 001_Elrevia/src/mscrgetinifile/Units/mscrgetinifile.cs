@@ -14,7 +14,7 @@ namespace mscrgetinifile.Units {
         /// <summary>
         /// Only declared here, and the static constructor leaves it unset.
         /// </summary>
-        public static T_R scrGetINI;
+        public static TscrGetINI scrGetINI;
 
         #endregion
 

@@ -2,12 +2,10 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using mui.Units;
-using mautomate.Units;
 
 namespace mscrif.Units
 {
-	public class mscrif
+	public partial class mscrif
 	{
 		/// <summary>
 		/// Shared condition step editor dialog; null until something assigns it.

@@ -2,11 +2,10 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using mui.Units;
 
 namespace mscrmessagebox.Units
 {
-	public class mscrmessagebox
+	public partial class mscrmessagebox
 	{
 		/// <summary>
 		/// Shared message-box step editor dialog; null until something assigns it.

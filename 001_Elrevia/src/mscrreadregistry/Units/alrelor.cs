@@ -8,7 +8,7 @@ namespace mscrreadregistry.Units
 {
 	public class mscrreadregistry
 	{
-		public static T_E scrReadRegistry;
+		public static TscrReadRegistry scrReadRegistry;
 		
 		/// <summary>
 		/// Forces the static constructors of every unit this one depends on to run first, in the
@@ -51,7 +51,7 @@ namespace mscrwriteregistry.Units
 {
 	public class mscrwriteregistry
 	{
-		public static T_F scrWriteRegistry;
+		public static TscrWriteRegistry scrWriteRegistry;
 		
 		static mscrwriteregistry()
 		{
@@ -79,7 +79,7 @@ namespace mscrdeletefiles.Units
 {
 	public class mscrdeletefiles
 	{
-		public static T_G scrDeleteFiles;
+		public static TscrDeleteFiles scrDeleteFiles;
 		
 		static mscrdeletefiles()
 		{
@@ -107,7 +107,7 @@ namespace mscrlocalfiles.Units
 {
 	public class mscrlocalfiles
 	{
-		public static T_H scrLocalFiles;
+		public static TscrLocalFiles scrLocalFiles;
 		
 		static mscrlocalfiles()
 		{
@@ -135,7 +135,7 @@ namespace mscrwebmediablock.Units
 {
 	public class mscrwebmediablock
 	{
-		public static T_I scrWebMediaBlock;
+		public static TscrWebMediaBlock scrWebMediaBlock;
 		
 		static mscrwebmediablock()
 		{
@@ -305,7 +305,7 @@ namespace mscrmathematics.Units
 {
 	public class mscrmathematics
 	{
-		public static T_M scrMathematics;
+		public static TscrMathematics scrMathematics;
 		
 		static mscrmathematics()
 		{
@@ -409,7 +409,7 @@ namespace mscrreadtext.Units
 {
 	public class mscrreadtext
 	{
-		public static T_P scrReadText;
+		public static TscrReadText scrReadText;
 		
 		static mscrreadtext()
 		{
@@ -438,7 +438,7 @@ namespace mscrwritetext.Units
 {
 	public class mscrwritetext
 	{
-		public static T_Q scrWriteText;
+		public static TscrWriteText scrWriteText;
 		
 		static mscrwritetext()
 		{

@@ -2,11 +2,10 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using mui.Units;
 
 namespace mscrsetvariable.Units
 {
-	public class mscrsetvariable
+	public partial class mscrsetvariable
 	{
 		/// <summary>
 		/// Shared set-variable step editor dialog; null until something assigns it.

@@ -1,7 +1,7 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using AppMain.Units;
-namespace DsnCreation.Units
+using mui.Units;
+namespace mscrdsn.Units
 {
     /// <summary>
     /// Static holder whose constructor makes sure the runtime and library units it depends on are
@@ -9,6 +9,7 @@ namespace DsnCreation.Units
     /// </summary>
     public class mscrdsn
     {
+        public static TscrDSN scrDSN;
         /// <summary>
         /// The runtime runs this once, on first use of the type, before any other static member is
         /// touched.
@@ -33,7 +34,7 @@ namespace DsnCreation.Units
             // UserInterface also sets up this class from its own constructor. When that is what
             // started this one, the call returns at once on the same thread, and UserInterface may
             // not have run Initialization yet.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AppMain.Units.UserInterface).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
         // Runs after every dependency above, so the unit's own setup can rely on them.
         Initialization();
         }

@@ -46,7 +46,7 @@ namespace Elrevia.Vcl
             {
                 Stream.ReadBuffer(buffer, size);
                 item = Add();
-                info = (TItemInfo) WinUtils.BytesToStructure(buffer, typeof(TItemInfo));
+                info = (TItemInfo) WinUtils.Unit.BytesToStructure(buffer, typeof(TItemInfo));
                 item.ImageIndex = info.ImageIndex;
                 item.OverlayIndex = info.OverlayIndex;
                 item.StateIndex = info.StateIndex;
@@ -113,7 +113,7 @@ namespace Elrevia.Vcl
                 {
                     Stream.ReadBuffer(buffer, size);
                     item = Add();
-                    info = (TItemInfo) WinUtils.BytesToStructure(buffer, typeof(TItemInfo));
+                    info = (TItemInfo) WinUtils.Unit.BytesToStructure(buffer, typeof(TItemInfo));
                     item.ImageIndex = info.ImageIndex;
                     item.OverlayIndex = info.OverlayIndex;
                     item.StateIndex = info.StateIndex;
@@ -185,7 +185,7 @@ namespace Elrevia.Vcl
                     Data = item.Data,
                     SubItemCount = item.SubItems.Count
                 };
-                byte[] buffer = WinUtils.StructureToBytes(info);
+                byte[] buffer = WinUtils.Unit.StructureToBytes(info);
                 Stream.WriteBuffer(buffer, (buffer == null) ? 0 : buffer.Length);
                 byte[] text = Elrevia.Delphi.Units.System.WideBytesOf(item.Caption);
                 int charCount;
@@ -280,7 +280,7 @@ namespace Elrevia.Vcl
             int num;
             if (this.Owner.HandleAllocated())
             {
-                num = CommCtrl.ListView_GetItemCount(this.Handle);
+                num = CommCtrl.Unit.ListView_GetItemCount(this.Handle);
             }
             else
             {
@@ -318,7 +318,7 @@ namespace Elrevia.Vcl
                     lvitem.mask = 4;
                     lvitem.iItem = Index;
                     lvitem.iSubItem = 0;
-                    if ((int)CommCtrl.ListView_GetItem(this.Handle, ref lvitem) != 0)
+                    if ((int)CommCtrl.Unit.ListView_GetItem(this.Handle, ref lvitem) != 0)
                     {
                         item = this.FItemHashTable[lvitem.lParam] as TListItem;
                     }
@@ -332,7 +332,7 @@ namespace Elrevia.Vcl
         /// </summary>
         protected internal void SetCount(int Value)
         {
-            CommCtrl.ListView_SetItemCountEx(this.Handle, Value, 1);
+            CommCtrl.Unit.ListView_SetItemCountEx(this.Handle, Value, 1);
         }
 
         protected internal void SetItem(int Index, TListItem Value)
@@ -363,10 +363,10 @@ namespace Elrevia.Vcl
                         column.DoChange();
                     }
                 }
-                ComCtrls.SendMessage(this.Handle, 11, 0, 0);
+                ComCtrls.Unit.SendMessage(this.Handle, 11, 0, 0);
                 if (this.Owner.ColumnsShowing() && this.Owner.ValidHeaderHandle())
                 {
-                    ComCtrls.SendMessage(this.Owner.FHeaderHandle, 11, 0, 0);
+                    ComCtrls.Unit.SendMessage(this.Owner.FHeaderHandle, 11, 0, 0);
                 }
             }
             else if (this.FUpdateCount == 0)
@@ -389,7 +389,7 @@ namespace Elrevia.Vcl
                 this.FNoRedraw = true;
                 try
                 {
-                    ComCtrls.SendMessage(this.Handle, 11, 1, 0);
+                    ComCtrls.Unit.SendMessage(this.Handle, 11, 1, 0);
                     this.Owner.Invalidate();
                 }
                 finally
@@ -398,7 +398,7 @@ namespace Elrevia.Vcl
                 }
                 if (this.Owner.ColumnsShowing() && this.Owner.ValidHeaderHandle())
                 {
-                    ComCtrls.SendMessage(this.Owner.FHeaderHandle, 11, 1, 0);
+                    ComCtrls.Unit.SendMessage(this.Owner.FHeaderHandle, 11, 1, 0);
                 }
             }
         }
@@ -488,7 +488,7 @@ namespace Elrevia.Vcl
             {
                 Index = this.Count;
             }
-            CommCtrl.ListView_InsertItem(this.Handle, this.CreateItem(Index, item));
+            CommCtrl.Unit.ListView_InsertItem(this.Handle, this.CreateItem(Index, item));
             return item;
         }
 
@@ -534,7 +534,7 @@ namespace Elrevia.Vcl
         {
             if (this.Owner.HandleAllocated())
             {
-                CommCtrl.ListView_DeleteAllItems(this.Handle);
+                CommCtrl.Unit.ListView_DeleteAllItems(this.Handle);
             }
         }
 
@@ -566,7 +566,7 @@ namespace Elrevia.Vcl
             tagLVFINDINFO lvfindinfo = new tagLVFINDINFO();
             lvfindinfo.flags = 1;
             lvfindinfo.lParam = Value.GetHashCode();
-            return CommCtrl.ListView_FindItem(this.Handle, -1, lvfindinfo);
+            return CommCtrl.Unit.ListView_FindItem(this.Handle, -1, lvfindinfo);
         }
 
         public TListItem Insert(int Index)
@@ -744,7 +744,7 @@ namespace Elrevia.Vcl
         /// </summary>
         static TListItems()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(ComCtrls).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(ComCtrls.Unit).TypeHandle);
         }
     }
 }

@@ -1,7 +1,7 @@
 using Elrevia.Delphi;
 
 namespace mcompilervariable.Units {
-    public class mcompilervariable {
+    public partial class mcompilervariable {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

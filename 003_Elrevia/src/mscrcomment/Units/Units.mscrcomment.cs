@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace mscrcomment.Units
 {
-    public class mscrcomment
+    public partial class mscrcomment
     {
         /// <summary>
         /// Initializes System, Windows and the VCL units up to Buttons, in dependency order, before

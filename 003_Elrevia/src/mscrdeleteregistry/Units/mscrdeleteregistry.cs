@@ -8,6 +8,7 @@ namespace mscrdeleteregistry.Units
     /// </summary>
     public class mscrdeleteregistry
     {
+        public static TscrDeleteRegistry scrDeleteRegistry;
         /// <summary>
         /// Runs once on first use. Unlike some sibling units, it does not set up mui.
         /// </summary>

@@ -3,7 +3,7 @@ using mUtils.Units;
 using mui.Units;
 
 namespace mscrdisplaydialog.Units {
-    public class mscrdisplaydialog {
+    public partial class mscrdisplaydialog {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

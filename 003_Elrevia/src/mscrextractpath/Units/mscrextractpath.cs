@@ -9,6 +9,7 @@ namespace mscrextractpath.Units
     /// </summary>
     public class mscrextractpath
     {
+        public static TscrExtractPath scrExtractPath;
         /// <summary>
         /// The runtime runs this once, on first use of the type.
         /// </summary>

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace mscrif.Units
 {
-    public class mscrif
+    public partial class mscrif
     {
         /// <summary>
         /// Runs the VCL chain, then mui, then mautomate, so each starts only after the

@@ -9,6 +9,7 @@ namespace mscrismsi.Units
     /// </summary>
     public class mscrismsi
     {
+        public static TscrIsMSI scrIsMSI;
         /// <summary>
         /// Runs once, on first use of the type.
         /// </summary>

@@ -8,6 +8,7 @@ namespace mscrkillprogram.Units
     /// </summary>
     public class mscrkillprogram
     {
+        public static TscrKillProgram scrKillProgram;
         /// <summary>
         /// Runs once on first use. It does not reach mui, so it cannot loop back into it.
         /// </summary>

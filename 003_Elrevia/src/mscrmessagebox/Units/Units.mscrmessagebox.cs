@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace mscrmessagebox.Units
 {
-    public class mscrmessagebox
+    public partial class mscrmessagebox
     {
         /// <summary>
         /// This step's chain also includes ImgList and ComCtrls, placed after StdCtrls and before

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace mscrsetvariable.Units
 {
-    public class mscrsetvariable
+    public partial class mscrsetvariable
     {
         /// <summary>
         /// Same VCL chain as the other script-step units, then mui.Units.mui, before

@@ -2,7 +2,6 @@
 // application names them bare under `using Elrevia.Vcl;`.
 global using TAddMode = Elrevia.Vcl.ComCtrls.TAddMode;
 global using TAttributeType = Elrevia.Vcl.ComCtrls.TAttributeType;
-global using TCommonAVI = Elrevia.Vcl.ComCtrls.TCommonAVI;
 global using TConsistentAttribute = Elrevia.Vcl.ComCtrls.TConsistentAttribute;
 global using TConsistentAttributes = Elrevia.Vcl.ComCtrls.TConsistentAttributes;
 global using TCustomStatusBar = Elrevia.Vcl.ComCtrls.TCustomStatusBar;

@@ -117,6 +117,21 @@ namespace Elrevia.Vcl
       set { WF.ListViewItem R = Row; if (R != null) R.Focused = value; }
     }
 
+    internal List<int> FSubItemImages = new List<int>();
+    /// <summary>The image of each sub-item (Delphi's SubItemImages, the default indexed property).</summary>
+    public int this[int Index]
+    {
+      get { return Index < FSubItemImages.Count ? FSubItemImages[Index] : -1; }
+      set { while (FSubItemImages.Count <= Index) FSubItemImages.Add(-1); FSubItemImages[Index] = value; }
+    }
+
+    /// <summary>Whether Item holds the same caption, data, images and sub-items (stored-data compare).</summary>
+    public bool IsEqual(TListItem Item)
+    {
+      return Item != null && FCaption == Item.FCaption && Equals(FData, Item.FData) && FImageIndex == Item.FImageIndex &&
+        FStateIndex == Item.FStateIndex && FOverlayIndex == Item.FOverlayIndex && FSubItems.Text == Item.FSubItems.Text;
+    }
+
     public bool Cut { get; set; }
     public bool DropTarget { get; set; }
 
@@ -238,7 +253,7 @@ namespace Elrevia.Vcl
     internal TCustomListView FOwner;
     public TListColumns(TCustomListView AOwner) : base(TListColumn.MetaTListColumn.Instance) { FOwner = AOwner; }
     public new TListColumn Add() { return (TListColumn)base.Add(); }
-    public new TListColumn this[int Index] { get { return (TListColumn)base[Index]; } set { base[Index] = value; } }
+    public TListColumn this[int Index] { get { return (TListColumn)GetItem(Index); } set { SetItem(Index, value); } }
     public TCustomListView Owner { get { return FOwner; } }
     protected internal override void Update(TCollectionItem Item) { FOwner.UpdateColumns(); }
   }
@@ -339,7 +354,7 @@ namespace Elrevia.Vcl
     /// <summary>Keeps the items while the window is made again.</summary>
     protected internal override void DestroyWnd()
     {
-      if (FWindow is WF.ListView && (FControlState & TControlState.csDestroying) == 0)
+      if (FWindow is WF.ListView && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0)
       {
         FSavedItems = new List<TListItem>();
         foreach (WF.ListViewItem R in ((WF.ListView)FWindow).Items) { TListItem I = ItemOf(R); if (I != null) FSavedItems.Add(I); }
@@ -439,9 +454,9 @@ namespace Elrevia.Vcl
     public bool ColumnClick { get { return FColumnClick; } set { FColumnClick = value; Restyle(); } }
     public bool OwnerData { get { return FOwnerData; } set { FOwnerData = value; } }
     public TBorderStyle BorderStyle { get { return FBorderStyle; } set { FBorderStyle = value; Restyle(); } }
-    public TCustomImageList SmallImages { get { return FSmallImages; } set { FSmallImages = value; if (value != null) value.FreeNotification(this); Restyle(); } }
-    public TCustomImageList LargeImages { get { return FLargeImages; } set { FLargeImages = value; if (value != null) value.FreeNotification(this); Restyle(); } }
-    public TCustomImageList StateImages { get { return FStateImages; } set { FStateImages = value; if (value != null) value.FreeNotification(this); Restyle(); } }
+    public TCustomImageList SmallImages { get { return FSmallImages; } set { FSmallImages = value; if (value != null) TComponentHelper.FreeNotification(value, this); Restyle(); } }
+    public TCustomImageList LargeImages { get { return FLargeImages; } set { FLargeImages = value; if (value != null) TComponentHelper.FreeNotification(value, this); Restyle(); } }
+    public TCustomImageList StateImages { get { return FStateImages; } set { FStateImages = value; if (value != null) TComponentHelper.FreeNotification(value, this); Restyle(); } }
 
     [Browsable(false)]
     public TListItem Selected

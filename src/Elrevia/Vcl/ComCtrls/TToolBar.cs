@@ -158,7 +158,7 @@ namespace Elrevia.Vcl
     public bool Indeterminate { get { return FIndeterminate; } set { FIndeterminate = value; } }
     public bool Marked { get { return FMarked; } set { FMarked = value; } }
     public bool Wrap { get { return FWrap; } set { FWrap = value; } }
-    public Elrevia.Vcl.Menus.TPopupMenu DropdownMenu { get { return FDropdownMenu; } set { FDropdownMenu = value; if (value != null) value.FreeNotification(this); } }
+    public Elrevia.Vcl.Menus.TPopupMenu DropdownMenu { get { return FDropdownMenu; } set { FDropdownMenu = value; if (value != null) TComponentHelper.FreeNotification(value, this); } }
     public TMenuItem MenuItem { get { return FMenuItem; } set { FMenuItem = value; } }
     public int Index { get { return ToolBar == null ? -1 : ToolBar.FButtons.IndexOf(this); } }
 
@@ -271,6 +271,45 @@ namespace Elrevia.Vcl
       if (AComponent == FDisabledImages) FDisabledImages = null;
     }
 
+    // ---- a tool bar used as a menu bar: the unit's menu hook (003 Units/ComCtrls.cs) drives these
+    internal TMenu FTempMenu;
+    internal TToolButton FMenuButton;
+    internal bool FMenuResult, FCaptureChangeCancels, FInMenuLoop;
+
+    /// <summary>Shows a button's DropdownMenu as a drop-down menu under it.</summary>
+    public bool TrackMenu(TToolButton Button)
+    {
+      if (Button == null || Button.FItem == null) return false;
+      FMenuResult = false;
+      FMenuButton = Button;
+      FInMenuLoop = true;
+      try
+      {
+        if (Button.FDropdownMenu != null) { FTempMenu = Button.FDropdownMenu; Button.CheckMenuDropdown(); }
+      }
+      finally { FInMenuLoop = false; }
+      return FMenuResult;
+    }
+
+    /// <summary>Ends the menu mode: the pressed menu button comes up, the temporary menu goes.</summary>
+    public void CancelMenu()
+    {
+      if (FMenuButton != null) FMenuButton.Down = false;
+      FMenuButton = null;
+      FTempMenu = null;
+      FCaptureChangeCancels = false;
+    }
+
+    /// <summary>Clicks a button as the mouse would (the menu hook moves between menu buttons so).</summary>
+    public void ClickButton(TToolButton Button)
+    {
+      FCaptureChangeCancels = false;
+      if (Button != null && Button.FItem != null) Button.FItem.PerformClick();
+    }
+
+    /// <summary>The buttons in bar order (Delphi's default property Buttons[]).</summary>
+    public new TToolButton this[int Index] { get { return FButtons[Index]; } }
+
     [Browsable(false)] public int ButtonCount { get { return FButtons.Count; } }
     public TToolButton get_Buttons(int Index) { return FButtons[Index]; }
     [Browsable(false)] public TToolButton[] Buttons { get { return FButtons.ToArray(); } }
@@ -282,7 +321,7 @@ namespace Elrevia.Vcl
       {
         if (FImages != null) FImages.UnRegisterChanges(FImageChangeLink);
         FImages = value;
-        if (value != null) { value.RegisterChanges(FImageChangeLink); value.FreeNotification(this); }
+        if (value != null) { value.RegisterChanges(FImageChangeLink); TComponentHelper.FreeNotification(value, this); }
         UpdateImages();
       }
     }

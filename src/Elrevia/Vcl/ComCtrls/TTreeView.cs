@@ -39,7 +39,7 @@ namespace Elrevia.Vcl
     public int Count { get { return FNode.Nodes.Count; } }
     public TTreeNode this[int Index] { get { return Of(FNode.Nodes[Index]); } }
     public bool HasChildren { get { return FNode.Nodes.Count > 0; } set { } }
-    public int Level { get { return FNode.Parent == null ? 0 : Parent.Level + 1; } }
+    public int Level { get { TTreeNode P = Parent; return P == null ? 0 : P.Level + 1; } }
     public int Index { get { return Siblings().IndexOf(FNode); } }
     public int IndexOf(TTreeNode Value) { return Value == null ? -1 : FNode.Nodes.IndexOf(Value.FNode); }
     public bool Deleting { get { return FDeleting; } }
@@ -613,7 +613,7 @@ namespace Elrevia.Vcl
       {
         if (FImages != null) FImages.UnRegisterChanges(FImageChangeLink);
         FImages = value;
-        if (FImages != null) { FImages.RegisterChanges(FImageChangeLink); FImages.FreeNotification(this); }
+        if (FImages != null) { FImages.RegisterChanges(FImageChangeLink); TComponentHelper.FreeNotification(FImages, this); }
         ImageListChange(this);
       }
     }

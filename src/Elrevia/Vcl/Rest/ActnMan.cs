@@ -75,10 +75,10 @@ namespace Elrevia.Vcl
     public override void Dispose() { FItems.Dispose(); base.Dispose(); }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class MetaTActionClient : TCollectionItem.hd
+    public class ActionClientClass : TCollectionItem.hd
     {
-      public static new MetaTActionClient Instance = new MetaTActionClient();
-      public MetaTActionClient() { FInstanceTypeHandle = typeof(TActionClient).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
+      public static new ActionClientClass Instance = new ActionClientClass();
+      public ActionClientClass() { FInstanceTypeHandle = typeof(TActionClient).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
       public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClient(Collection);
     }
   }
@@ -129,10 +129,10 @@ namespace Elrevia.Vcl
     }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class MetaTActionClientItem : TActionClient.MetaTActionClient
+    public class MetaTActionClientItem : TActionClient.ActionClientClass
     {
       public static new MetaTActionClientItem Instance = new MetaTActionClientItem();
-      public MetaTActionClientItem() { FInstanceTypeHandle = typeof(TActionClientItem).TypeHandle; FClassParent = TActionClient.MetaTActionClient.Instance; }
+      public MetaTActionClientItem() { FInstanceTypeHandle = typeof(TActionClientItem).TypeHandle; FClassParent = TActionClient.ActionClientClass.Instance; }
       public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClientItem(Collection);
     }
   }
@@ -158,10 +158,10 @@ namespace Elrevia.Vcl
     }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class MetaTActionBarItem : TActionClient.MetaTActionClient
+    public class MetaTActionBarItem : TActionClient.ActionClientClass
     {
       public static new MetaTActionBarItem Instance = new MetaTActionBarItem();
-      public MetaTActionBarItem() { FInstanceTypeHandle = typeof(TActionBarItem).TypeHandle; FClassParent = TActionClient.MetaTActionClient.Instance; }
+      public MetaTActionBarItem() { FInstanceTypeHandle = typeof(TActionBarItem).TypeHandle; FClassParent = TActionClient.ActionClientClass.Instance; }
       public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionBarItem(Collection);
     }
   }
@@ -253,6 +253,8 @@ namespace Elrevia.Vcl
       Height = 24;
     }
 
+    /// <summary>True when the bar may be changed by a designer.</summary>
+    public bool Designable => (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0;
     public TActionClient ActionClient { get => FActionClient; set { if (value is TActionBarItem B) B.SetActionBar(this); else { FActionClient = value; RecreateItems(); } } }
     public TCustomActionManager ActionManager
     {
@@ -458,6 +460,115 @@ namespace Elrevia.Vcl
       public static new MetaTActionToolBar Instance = new MetaTActionToolBar();
       public MetaTActionToolBar() { FInstanceTypeHandle = typeof(TActionToolBar).TypeHandle; FClassParent = TCustomActionToolBar.MetaTCustomActionToolBar.Instance; }
       public override object __n44d8890f883820620ec58307(Component AOwner) => new TActionToolBar(AOwner);
+    }
+  }
+}
+
+namespace Elrevia.Vcl
+{
+  using System;
+  using System.ComponentModel;
+  using Elrevia.Delphi;
+
+  /// <summary>Told when a bar changes while it is being designed.</summary>
+  public interface IActionBarDesigner { void Modified(TCustomActionBar ActionBar); }
+
+  /// <summary>A look of the action bars, registered by name (ActnMenus.RegisterActnBarStyle).</summary>
+  public abstract class TActionBarStyleEx
+  {
+    public abstract string GetStyleName();
+  }
+
+  /// <summary>The XP look (XPStyleActnCtrls): the bars here draw with WinForms' own renderer.</summary>
+  public class TXPStyleActionBars : TActionBarStyleEx
+  {
+    public override string GetStyleName() => "XP Style";
+  }
+
+  /// <summary>The registered styles: name -> TActionBarStyleEx.</summary>
+  public class TActionBarStyleList : TStringList { }
+
+  /// <summary>The open action menus (ActnMenus.MenuList).</summary>
+  public class TMenuList : TList
+  {
+    public new TCustomActionMenuBar this[int Index] => (TCustomActionMenuBar)base[Index];
+  }
+
+  /// <summary>A message seen by the action menus' window hook.</summary>
+  public struct HookMessage { public tagCWPSTRUCT Msg; }
+
+  /// <summary>A drop-down action menu.</summary>
+  public class TCustomActionPopupMenu : TCustomActionMenuBar
+  {
+    public TCustomActionPopupMenu(Component AOwner) : base(AOwner) { }
+  }
+
+  /// <summary>The colours an action bar is drawn with.</summary>
+  public class TCustomActionBarColorMap : Component, IDisposable
+  {
+    public bool Disposed_;
+    public TCustomActionBarColorMap(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+    public new virtual void Dispose() { if (Disposed_) return; TComponentHelper.Destroying(this); Disposed_ = true; base.Dispose(); }
+    public TColor Color { get; set; } = TColor.clBtnFace;
+    public TColor MenuColor { get; set; } = TColor.clMenu;
+    public TColor FontColor { get; set; } = TColor.clMenuText;
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class ColorMapClass : TComponentClass
+    {
+      public static new ColorMapClass Instance = new ColorMapClass();
+      public ColorMapClass() { FInstanceTypeHandle = typeof(TCustomActionBarColorMap).TypeHandle; FClassParent = TComponentClass.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionBarColorMap(AOwner);
+    }
+  }
+}
+
+namespace Elrevia.Vcl
+{
+  using System;
+  using System.ComponentModel;
+  using Elrevia.Delphi;
+
+  /// <summary>A control standing for one action client on a bar: shows the client's caption and
+  /// runs the client when clicked.</summary>
+  public class TCustomActionControl : TGraphicControl
+  {
+    internal TActionClientItem FActionClient;
+    internal TCustomActionBar FActionBar;
+
+    public TCustomActionControl(Component AOwner) : base(AOwner) { SetBounds(Left, Top, 60, 22); }
+
+    public TActionClientItem ActionClient
+    {
+      get => FActionClient;
+      set { FActionClient = value; if (value != null) { Caption = value.Caption; Action = value.Action; } Invalidate(); }
+    }
+    public TCustomActionBar ActionBar { get => FActionBar; set => FActionBar = value; }
+    public bool Separator => FActionClient != null && FActionClient.Separator;
+
+    protected internal override void Click()
+    {
+      if (FActionClient != null && FActionClient.Action == null) FActionClient.Execute();
+      else base.Click();
+    }
+
+    protected internal override void Paint()
+    {
+      Canvas.Brush.Color = Color;
+      Canvas.FillRect(ClientRect);
+      if (Separator) { Canvas.Pen.Color = TColor.clBtnShadow; Canvas.MoveTo(2, Height / 2); Canvas.LineTo(Width - 2, Height / 2); return; }
+      Canvas.Font = Font;
+      Canvas.Font.Color = Enabled ? TColor.clBtnText : TColor.clGrayText;
+      string S = Caption;
+      Canvas.TextOut(4, (Height - Canvas.TextHeight(S)) / 2, S.Replace("&", ""));
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class ActionControlClass : TGraphicControl.vh
+    {
+      public static ActionControlClass Instance = new ActionControlClass();
+      public ActionControlClass() { FInstanceTypeHandle = typeof(TCustomActionControl).TypeHandle; FClassParent = TGraphicControl.vh.bvk; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionControl(AOwner);
     }
   }
 }

@@ -15,13 +15,14 @@ namespace Elrevia.Vcl.FileCtrl
     /// <summary>DrawText flags of TAlignment (taLeftJustify, taRightJustify, taCenter).</summary>
     internal static readonly ushort[] Alignments = { 0 /*DT_LEFT*/, 2 /*DT_RIGHT*/, 1 /*DT_CENTER*/ };
 
-    /// <summary>Splits an edited path into its drive (the current one when it names none), its
+    /// <summary>Splits an edited path into its drive (the current one when it names none; #0 on a
+    /// file system without drive letters), its
     /// directory without the drive, and a file part (a mask or a name that is no directory),
     /// relative paths taken from the current directory ("[dir]" as shown by a file list too).</summary>
     internal static void ProcessPath(string EditText, ref char Drive, ref string DirPart, ref string FilePart)
     {
       string SaveDir = System.IO.Directory.GetCurrentDirectory();
-      Drive = SaveDir[0];
+      Drive = SaveDir.Length > 1 && SaveDir[1] == ':' ? SaveDir[0] : '\0';
       string P = EditText ?? "";
       if (P.Length >= 2 && P[0] == '[' && P[P.Length - 1] == ']') P = P.Substring(1, P.Length - 2);
       if (P.Length >= 2 && P[1] == ':') Drive = P[0];

@@ -32,6 +32,8 @@ namespace Elrevia.Vcl.Types
     public short y;
 
     public TSmallPoint(short AX, short AY) { x = AX; y = AY; }
+    public short X { get => x; set => x = value; }
+    public short Y { get => y; set => y = value; }
     public static TSmallPoint Create(short AX, short AY) => new TSmallPoint(AX, AY);
     public static TSmallPoint Create(uint XY) => new TSmallPoint((short)(XY & 0xFFFF), (short)(XY >> 16));
     public bool IsInvalid() => x == -1 && y == -1;

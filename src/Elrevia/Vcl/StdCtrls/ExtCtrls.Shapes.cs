@@ -7,6 +7,8 @@ global using TBevelShape = Elrevia.Vcl.ExtCtrls.TBevelShape;
 global using TBevelStyle = Elrevia.Vcl.ExtCtrls.TBevelStyle;
 global using TColorBoxStyle = Elrevia.Vcl.ExtCtrls.TColorBoxStyle;
 global using TColorBoxStyles = Elrevia.Vcl.ExtCtrls.TColorBoxStyles;
+global using TColorBox = Elrevia.Vcl.ExtCtrls.TColorBox;
+global using TLabeledEdit = Elrevia.Vcl.ExtCtrls.TLabeledEdit;
 
 namespace Elrevia.Vcl
 {
@@ -226,6 +228,10 @@ namespace Elrevia.Vcl.ExtCtrls
   using Elrevia.Vcl;
   using Elrevia.Vcl.Dialogs;
   using G = Elrevia.Vcl.Units.Graphics;
+  using System;
+  using System.ComponentModel;
+  using System.Runtime.CompilerServices;
+  using Elrevia.Delphi;
 
   /// <summary>The header's border styles (Delphi's local constant of THeader.CreateParams).</summary>
   internal static class eb
@@ -276,6 +282,39 @@ namespace Elrevia.Vcl.ExtCtrls
         return true;
       }
       finally { Dialog.Free(); }
+    }
+  }
+
+  /// <summary>The colour combo box (its properties are the TCustomColorBox's, all public).</summary>
+  [TUnitName("Elrevia.Vcl.ExtCtrls")]
+  public class TColorBox : TCustomColorBox
+  {
+    public TColorBox(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public new class Class : TCustomColorBox.Class
+    {
+      public static new Class TheClass;
+      public Class() { FInstanceTypeHandle = typeof(TColorBox).TypeHandle; FClassParent = TCustomColorBox.Class.TheClass; }
+      static Class() { TheClass = new Class(); RuntimeHelpers.RunClassConstructor(typeof(TColorBox).TypeHandle); }
+      public override object __CreateInstance(Component AOwner) => new TColorBox(AOwner);
+    }
+  }
+
+  /// <summary>An edit with its caption label (EditLabel, LabelPosition, LabelSpacing are the
+  /// TCustomLabeledEdit's, all public).</summary>
+  [TUnitName("Elrevia.Vcl.ExtCtrls")]
+  public class TLabeledEdit : TCustomLabeledEdit
+  {
+    public TLabeledEdit(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class TLabeledEditMeta : TCustomLabeledEdit.TCustomLabeledEditMeta
+    {
+      public static new TLabeledEditMeta Instance = new TLabeledEditMeta();
+      public TLabeledEditMeta() { FInstanceTypeHandle = typeof(TLabeledEdit).TypeHandle; FClassParent = TCustomLabeledEdit.TCustomLabeledEditMeta.Instance; }
+      static TLabeledEditMeta() { RuntimeHelpers.RunClassConstructor(typeof(TLabeledEdit).TypeHandle); }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TLabeledEdit(AOwner);
     }
   }
 

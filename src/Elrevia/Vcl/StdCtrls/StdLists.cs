@@ -661,6 +661,16 @@ namespace Elrevia.Vcl
   {
     public TComboBox(Component AOwner) : base(AOwner) { }
 
+    // published by TComboBox (protected in TCustomComboBox)
+    public new TComboBoxStyle Style { get => base.Style; set => base.Style = value; }
+    public new bool Sorted { get => base.Sorted; set => base.Sorted = value; }
+    public new TDrawItemEvent get_OnDrawItem() => base.get_OnDrawItem();
+    public new void set_OnDrawItem(TDrawItemEvent Value) => base.set_OnDrawItem(Value);
+    public new event TDrawItemEvent OnDrawItem { add => set_OnDrawItem(value); remove { if (get_OnDrawItem() == value) set_OnDrawItem(null); } }
+    public new TMeasureItemEvent get_OnMeasureItem() => base.get_OnMeasureItem();
+    public new void set_OnMeasureItem(TMeasureItemEvent Value) => base.set_OnMeasureItem(Value);
+    public new event TMeasureItemEvent OnMeasureItem { add => set_OnMeasureItem(value); remove { if (get_OnMeasureItem() == value) set_OnMeasureItem(null); } }
+
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public new class Class : TCustomComboBox.Class
     {

@@ -599,7 +599,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        protected override bool CanAutoSize(ref int NewWidth, ref int NewHeight)
+        protected internal override bool CanAutoSize(ref int NewWidth, ref int NewHeight)
         {
             bool Result;
             // The control can size itself to the clip only while one is open.
@@ -613,7 +613,7 @@ namespace Elrevia.Vcl.ComCtrls
             return Result;
         }
 
-        protected override void CreateParams(ref TCreateParams Params)
+        protected internal override void CreateParams(ref TCreateParams Params)
         {
             Unit.InitCommonControl(CommCtrl.Unit.ICC_ANIMATE_CLASS);
             base.CreateParams(ref Params);
@@ -631,7 +631,7 @@ namespace Elrevia.Vcl.ComCtrls
                 Params.WinClassName = SysUtils.Unit.Format("%s.%.8X:%.8X", new object[] { this.ClassName, Elrevia.Vcl.WinUtils.Unit.HInstance(), Windows.Unit.GetCurrentThreadId() });
         }
 
-        protected override void CreateWnd()
+        protected internal override void CreateWnd()
         {
             // A new window has no clip open, so the flags are reset before UpdateActiveState
             // reopens the clip and resumes playback.
@@ -645,7 +645,7 @@ namespace Elrevia.Vcl.ComCtrls
         /// Closes the clip with the old window. The saved open and active flags are restored so the
         /// next CreateWnd reopens the clip and resumes playback.
         /// </summary>
-        protected override void DestroyWnd()
+        protected internal override void DestroyWnd()
         {
             bool SaveActive = FActive;
             bool SaveOpen = FOpen;
@@ -681,7 +681,7 @@ namespace Elrevia.Vcl.ComCtrls
             FActive = false;
         }
 
-        protected override void Loaded()
+        protected internal override void Loaded()
         {
             base.Loaded();
             if (FStreamedActive)
@@ -866,7 +866,7 @@ namespace Elrevia.Vcl.ComCtrls
         }
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class TAnimateFactory : TWinControlFactory
+        public class TAnimateFactory : TWinControl.Factory
         {
             /// <summary>
             /// Shared factory used to create TAnimate instances from an owner. Its parent is the
@@ -876,7 +876,7 @@ namespace Elrevia.Vcl.ComCtrls
             public TAnimateFactory()
             {
                 FInstanceTypeHandle = typeof(TAnimate).TypeHandle;
-                FClassParent = TWinControlFactory.Instance;
+                FClassParent = TWinControl.Factory.Instance;
             }
             static TAnimateFactory()
             {

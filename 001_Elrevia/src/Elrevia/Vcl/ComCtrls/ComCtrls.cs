@@ -21,7 +21,7 @@ using System.Text;
 using Elrevia.Delphi;
 
 namespace Elrevia.Vcl.ComCtrls {
-  public partial class TParaAttributes : System.MarshalByRefObject, Elrevia.Vcl.Classes.IAncestor {
+  public partial class TParaAttributes : System.MarshalByRefObject, Elrevia.Vcl.Classes.IPersistent {
     internal TCustomRichEdit RichEdit;
 
     internal Elrevia.Vcl.Classes.TAlignment GetAlignment() {
@@ -316,7 +316,7 @@ namespace Elrevia.Vcl.ComCtrls {
       Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
     }
 
-    void Elrevia.Vcl.Classes.IAncestor.AssignTo(MarshalByRefObject Dest) {
+    void Elrevia.Vcl.Classes.IPersistent.AssignTo(MarshalByRefObject Dest) {
       AssignTo(Dest);
     }
 
@@ -324,7 +324,7 @@ namespace Elrevia.Vcl.ComCtrls {
       Elrevia.Vcl.TPersistentHelper.DefineProperties(this, Filer);
     }
 
-    void Elrevia.Vcl.Classes.IAncestor.DefineProperties(Elrevia.Vcl.TFiler Filer) {
+    void Elrevia.Vcl.Classes.IPersistent.DefineProperties(Elrevia.Vcl.TFiler Filer) {
       DefineProperties(Filer);
     }
 
@@ -332,7 +332,7 @@ namespace Elrevia.Vcl.ComCtrls {
       return Elrevia.Vcl.TPersistentHelper.GetOwner(this);
     }
 
-    MarshalByRefObject Elrevia.Vcl.Classes.IAncestor.GetOwner() {
+    MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner() {
       return GetOwner();
     }
 

@@ -290,7 +290,7 @@ namespace Elrevia.Vcl.ComCtrls
 
         [Elrevia.Delphi.MessageMethod(45320)]
         public virtual void CMParentFontChanged(
-                       ref global::Elrevia.Vcl.TCMParentFontChanged Message )
+                       ref global::Elrevia.Vcl.Messages.TMessage Message )
         {
             base.CMParentFontChanged(ref Message);
             // A font inherited from the parent cannot also follow the system font. Inheriting
@@ -383,8 +383,8 @@ namespace Elrevia.Vcl.ComCtrls
             if(global::Elrevia.Vcl.Themes.Unit.ThemeServices().ThemesEnabled)
             {
             #line 2151 "ComCtrls.pas"
-                global::Elrevia.Vcl.Themes.TThemedElementDetails Details;
-                Details = global::Elrevia.Vcl.Themes.Unit.ThemeServices().GetElementDetails(global::Elrevia.Vcl.Themes.TThemedStatus.tsPane);
+                global::Elrevia.Vcl.TThemedElementDetails Details;
+                Details = global::Elrevia.Vcl.Themes.Unit.ThemeServices().GetElementDetails(global::Elrevia.Vcl.TThemedStatus.tsPane);
 
             #line 2152 "ComCtrls.pas"
                 global::Elrevia.Vcl.Themes.Unit.ThemeServices().DrawElement(Message.DC, Details, ClientRect);

@@ -83,7 +83,7 @@ namespace Elrevia.Vcl.ComCtrls {
       FImages = Value;
       if (Images != null) {
         Images.RegisterChanges(FImageChangeLink);
-        Images.FreeNotification(this);
+        TComponentHelper.FreeNotification(Images, this);
         Perform(4867u, 0, Images.Handle);
       } else Perform(4867u, 0, 0);
     }
@@ -149,7 +149,7 @@ namespace Elrevia.Vcl.ComCtrls {
     internal void SetTabHeight(short Value) {
       if (FTabSize.Y != Value) {
         if (Value < 0)
-          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         FTabSize.Y = Value;
         UpdateTabSize();
       }
@@ -184,7 +184,7 @@ namespace Elrevia.Vcl.ComCtrls {
       if (FTabSize.X != Value) {
         short oldWidth = 0;
         if (Value < 0)
-          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.Context.Instance, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         oldWidth = FTabSize.X;
         FTabSize.X = Value;
         if (oldWidth == 0 || Value == 0) RecreateWnd(); else UpdateTabSize();
@@ -247,7 +247,7 @@ namespace Elrevia.Vcl.ComCtrls {
     /// control reports the change.
     /// </summary>
     [Elrevia.Delphi.MessageMethod(48206)]
-    public virtual void CNNotify(ref Elrevia.Vcl.Messages.TWMNotify Message) {
+    public virtual void CNNotify(ref TWMNotify Message) {
       switch (Message.NMHdr.code) {
         case Elrevia.Vcl.CommCtrl.Unit.TCN_SELCHANGING:
           Message.Result = 1;
@@ -294,7 +294,7 @@ namespace Elrevia.Vcl.ComCtrls {
         DefaultHandler(ref boxedMessage);
         Message = (boxedMessage) as Elrevia.Vcl.CommCtrl.TTCMAdjustRect;
         if ((byte)TabPosition != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop)
-          if ((int)Message.Larger == 0) FSavedAdjustRect = Message.Prc;
+          if (!System.Convert.ToBoolean(Message.Larger)) FSavedAdjustRect = Message.Prc;
       } catch (System.Exception ex) {
         object E = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
         Elrevia.Delphi.System.Unit.JmpBuf = E;

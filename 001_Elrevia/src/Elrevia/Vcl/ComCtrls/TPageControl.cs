@@ -598,7 +598,7 @@ namespace Elrevia.Vcl.ComCtrls {
             TRect R;
             Elrevia.Vcl.Windows.Unit.GetWindowRect(Handle, out R);
             Source.DockRect = R;
-            DoDockOver(Source, X, Y, State, ref Accept);
+            Accept = DoDockOver(Source, X, Y, State);
         }
 
         /// <summary>

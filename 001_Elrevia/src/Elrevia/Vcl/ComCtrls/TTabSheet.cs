@@ -37,7 +37,7 @@ namespace Elrevia.Vcl.ComCtrls
         public TTabSheet(System.ComponentModel.Component AOwner) : base(AOwner)
         {
             this.Align = Elrevia.Vcl.TAlign.alClient;
-            this.ControlStyle = this.ControlStyle | new TControlStyle(new int[] { 0, 10, 18, });
+            this.ControlStyle = this.ControlStyle | TControlStyle.csAcceptsControls | TControlStyle.csNoDesignVisible | TControlStyle.csParentBackground;
             this.Visible = false;
             this.FTabVisible = true;
             this.FHighlighted = false;
@@ -287,7 +287,7 @@ namespace Elrevia.Vcl.ComCtrls
         [Elrevia.Delphi.MessageMethod(133)]
         public virtual void WMNCPaint(ref Elrevia.Vcl.Messages.TWMNCPaint Message)
         {
-            Elrevia.Vcl.Themes.TThemeServices TS;
+            Elrevia.Vcl.TThemeServices TS;
             TS = Elrevia.Vcl.Themes.Unit.ThemeServices();
             if (TS.ThemesEnabled && (int)BorderWidth > 0)
             {
@@ -298,7 +298,7 @@ namespace Elrevia.Vcl.ComCtrls
                 try
                 {
                     Elrevia.Vcl.Types.TRect I;
-                    Elrevia.Vcl.Themes.TThemedElementDetails Details;
+                    Elrevia.Vcl.TThemedElementDetails Details;
                     // The client rectangle is moved into window coordinates and excluded from
                     // clipping, so only the border ring is painted. For example, with BorderWidth
                     // 4 a client rect of (0,0,100,50) becomes (4,4,104,54).
@@ -308,7 +308,7 @@ namespace Elrevia.Vcl.ComCtrls
                     // The origin is shifted by -BorderWidth so that drawing lines up with the
                     // window's top-left corner.
                     Elrevia.Vcl.Windows.Unit.SetWindowOrgEx(C, -((int)BorderWidth), -((int)BorderWidth), new System.IntPtr(0));
-                    Details = TS.GetElementDetails(Elrevia.Vcl.Themes.TThemedTab.ttBody);
+                    Details = TS.GetElementDetails(Elrevia.Vcl.TThemedTab.ttBody);
                     TS.DrawParentBackground(this.Handle, C, Details, false);
                 }
                 finally
@@ -325,7 +325,7 @@ namespace Elrevia.Vcl.ComCtrls
         [Elrevia.Delphi.MessageMethod(792)]
         public virtual void WMPrintClient(ref Elrevia.Vcl.Messages.TWMPrint Message)
         {
-            Elrevia.Vcl.Themes.TThemeServices TS;
+            Elrevia.Vcl.TThemeServices TS;
             TS = Elrevia.Vcl.Themes.Unit.ThemeServices();
             // When themed, printing the client area draws the parent's background and reports the
             // message as handled.

@@ -359,7 +359,7 @@ public class TTrackBar : TWinControl
                     // DC keeps its own copy of the region, so the handle can be deleted before the
                     // clip is removed.
                     Elrevia.Vcl.Windows.Unit.SelectClipRgn(NMCustomDraw.hdc, tRgn);
-                    Elrevia.Vcl.Themes.TThemedElementDetails Details = Elrevia.Vcl.Themes.Unit.ThemeServices().GetElementDetails(Elrevia.Vcl.Themes.TThemedTrackBar.ttbThumbTics);
+                    Elrevia.Vcl.TThemedElementDetails Details = Elrevia.Vcl.Themes.Unit.ThemeServices().GetElementDetails(Elrevia.Vcl.TThemedTrackBar.ttbThumbTics);
                     Elrevia.Vcl.Themes.Unit.ThemeServices().DrawParentBackground(Handle, NMCustomDraw.hdc, Details, false);
                     Elrevia.Vcl.Windows.Unit.DeleteObject(tRgn);
                     // Removes the clip so the native control's own drawing of the channel is not

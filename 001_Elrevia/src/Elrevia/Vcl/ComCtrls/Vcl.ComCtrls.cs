@@ -47,8 +47,10 @@ namespace Elrevia.Vcl.ComCtrls
     csExNoEditImageIndent = 4, csExNoSizeLimit = 8, csExPathWordBreak = 16 }
 #endif
 
+#if NS_REPEATS
   public enum TCommonAVI : byte { aviNone, aviFindFolder, aviFindFile, aviFindComputer,
     aviCopyFiles, aviCopyFile, aviRecycleFile, aviEmptyRecycle, aviDeleteFile }
+#endif
 
   public enum TConsistentAttribute : byte { caBold, caColor, caFace, caItalic, caSize,
     caStrikeOut, caUnderline, caProtected }

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Controls;
@@ -193,7 +194,7 @@ namespace Elrevia.Vcl.StdActns {
 		
 		[Browsable(true)]
 		[DefaultValue((System.Int16)0)]
-		public new Elrevia.Vcl.Classes.TShortCut ShortCut
+		public new Elrevia.Vcl.TShortCut ShortCut
 		{
 			get
 			{
@@ -206,13 +207,13 @@ namespace Elrevia.Vcl.StdActns {
 		}
 		
 		[SpecialName]
-		public new ActnList.TShortCutList get_SecondaryShortCuts()
+		public new TShortCutList get_SecondaryShortCuts()
 		{
 			return base.SecondaryShortCuts;
 		}
 		
 		[SpecialName]
-		public new void set_SecondaryShortCuts([In] ActnList.TShortCutList Value)
+		public new void set_SecondaryShortCuts([In] TShortCutList Value)
 		{
 			base.SecondaryShortCuts = Value;
 		}
@@ -621,7 +622,7 @@ namespace Elrevia.Vcl.StdActns {
 		
 		[Browsable(true)]
 		[DefaultValue((System.Int16)0)]
-		public new Elrevia.Vcl.Classes.TShortCut ShortCut
+		public new Elrevia.Vcl.TShortCut ShortCut
 		{
 			get
 			{
@@ -634,13 +635,13 @@ namespace Elrevia.Vcl.StdActns {
 		}
 		
 		[SpecialName]
-		public new ActnList.TShortCutList get_SecondaryShortCuts()
+		public new TShortCutList get_SecondaryShortCuts()
 		{
 			return base.SecondaryShortCuts;
 		}
 		
 		[SpecialName]
-		public new void set_SecondaryShortCuts([In] ActnList.TShortCutList Value)
+		public new void set_SecondaryShortCuts([In] TShortCutList Value)
 		{
 			base.SecondaryShortCuts = Value;
 		}

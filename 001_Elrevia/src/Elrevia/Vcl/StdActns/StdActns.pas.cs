@@ -17,7 +17,7 @@ namespace Elrevia.Vcl.StdActns
 	/// linked, that action is enabled, and its dialog holds non-empty find text.
 	/// </summary>
 	public class TSearchFindNext
-		: Elrevia.Vcl.ActnList.TCustomAction
+		: Elrevia.Vcl.TCustomAction
 	{
 		internal TSearchFind FSearchFind;
 
@@ -385,7 +385,7 @@ namespace Elrevia.Vcl.StdActns
 		/// </summary>
 		internal TFontDialog GetDialog() => FDialog as TFontDialog;
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TCommonDialogClass))]
+		[return: Elrevia.Delphi.TAliasType(typeof(TCommonDialogClass))]
 		protected internal override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz result;
@@ -768,7 +768,7 @@ namespace Elrevia.Vcl.StdActns
 		/// </summary>
 		internal TColorDialog GetDialog() => FDialog as TColorDialog;
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(TCommonDialogClass))]
+		[return: Elrevia.Delphi.TAliasType(typeof(TCommonDialogClass))]
 		protected internal override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz result;

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Controls;
@@ -21,7 +22,7 @@ namespace Elrevia.Vcl.StdActns {
 	/// <summary>
 	/// Menu or toolbar action that shuts the application down by closing its main window.
 	/// </summary>
-	public  class TFileExit : ActnList.TCustomAction
+	public  class TFileExit : TCustomAction
 	{
 		/// <summary>
 		/// Accepts any target, so the action never depends on which control has focus.
@@ -55,7 +56,7 @@ namespace Elrevia.Vcl.StdActns {
 		/// </summary>
 		[CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public class MetaTFileExit : ActnList.TCustomAction.lg 
+		public class MetaTFileExit : TCustomAction.lg 
 		{
 			public static TFileExit.MetaTFileExit Instance;
 			/// <summary>
@@ -194,7 +195,7 @@ namespace Elrevia.Vcl.StdActns {
 		
 		[Browsable(true)]
 		[DefaultValue((System.Int16)0)]
-		public new Elrevia.Vcl.Classes.TShortCut ShortCut
+		public new Elrevia.Vcl.TShortCut ShortCut
 		{
 			get
 			{
@@ -207,13 +208,13 @@ namespace Elrevia.Vcl.StdActns {
 		}
 		
 		[SpecialName]
-		public new ActnList.TShortCutList get_SecondaryShortCuts()
+		public new TShortCutList get_SecondaryShortCuts()
 		{
 			return base.SecondaryShortCuts;
 		}
 		
 		[SpecialName]
-		public new void set_SecondaryShortCuts([In] ActnList.TShortCutList Value)
+		public new void set_SecondaryShortCuts([In] TShortCutList Value)
 		{
 			base.SecondaryShortCuts = Value;
 		}

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using System.Security;
 
-using AliasAttribute = Elrevia.Delphi.System.TAliasTypeAttribute;
+using AliasAttribute = Elrevia.Delphi.TAliasTypeAttribute;
 
 namespace Elrevia.Vcl.StdActns
 {
@@ -229,7 +229,7 @@ namespace Elrevia.Vcl.StdActns
         /// </summary>
         [DefaultValueAttribute(unchecked((short) 0))]
         [BrowsableAttribute(true)]
-        public new Elrevia.Vcl.Classes.TShortCut ShortCut
+        public new Elrevia.Vcl.TShortCut ShortCut
         {
             get
             {
@@ -247,13 +247,13 @@ namespace Elrevia.Vcl.StdActns
         /// copy.
         /// </summary>
         [SpecialName, BrowsableAttribute(false)]
-        public new Elrevia.Vcl.ActnList.TShortCutList get_SecondaryShortCuts()
+        public new Elrevia.Vcl.TShortCutList get_SecondaryShortCuts()
         {
             return base.SecondaryShortCuts;
         }
 
         [SpecialName]
-        public new void set_SecondaryShortCuts([In] Elrevia.Vcl.ActnList.TShortCutList Value)
+        public new void set_SecondaryShortCuts([In] Elrevia.Vcl.TShortCutList Value)
         {
             base.SecondaryShortCuts = Value;
         }

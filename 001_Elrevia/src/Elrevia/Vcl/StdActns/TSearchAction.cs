@@ -1,6 +1,7 @@
 #pragma warning disable 1591, 169, 219, 695, 693, 168, 675, 162
 using System;
 using System.ComponentModel;
+using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Controls;

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Units {
   using Elrevia.Delphi.Units;
   using Elrevia.Vcl.Units;
 
-  public class ComCtrls {
+  public class ComCtrls : Elrevia.Vcl.Windows.Unit {
     internal static TConversionFormat RTFConversionFormat;
     internal static TConversionFormat TextConversionFormat;
     /// <summary>
@@ -19,8 +19,6 @@ namespace Elrevia.Vcl.Units {
     /// Zero means not yet read. GetComCtlVersion fills it on first use.
     /// </summary>
     internal static int ComCtlVersion;
-    [DllImport("user32.dll", EntryPoint="SendMessage", CharSet=CharSet.Auto), SuppressUnmanagedCodeSecurity] internal static extern int SendMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam);
-    [DllImport("user32.dll", EntryPoint="DefWindowProc", CharSet=CharSet.Auto), SuppressUnmanagedCodeSecurity] internal static extern int DefWindowProc([HWND] uint hWnd, uint Msg, int wParam, int lParam);
     /// <summary>
     /// Hold the wide-character message codes from the static constructor. InitializeMessages swaps
     /// in the ANSI codes when the default char size is 1.
@@ -170,18 +168,15 @@ namespace Elrevia.Vcl.Units {
       RuntimeHelpers.RunClassConstructor(typeof(Menus).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(StdCtrls).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(ToolWin).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(ImgList).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(ExtCtrls).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(ListActns).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(ShlObj).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Types).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Variants).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(ActnList).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(WinUtils).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(UxTheme).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Printers).TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(StdActns).TypeHandle);
+      RuntimeHelpers.RunClassConstructor(typeof(Printers.Unit).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Themes).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Consts).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(RTLConsts).TypeHandle);

@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Units
 		{
 			// The cursor is loaded by resource name from this module, so the resource must be
 			// linked into it or the call yields no cursor.
-			Forms.Screen.set_Cursors(-23, Windows.LoadCursor(WinUtils.HInstance(), "CAT_DRAG_COPY"));
+			Forms.Screen.set_Cursors(-23, Windows.GdiObjectOf(Windows.LoadCursor(WinUtils.HInstance(), "CAT_DRAG_COPY")) as System.Windows.Forms.Cursor ?? System.Windows.Forms.Cursors.Default);
 		}
 	}
 }

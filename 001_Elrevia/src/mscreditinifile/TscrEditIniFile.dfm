@@ -1,0 +1,122 @@
+object scrEditIniFile: TscrEditIniFile
+  Left = 200
+  Top = 120
+  BorderStyle = bsDialog
+  Caption = 'Edit INI File'
+  ClientHeight = 225
+  ClientWidth = 380
+  Position = poScreenCenter
+  OnShow = FormShow
+  object Label1: TLabel
+    Left = 8
+    Top = 15
+    Width = 100
+    Height = 13
+    Caption = 'Folder:'
+  end
+  object FilePath: TEdit
+    Left = 120
+    Top = 12
+    Width = 250
+    Height = 21
+    TabOrder = 0
+  end
+  object Label6: TLabel
+    Left = 8
+    Top = 43
+    Width = 100
+    Height = 13
+    Caption = 'File name:'
+  end
+  object FileName: TEdit
+    Left = 120
+    Top = 40
+    Width = 250
+    Height = 21
+    TabOrder = 1
+  end
+  object Label2: TLabel
+    Left = 8
+    Top = 71
+    Width = 100
+    Height = 13
+    Caption = 'Action:'
+  end
+  object Action: TComboBox
+    Left = 120
+    Top = 68
+    Width = 250
+    Height = 21
+    Style = csDropDownList
+    ItemHeight = 13
+    TabOrder = 2
+    Items.Strings = (
+      'Add line'
+      'Create line'
+      'Remove line'
+      'Add tag'
+      'Remove tag')
+  end
+  object Label3: TLabel
+    Left = 8
+    Top = 99
+    Width = 100
+    Height = 13
+    Caption = 'Section:'
+  end
+  object Section: TEdit
+    Left = 120
+    Top = 96
+    Width = 250
+    Height = 21
+    TabOrder = 3
+  end
+  object Label4: TLabel
+    Left = 8
+    Top = 127
+    Width = 100
+    Height = 13
+    Caption = 'Key:'
+  end
+  object Key: TEdit
+    Left = 120
+    Top = 124
+    Width = 250
+    Height = 21
+    TabOrder = 4
+  end
+  object Label5: TLabel
+    Left = 8
+    Top = 155
+    Width = 100
+    Height = 13
+    Caption = 'Value:'
+  end
+  object Value: TEdit
+    Left = 120
+    Top = 152
+    Width = 250
+    Height = 21
+    TabOrder = 5
+  end
+  object BitBtn1: TBitBtn
+    Left = 210
+    Top = 188
+    Width = 75
+    Height = 25
+    Caption = 'OK'
+    Default = True
+    ModalResult = 1
+    TabOrder = 6
+  end
+  object BitBtn2: TBitBtn
+    Left = 293
+    Top = 188
+    Width = 75
+    Height = 25
+    Caption = 'Cancel'
+    Cancel = True
+    ModalResult = 2
+    TabOrder = 7
+  end
+end

@@ -1,0 +1,93 @@
+object scrMathematics: TscrMathematics
+  Left = 200
+  Top = 120
+  BorderStyle = bsDialog
+  Caption = 'Mathematics'
+  ClientHeight = 169
+  ClientWidth = 380
+  Position = poScreenCenter
+  OnShow = FormShow
+  object Label1: TLabel
+    Left = 8
+    Top = 15
+    Width = 100
+    Height = 13
+    Caption = 'Operand 1:'
+  end
+  object Operand1: TEdit
+    Left = 120
+    Top = 12
+    Width = 250
+    Height = 21
+    TabOrder = 0
+  end
+  object Label3: TLabel
+    Left = 8
+    Top = 43
+    Width = 100
+    Height = 13
+    Caption = 'Operation:'
+  end
+  object Operation: TComboBox
+    Left = 120
+    Top = 40
+    Width = 250
+    Height = 21
+    Style = csDropDownList
+    ItemHeight = 13
+    TabOrder = 1
+    Items.Strings = (
+      '+'
+      '-'
+      '*'
+      '/')
+  end
+  object Label2: TLabel
+    Left = 8
+    Top = 71
+    Width = 100
+    Height = 13
+    Caption = 'Operand 2:'
+  end
+  object Operand2: TEdit
+    Left = 120
+    Top = 68
+    Width = 250
+    Height = 21
+    TabOrder = 2
+  end
+  object Label4: TLabel
+    Left = 8
+    Top = 99
+    Width = 100
+    Height = 13
+    Caption = 'Result variable:'
+  end
+  object Variable: TEdit
+    Left = 120
+    Top = 96
+    Width = 250
+    Height = 21
+    TabOrder = 3
+  end
+  object BitBtn1: TBitBtn
+    Left = 210
+    Top = 132
+    Width = 75
+    Height = 25
+    Caption = 'OK'
+    Default = True
+    ModalResult = 1
+    TabOrder = 4
+  end
+  object BitBtn2: TBitBtn
+    Left = 293
+    Top = 132
+    Width = 75
+    Height = 25
+    Caption = 'Cancel'
+    Cancel = True
+    ModalResult = 2
+    TabOrder = 5
+  end
+end
