@@ -9,6 +9,32 @@ namespace Elrevia.Tests
   public class VclRestTests
   {
     [Fact]
+    public void CheckListBoxClickTogglesCheckedAndRaisesOnClickCheck()
+    {
+      var F = new TForm(null, 0, default(apq));
+      try
+      {
+        F.SetBounds(10, 10, 320, 240);
+        var L = new TCheckListBox(F) { Parent = F };
+        L.SetBounds(0, 0, 200, 150);
+        L.Items.Add("one"); L.Items.Add("two");
+        int Clicks = 0;
+        L.set_OnClickCheck(Sender => Clicks++);
+        L[1] = true;
+        Assert.True(L[1]); Assert.False(L[0]); Assert.Equal(0, Clicks);
+        var R = L.ItemRect(0);
+        L.Perform(0x0201 /*WM_LBUTTONDOWN*/, 1, ((R.Top + 2) << 16) | (R.Left + 2));
+        L.Perform(0x0202 /*WM_LBUTTONUP*/, 0, ((R.Top + 2) << 16) | (R.Left + 2));
+        Assert.True(L[0]); Assert.Equal(1, Clicks);
+        L.ItemIndex = 1;
+        char Space = ' ';
+        L.Perform(0x0102 /*WM_CHAR*/, Space, 0);
+        Assert.False(L[1]); Assert.Equal(2, Clicks);
+      }
+      finally { F.Free(); }
+    }
+
+    [Fact]
     public void ActionBarItemRunsItsAction()
     {
       var F = new TForm(null, 0, default(apq));

@@ -142,19 +142,19 @@ namespace mapplychanges
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrApplyChanges : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrApplyChanges Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrApplyChanges()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrApplyChanges).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrApplyChanges()
+			static MetaClass()
 			{
-				MetaTscrApplyChanges.Instance = new MetaTscrApplyChanges();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrApplyChanges).TypeHandle);
 			}
 

@@ -54,11 +54,11 @@ namespace mcompilervariable {
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class anx : po
+        public class MetaClass : po
         {
-            public static anx coc;
+            public static MetaClass Instance;
 
-            public anx()
+            public MetaClass()
                 : base()
             {
                 // Metaclass record letting the VCL create TCompilerVariable through its virtual constructors.
@@ -66,9 +66,9 @@ namespace mcompilervariable {
                 this.FClassParent = TForm.po.bqa;
             }
             
-            static anx()
+            static MetaClass()
             {
-                coc = new anx();
+                Instance = new MetaClass();
                 RuntimeHelpers.RunClassConstructor (typeof(mcompilervariable.TCompilerVariable).TypeHandle);
             }
             

@@ -123,19 +123,19 @@ namespace mscrcheckfileversion
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrCheckFileVersion : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrCheckFileVersion Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrCheckFileVersion()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrCheckFileVersion).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrCheckFileVersion()
+			static MetaClass()
 			{
-				MetaTscrCheckFileVersion.Instance = new MetaTscrCheckFileVersion();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrCheckFileVersion).TypeHandle);
 			}
 

@@ -10,7 +10,7 @@ namespace mscrcontrolservice {
 /// Dialog that edits a service control command, choosing the actions on install and uninstall.
 /// </summary>
 [TUnitName("mscrcontrolservice")]
-public class TscrControlService : TForm {
+public partial class TscrControlService : TForm {
     public TLabel Label4;
     public TEdit ServiceName;
     public TBitBtn BitBtn1;

@@ -113,19 +113,19 @@ namespace mscrconvertpath
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrConvertPath : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrConvertPath Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrConvertPath()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrConvertPath).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrConvertPath()
+			static MetaClass()
 			{
-				MetaTscrConvertPath.Instance = new MetaTscrConvertPath();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrConvertPath).TypeHandle);
 			}
 

@@ -49,19 +49,19 @@ namespace mscrcreatefolder
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrCreateFolder : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrCreateFolder Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrCreateFolder()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrCreateFolder).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrCreateFolder()
+			static MetaClass()
 			{
-				MetaTscrCreateFolder.Instance = new MetaTscrCreateFolder();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrCreateFolder).TypeHandle);
 			}
 

@@ -10,7 +10,7 @@ namespace mscrcreateshortcut
 	/// Dialog for creating a shortcut: location, target, parameters, icon and window size.
 	/// </summary>
 	[TUnitName("mscrcreateshortcut")]
-	public class TscrCreateShortcut : TForm
+	public partial class TscrCreateShortcut : TForm
 	{
 		public TBitBtn BitBtn1;
 

@@ -60,19 +60,19 @@ namespace mscrdefinecomponent
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrDefineComponent : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrDefineComponent Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrDefineComponent()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrDefineComponent).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrDefineComponent()
+			static MetaClass()
 			{
-				MetaTscrDefineComponent.Instance = new MetaTscrDefineComponent();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrDefineComponent).TypeHandle);
 			}
 

@@ -9,7 +9,7 @@ namespace mscrdeletefiles
 	/// Dialog for deleting files from a folder, during install, uninstall or both.
 	/// </summary>
 	[TUnitName("mscrdeletefiles")]
-	public class TscrDeleteFiles : TForm
+	public partial class TscrDeleteFiles : TForm
 	{
 		public TLabel Label1;
 

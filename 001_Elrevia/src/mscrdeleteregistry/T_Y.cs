@@ -39,18 +39,18 @@ namespace mscrdeleteregistry{
 		/// Class record for TscrDeleteRegistry. It builds TscrDeleteRegistry through either constructor.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
-		public class apa : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static apa cpg;
-			public apa() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrDeleteRegistry).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static apa()
+			static MetaClass()
 			{
-				cpg = new apa();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrDeleteRegistry).TypeHandle);
 			}
 			

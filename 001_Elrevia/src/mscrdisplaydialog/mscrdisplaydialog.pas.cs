@@ -176,19 +176,19 @@ namespace mscrdisplaydialog
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrDisplayDialog : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrDisplayDialog Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrDisplayDialog()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrDisplayDialog).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrDisplayDialog()
+			static MetaClass()
 			{
-				MetaTscrDisplayDialog.Instance = new MetaTscrDisplayDialog();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrDisplayDialog).TypeHandle);
 			}
 

@@ -146,18 +146,18 @@ namespace mscrdsn{
 
 		}
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class aoz : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static aoz cpf;
-			public aoz() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrDSN).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static aoz()
+			static MetaClass()
 			{
-				cpf = new aoz();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrDSN).TypeHandle);
 			}
 			

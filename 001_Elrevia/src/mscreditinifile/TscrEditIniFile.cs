@@ -11,7 +11,7 @@ namespace mscreditinifile
 	/// before any instance is built.
 	/// </summary>
 	[TUnitName("mscreditinifile")]
-	public class TscrEditIniFile : TForm
+	public partial class TscrEditIniFile : TForm
 	{
 		public TLabel Label1;
 

@@ -63,18 +63,18 @@ namespace mscrextractpath{
 		/// Class record for TscrExtractPath. It builds the form through either constructor.
 		/// </summary>
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class apd : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static apd cpj;
-			public apd() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrExtractPath).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static apd()
+			static MetaClass()
 			{
-				cpj = new apd();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrExtractPath).TypeHandle);
 			}
 			

@@ -10,7 +10,7 @@ namespace mscrfilefolderexist
 	/// Dialog for testing whether a file or folder exists and storing the result in a variable.
 	/// </summary>
 	[TUnitName("mscrfilefolderexist")]
-	public class TscrFileFolderExist : TForm
+	public partial class TscrFileFolderExist : TForm
 	{
 		public TLabel Label1;
 

@@ -167,19 +167,19 @@ namespace mscrgetcomponent
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrGetComponent : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrGetComponent Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrGetComponent()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrGetComponent).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrGetComponent()
+			static MetaClass()
 			{
-				MetaTscrGetComponent.Instance = new MetaTscrGetComponent();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrGetComponent).TypeHandle);
 			}
 

@@ -61,18 +61,18 @@ namespace mscrgetfolderlocation
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class T_8Class : TFormClass
+		public class MetaClass : TFormClass
 		{
-			public static T_8Class Instance;
-			public T_8Class()
+			public static MetaClass Instance;
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TScrGetFolderLocation).TypeHandle;
 				FClassParent = TFormClass.Instance;
 			}
 
-			static T_8Class()
+			static MetaClass()
 			{
-				Instance = new T_8Class();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TScrGetFolderLocation).TypeHandle);
 			}
 

@@ -10,7 +10,7 @@ namespace mscrgetinifile {
 /// Dialog that edits a read-INI-value command: file, section, key, and the target variable.
 /// </summary>
 [TUnitName("mscrgetinifile")]
-public class TscrGetINI : TForm {
+public partial class TscrGetINI : TForm {
     public TLabel Label3;
     public TLabel Label4;
     public TLabel Label6;

@@ -60,18 +60,18 @@ namespace mscrgetsystemsettings
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class T_9Class : TFormClass
+		public class MetaClass : TFormClass
 		{
-			public static T_9Class Instance;
-			public T_9Class()
+			public static MetaClass Instance;
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrGetSystemSettings).TypeHandle;
 				FClassParent = TFormClass.Instance;
 			}
 
-			static T_9Class()
+			static MetaClass()
 			{
-				Instance = new T_9Class();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrGetSystemSettings).TypeHandle);
 			}
 

@@ -10,7 +10,7 @@ namespace mscrgotolabel {
 /// Dialog that edits a jump to a label, offering the labels already known.
 /// </summary>
 [TUnitName("mscrgotolabel")]
-public class TscrGoToLabel : TForm {
+public partial class TscrGoToLabel : TForm {
     public TLabel Label1;
     public TBitBtn BitBtn1;
     public TBitBtn BitBtn2;

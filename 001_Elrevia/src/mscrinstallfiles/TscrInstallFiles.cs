@@ -10,7 +10,7 @@ namespace mscrinstallfiles
 	/// Dialog for installing files: target folder, file attributes and install flags.
 	/// </summary>
 	[TUnitName("mscrinstallfiles")]
-	public class TscrInstallFiles : TForm
+	public partial class TscrInstallFiles : TForm
 	{
 		public TLabel Label1;
 

@@ -152,18 +152,18 @@ namespace mscrinstallodbcdriver{
 		/// constructor.
 		/// </summary>
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class aoy : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static aoy cpe;
-			public aoy() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrInstallODBCDriver).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static aoy()
+			static MetaClass()
 			{
-				cpe = new aoy();
+				Instance = new MetaClass();
 				// Runs TscrInstallODBCDriver's static constructor, so its unit is initialised before the first
 				// instance is created.
 				RuntimeHelpers.RunClassConstructor(typeof(TscrInstallODBCDriver).TypeHandle);

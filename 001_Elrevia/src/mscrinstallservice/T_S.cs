@@ -10,7 +10,7 @@ namespace mscrinstallservice {
 /// Dialog that edits a service install command across several tab pages.
 /// </summary>
 [TUnitName("mscrinstallservice")]
-public class TscrService : TForm {
+public partial class TscrService : TForm {
     public TBitBtn BitBtn1;
     public TBitBtn BitBtn2;
     public TPageControl PageControl;

@@ -63,18 +63,18 @@ namespace mscrismsi{
 
 		}
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
-		public class apb : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static apb cph;
-			public apb() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrIsMSI).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static apb()
+			static MetaClass()
 			{
-				cph = new apb();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrIsMSI).TypeHandle);
 			}
 			

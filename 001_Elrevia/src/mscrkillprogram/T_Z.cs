@@ -33,18 +33,18 @@ namespace mscrkillprogram{
 		/// Class record for TscrKillProgram. It builds TscrKillProgram through either constructor.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
-		public class apc : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static apc cpi;
-			public apc() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TscrKillProgram).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static apc()
+			static MetaClass()
 			{
-				cpi = new apc();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrKillProgram).TypeHandle);
 			}
 			

@@ -10,7 +10,7 @@ namespace mscrlabel {
 /// Dialog that edits a jump label command. It holds one edit for the label name.
 /// </summary>
 [TUnitName("mscrlabel")]
-public class TscrLabel : TForm {
+public partial class TscrLabel : TForm {
     public TLabel Label1;
     public TEdit eLabel;
     public TBitBtn BitBtn1;

@@ -9,7 +9,7 @@ namespace mscrlocalfiles
 	/// Dialog for copying or moving local files from a source folder and mask to a target folder.
 	/// </summary>
 	[TUnitName("mscrlocalfiles")]
-	public class TscrLocalFiles : TForm
+	public partial class TscrLocalFiles : TForm
 	{
 		public TLabel Label1;
 

@@ -11,7 +11,7 @@ namespace mscrmathematics {
 /// receives the result.
 /// </summary>
 [TUnitName("mscrmathematics")]
-public class TscrMathematics : TForm {
+public partial class TscrMathematics : TForm {
     public TLabel Label1;
     public TEdit Operand1;
     public TLabel Label2;

@@ -10,7 +10,7 @@ namespace mscrreadregistry
 	/// Dialog for reading a registry value into a variable.
 	/// </summary>
 	[TUnitName("mscrreadregistry")]
-	public class TscrReadRegistry : TForm
+	public partial class TscrReadRegistry : TForm
 	{
 		public TLabel Label1;
 

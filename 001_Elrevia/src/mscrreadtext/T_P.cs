@@ -10,7 +10,7 @@ namespace mscrreadtext {
 /// Dialog that edits a read-from-text-file command, offering known variable names for both combos.
 /// </summary>
 [TUnitName("mscrreadtext")]
-public class TscrReadText : TForm {
+public partial class TscrReadText : TForm {
     public TLabel Label1;
     public TEdit Text;
     public TBitBtn BitBtn1;

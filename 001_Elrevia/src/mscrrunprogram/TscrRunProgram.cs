@@ -10,7 +10,7 @@ namespace mscrrunprogram
 	/// Dialog for running a program, with an optional wait, a hidden window and a variable.
 	/// </summary>
 	[TUnitName("mscrrunprogram")]
-	public class TscrRunProgram : TForm
+	public partial class TscrRunProgram : TForm
 	{
 		public TLabel Label1;
 

@@ -113,19 +113,19 @@ namespace mscrsetcomponent
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTscrSetComponent : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static MetaTscrSetComponent Instance;
+			public static MetaClass Instance;
 
-			public MetaTscrSetComponent()
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TscrSetComponent).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
 
-			static MetaTscrSetComponent()
+			static MetaClass()
 			{
-				MetaTscrSetComponent.Instance = new MetaTscrSetComponent();
+				MetaClass.Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TscrSetComponent).TypeHandle);
 			}
 

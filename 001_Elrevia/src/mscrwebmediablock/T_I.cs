@@ -11,7 +11,7 @@ namespace mscrwebmediablock {
 /// name is typed.
 /// </summary>
 [TUnitName("mscrwebmediablock")]
-public class TscrWebMediaBlock : TForm {
+public partial class TscrWebMediaBlock : TForm {
     public TLabel Label1;
     public TImage Image1;
     public TBevel Bevel1;

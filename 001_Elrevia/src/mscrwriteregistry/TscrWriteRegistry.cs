@@ -9,7 +9,7 @@ namespace mscrwriteregistry
 	/// Dialog for writing or changing a registry value, stored as a string or an integer.
 	/// </summary>
 	[TUnitName("mscrwriteregistry")]
-	public class TscrWriteRegistry : TForm
+	public partial class TscrWriteRegistry : TForm
 	{
 		public TLabel Label1;
 

@@ -10,7 +10,7 @@ namespace mscrwritetext {
 /// file.
 /// </summary>
 [TUnitName("mscrwritetext")]
-public class TscrWriteText : TForm {
+public partial class TscrWriteText : TForm {
     public TLabel Label1;
     public TEdit Text;
     public TBitBtn BitBtn1;

@@ -12,14 +12,14 @@ namespace Elrevia.Vcl
     public class TCustomizeFrm : Elrevia.Vcl.TForm
     {
         public Elrevia.Vcl.TButton CloseBtn;
-        public Elrevia.Vcl.TPageControl Tabs;
-        public Elrevia.Vcl.TTabSheet ToolbarsTab;
-        public Elrevia.Vcl.TTabSheet ActionsTab;
-        public Elrevia.Vcl.TTabSheet OptionsTab;
+        public TPageControl Tabs;
+        public TTabSheet ToolbarsTab;
+        public TTabSheet ActionsTab;
+        public TTabSheet OptionsTab;
         public Elrevia.Vcl.TLabel ToolbarsLbl;
         public Elrevia.Vcl.TCheckListBox ActionBarList;
         public Elrevia.Vcl.TButton ResetBtn;
-        public Elrevia.Vcl.TPopupMenu CloseMenu;
+        public TPopupMenu CloseMenu;
         public Elrevia.Vcl.TMenuItem CloseItem;
         public Elrevia.Vcl.TLabel PersonalizeLbl;
         public Elrevia.Vcl.TBevel OptionsBevel2;
@@ -40,7 +40,7 @@ namespace Elrevia.Vcl
         public Elrevia.Vcl.TListBox CatList;
         public Elrevia.Vcl.TListBox ActionsList;
         public Elrevia.Vcl.TLabel ActionsActionsLbl;
-        public Elrevia.Vcl.TActionList ActionList1;
+        public TActionList ActionList1;
         public Elrevia.Vcl.TAction ResetActn;
         public Elrevia.Vcl.TAction CloseActn;
         public Elrevia.Vcl.TAction ResetUsageDataActn;
@@ -77,7 +77,7 @@ namespace Elrevia.Vcl
                     // Outside the designer the manager is suspended while the dialog is open;
                     // FormClose puts it back to asNormal.
                     if ((TComponentHelper.get_ComponentState(FActionManager) & TComponentState.csDesigning) == 0)
-                        FActionManager.State = Elrevia.Vcl.TActionListState.asSuspendedEnabled;
+                        FActionManager.State = TActionListState.asSuspendedEnabled;
                     // Registering for free notification lets Notification close the dialog if the
                     // manager is destroyed while open.
                     FActionManager.FreeNotification(this);
@@ -133,7 +133,7 @@ namespace Elrevia.Vcl
                     ActionsList.ItemIndex = 0;
                     // Marks the first action as selected so a drag or the hint label has an item
                     // even before the user clicks.
-                    ActionsList[0] = true;
+                    ActionsList.set_Selected(0, true);
                     ActionsListClick(Sender);
                 }
             }
@@ -151,7 +151,7 @@ namespace Elrevia.Vcl
                 int Last = ActionsList.Items.Count - 1;
                 for (Counter = 0; Counter <= Last; Counter++)
                 {
-                    if (ActionsList[Counter])
+                    if (ActionsList.get_Selected(Counter))
                         ((object)DragObject as Elrevia.Vcl.TActionDragObject).AddAction(ActionsList.Items.get_Objects(Counter) as Elrevia.Vcl.TCustomAction);
                 }
             }
@@ -204,7 +204,7 @@ namespace Elrevia.Vcl
                 Height = System.Math.Abs(ActionsList.Font.Height) + 8;
         }
 
-        public void ActionsListDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+        public void ActionsListDrawItem(Elrevia.Vcl.TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
         {
             if (ActionManager != null && ActionsList.Items.Count != 0)
             {
@@ -222,14 +222,14 @@ namespace Elrevia.Vcl
                 {
                     Elrevia.Vcl.TCustomImageList Images;
                     Elrevia.Vcl.TColor s;
-                    Elrevia.Vcl.TRect br;
+                    TRect br;
                     string txt;
                     int TextLen;
-                    Elrevia.Vcl.TRect TempRect;
-                    Elrevia.Vcl.TRect Corner;
+                    TRect TempRect;
+                    TRect Corner;
                     string Txt2;
                     int Txt2Len;
-                    Elrevia.Vcl.TRect aRect;
+                    TRect aRect;
                     aRect = Rect;
                     // The text column starts after the image width plus 6 pixels whenever the
                     // action's list has images, even for actions without a valid image, so
@@ -253,7 +253,7 @@ namespace Elrevia.Vcl
                                 ActionsList.Canvas.Brush.Color = s;
                             }
                             Images = Action.ActionList.Images;
-                            Elrevia.Vcl.Units.CommCtrl.ImageList_DrawEx(Images.Handle, Action.ImageIndex, ActionsList.Canvas.Handle, 2, Rect.Top + 2, Action.ActionList.Images.Width, Action.ActionList.Images.Height, (uint)Elrevia.Vcl.Units.Graphics.ColorToRGB(ActionsList.Color), (uint)Elrevia.Vcl.Units.Graphics.clNone, (uint)Elrevia.Vcl.Units.CommCtrl.ILD_NORMAL);
+                            Elrevia.Vcl.Units.CommCtrl.ImageList_DrawEx((uint)Images.Handle, Action.ImageIndex, ActionsList.Canvas.Handle, 2, Rect.Top + 2, Action.ActionList.Images.Width, Action.ActionList.Images.Height, (int)Elrevia.Vcl.Units.Graphics.ColorToRGB(ActionsList.Color), (int)Elrevia.Vcl.Units.Graphics.clNone, (uint)Elrevia.Vcl.Units.CommCtrl.ILD_NORMAL);
                         }
                         TempRect = aRect;
                         TempRect.Left = Action.ActionList.Images.Width + 6;
@@ -313,7 +313,7 @@ namespace Elrevia.Vcl
                 // changed on open.
                 if ((TComponentHelper.get_ComponentState(FActionManager) & TComponentState.csDesigning) == 0)
                 {
-                    FActionManager.State = Elrevia.Vcl.TActionListState.asNormal;
+                    FActionManager.State = TActionListState.asNormal;
                     int Counter = 0;
                     int Last1 = ActionBarList.Items.Count - 1;
                     for (Counter = 0; Counter <= Last1; Counter++)

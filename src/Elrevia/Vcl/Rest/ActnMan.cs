@@ -31,12 +31,15 @@ namespace Elrevia.Vcl
   }
 
   /// <summary>The child items of an action client.</summary>
-  public class TActionClients : TActionClientsCollection
+  public partial class TActionClients : TActionClientsCollection
   {
     public TActionClients(TActionClient AOwner) : base(AOwner, TActionClientItem.MetaTActionClientItem.Instance) { }
     public new TActionClientItem Add() => (TActionClientItem)base.Add();
     public TActionClientItem this[int Index] { get => (TActionClientItem)get_Items(Index); }
     public TActionClient ParentItem => (TActionClient)FOwner;
+    /// <summary>Items not used lately are hidden (the "recently used" menus).</summary>
+    public bool HideUnused { get; set; }
+    public bool SmallIcons { get; set; } = true;
   }
 
   /// <summary>The action bars of an action manager.</summary>
@@ -45,6 +48,34 @@ namespace Elrevia.Vcl
     public TActionBars(TCustomActionManager AOwner) : base(AOwner, TActionBarItem.MetaTActionBarItem.Instance) { }
     public new TActionBarItem Add() => (TActionBarItem)base.Add();
     public TActionBarItem this[int Index] { get => (TActionBarItem)get_Items(Index); }
+    /// <summary>The bars show their items' hints, with the shortcut when HintShortCuts.</summary>
+    public bool ShowHints { get; set; } = true;
+    public bool HintShortCuts { get; set; } = true;
+  }
+
+  /// <summary>An action list linked to a manager (its actions show in the customize dialog).</summary>
+  public class TActionListItem : TCollectionItem
+  {
+    internal TCustomActionList FActionList;
+    internal string FCaption = "";
+    public TActionListItem(TCollection Collection) : base(Collection) { }
+    public TCustomActionList ActionList { get => FActionList; set { FActionList = value; Changed(false); } }
+    public string Caption { get => FCaption != "" || FActionList == null ? FCaption : FActionList.Name; set => FCaption = value; }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaTActionListItem : TCollectionItem.hd
+    {
+      public static new MetaTActionListItem Instance = new MetaTActionListItem();
+      public MetaTActionListItem() { FInstanceTypeHandle = typeof(TActionListItem).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
+      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionListItem(Collection);
+    }
+  }
+
+  public class TActionListCollection : TOwnedCollection
+  {
+    public TActionListCollection(TCustomActionManager AOwner) : base(AOwner, TActionListItem.MetaTActionListItem.Instance) { }
+    public new TActionListItem Add() => (TActionListItem)base.Add();
+    public TActionListItem this[int Index] => (TActionListItem)get_Items(Index);
   }
 
   /// <summary>An item that can hold child items (a bar or a menu entry).</summary>
@@ -172,9 +203,44 @@ namespace Elrevia.Vcl
     internal TActionBars FActionBars;
     internal int FUpdating;
 
-    public TCustomActionManager(Component AOwner) : base(AOwner) { FActionBars = new TActionBars(this); }
+    internal TActionListCollection FLinkedActionLists;
+    internal TActionBars FDefaultActionBars;
+
+    public TCustomActionManager(Component AOwner) : base(AOwner)
+    {
+      FActionBars = new TActionBars(this);
+      FLinkedActionLists = new TActionListCollection(this);
+    }
 
     public TActionBars ActionBars { get => FActionBars; set => FActionBars.Assign(value); }
+    public TActionListCollection LinkedActionLists { get => FLinkedActionLists; set => FLinkedActionLists.Assign(value); }
+    /// <summary>The bars as first set up (taken at the first reset), to which ResetActionBar returns.</summary>
+    public TActionBars DefaultActionBars => FDefaultActionBars;
+
+    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
+    public void RemoveFreeNotification(Component AComponent) => TComponentHelper.RemoveFreeNotification(this, AComponent);
+
+    /// <summary>Takes a copy of the bars' items as they are now, for ResetActionBar.</summary>
+    public void SaveDefaultActionBars()
+    {
+      if (FDefaultActionBars == null) FDefaultActionBars = new TActionBars(this);
+      FDefaultActionBars.Assign(FActionBars);
+    }
+
+    /// <summary>Gives bar Index back its saved items.</summary>
+    public void ResetActionBar(int Index)
+    {
+      if (FDefaultActionBars == null || Index < 0 || Index >= FActionBars.Count || Index >= FDefaultActionBars.Count) return;
+      FActionBars[Index].Items.Assign(FDefaultActionBars[Index].Items);
+      FActionBars[Index].ActionBar?.RecreateItems();
+    }
+
+    /// <summary>Forgets which items were used lately: every hidden-unused item shows again.</summary>
+    public void ResetUsageData()
+    {
+      for (int I = 0; I < FActionBars.Count; I++) FActionBars[I].Items.HideUnused = false;
+      Changed();
+    }
 
     /// <summary>Rebuilds the bars after their clients changed.</summary>
     protected internal virtual void Changed()
@@ -241,11 +307,16 @@ namespace Elrevia.Vcl
 
   /// <summary>A bar that shows the items of its action client (ActionClient, set through the
   /// manager's ActionBars[i].ActionBar or ActionManager + the bar's own ActionClient).</summary>
-  public class TCustomActionBar : TCustomControl
+  public partial class TCustomActionBar : TCustomControl
   {
     internal TActionClient FActionClient;
     internal TCustomActionManager FActionManager;
     internal bool FRebuilding;
+
+    /// <summary>The user may hide the bar from the customize dialog.</summary>
+    public bool AllowHiding { get; set; } = true;
+    /// <summary>The bar is being customized (its items may be dragged).</summary>
+    public new bool DesignMode { get; set; }
 
     public TCustomActionBar(Component AOwner) : base(AOwner)
     {
@@ -380,6 +451,8 @@ namespace Elrevia.Vcl
   public class TCustomActionMenuBar : TCustomActionBar
   {
     public TCustomActionMenuBar(Component AOwner) : base(AOwner) { }
+    /// <summary>How menus open; WinForms' drop-downs open at once whatever it says.</summary>
+    internal TAnimationStyle AnimationStyle { get; set; }
     protected override WF.ToolStrip CreateStrip() => new WF.MenuStrip();
     /// <summary>Closes an open drop-down.</summary>
     public virtual void CloseMenu() { if (FWindow is WF.MenuStrip M) foreach (WF.ToolStripItem I in M.Items) (I as WF.ToolStripMenuItem)?.HideDropDown(); }

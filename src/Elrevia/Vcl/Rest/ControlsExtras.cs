@@ -23,6 +23,17 @@ namespace Elrevia.Vcl
   {
     /// <summary>The number of MDI children (0 unless the form is an MDI frame).</summary>
     public int MDIChildCount => FWindow is WF.Form F && F.IsMdiContainer ? F.MdiChildren.Length : 0;
+
+    /// <summary>The MDI client window of an MDI frame (0 for other forms).</summary>
+    public uint ClientHandle
+    {
+      get
+      {
+        if (FWindow is WF.Form F && F.IsMdiContainer)
+          foreach (WF.Control C in F.Controls) if (C is WF.MdiClient) return (uint)C.Handle.ToInt32();
+        return 0;
+      }
+    }
   }
 }
 

@@ -3,4 +3,8 @@
 namespace Elrevia.Vcl.Units
 {
   public class CheckLst : Elrevia.Vcl.CheckLst.Unit { }
+
+  /// <summary>The UrlMon import unit (urlmon.dll), which ExtActns' unit initializes first; nothing
+  /// calls its routines (TDownLoadURL downloads through System.Net).</summary>
+  public class UrlMon { }
 }

@@ -45,7 +45,8 @@ namespace Elrevia.Vcl
     protected internal virtual void SetChecked(bool Value) { }
     protected internal virtual void SetEnabled(bool Value) { }
     protected internal virtual void SetGroupIndex(int Value) { }
-    protected internal virtual void SetHelpContext(int Value) { }
+    protected internal virtual void SetHelpContext(THelpContext Value) { }
+    protected internal virtual void SetHelpType(THelpType Value) { }
     protected internal virtual void SetHelpKeyword(string Value) { }
     protected internal virtual void SetHint(string Value) { }
     protected internal virtual void SetImageIndex(int Value) { }
@@ -74,6 +75,10 @@ namespace Elrevia.Vcl
     internal TCustomActionList FActionList;
 
     public TContainedAction(Component AOwner) : base(AOwner) { }
+
+    // TBasicAction's OnUpdate as the accessor pair the copy's actions re-publish through base.
+    public TNotifyEvent get_OnUpdate() => FOnUpdate;
+    public void set_OnUpdate(TNotifyEvent Value) => FOnUpdate = Value;
 
     public override void Dispose()
     {
@@ -152,7 +157,9 @@ namespace Elrevia.Vcl
   {
     internal bool FAutoCheck, FChecked, FChecking, FDisableIfNoHandler = true, FEnabled = true, FVisible = true, FSavedEnabledState;
     internal string FCaption = "", FHint = "", FHelpKeyword = "";
-    internal int FGroupIndex, FHelpContext, FImageIndex = -1;
+    internal int FGroupIndex, FImageIndex = -1;
+    internal THelpContext FHelpContext;
+    internal THelpType FHelpType = THelpType.htKeyword;
     internal TShortCut FShortCut;
     internal TShortCutList FSecondaryShortCuts;
     internal THintEvent FOnHint;
@@ -231,7 +238,9 @@ namespace Elrevia.Vcl
         }
       }
     }
-    public int HelpContext { get => FHelpContext; set { if (value != FHelpContext) { ForEachLink(L => L.SetHelpContext(value)); FHelpContext = value; Change(); } } }
+    public THelpContext HelpContext { get => FHelpContext; set { if (value != FHelpContext) { ForEachLink(L => L.SetHelpContext(value)); FHelpContext = value; Change(); } } }
+    public THelpType HelpType { get => FHelpType; set { if (value != FHelpType) { ForEachLink(L => L.SetHelpType(value)); FHelpType = value; Change(); } } }
+    public virtual bool stored_SecondaryShortCuts() => FSecondaryShortCuts != null && FSecondaryShortCuts.Count > 0;
     public string HelpKeyword { get => FHelpKeyword; set { if (value != FHelpKeyword) { ForEachLink(L => L.SetHelpKeyword(value)); FHelpKeyword = value; Change(); } } }
     public string Hint { get => FHint; set { if (value != FHint) { ForEachLink(L => L.SetHint(value)); FHint = value; Change(); } } }
     public int ImageIndex { get => FImageIndex; set { if (value != FImageIndex) { ForEachLink(L => L.SetImageIndex(value)); FImageIndex = value; Change(); } } }
