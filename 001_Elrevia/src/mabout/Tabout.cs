@@ -3,7 +3,7 @@ using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.ExtCtrls;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
-using Elrevia.Vcl.GraphicsPrivate;
+using Elrevia.Vcl;
 using Elrevia.Vcl.MMSystem;
 using Elrevia.Vcl.StdCtrls;
 using Elrevia.Vcl.SysUtils;
@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace mabout;
+namespace maboutent;
 
 public class Tabout : TForm
 {
@@ -41,14 +41,14 @@ public class Tabout : TForm
     // 260 is MAX_PATH; GetShortPathName writes at most that many characters into the buffer.
     StringBuilder lpszShortPath = new StringBuilder(260);
     Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", lpszShortPath, 260U);
-    Unit.Sound = lpszShortPath.ToString();
-    Elrevia.Delphi.System.TObjectHelper.Free(lpszShortPath);
+    Units.maboutent.Sound = lpszShortPath.ToString();
+    Elrevia.Delphi.TObjectHelper.Free(lpszShortPath);
     // The MCI command string is split on spaces, so the path is first shortened to its 8.3 form; a
     // long path with spaces would not parse as one device name.
-    Elrevia.Vcl.MMSystem.Unit.mciSendString("play " + Unit.Sound, (StringBuilder) null, 0U, 0U);
+    Elrevia.Vcl.MMSystem.Unit.mciSendString("play " + Units.maboutent.Sound, (StringBuilder) null, 0U, 0U);
     this.Image.Visible = true;
     // Restarting at 0 each time the dialog is shown lets the label order be entered afresh.
-    Unit.Sequence = 0;
+    Units.maboutent.Sequence = 0;
   }
 
   /// <summary>
@@ -56,52 +56,52 @@ public class Tabout : TForm
   /// </summary>
   public void Label1Click(object Sender)
   {
-    if (Unit.Sequence == 0)
-      Unit.Sequence = 1;
+    if (Units.maboutent.Sequence == 0)
+      Units.maboutent.Sequence = 1;
     else
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
   }
 
   public void Label2Click(object Sender)
   {
-    if (Unit.Sequence == 1)
-      Unit.Sequence = 2;
+    if (Units.maboutent.Sequence == 1)
+      Units.maboutent.Sequence = 2;
     else
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
   }
 
   public void Label4Click(object Sender)
   {
-    if (Unit.Sequence == 2)
-      Unit.Sequence = 3;
+    if (Units.maboutent.Sequence == 2)
+      Units.maboutent.Sequence = 3;
     else
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
   }
 
   public void Label3Click(object Sender)
   {
-    if (Unit.Sequence == 3)
-      Unit.Sequence = 4;
+    if (Units.maboutent.Sequence == 3)
+      Units.maboutent.Sequence = 4;
     else
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
   }
 
   public void Label5Click(object Sender)
   {
-    if (Unit.Sequence == 4)
-      Unit.Sequence = 5;
+    if (Units.maboutent.Sequence == 4)
+      Units.maboutent.Sequence = 5;
     else
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
   }
 
   public void BitBtn1Click(object Sender)
   {
     // Sequence reaches 5 only after Label1, Label2, Label4, Label3, Label5 are clicked in that
     // order; any wrong click sets it to -1, and only FormShow resets it to 0.
-    if (Unit.Sequence == 5)
+    if (Units.maboutent.Sequence == 5)
     {
       // Setting -1 means a second button click closes the dialog rather than toggling again.
-      Unit.Sequence = -1;
+      Units.maboutent.Sequence = -1;
       this.Image.Visible = false;
     }
     else
@@ -110,16 +110,16 @@ public class Tabout : TForm
 
   public void FormClose(object Sender, ref TCloseAction Action)
   {
-    // Unit.Sound holds the same short path used by "play", so "stop" addresses the same MCI
+    // Units.maboutent.Sound holds the same short path used by "play", so "stop" addresses the same MCI
     // device.
-    Elrevia.Vcl.MMSystem.Unit.mciSendString("stop " + Unit.Sound, (StringBuilder) null, 0U, 0U);
+    Elrevia.Vcl.MMSystem.Unit.mciSendString("stop " + Units.maboutent.Sound, (StringBuilder) null, 0U, 0U);
   }
 
   /// <summary>
-  /// Runs Unit's static constructor before this form is used, since the handlers read Unit.Sound
-  /// and Unit.Sequence.
+  /// Runs the maboutent unit's static constructor before this form is used, since the handlers read its Sound
+  /// and Sequence.
   /// </summary>
-  static Tabout() => RuntimeHelpers.RunClassConstructor(typeof (Unit).TypeHandle);
+  static Tabout() => RuntimeHelpers.RunClassConstructor(typeof (Units.maboutent).TypeHandle);
 
   public Tabout(Component AOwner)
     : base(AOwner)
@@ -133,19 +133,19 @@ public class Tabout : TForm
 
   [ComVisible(false)]
   [CLSCompliant(false)]
-  public class TaboutMetaClass : TForm.ln
+  public class MetaClass : TForm.ln
   {
-    public static Tabout.TaboutMetaClass Instance;
+    public static Tabout.MetaClass Instance;
 
-    public TaboutMetaClass()
+    public MetaClass()
     {
       this.FInstanceTypeHandle = typeof (Tabout).TypeHandle;
       this.FClassParent = TForm.ln.bda;
     }
 
-    static TaboutMetaClass()
+    static MetaClass()
     {
-      Tabout.TaboutMetaClass.Instance = new Tabout.TaboutMetaClass();
+      Tabout.MetaClass.Instance = new Tabout.MetaClass();
       RuntimeHelpers.RunClassConstructor(typeof (Tabout).TypeHandle);
     }
 

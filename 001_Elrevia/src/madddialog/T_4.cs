@@ -10,7 +10,7 @@ using Elrevia.Vcl.Units;
 
 namespace madddialog {
     [Elrevia.Delphi.TUnitName("madddialog")]
-    public class T_4 : TForm {
+    public class TAddDialog : TForm {
         public TBitBtn OK;
         public TBitBtn BitBtn2;
         public TLabel Label1;
@@ -132,49 +132,49 @@ namespace madddialog {
             OpenDialog.InitialDir = mUtils.Units.mUtils.EXEDIR+"dialogs\\";
         }
         
-        static T_4() {
+        static TAddDialog() {
             // Runs the unit's class constructor before the form is used.
             RuntimeHelpers.RunClassConstructor(typeof(madddialog.Units.madddialog).TypeHandle);
         }
         
-        public T_4(Component AOwner) 
+        public TAddDialog(Component AOwner) 
             : base(AOwner)  {
         }
         
         [Elrevia.Delphi.TIdentifier("CreateNew")]
-        public T_4(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
+        public TAddDialog(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
             : base(AOwner,Dummy,CreateStyle)  {
         }
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class anv : po
+        public class MetaClass : po
         {
-            public static anv coa;
+            public static MetaClass Instance;
 
-            public anv()
+            public MetaClass()
                 : base()
             {
-                // Metaclass record letting the VCL create T_4 through its virtual constructors.
-                this.FInstanceTypeHandle = typeof(madddialog.T_4).TypeHandle;
+                // Metaclass record letting the VCL create TAddDialog through its virtual constructors.
+                this.FInstanceTypeHandle = typeof(madddialog.TAddDialog).TypeHandle;
                 this.FClassParent = TForm.po.bqa;
             }
             
-            static anv()
+            static MetaClass()
             {
-                coa = new anv();
-                RuntimeHelpers.RunClassConstructor (typeof(madddialog.T_4).TypeHandle);
+                Instance = new MetaClass();
+                RuntimeHelpers.RunClassConstructor (typeof(madddialog.TAddDialog).TypeHandle);
             }
             
             public override object __n44d8890f883820620ec58307(Component AOwner)
             {
-                object form = new T_4(AOwner);
+                object form = new TAddDialog(AOwner);
                 return form;
             }
             
             public override object __n031d950c2947446590b0e203(Component AOwner, int Dummy, apq CreateStyle)
             {
-                object form = new T_4(AOwner, Dummy, CreateStyle);
+                object form = new TAddDialog(AOwner, Dummy, CreateStyle);
                 return form;
             }
         }

@@ -58,18 +58,18 @@ namespace maddwatch{
 		/// Class record for TAddWatch. It builds the form through either constructor.
 		/// </summary>
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class ape : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static ape cpk;
-			public ape() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TAddWatch).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static ape()
+			static MetaClass()
 			{
-				cpk = new ape();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TAddWatch).TypeHandle);
 			}
 			

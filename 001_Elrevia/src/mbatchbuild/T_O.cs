@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 namespace mbatchbuild
 {
 	[Elrevia.Delphi.TUnitName("mbatchbuild")]
-	public class T_O : TForm     {
+	public class TBatchBuild : TForm     {
 		public TImage Image2;
 		public TCheckBox CD;
 		public TImage Image1;
@@ -107,33 +107,33 @@ namespace mbatchbuild
 			mautomate.Units.mautomate.thGlobal.Free();
 			return ExitValue;
 		}
-		public class apj : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static T_O.apj cpp;
-			public apj()
+			public static TBatchBuild.MetaClass Instance;
+			public MetaClass()
 			{
-				FInstanceTypeHandle = typeof(T_O).TypeHandle;
+				FInstanceTypeHandle = typeof(TBatchBuild).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
-			static apj()
+			static MetaClass()
 			{
-				cpp = new T_O.apj();
+				Instance = new TBatchBuild.MetaClass();
 			}
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object o = new T_O(AOwner);
+				object o = new TBatchBuild(AOwner);
 				return o;
 			}
 			public override object __n031d950c2947446590b0e203(Component AOwner , int Dummy , Elrevia.Vcl.apq  EmptyParam)
 			{
-				object o = new T_O(AOwner, Dummy, EmptyParam);
+				object o = new TBatchBuild(AOwner, Dummy, EmptyParam);
 				return o;
 			}
 		}    
-        public T_O(Component AOwner)
+        public TBatchBuild(Component AOwner)
             : base(AOwner){}
 
-        public T_O(Component AOwner , [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, global::Elrevia.Vcl.apq  EmptyParam = default(global::Elrevia.Vcl.apq )) 
+        public TBatchBuild(Component AOwner , [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, global::Elrevia.Vcl.apq  EmptyParam = default(global::Elrevia.Vcl.apq )) 
             : base(AOwner, Dummy, EmptyParam){}
 	}
 }

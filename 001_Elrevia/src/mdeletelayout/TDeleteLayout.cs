@@ -44,10 +44,10 @@ namespace mdeletelayout
         }
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class tpform : TForm.po
+        public partial class MetaClass : TForm.po
         {
-            public static tpform Instance = new tpform();
-            public tpform()
+            public static MetaClass Instance = new MetaClass();
+            public MetaClass()
             {
                 FInstanceTypeHandle = typeof(TDeleteLayout).TypeHandle;
                 FClassParent = TForm.po.bqa;

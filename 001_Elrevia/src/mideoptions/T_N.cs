@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 namespace mideoptions
 {
 	[Elrevia.Delphi.TUnitName("mideoptions")]
-	public class T_N : TForm     {
+	public class TIDEOptions : TForm     {
 		public TPageControl PageControl1;
 		public TTabSheet TabSheet1;
 		public TBitBtn BitBtn1;
@@ -320,33 +320,33 @@ namespace mideoptions
 			Italic.Checked = (mideoptions.Units.mideoptions.ActiveFont.Style & TFontStyles.fsItalic) != 0;
 			Underline.Checked = (mideoptions.Units.mideoptions.ActiveFont.Style & TFontStyles.fsUnderline) != 0;
 		}
-		public class api : TForm.po
+		public class MetaClass : TForm.po
 		{
-			public static T_N.api cpo;
-			public api()
+			public static TIDEOptions.MetaClass Instance;
+			public MetaClass()
 			{
-				FInstanceTypeHandle = typeof(T_N).TypeHandle;
+				FInstanceTypeHandle = typeof(TIDEOptions).TypeHandle;
 				FClassParent = TForm.po.bqa;
 			}
-			static api()
+			static MetaClass()
 			{
-				cpo = new T_N.api();
+				Instance = new TIDEOptions.MetaClass();
 			}
 			public override object __n44d8890f883820620ec58307(Component AOwner)
 			{
-				object o = new T_N(AOwner);
+				object o = new TIDEOptions(AOwner);
 				return o;
 			}
 			public override object __n031d950c2947446590b0e203(Component AOwner , int Dummy , Elrevia.Vcl.apq  EmptyParam)
 			{
-				object o = new T_N(AOwner, Dummy, EmptyParam);
+				object o = new TIDEOptions(AOwner, Dummy, EmptyParam);
 				return o;
 			}
 		}    
-        public T_N(Component AOwner)
+        public TIDEOptions(Component AOwner)
             : base(AOwner){}
 
-        public T_N(Component AOwner , [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, global::Elrevia.Vcl.apq  EmptyParam = default(global::Elrevia.Vcl.apq )) 
+        public TIDEOptions(Component AOwner , [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, global::Elrevia.Vcl.apq  EmptyParam = default(global::Elrevia.Vcl.apq )) 
             : base(AOwner, Dummy, EmptyParam){}
 	}
 }

@@ -11,7 +11,7 @@ using Elrevia.Vcl.Units;
 
 namespace moptions {
     [Elrevia.Delphi.TUnitName("moptions")]
-    public class T_3 : TForm {
+    public class TOptions : TForm {
         public TTreeView Tree;
         public TNotebook Notebook;
         public TBitBtn BitBtn1;
@@ -212,7 +212,7 @@ namespace moptions {
         public void BuildFolderBrowseClick(object Sender) {
             String NewValue="";
 
-            if (FileCtrl.SelectDirectory("Build Folder","",ref  NewValue)) {
+            if (FileCtrl.SelectDirectory("Build Folder","",ref  NewValue, TSelectDirExtOpts.sdNewUI, null)) {
                 // AssertDir is applied to the chosen directory before it is stored in the edit.
                 BuildFolder.Text = mUtils.Units.mUtils.AssertDir(NewValue);
           }
@@ -348,51 +348,51 @@ namespace moptions {
         }
         
         
-        static T_3() {
+        static TOptions() {
             // Forces the unit's class constructor to run first, so unit-level state exists before
             // any form of this type is used.
             RuntimeHelpers.RunClassConstructor(typeof(moptions.Units.moptions).TypeHandle);
         }
         
-        public T_3(Component AOwner) 
+        public TOptions(Component AOwner) 
             : base(AOwner)  {
         }
         
         [Elrevia.Delphi.TIdentifier("CreateNew")]
-        public T_3(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
+        public TOptions(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(default(apq))] apq CreateStyle)
             : base(AOwner,Dummy,CreateStyle)  {
         }
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class anw : po
+        public class MetaClass : po
         {
-            public static anw cob;
+            public static MetaClass Instance;
 
-            public anw()
+            public MetaClass()
                 : base()
             {
-                // Metaclass record for T_3. The two overrides below let the VCL construct the form
+                // Metaclass record for TOptions. The two overrides below let the VCL construct the form
                 // through its virtual constructors.
-                this.FInstanceTypeHandle = typeof(moptions.T_3).TypeHandle;
+                this.FInstanceTypeHandle = typeof(moptions.TOptions).TypeHandle;
                 this.FClassParent = TForm.po.bqa;
             }
             
-            static anw()
+            static MetaClass()
             {
-                cob = new anw();
-                RuntimeHelpers.RunClassConstructor (typeof(moptions.T_3).TypeHandle);
+                Instance = new MetaClass();
+                RuntimeHelpers.RunClassConstructor (typeof(moptions.TOptions).TypeHandle);
             }
             
             public override object __n44d8890f883820620ec58307(Component AOwner)
             {
-                object form = new T_3(AOwner);
+                object form = new TOptions(AOwner);
                 return form;
             }
             
             public override object __n031d950c2947446590b0e203(Component AOwner, int Dummy, apq CreateStyle)
             {
-                object form = new T_3(AOwner, Dummy, CreateStyle);
+                object form = new TOptions(AOwner, Dummy, CreateStyle);
                 return form;
             }
         }

@@ -440,18 +440,18 @@ namespace mproject
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class TProjectClass : TFormClass
+		public class MetaClass : TFormClass
 		{
-			public static TProjectClass Instance;
-			public TProjectClass()
+			public static MetaClass Instance;
+			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TProject).TypeHandle;
 				FClassParent = TFormClass.Instance;
 			}
 
-			static TProjectClass()
+			static MetaClass()
 			{
-				Instance = new TProjectClass();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TProject).TypeHandle);
 			}
 

@@ -55,18 +55,18 @@ namespace msavelayout{
 		/// Class record for TSaveLayout. It builds the form through either constructor.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
-		public class apf : Elrevia.Vcl.TForm.po
+		public class MetaClass : Elrevia.Vcl.TForm.po
 		{
-			public static apf cpl;
-			public apf() : base()
+			public static MetaClass Instance;
+			public MetaClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TSaveLayout).TypeHandle;
 				FClassParent = Elrevia.Vcl.TForm.po.bqa;
 			}
 			
-			static apf()
+			static MetaClass()
 			{
-				cpl = new apf();
+				Instance = new MetaClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TSaveLayout).TypeHandle);
 			}
 			

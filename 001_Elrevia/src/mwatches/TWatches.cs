@@ -30,24 +30,24 @@ namespace mwatches
         {
         }
         [TIdentifier("CreateNew")]
-        public TWatches(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+        public TWatches(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             : base(AOwner, Dummy, Reserved)
         {
         }
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class TWatchesMeta : TForm.po
+        public class MetaClass : TForm.po
         {
-            public static TWatches.TWatchesMeta Instance;
-            public TWatchesMeta()
+            public static TWatches.MetaClass Instance;
+            public MetaClass()
             {
                 this.FInstanceTypeHandle = typeof(TWatches).TypeHandle;
                 this.FClassParent = TForm.po.bqa;
             }
-            static TWatchesMeta()
+            static MetaClass()
             {
-                TWatches.TWatchesMeta.Instance = new TWatches.TWatchesMeta();
+                TWatches.MetaClass.Instance = new TWatches.MetaClass();
                 RuntimeHelpers.RunClassConstructor(typeof(TWatches).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(Component AOwner)
@@ -55,7 +55,7 @@ namespace mwatches
                 object obj = new TWatches(AOwner);
                 return obj;
             }
-            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             {
                 object obj = new TWatches(AOwner, Dummy, Reserved);
                 return obj;

@@ -9,11 +9,11 @@ using mWizardEdit = mwizardedit.Units.mwizardedit;
 using mWizard = mwizard.Units.mwizard;
 
 // ************************************************************************** //
-// class T_J
+// class TWizard
 // ************************************************************************** //
 namespace mwizard {
   [TUnitName("mwizard")]
-  public class T_J : TForm {
+  public partial class TWizard : TForm {
     public TImageList ImageList;
     public TNotebook Notebook;
     public TPanel ListPanel;
@@ -945,7 +945,7 @@ namespace mwizard {
       }
     }
 
-    public T_J(System.ComponentModel.Component AOwner) : base(AOwner) {
+    public TWizard(System.ComponentModel.Component AOwner) : base(AOwner) {
     }
-  } // T_J
+  } // TWizard
 } // namespace

@@ -10,37 +10,37 @@ namespace mbuild
     using System.Runtime.InteropServices;
 
     [TUnitName("mbuild")]
-    public class BuildProgressForm : TForm
+    public class TBuild : TForm
     {
         [CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-        public class BuildProgressFormMetaclass : Elrevia.Vcl.TForm.FormMetaclass
+        public class MetaClass : Elrevia.Vcl.TForm.FormMetaclass
         {
-            public static BuildProgressForm.BuildProgressFormMetaclass BuildProgressFormPrototype;
+            public static TBuild.MetaClass Instance;
 
-            public BuildProgressFormMetaclass()
+            public MetaClass()
             {
-                FInstanceTypeHandle = typeof(BuildProgressForm).TypeHandle;
+                FInstanceTypeHandle = typeof(TBuild).TypeHandle;
                 // Links this class reference to TForm's, so ClassParent and InheritsFrom resolve
                 // through the form hierarchy.
                 FClassParent = Elrevia.Vcl.TForm.FormMetaclass.FormPrototype;
             }
 
-            static BuildProgressFormMetaclass()
+            static MetaClass()
             {
-                BuildProgressFormPrototype = new BuildProgressForm.BuildProgressFormMetaclass();
-                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BuildProgressForm).TypeHandle);
+                Instance = new TBuild.MetaClass();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBuild).TypeHandle);
             }
 
             public override object CreateInstance(Component AOwner)
             {
-                object Result = new BuildProgressForm(AOwner);
+                object Result = new TBuild(AOwner);
                 return Result;
             }
 
             public override object CreateNewInstance(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(ReservedOption))] ReservedOption d)
             {
-                object Result = new BuildProgressForm(AOwner, Dummy, d);
+                object Result = new TBuild(AOwner, Dummy, d);
                 return Result;
             }
         }
@@ -252,17 +252,17 @@ namespace mbuild
             ModalResult = TModalResult.mrCancel;
         }
 
-        static BuildProgressForm()
+        static TBuild()
         {
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mbuild.Units.mbuild).TypeHandle);
         }
         
-        public BuildProgressForm(Component AOwner) : base(AOwner)
+        public TBuild(Component AOwner) : base(AOwner)
         {
         }
         
         [TIdentifier("CreateNew")]
-        public BuildProgressForm(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(ReservedOption))] ReservedOption d) : base(AOwner, Dummy, d)
+        public TBuild(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(ReservedOption))] ReservedOption d) : base(AOwner, Dummy, d)
         {
         }
     }

@@ -326,7 +326,7 @@ public class TOpenPicture : TCommonDialogAction {
   /// </summary>
   [return: Elrevia.Delphi.TAliasType(typeof(TCommonDialog.CommonDialogFactory))]
   protected internal override TCommonDialog.pz GetDialogClass() {
-  return TOpenPictureDialog.OpenPictureDialogFactory.Instance; }
+  return TOpenPictureDialog.TOpenPictureDialogMeta.OpenPictureDialogInstance; }
 
   [Browsable(true)]
   public TOpenPictureDialog Dialog {

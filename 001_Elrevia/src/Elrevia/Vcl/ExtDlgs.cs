@@ -134,9 +134,9 @@ namespace Elrevia.Vcl
 					Panel.Name = "Panel";
 					Panel.Caption = "";
 					Panel.Align = TAlign.alClient;
-					Panel.BevelOuter = TBevelCut.bvNone;
+					Panel.BevelOuter = TPanelBevel.bvNone;
 					Panel.BorderStyle = TBorderStyle.bsSingle;
-					Panel.BorderWidth = (TBorderWidth) 5;
+					Panel.BorderWidth = (int)(TBorderWidth)5;
 					Panel.Color = ((TColor) (-16777211) /* clWindow */);
 					Panel.Parent = PreviewForm;
 					Panel.DoubleBuffered = true;
@@ -318,8 +318,8 @@ namespace Elrevia.Vcl
 			LPicturePanel.Name = "PicturePanel";
 			LPicturePanel.Caption = "";
 			((TWinControl)LPicturePanel).SetBounds(204, 5, 169, 200);
-			LPicturePanel.BevelOuter = TBevelCut.bvNone;
-			LPicturePanel.BorderWidth = (TBorderWidth) 6;
+			LPicturePanel.BevelOuter = TPanelBevel.bvNone;
+			LPicturePanel.BorderWidth = (int)(TBorderWidth)6;
 			LPicturePanel.TabOrder = (TTabOrder) 1;
 			TLabel LPictureLabel = this.FPictureLabel;
 			LPictureLabel.Name = "PictureLabel";
@@ -343,8 +343,8 @@ namespace Elrevia.Vcl
 			LPaintPanel.Caption = "";
 			((TWinControl)LPaintPanel).SetBounds(6, 29, 157, 145);
 			LPaintPanel.Align = TAlign.alClient;
-			LPaintPanel.BevelInner = TBevelCut.bvRaised;
-			LPaintPanel.BevelOuter = TBevelCut.bvLowered;
+			LPaintPanel.BevelInner = TPanelBevel.bvRaised;
+			LPaintPanel.BevelOuter = TPanelBevel.bvLowered;
 			LPaintPanel.TabOrder = (TTabOrder) 0;
 			LPaintPanel.Parent = LPicturePanel;
 			TImage LImageCtrl = this.FImageCtrl;
@@ -565,7 +565,7 @@ namespace Elrevia.Vcl
 		{
 			// The action creates its dialog from this class reference, so FDialog holds a
 			// TSavePictureDialog.
-			TCommonDialog.act result = TSavePictureDialog.TSavePictureDialogMeta.SavePictureDialogInstance;
+			TCommonDialog.pz result = TSavePictureDialog.TSavePictureDialogMeta.SavePictureDialogInstance;
 			return result;
 		}
 

@@ -168,7 +168,7 @@ namespace alrelor.Units
                 }
 
                 HookList.Free();
-                mbuild.Units.mbuild.Build = new mbuild.T_7(null);
+                mbuild.Units.mbuild.Build = new mbuild.TBuild(null);
                 // Console mode is set before ShowModal runs the build.
                 mbuild.Units.mbuild.IsConsole = true;
                 ShowModalResult = mbuild.Units.mbuild.Build.ShowModal();

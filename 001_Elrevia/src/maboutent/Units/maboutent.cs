@@ -5,7 +5,7 @@ using Elrevia.Vcl.Units;
 
 namespace maboutent.Units
 {
-	public class maboutent
+	public partial class maboutent
 	{
 		/// <summary>
 		/// Shared about box instance; null until something assigns it.

@@ -9,7 +9,7 @@ using Elrevia.Vcl.Units;
 
 namespace madddialog.Units
 {
-    public class madddialog
+    public partial class madddialog
     {
         /// <summary>
         /// Single shared instance of the add dialog screen.

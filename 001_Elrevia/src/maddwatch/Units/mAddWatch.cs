@@ -8,7 +8,7 @@ using Elrevia.Vcl.Units;
 
 namespace maddwatch.Units
 {
-    public class maddwatch
+    public partial class maddwatch
     {
         /// <summary>
         /// Single shared instance of the add watch screen.

@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 
 namespace mdeletelayout.Units
 {
-    public class mdeletelayout
+    public partial class mdeletelayout
     {
         /// <summary>
         /// Single shared instance of the delete layout screen.

@@ -4,14 +4,13 @@ using Elrevia.Vcl;
 using mui.Units;
 using mautomate.Units;
 using mcompilervariable.Units;
-using uOsVersionInfo.Units;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Elrevia.Vcl.Units;
 
 namespace moptions.Units
 {
-    public class moptions
+    public partial class moptions
     {
         /// <summary>
         /// Single shared instance of the options screen, holding the tool's settings.

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace mproject.Units
 {
-    public class mproject
+    public partial class mproject
     {
         /// <summary>
         /// Single shared instance of the project screen.

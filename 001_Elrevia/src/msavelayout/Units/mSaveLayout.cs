@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 
 namespace msavelayout.Units
 {
-    public class msavelayout
+    public partial class msavelayout
     {
         /// <summary>
         /// Single shared instance of the save layout screen.

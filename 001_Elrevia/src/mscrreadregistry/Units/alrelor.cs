@@ -333,7 +333,7 @@ namespace mideoptions.Units
 {
 	public class mideoptions
 	{
-		public static T_N IDEOptions;
+		public static TIDEOptions IDEOptions;
 		public static TFont ActiveFont;
 		public static TFont pxfontComment;
 		public static TFont pxfontStatement;
@@ -375,7 +375,7 @@ namespace mbatchbuild.Units
 {
 	public class mbatchbuild
 	{
-		public static T_O BatchBuild;
+		public static TBatchBuild BatchBuild;
 		
 		static mbatchbuild()
 		{

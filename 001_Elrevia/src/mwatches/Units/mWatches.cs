@@ -9,7 +9,7 @@ using Elrevia.Vcl.Units;
 
 namespace mwatches.Units
 {
-    public class mwatches
+    public partial class mwatches
     {
         /// <summary>
         /// Single shared instance of the watches screen.

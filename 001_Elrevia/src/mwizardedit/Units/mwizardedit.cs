@@ -7,7 +7,7 @@ namespace mwizardedit.Units
 	/// <summary>
 	/// Holder for the shared wizard edit form.
 	/// </summary>
-	public class mwizardedit
+	public partial class mwizardedit
 	{
 		public static TWizardEdit WizardEdit = null;
 	} /* mwizardedit */

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace maboutent.Units
 {
-    public class maboutent
+    public partial class maboutent
     {
         /// <summary>
         /// Forces each listed unit's static constructor in this order before InitializeAbout runs;

@@ -4,7 +4,7 @@ using mui.Units;
 using mproject.Units;
 
 namespace madddialog.Units {
-    public class madddialog {
+    public partial class madddialog {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

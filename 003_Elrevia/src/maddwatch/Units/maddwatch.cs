@@ -2,7 +2,7 @@ using Elrevia.Delphi;
 using mui.Units;
 
 namespace maddwatch.Units {
-    public class maddwatch {
+    public partial class maddwatch {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

@@ -9,7 +9,7 @@ namespace mbuild.Units {
         /// Defaults to false, so the tool counts as non-console until set.
         /// </summary>
         public static bool IsConsole = false;
-        public static BuildProgressForm Build;
+        public static TBuild Build;
         public static mbuildthread.TBuildThread BuildThread;
         /// <summary>
         /// Empty hook; calling it leaves every field unchanged.

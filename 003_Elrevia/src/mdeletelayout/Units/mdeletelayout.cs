@@ -2,7 +2,7 @@ using Elrevia.Delphi;
 using mUtils.Units;
 
 namespace mdeletelayout.Units {
-    public class mdeletelayout {
+    public partial class mdeletelayout {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

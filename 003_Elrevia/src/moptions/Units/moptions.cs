@@ -6,7 +6,7 @@ using mui.Units;
 using mautomate.Units;
 
 namespace moptions.Units {
-    public class moptions {
+    public partial class moptions {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

@@ -4,7 +4,7 @@ using mui.Units;
 using madddialog.Units;
 
 namespace mproject.Units {
-    public class mproject {
+    public partial class mproject {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

@@ -2,7 +2,7 @@ using Elrevia.Delphi;
 using mUtils.Units;
 
 namespace msavelayout.Units {
-    public class msavelayout {
+    public partial class msavelayout {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

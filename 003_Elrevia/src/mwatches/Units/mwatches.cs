@@ -3,7 +3,7 @@ using mui.Units;
 using mscriptexec.Units;
 
 namespace mwatches.Units {
-    public class mwatches {
+    public partial class mwatches {
         /// <summary>
         /// Empty initialisation hook; calling it has no effect.
         /// </summary>

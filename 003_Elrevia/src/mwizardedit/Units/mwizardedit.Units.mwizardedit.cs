@@ -8,7 +8,7 @@ namespace mwizardedit.Units
 	/// <summary>
 	/// Holds no members; the static constructor only runs an empty initializer.
 	/// </summary>
-	public class mwizardedit
+	public partial class mwizardedit
 	{
 		static mwizardedit()
 		{

@@ -195,7 +195,7 @@ public static void RunCommandLineBuild () {
       mplugins.Units.mplugins.PlugExec.Add(mplugins.Units.mplugins.PlugIns.GetPlugInExecFromName(PCFile.get_Strings(PCi-1)));
     };
     PCFile.Free();
-    mbuild.Units.mbuild.Build = new mbuild.BuildProgressForm((System.ComponentModel.Component)null);
+    mbuild.Units.mbuild.Build = new mbuild.TBuild((System.ComponentModel.Component)null);
     mbuild.Units.mbuild.IsConsole = true;
     // In console mode, the build form runs the build from ShowModal. A result of 1 counts as
     // success, and the exit code maps it to 0.

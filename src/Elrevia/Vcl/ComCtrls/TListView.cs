@@ -218,7 +218,7 @@ namespace Elrevia.Vcl
     protected internal void DoChange()
     {
       WF.ColumnHeader H = Header;
-      if (H == null) { if (ListView != null) ListView.UpdateColumns(); return; }
+      if (H == null) return;
       H.Text = FCaption;
       H.Width = WidthType < (TWidth)0 ? (int)WidthType : (int)FWidth;
       H.TextAlign = FAlignment == TAlignment.taRightJustify ? WF.HorizontalAlignment.Right : FAlignment == TAlignment.taCenter ? WF.HorizontalAlignment.Center : WF.HorizontalAlignment.Left;

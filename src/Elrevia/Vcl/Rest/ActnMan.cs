@@ -106,11 +106,17 @@ namespace Elrevia.Vcl
     public override void Dispose() { FItems.Dispose(); base.Dispose(); }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class ActionClientClass : TCollectionItem.hd
+    public class wa : TCollectionItem.hd
+    {
+      public static wa bwx = new wa();
+      public wa() { FInstanceTypeHandle = typeof(TActionClient).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
+      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClient(Collection);
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class ActionClientClass : wa
     {
       public static new ActionClientClass Instance = new ActionClientClass();
-      public ActionClientClass() { FInstanceTypeHandle = typeof(TActionClient).TypeHandle; FClassParent = TCollectionItem.hd.Instance; }
-      public override object __n44d8890f883820620ec58307(TCollection Collection) => new TActionClient(Collection);
     }
   }
 
@@ -580,18 +586,60 @@ namespace Elrevia.Vcl
   public class TCustomActionBarColorMap : Component, IDisposable
   {
     public bool Disposed_;
-    public TCustomActionBarColorMap(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+    public TCustomActionBarColorMap(Component AOwner) { TComponentHelper.Create(this, AOwner); UpdateColors(); }
     public new virtual void Dispose() { if (Disposed_) return; TComponentHelper.Destroying(this); Disposed_ = true; base.Dispose(); }
-    public TColor Color { get; set; } = TColor.clBtnFace;
-    public TColor MenuColor { get; set; } = TColor.clMenu;
-    public TColor FontColor { get; set; } = TColor.clMenuText;
+    public TColor Color { get; set; }
+    public TColor MenuColor { get; set; }
+    public TColor FontColor { get; set; }
+    public TColor HotColor { get; set; }
+    public TColor HotFontColor { get; set; }
+    public TColor SelectedColor { get; set; }
+    public TColor SelectedFontColor { get; set; }
+    public TColor BtnSelectedColor { get; set; }
+    public TColor BtnSelectedFont { get; set; }
+    public TColor DisabledColor { get; set; }
+    public TColor DisabledFontColor { get; set; }
+    public TColor DisabledFontShadow { get; set; }
+    public TColor FrameTopLeftInner { get; set; }
+    public TColor FrameTopLeftOuter { get; set; }
+    public TColor FrameBottomRightInner { get; set; }
+    public TColor FrameBottomRightOuter { get; set; }
+    public TColor HighlightColor { get; set; }
+    public TColor ShadowColor { get; set; }
+    public TColor UnusedColor { get; set; }
+    public TColor BtnFrameColor { get; set; }
+    internal TNotifyEvent FOnColorChange;
+    public TNotifyEvent get_OnColorChange() => FOnColorChange;
+    public void set_OnColorChange(TNotifyEvent Value) => FOnColorChange = Value;
+    public event TNotifyEvent OnColorChange { add => FOnColorChange = value; remove { if (FOnColorChange == value) FOnColorChange = null; } }
+
+    /// <summary>Sets the classic (system) colours; a map class overrides it with its own set.</summary>
+    public virtual void UpdateColors()
+    {
+      Color = TColor.clBtnFace; MenuColor = TColor.clMenu; FontColor = TColor.clMenuText;
+      HotColor = TColor.clHighlight; HotFontColor = TColor.clHighlightText;
+      SelectedColor = TColor.clHighlight; SelectedFontColor = TColor.clHighlightText;
+      BtnSelectedColor = TColor.clBtnFace; BtnSelectedFont = TColor.clWindowText;
+      DisabledColor = TColor.clBtnFace; DisabledFontColor = TColor.clGrayText; DisabledFontShadow = TColor.clBtnHighlight;
+      FrameTopLeftInner = TColor.clBtnHighlight; FrameTopLeftOuter = TColor.clBtnFace;
+      FrameBottomRightInner = TColor.clBtnShadow; FrameBottomRightOuter = TColor.cl3DDkShadow;
+      HighlightColor = TColor.clBtnHighlight; ShadowColor = TColor.clBtnShadow; UnusedColor = TColor.clBtnFace;
+      BtnFrameColor = TColor.clBtnShadow;
+      if (FOnColorChange != null) FOnColorChange(this);
+    }
 
     [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class ColorMapClass : TComponentClass
+    public class xf : TComponentClass
+    {
+      public static xf bxe = new xf();
+      public xf() { FInstanceTypeHandle = typeof(TCustomActionBarColorMap).TypeHandle; FClassParent = TComponentClass.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionBarColorMap(AOwner);
+    }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class ColorMapClass : xf
     {
       public static new ColorMapClass Instance = new ColorMapClass();
-      public ColorMapClass() { FInstanceTypeHandle = typeof(TCustomActionBarColorMap).TypeHandle; FClassParent = TComponentClass.Instance; }
-      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionBarColorMap(AOwner);
     }
   }
 }
@@ -642,6 +690,26 @@ namespace Elrevia.Vcl
       public static ActionControlClass Instance = new ActionControlClass();
       public ActionControlClass() { FInstanceTypeHandle = typeof(TCustomActionControl).TypeHandle; FClassParent = TGraphicControl.vh.bvk; }
       public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomActionControl(AOwner);
+    }
+  }
+}
+
+namespace Elrevia.Vcl
+{
+  using System;
+  using System.ComponentModel;
+
+  /// <summary>The tool bar the customize dialog shows a bar's items on while they are edited.</summary>
+  public class TCustomizeActionToolBar : TActionToolBar
+  {
+    public TCustomizeActionToolBar(Component AOwner) : base(AOwner) { }
+
+    [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class yb : TActionToolBar.MetaTActionToolBar
+    {
+      public static yb cbm = new yb();
+      public yb() { FInstanceTypeHandle = typeof(TCustomizeActionToolBar).TypeHandle; FClassParent = TActionToolBar.MetaTActionToolBar.Instance; }
+      public override object __n44d8890f883820620ec58307(Component AOwner) => new TCustomizeActionToolBar(AOwner);
     }
   }
 }

@@ -37,7 +37,7 @@ namespace Elrevia.Vcl.StdActns {
 		override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz __result = default(TCommonDialog.pz);
-			__result = TFindDialog.xw.bon;
+			__result = TFindDialog.MetaTFindDialog.Instance;
 			return __result;
 		}
 		
@@ -455,7 +455,7 @@ namespace Elrevia.Vcl.StdActns {
 		override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz __result = default(TCommonDialog.pz);
-			__result = TReplaceDialog.xx.boo;
+			__result = TReplaceDialog.MetaTReplaceDialog.Instance;
 			return __result;
 		}
 		

@@ -389,7 +389,7 @@ namespace Elrevia.Vcl.StdActns
 		protected internal override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz result;
-			result = TFontDialog.xr.boi;
+			result = TFontDialog.TFontDialogClass.Instance;
 			return result;
 		}
 
@@ -772,7 +772,7 @@ namespace Elrevia.Vcl.StdActns
 		protected internal override TCommonDialog.pz GetDialogClass()
 		{
 			TCommonDialog.pz result;
-			result = TColorDialog.xq.boh;
+			result = TColorDialog.TColorDialogMeta.ColorDialogClass;
 			return result;
 		}
 

@@ -35,7 +35,7 @@ namespace Elrevia.Vcl.StdActns
         [return: AliasAttribute(typeof(TCommonDialogClass))]
         protected internal override Elrevia.Vcl.Dialogs.TCommonDialog.pz GetDialogClass()
         {
-            { return Elrevia.Vcl.Dialogs.TPrinterSetupDialog.xs.boj; }
+            { return Elrevia.Vcl.Dialogs.TPrinterSetupDialog.TPrinterSetupDialogClass.Instance; }
         }
 
         /// <summary>

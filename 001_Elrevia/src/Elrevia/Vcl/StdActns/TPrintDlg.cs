@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.StdActns
 		[return: TAliasType(typeof(TCommonDialogClass))]
 		protected internal override TCommonDialog.pz GetDialogClass()
 		{
-			return TPrintDialog.xt.bok;
+			return TPrintDialog.TPrintDialogClass.Instance;
 		}
 
 		[Browsable(true)]

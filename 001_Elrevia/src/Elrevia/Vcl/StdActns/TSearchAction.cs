@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.StdActns {
 		override bool HandlesTarget(System.Object Target)
 		{
 			bool __result = default(bool);
-			__result = (Elrevia.Vcl.Forms.Unit.Screen.ActiveControl is Elrevia.Vcl.StdCtrls.TCustomEdit);
+			__result = (Elrevia.Vcl.Forms.Unit.Screen.ActiveControl is TCustomEdit);
 			if (!__result)
 			{
 				Enabled = false;
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl.StdActns {
 		public 
 		override void UpdateTarget(System.Object Target)
 		{
-			Enabled = ((Target is Elrevia.Vcl.StdCtrls.TCustomEdit) && (((TCustomEdit)Target).GetTextLen()) > 0);
+			Enabled = ((Target is TCustomEdit) && (((TCustomEdit)Target).GetTextLen()) > 0);
 		}
 		
 		/// <summary>
@@ -116,7 +116,7 @@ namespace Elrevia.Vcl.StdActns {
 		public 
 		override void ExecuteTarget(System.Object Target)
 		{
-			FControl = Target as Elrevia.Vcl.StdCtrls.TCustomEdit;
+			FControl = Target as TCustomEdit;
 			if (FControl != null)
 			{
 				FControl.FreeNotification(this);
