@@ -43,6 +43,208 @@ namespace Elrevia.Vcl
       TWinControl.RegisterWindowProc("msctls_statusbar32", StatusProc);
       TWinControl.RegisterWindowClass("msctls_progress32", (TWinControl C, ref TCreateParams P) => new WF.ProgressBar { Minimum = 0, Maximum = 100, Step = 10 });
       TWinControl.RegisterWindowProc("msctls_progress32", ProgressProc);
+      TWinControl.RegisterWindowProc("msctls_trackbar32", TrackBarProc);
+      TWinControl.RegisterWindowProc("ReBarWindow32", RebarProc);
+      TWinControl.RegisterWindowClass("msctls_hotkey32", (TWinControl C, ref TCreateParams P) => new HotKeyWindow());
+      TWinControl.RegisterWindowProc("msctls_hotkey32", HotKeyProc);
+    }
+
+    // ---------------------------------------------------------------- msctls_trackbar32
+    /// <summary>TBM_ messages on the bridge's WinForms TrackBar (its moves come back as CN_HSCROLL/VSCROLL).</summary>
+    static int TrackBarProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      WF.TrackBar W = Window as WF.TrackBar;
+      if (W == null) return 0;
+      switch (Msg)
+      {
+        case 0x400: return W.Value;                                                    // TBM_GETPOS
+        case 0x401: return W.Minimum;                                                  // TBM_GETRANGEMIN
+        case 0x402: return W.Maximum;                                                  // TBM_GETRANGEMAX
+        case 0x405: W.Value = Math.Max(W.Minimum, Math.Min(W.Maximum, LParam)); return 0; // TBM_SETPOS
+        case 0x406: TrackRange(W, LParam & 0xFFFF, (LParam >> 16) & 0xFFFF); return 0; // TBM_SETRANGE
+        case 0x407: TrackRange(W, LParam, Math.Max(LParam, W.Maximum)); return 0;       // TBM_SETRANGEMIN
+        case 0x408: TrackRange(W, Math.Min(LParam, W.Minimum), LParam); return 0;       // TBM_SETRANGEMAX
+        case 0x414: W.TickFrequency = Math.Max(1, WParam); return 0;                    // TBM_SETTICFREQ
+        case 0x415: { int O = W.LargeChange; W.LargeChange = Math.Max(0, LParam); return O; } // TBM_SETPAGESIZE
+        case 0x416: return W.LargeChange;                                              // TBM_GETPAGESIZE
+        case 0x417: { int O = W.SmallChange; W.SmallChange = Math.Max(0, LParam); return O; } // TBM_SETLINESIZE
+        case 0x418: return W.SmallChange;                                              // TBM_GETLINESIZE
+        default: return 0;  // tics, selection range, thumb length: WinForms draws its own
+      }
+    }
+
+    static void TrackRange(WF.TrackBar W, int Min, int Max)
+    {
+      if (Max < Min) Max = Min;
+      W.SetRange(Min, Max);
+    }
+
+    // ---------------------------------------------------------------- ReBarWindow32
+    /// <summary>A band of a rebar: its REBARBANDINFO as last set, and where it lies.</summary>
+    sealed class Band { internal tagREBARBANDINFO Info; internal SD.Rectangle Bounds; }
+    static readonly System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, List<Band>> Bands = new System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, List<Band>>();
+    const int Gripper = 10;
+
+    /// <summary>Lays the bands out in rows (RBBS_BREAK starts a row; each band takes its cx, the
+    /// last of a row the rest) and puts each band's child window in its band, after the gripper.</summary>
+    static void LayoutBands(WF.Control W, List<Band> L)
+    {
+      int Y = 0, I = 0;
+      while (I < L.Count)
+      {
+        int J = I + 1;
+        while (J < L.Count && (L[J].Info.fStyle & 1) == 0) J++;
+        int H = 0;
+        for (int K = I; K < J; K++) H = Math.Max(H, Math.Max((int)L[K].Info.cyMinChild, Child(L[K]) != null ? Child(L[K]).Height : 0));
+        int X = 0;
+        for (int K = I; K < J; K++)
+        {
+          int Wd = K == J - 1 ? Math.Max(W.ClientSize.Width - X, (int)L[K].Info.cxMinChild + Gripper) : Math.Max((int)L[K].Info.cx, (int)L[K].Info.cxMinChild + Gripper);
+          L[K].Bounds = new SD.Rectangle(X, Y, Wd, H + 4);
+          TWinControl C = L[K].Info.hwndChild == 0 ? null : TWinControl.FindWindowControl(L[K].Info.hwndChild);
+          if (C != null) C.SetBounds(X + Gripper, Y + 2, Wd - Gripper - 2, Math.Max(H, 1));
+          X += Wd;
+        }
+        Y += H + 4;
+        I = J;
+      }
+    }
+
+    static TWinControl Child(Band B) { return B.Info.hwndChild == 0 ? null : TWinControl.FindWindowControl(B.Info.hwndChild); }
+
+    /// <summary>Takes the fields of a REBARBANDINFO that its fMask names.</summary>
+    static void SetBand(Band B, tagREBARBANDINFO I)
+    {
+      uint M = I.fMask;
+      if ((M & 1) != 0) B.Info.fStyle = I.fStyle;            // RBBIM_STYLE
+      if ((M & 2) != 0) { B.Info.clrFore = I.clrFore; B.Info.clrBack = I.clrBack; } // RBBIM_COLORS
+      if ((M & 4) != 0) B.Info.lpText = I.lpText;            // RBBIM_TEXT
+      if ((M & 8) != 0) B.Info.iImage = I.iImage;            // RBBIM_IMAGE
+      if ((M & 0x10) != 0) B.Info.hwndChild = I.hwndChild;   // RBBIM_CHILD
+      if ((M & 0x20) != 0) { B.Info.cxMinChild = I.cxMinChild; B.Info.cyMinChild = I.cyMinChild; } // RBBIM_CHILDSIZE
+      if ((M & 0x40) != 0) B.Info.cx = I.cx;                 // RBBIM_SIZE
+      if ((M & 0x80) != 0) B.Info.hbmBack = I.hbmBack;       // RBBIM_BACKGROUND
+      if ((M & 0x100) != 0) B.Info.wID = I.wID;              // RBBIM_ID
+      if ((M & 0x400) != 0) B.Info.lParam = I.lParam;        // RBBIM_LPARAM
+    }
+
+    static int RebarProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      List<Band> L = Bands.GetValue(Window, K => new List<Band>());
+      switch (Msg)
+      {
+        case 0x401: case 0x40A: // RB_INSERTBANDA/W
+        {
+          Band B = new Band();
+          SetBand(B, Read<tagREBARBANDINFO>(LParam));
+          L.Insert(WParam < 0 || WParam > L.Count ? L.Count : WParam, B);
+          LayoutBands(Window, L);
+          return 1;
+        }
+        case 0x402: // RB_DELETEBAND
+          if (WParam < 0 || WParam >= L.Count) return 0;
+          L.RemoveAt(WParam);
+          LayoutBands(Window, L);
+          return 1;
+        case 0x406: case 0x40B: // RB_SETBANDINFOA/W
+          if (WParam < 0 || WParam >= L.Count) return 0;
+          SetBand(L[WParam], Read<tagREBARBANDINFO>(LParam));
+          LayoutBands(Window, L);
+          return 1;
+        case 0x41D: case 0x41C: case 0x405: // RB_GETBANDINFOA/W
+        {
+          if (WParam < 0 || WParam >= L.Count) return 0;
+          tagREBARBANDINFO I = Read<tagREBARBANDINFO>(LParam), B = L[WParam].Info;
+          B.cbSize = I.cbSize; B.fMask = I.fMask;
+          if ((I.fMask & 4) == 0) B.lpText = I.lpText;
+          Marshal.StructureToPtr(B, (IntPtr)LParam, false);
+          return 1;
+        }
+        case 0x40C: return L.Count;                       // RB_GETBANDCOUNT
+        case 0x40D:                                        // RB_GETROWCOUNT
+        {
+          int N = L.Count == 0 ? 0 : 1;
+          for (int I = 1; I < L.Count; I++) if ((L[I].Info.fStyle & 1) != 0) N++;
+          return N;
+        }
+        case 0x41B:                                        // RB_GETBARHEIGHT
+        {
+          int H = 0;
+          foreach (Band B in L) H = Math.Max(H, B.Bounds.Bottom);
+          return H;
+        }
+        case 0x409:                                        // RB_GETRECT
+        {
+          if (WParam < 0 || WParam >= L.Count) return 0;
+          SD.Rectangle R = L[WParam].Bounds;
+          Marshal.StructureToPtr(new TRect(R.Left, R.Top, R.Right, R.Bottom), (IntPtr)LParam, false);
+          return 1;
+        }
+        case 0x408:                                        // RB_HITTEST
+        {
+          _RB_HITTESTINFO H = Read<_RB_HITTESTINFO>(LParam);
+          H.iBand = -1; H.flags = 1;                       // RBHT_NOWHERE
+          for (int I = 0; I < L.Count; I++)
+            if (L[I].Bounds.Contains(H.pt.X, H.pt.Y)) { H.iBand = I; H.flags = H.pt.X < L[I].Bounds.Left + Gripper ? 4u : 2u; break; } // RBHT_GRABBER / RBHT_CLIENT
+          Marshal.StructureToPtr(H, (IntPtr)LParam, false);
+          return H.iBand;
+        }
+        case 0x410:                                        // RB_IDTOINDEX
+          for (int I = 0; I < L.Count; I++) if (L[I].Info.wID == (uint)WParam) return I;
+          return -1;
+        case 0x404: return 1;                              // RB_SETBARINFO (image list: not drawn)
+        case 5:                                            // WM_SIZE
+          LayoutBands(Window, L);
+          return 0;
+        default: return 0;
+      }
+    }
+
+    // ---------------------------------------------------------------- msctls_hotkey32
+    /// <summary>The hot key control: a text box that takes the key combination typed into it
+    /// (key in the low byte, HOTKEYF_SHIFT 1 / CONTROL 2 / ALT 4 in the high byte) and shows it.</summary>
+    internal sealed class HotKeyWindow : WF.TextBox
+    {
+      internal int HotKey;
+      internal HotKeyWindow()
+      {
+        ReadOnly = true;
+        BackColor = SD.SystemColors.Window;
+        ShortcutsEnabled = false;
+      }
+      internal void Show() { Text = HotKey == 0 ? "None" : new WF.KeysConverter().ConvertToString(Keys(HotKey)); }
+      static WF.Keys Keys(int H)
+      {
+        WF.Keys K = (WF.Keys)(H & 0xFF);
+        if ((H & 0x100) != 0) K |= WF.Keys.Shift;
+        if ((H & 0x200) != 0) K |= WF.Keys.Control;
+        if ((H & 0x400) != 0) K |= WF.Keys.Alt;
+        return K;
+      }
+      protected override bool ProcessCmdKey(ref WF.Message msg, WF.Keys keyData)
+      {
+        WF.Keys K = keyData & WF.Keys.KeyCode;
+        if (K == WF.Keys.ShiftKey || K == WF.Keys.ControlKey || K == WF.Keys.Menu || K == WF.Keys.Tab) return base.ProcessCmdKey(ref msg, keyData);
+        int M = ((keyData & WF.Keys.Shift) != 0 ? 1 : 0) | ((keyData & WF.Keys.Control) != 0 ? 2 : 0) | ((keyData & WF.Keys.Alt) != 0 ? 4 : 0);
+        HotKey = K == WF.Keys.Back && M == 0 ? 0 : (int)K | (M << 8);
+        Show();
+        TWinControl C = TWinControl.FindWindowControl(this);
+        if (C != null) C.Perform((uint)CU.CN_COMMAND, 0x300 << 16, (int)C.Handle);
+        return true;
+      }
+    }
+
+    static int HotKeyProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      HotKeyWindow W = Window as HotKeyWindow;
+      if (W == null) return 0;
+      switch (Msg)
+      {
+        case 0x401: W.HotKey = WParam & 0xFFFF; W.Show(); return 0; // HKM_SETHOTKEY
+        case 0x402: return W.HotKey;                                 // HKM_GETHOTKEY
+        case 0x403: return 0;                                         // HKM_SETRULES
+        default: return 0;
+      }
     }
 
     /// <summary>An image list handle (a TCustomImageList's, or a WinForms ImageList's) as a WinForms ImageList.</summary>
@@ -69,14 +271,35 @@ namespace Elrevia.Vcl
         Tabs.Dock = Bottom ? WF.DockStyle.Bottom : WF.DockStyle.Top;
         Tabs.Multiline = (Style & 0x200) != 0;
         if ((Style & 0x100) != 0) Tabs.Appearance = (Style & 8) != 0 ? WF.TabAppearance.FlatButtons : WF.TabAppearance.Buttons;
-        Tabs.Height = Tabs.ItemSize.Height + 4;
+        Tabs.Height = 1;
+        Tabs.HandleCreated += (s, e) => Relayout();
+        Tabs.FontChanged += (s, e) => Relayout();
         Tabs.Selecting += (s, e) => { if (!Setting && Notify(this, -552, null) != 0) e.Cancel = true; };
         Tabs.SelectedIndexChanged += (s, e) => { if (!Setting) Notify(this, -551, null); };
         Controls.Add(Tabs);
       }
-      /// <summary>Height of the strip: one row of tabs per row.</summary>
-      internal int StripHeight { get { return Tabs.TabPages.Count == 0 ? 0 : Tabs.ItemSize.Height * Math.Max(1, Tabs.RowCount) + 4; } }
-      internal void Relayout() { Tabs.Height = Math.Max(StripHeight, 1); Tabs.Visible = Tabs.TabPages.Count > 0; }
+      /// <summary>Height of the strip: one row of tabs per row (the tab height follows the font
+      /// while the WinForms control has not measured its tabs yet).</summary>
+      internal int StripHeight
+      {
+        get
+        {
+          if (Tabs.TabPages.Count == 0) return 0;
+          int H = Math.Max(Tabs.ItemSize.Height, Tabs.Font.Height + 8);
+          return H * Math.Max(1, Tabs.RowCount) + 3;
+        }
+      }
+      /// <summary>Sizes the strip to its tabs; the VCL control then lays its pages out again
+      /// below it (its client area comes from TCM_ADJUSTRECT).</summary>
+      internal void Relayout()
+      {
+        int H = Math.Max(StripHeight, 1);
+        Tabs.Visible = Tabs.TabPages.Count > 0;
+        if (Tabs.Height == H) return;
+        Tabs.Height = H;
+        TWinControl C = TWinControl.FindWindowControl(this);
+        if (C != null) C.Realign();
+      }
     }
 
     static int TabProc(WF.Control Window, uint Msg, int WParam, int LParam)
@@ -167,7 +390,7 @@ namespace Elrevia.Vcl
         {
           // The display area is the window less the strip of tabs (and back for Larger).
           TRect R = Read<TRect>(LParam);
-          int H = T.Visible ? T.Height : 0;
+          int H = T.TabPages.Count > 0 ? T.Height : 0;
           bool Bottom = T.Dock == WF.DockStyle.Bottom;
           int D = WParam != 0 ? -1 : 1;
           if (Bottom) R.Bottom -= D * H; else R.Top += D * H;

@@ -71,5 +71,48 @@ namespace Elrevia.Tests
             uMIASysInfo.Units.uMIASysInfo.GetSpecialFolder(5, ref Documents);
             Assert.Equal(Environment.GetEnvironmentVariable("HOME") + "/Documents/", Documents);
         }
+
+        [Fact]
+        public void ProjectAndScriptWrittenByMautomateAreReadBack()
+        {
+            string Root = Path.Combine(Path.GetTempPath(), "h9-auto"), Src = Path.Combine(Root, "src"), Out = Path.Combine(Root, "out");
+            if (Directory.Exists(Root)) Directory.Delete(Root, true);
+            Directory.CreateDirectory(Src); Directory.CreateDirectory(Out);
+            string Script = Path.Combine(Src, "setup.mia"), Support = Path.Combine(Src, "readme.txt");
+            File.WriteAllText(Support, "x");
+            mautomate.Units.mautomate.InitializeScript();
+            mautomate.Units.mautomate.EmitAddCommand("Set Variable", "APPDIR,C:\\App");
+            mautomate.Units.mautomate.EmitAddCommand("Comment", "");
+            Assert.Equal(2, mautomate.Units.mautomate.GetTotalLines());
+            mautomate.Units.mautomate.FinalizeScript(Script);
+            mautomate.TProjectStruct P = default(mautomate.TProjectStruct);
+            P.BuildLayout = 2; P.CompressProfile = "Normal"; P.BuildInFolder = true; P.BuildCustomFolder = ""; P.Manufacturer = "Acme";
+            P.Name = "Tool"; P.Code = "{C}"; P.UpgradeCode = "{U}"; P.Version = "1.2"; P.Language = "English"; P.Title = "T"; P.Subject = "S";
+            P.Author = "A"; P.Comments = "C"; P.Revision = "{R}"; P.arPublisher = "Pub"; P.arContact = "Con"; P.arHelp = "H"; P.arUpdates = "Up";
+            P.arComments = "AC"; P.BuildDebug = false; P.OutputFile = "setup.exe"; P.AutoIncrement = true; P.aSign = false; P.aCertificate = "";
+            P.aKey = ""; P.aTimeStamp = "ts"; P.aInfo = ""; P.Conditionals = "PRO";
+            mautomate.Units.mautomate.InitializeProject(P);
+            mautomate.Units.mautomate.SetScriptFile(Script);
+            mautomate.Units.mautomate.AddProjectSupport(Support);
+            string Project = Path.Combine(Out, "tool.mpr");
+            mautomate.Units.mautomate.FinalizeProject(Project, 2);
+            Assert.True(File.Exists(Path.Combine(Out, "readme.txt")));
+            mautomate.Units.mautomate.InitializeBuildContext(Project, "DEMO");
+            mautomate.TProjectStruct R = mautomate.Units.mautomate.thProjectStruct;
+            Assert.Equal(2, R.BuildLayout);
+            Assert.True(R.BuildInFolder);
+            Assert.True(R.AutoIncrement);
+            Assert.False(R.BuildDebug);
+            Assert.Equal("Acme", R.Manufacturer);
+            Assert.Equal("setup.exe", R.OutputFile);
+            Assert.Equal("ts", R.aTimeStamp);
+            Assert.Equal("DEMO,PRO", R.Conditionals);
+            Assert.Equal("readme.txt", mautomate.Units.mautomate.thSupportFiles.CommaText);
+            Assert.Equal("\"Set Variable\",Comment", mautomate.Units.mautomate.thScriptTypes.CommaText);
+            Assert.Equal(2, mautomate.Units.mautomate.thScriptReferences.Count);
+            Assert.Equal(mautomate.Units.mautomate.thScriptReferences[0] + ",APPDIR,C:\\App", mautomate.Units.mautomate.thGlobal.CommaText);
+            mautomate.Units.mautomate.FinalizeBuildContext();
+            Directory.Delete(Root, true);
+        }
     }
 }

@@ -3,7 +3,7 @@ using System;
 using Elrevia.Vcl;
 namespace mnewproject
 {
-	public class TNewProject : TForm
+	public partial class TNewProject : TForm
 	{
 		public TPageControl PageControl;
 		public TTabSheet TabSheet1;

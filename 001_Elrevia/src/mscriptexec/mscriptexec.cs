@@ -2,7 +2,6 @@ using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
-using mio;
 namespace mscriptexec
 {
 	namespace Units
@@ -149,7 +148,7 @@ namespace mscriptexec
 				// Variables is read as name/value pairs: even zero-based indexes are names, the
 				// following entry is the value.
 				for (int n = 1; n <= Variables.Count; n++){
-					if (((n - 1) % 2) == 0) literal = SysUtils.StringReplace(literal,"$" + Variables.get_Strings(n - 1) + "$",Variables.get_Strings(n),(Elrevia.Vcl.TReplaceFlags.rfReplaceAll | Elrevia.Vcl.TReplaceFlags.rfIgnoreCase));
+					if (((n - 1) % 2) == 0) literal = SysUtils.StringReplace(literal,"$" + Variables.get_Strings(n - 1) + "$",Variables.get_Strings(n),(TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase));
 				}
 				// Recurses while "$" remains and the pass changed something, so values containing
 				// further placeholders get expanded; an unchanged pass stops the recursion.
@@ -198,7 +197,7 @@ namespace mscriptexec
 					SetEditContext(Derefs2, Types);
 				}
 			}
-			internal static void FinalizeScriptContext(ref jc Context, bool PlaySound)
+			internal static void FinishScript(ref ScriptRunState Context, bool PlaySound)
 			{
 				// The text handle is only closed when activeText is set, and a failing close is
 				// ignored before clearing it.
@@ -206,7 +205,7 @@ namespace mscriptexec
 				{
 					try
 					{
-						Context.inText.Close();
+						Elrevia.Delphi.Units.System.CloseFile(Context.inText);
 					}catch(System.Exception){}
 					Context.activeText = "";
 				}

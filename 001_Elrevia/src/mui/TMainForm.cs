@@ -5,7 +5,7 @@ namespace mui
 	using System.ComponentModel;
 	using System;
 
-	public partial class TMainForm : Elrevia.Vcl.TForm
+	public partial class TUI : Elrevia.Vcl.TForm
 	{
 		public void FormCreate(object Sender)
 		{
@@ -14,7 +14,7 @@ namespace mui
 			string ACategory = "";
 			Elrevia.Vcl.TStringList FileNames;
 			bool EnglishDefined;
-			Elrevia.Vcl._SHFILEINFO FileInfo;
+			Elrevia.Vcl.ShellAPI._SHFILEINFO FileInfo;
 
 			mui.Units.mui.fontComment = new Elrevia.Vcl.TFont();
 			mui.Units.mui.fontStatement = new Elrevia.Vcl.TFont();
@@ -122,16 +122,16 @@ namespace mui
 			mui.Units.mui.DialogFiles = new Elrevia.Vcl.TStringList();
 			// Sorted with dupIgnore means that adding a path that is already present, compared
 			// case-insensitively, is silently dropped.
-			mui.Units.mui.DialogFiles.Duplicates = Elrevia.Vcl.TDuplicates.dupIgnore;
+			mui.Units.mui.DialogFiles.Duplicates = Elrevia.Vcl.Classes.TDuplicates.dupIgnore;
 			mui.Units.mui.DialogFiles.CaseSensitive = false;
 			mui.Units.mui.DialogFiles.Sorted = true;
 			mui.Units.mui.SupportFiles = new Elrevia.Vcl.TStringList();
-			mui.Units.mui.SupportFiles.Duplicates = Elrevia.Vcl.TDuplicates.dupIgnore;
+			mui.Units.mui.SupportFiles.Duplicates = Elrevia.Vcl.Classes.TDuplicates.dupIgnore;
 			mui.Units.mui.SupportFiles.CaseSensitive = false;
 			mui.Units.mui.SupportFiles.Sorted = true;
 			// files to be merged
 			mui.Units.mui.MergeFiles = new Elrevia.Vcl.TStringList();
-			mui.Units.mui.MergeFiles.Duplicates = Elrevia.Vcl.TDuplicates.dupIgnore;
+			mui.Units.mui.MergeFiles.Duplicates = Elrevia.Vcl.Classes.TDuplicates.dupIgnore;
 			mui.Units.mui.MergeFiles.CaseSensitive = false;
 			mui.Units.mui.MergeFiles.Sorted = true;
 			mui.Units.mui.CurrentProjectName = "";
@@ -185,19 +185,19 @@ namespace mui
 			// ShareImages stops the VCL from destroying that shared list when the component is
 			// freed.
 			Files.SmallImages.Handle = (int) Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo("", 0, out FileInfo, 
-				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl._SHFILEINFO)), 16385);
+				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl.ShellAPI._SHFILEINFO)), 16385);
 			Files.SmallImages.ShareImages = true;
 			SourceFiles.SmallImages = new Elrevia.Vcl.TImageList((System.ComponentModel.Component) this);
 			SourceFiles.SmallImages.Handle = (int) Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo("", 0, out FileInfo, 
-				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl._SHFILEINFO)), 16385);
+				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl.ShellAPI._SHFILEINFO)), 16385);
 			SourceFiles.SmallImages.ShareImages = true;
 			SourceFolders.Images = new Elrevia.Vcl.TImageList((System.ComponentModel.Component) this);
 			SourceFolders.Images.Handle = (int) Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo("", 0, out FileInfo, 
-				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl._SHFILEINFO)), 16385);
+				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl.ShellAPI._SHFILEINFO)), 16385);
 			SourceFolders.Images.ShareImages = true;
 			RegSourceTree.Images = new Elrevia.Vcl.TImageList((System.ComponentModel.Component) this);
 			RegSourceTree.Images.Handle = (int) Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo("", 0, out FileInfo, 
-				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl._SHFILEINFO)), 16385);
+				(uint) System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl.ShellAPI._SHFILEINFO)), 16385);
 			RegSourceTree.Images.ShareImages = true;
 		}
 
@@ -262,7 +262,7 @@ namespace mui
 			}
 		}
 
-		public void ScriptMouseUp(object Sender, Elrevia.Vcl.TMouseButton Button, Elrevia.Vcl.TShiftState Shift, int X, int Y)
+		public void ScriptMouseUp(object Sender, Elrevia.Vcl.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y)
 		{
 			// Attempt to speed up render_update_script slightly by adding in
 			// mouse cursor pos so there's no need to query it again. A real kludge.
@@ -287,7 +287,7 @@ namespace mui
 				I = Script.ItemIndex + 1;
 				for (int Index = 1, loopTo = (this.Script.Items.Count); Index <= loopTo; Index++)
 				{
-					if (Script[Index - 1])
+					if (Script.get_Selected(Index - 1))
 					{
 						I = I - 1;
 					}
@@ -295,7 +295,7 @@ namespace mui
 				// do backwards to keep accurate index is going down
 				for (int Index = this.Script.Items.Count; Index >= 1; Index--)
 				{
-					if (Script[Index - 1])
+					if (Script.get_Selected(Index - 1))
 					{
 						mui.Units.mui.Dirty = true;
 						RenderDeleteScriptEx(Index - 1);
@@ -305,7 +305,7 @@ namespace mui
 				if (this.Script.Items.Count != 0)
 				{
 					this.Script.ItemIndex = I;
-					Script[Script.ItemIndex] = true;
+					Script.set_Selected(Script.ItemIndex, true);
 				}
 			}
 		}
@@ -318,7 +318,7 @@ namespace mui
 				// basic items (typeID & referenceID)
 				for (int Index = this.Script.Items.Count; Index >= 1; Index--)
 				{
-					if (this.Script[Index - 1])
+					if (this.Script.get_Selected(Index - 1))
 					{
 						mui.Units.mui.OpaqueClipboard.Add(mui.Units.mui.ScriptTypes[Index - 1]);
 						mui.Units.mui.OpaqueClipboard.Add(mui.Units.mui.ScriptReferences[Index - 1]);
@@ -479,7 +479,7 @@ namespace mui
 							K = this.Script.Items.Count - 1;
 						}
 						this.Script.ItemIndex = J + K;
-						this.Script[J + K] = true;
+						this.Script.set_Selected(J + K, true);
 					}
 					catch (System.Exception)  // improper clipboard data
 					{
@@ -494,7 +494,7 @@ namespace mui
 						RenderScript();
 						RehashIndents();
 						this.Script.ItemIndex = RowID;
-						Script[RowID] = true;
+						Script.set_Selected(RowID, true);
 					}
 					Compare.Free();
 					Cache.Free();

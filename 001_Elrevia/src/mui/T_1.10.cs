@@ -4,7 +4,7 @@ using Elrevia.Vcl.Units;
 
 namespace mui {
 
-  public partial class T_1 : TForm {
+  public partial class TUI : TForm {
     
     /// <summary>
     /// Removes a command's stored data from its kind's list. The Guid entry is followed by Offset

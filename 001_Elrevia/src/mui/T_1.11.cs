@@ -4,7 +4,7 @@ using Elrevia.Vcl.Units;
 
 namespace mui
 {
-    public partial class T_1 : TForm
+    public partial class TUI : TForm
     {
         /// <summary>
         /// Turns the memo text into a single line by replacing each CRLF with the $NEWLINE$ token.
@@ -729,7 +729,7 @@ namespace mui
 
             Path = mUtils.Units.mUtils.AssertDir(Path);
 
-            Elrevia.Vcl._WIN32_FIND_DATA info = new _WIN32_FIND_DATA();
+            Elrevia.Vcl.Windows._WIN32_FIND_DATA info = new _WIN32_FIND_DATA();
 
             res = Windows.FindFirstFile(Path + "*.*", out info);
             // A result of -1 is INVALID_HANDLE_VALUE, for example when the path does not exist. An

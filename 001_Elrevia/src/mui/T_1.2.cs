@@ -5,7 +5,7 @@ using Elrevia.Vcl.Units;
 
 namespace mui
 {
-    public partial class T_1 : Elrevia.Vcl.TForm
+    public partial class TUI : Elrevia.Vcl.TForm
     {
         public void ScriptDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
         {
@@ -399,7 +399,7 @@ namespace mui
                 else
                 {
                     this.Script.ClearSelection();
-                    this.Script[i] = true;
+                    this.Script.set_Selected(i, true);
                     this.Script.ItemIndex = i;
                     // Pending messages are processed so the new selection is painted before the
                     // modal box blocks the UI.
@@ -561,7 +561,7 @@ namespace mui
                                 "open",
                                 (string)(mUtils.Units.mUtils.EXEDIR + "cub\\miaCUB.exe"),
                                 (string)("\"" + Message + "\""),
-                                System.IntPtr.Zero,
+                                null,
                                 5);
                         }
                         // The cursor is restored only on this path. An exception from the build
@@ -658,7 +658,7 @@ namespace mui
             // non-empty one is cleared.
             for (j = 1, k = this.Script.Items.Count; j <= k; j++)
             {
-                if (this.Script[j-1])
+                if (this.Script.get_Selected(j-1))
                 {
                     l = Units.mui.Breakpoints[j-1];
                     if (System.String.IsNullOrEmpty(l))
@@ -673,7 +673,7 @@ namespace mui
                     // After the line is redrawn it is reselected, so the selection survives the
                     // redraw and toggling can be repeated.
                     this.RenderLine(j - 1, false);
-                    this.Script[j - 1] = true;
+                    this.Script.set_Selected(j - 1, true);
                 }
             }
         }

@@ -4,7 +4,7 @@ namespace mui {
     /// <summary>
     /// Application's main form. Shows MiAuto UI and provides some controls.
     /// </summary>
-    public partial class T_1 : Elrevia.Vcl.TForm {
+    public partial class TUI : Elrevia.Vcl.TForm {
         
         /// <summary>
         /// Compiles current project
@@ -249,15 +249,15 @@ namespace mui {
                         && object.Equals(Sender, this.BottomDockPanel).Equals(false)) 
                         || (((Elrevia.Vcl.TWinControl)(Sender)).Height == 0) 
                         && object.Equals(Sender, this.BottomDockPanel))) {
-                Elrevia.Vcl.TRect newRect = Source.DockRect;
+                Elrevia.Vcl.Types.TRect newRect = Source.DockRect;
                 if (object.Equals(Sender, this.RightDockPanel)) {
-                    Elrevia.Vcl.TRect rightRect = Source.DockRect;
+                    Elrevia.Vcl.Types.TRect rightRect = Source.DockRect;
                     // The right panel grows leftward from the drop point by the control's width.
                     newRect.Left = (rightRect.Left - Source.Control.Width);
                 }
                 else {
                     if (object.Equals(Sender, this.LeftDockPanel)) {
-                        Elrevia.Vcl.TRect leftRect = Source.DockRect;
+                        Elrevia.Vcl.Types.TRect leftRect = Source.DockRect;
                         // The left panel extends rightward from the drop point by the control's
                         // width.
                         newRect.Right = (leftRect.Left + Source.Control.Width);
@@ -372,10 +372,10 @@ namespace mui {
             }
             // Keys 38 and 40 are the Up and Down arrows, so Ctrl+Up and Ctrl+Down move script
             // lines. The menu items and their actions share the same keys.
-            this.MoveUo2.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(38, Elrevia.Vcl.TShiftState.ssCtrl);
-            this.MoveDown2.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(40, Elrevia.Vcl.TShiftState.ssCtrl);
-            this.Action23.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(38, Elrevia.Vcl.TShiftState.ssCtrl);
-            this.Action24.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(40, Elrevia.Vcl.TShiftState.ssCtrl);
+            this.MoveUo2.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(38, Elrevia.Vcl.Classes.TShiftState.ssCtrl);
+            this.MoveDown2.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(40, Elrevia.Vcl.Classes.TShiftState.ssCtrl);
+            this.Action23.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(38, Elrevia.Vcl.Classes.TShiftState.ssCtrl);
+            this.Action24.ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(40, Elrevia.Vcl.Classes.TShiftState.ssCtrl);
             msplash.Units.msplash.Splash.Refresh();
             // An empty project is created before UI settings load. A project named as the first
             // command-line argument then replaces it.
@@ -398,7 +398,7 @@ namespace mui {
             this.Categories.SelectedItem = this.Categories.Categories[0].Items[0];
             this.CategoriesButtonClicked(this, null);
             this.PopulateSystemFolders(this.SourceFolders);
-            this.SourceFiles.set_OnCompare(new Elrevia.Vcl.TLVCompareEvent(this.SourceFilesCompare));
+            this.SourceFiles.set_OnCompare(new TLVCompareEvent(this.SourceFilesCompare));
             this.PopulateSystemRegistry(this.RegSourceTree);
             // The splash is hidden and freed last. It must not be used after this point.
             msplash.Units.msplash.Splash.Hide();
@@ -487,7 +487,7 @@ namespace mui {
             if ((limit >= index)) {
                 limit = (limit + 1);
                 do {
-                    if (this.Script[(index - 1)]) {
+                    if (this.Script.get_Selected((index - 1))) {
                         position = index;
                         break;
                     }
@@ -510,7 +510,7 @@ namespace mui {
                 this.Paste1Click(this);
                 this.Script.ClearSelection();
                 this.Script.ItemIndex = (position - 2);
-                this.Script[(position - 2)] = true;
+                this.Script.set_Selected((position - 2), true);
                 Elrevia.Vcl.Units.Windows.LockWindowUpdate(0);
             }
         }
@@ -526,7 +526,7 @@ namespace mui {
             index = this.Script.Items.Count;
             if ((index >= 1)) {
                 do {
-                    if (this.Script[(index - 1)]) {
+                    if (this.Script.get_Selected((index - 1))) {
                         position = index;
                         break;
                     }
@@ -543,7 +543,7 @@ namespace mui {
                 if ((limit >= index)) {
                     limit = (limit + 1);
                     do {
-                        if (this.Script[(index - 1)]) {
+                        if (this.Script.get_Selected((index - 1))) {
                             position = index;
                             break;
                         }
@@ -561,7 +561,7 @@ namespace mui {
                 this.Paste1Click(this);
                 this.Script.ClearSelection();
                 this.Script.ItemIndex = position;
-                this.Script[position] = true;
+                this.Script.set_Selected(position, true);
                 Elrevia.Vcl.Units.Windows.LockWindowUpdate(0);
             }
         }
@@ -577,7 +577,7 @@ namespace mui {
             if ((limit >= index)) {
                 limit = (limit + 1);
                 do {
-                    if (this.Script[(index - 1)]) {
+                    if (this.Script.get_Selected((index - 1))) {
                         mui.Units.mui.Dirty = true;
                         // ScriptComments runs parallel to the Script items: "C" marks a commented
                         // line and an empty string marks an active one. Each selected line is
@@ -615,7 +615,7 @@ namespace mui {
                 if (this.RenderInsertScript(this.Actions.Items.get_Strings(this.Actions.ItemIndex), position)) {
                     this.Script.ItemIndex = position;
                     this.Script.ClearSelection();
-                    this.Script[position] = true;
+                    this.Script.set_Selected(position, true);
                 }
             }
         }
@@ -688,7 +688,7 @@ namespace mui {
             System.Int32 line;
             // When searching down, the search starts on the line after the current one. For
             // example, with the current index at 2 (line 3), the search starts on line 4.
-            if ((((this.FindDialog.Options & Elrevia.Vcl.TFindOptions.frDown)
+            if ((((this.FindDialog.Options & TFindOptions.frDown)
                         == 0).Equals(false))) {
                 mui.Units.mui.LastFindIndex = (mui.Units.mui.LastFindIndex + 1);
                 System.Int32 start = mui.Units.mui.LastFindIndex;
@@ -722,7 +722,7 @@ namespace mui {
                             this.Script.ClearSelection();
                             mui.Units.mui.LastFindIndex = line;
                             this.Script.ItemIndex = (line - 1);
-                            this.Script[(line - 1)] = true;
+                            this.Script.set_Selected((line - 1), true);
                             // The sound flags are SND_FILENAME | SND_ASYNC, so the wave file plays
                             // without blocking the search.
                             Elrevia.Vcl.Units.MMSystem.PlaySound((mUtils.Units.mUtils.EXEDIR + "audio\\find_in_path.wav"), 0, (0x00020000 | 0x00000001));
@@ -760,7 +760,7 @@ namespace mui {
                             this.Script.ClearSelection();
                             mui.Units.mui.LastFindIndex = line;
                             this.Script.ItemIndex = (line - 1);
-                            this.Script[(line - 1)] = true;
+                            this.Script.set_Selected((line - 1), true);
                             Elrevia.Vcl.Units.MMSystem.PlaySound((mUtils.Units.mUtils.EXEDIR + "audio\\find_in_path.wav"), 0, (0x00020000 | 0x00000001));
                             break;
                         }

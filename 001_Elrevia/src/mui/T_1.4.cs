@@ -8,11 +8,7 @@ using SysUtils = Elrevia.Vcl.Units.SysUtils;
 using StrUtils = Elrevia.Vcl.Units.StrUtils;
 using FileCtrl = Elrevia.Vcl.Units.FileCtrl;
 using ActnList = Elrevia.Vcl.Units.ActnList;
-using FileEditor = Elrevia.Vcl.Units.FileEditor;
-using ComponentEditors = Elrevia.Vcl.Units.ComponentEditors;
-using PlatformDefaultStyleActnCtrls = Elrevia.Vcl.Units.PlatformDefaultStyleActnCtrls;
 using ActnMan = Elrevia.Vcl.Units.ActnMan;
-using DateUtils = Elrevia.Vcl.Units.DateUtils;
 using ActiveX = Elrevia.Vcl.Units.ActiveX;
 using Messages = Elrevia.Vcl.Units.Messages;
 using IniFiles = Elrevia.Vcl.Units.IniFiles;
@@ -21,7 +17,7 @@ using System.Runtime.InteropServices;
 
 namespace mui
 {	
-	public partial class T_1 : TForm
+	public partial class TUI : TForm
 	{
 		public void Options2Click(object Sender)
 		{
@@ -78,7 +74,7 @@ namespace mui
 			if (IsSafeToCloseProject())
 			{
 				// The index comes from two characters of the action's name starting at position 7,
-				// less 54, so an action whose name carries "55" there opens entry 0 of the
+				// less 54, so an action whose name carries "54" there opens entry 0 of the
 				// recent-project list.
 				i = SysUtils.StrToInt(Elrevia.Delphi.Units.System.ctm((Sender as TAction).Name,7,2)) - 54;
 				Title = mui.Units.mui.MRUF.get_Strings(i);
@@ -428,11 +424,11 @@ namespace mui
 				{
 					// OnChange is detached while the placeholder text is written, so that text
 					// never lands in a DefComponent record. It is restored afterwards.
-					FeaturesText.OnChange = null;
+					FeaturesText.set_OnChange(null);
 					FeaturesText.Lines.Clear();
 					FeaturesText.Lines.Add("This feature has not been explicitly defined");
 					FeaturesText.Lines.Add("Please define it explicitly in your script before using it");
-					FeaturesText.OnChange = FeaturesTextChange;
+					FeaturesText.set_OnChange(FeaturesTextChange);
 					FeaturesText.Enabled = false;
 					FeaturesTextCaption.Enabled = false;
 					RenameFeature.Enabled = false;

@@ -6,7 +6,7 @@ using Elrevia.Vcl.Units;
 
 namespace mui
 {
-	public partial class T_1 : TForm
+	public partial class TUI : TForm
 	{
 		public void SourceFilesCompare(object Sender, TListItem Item1, TListItem Item2, object Data, ref int Compare)
 		{
@@ -501,7 +501,7 @@ namespace mui
 					TMenuItem NewItem=null;
 					NewItem=new TMenuItem(Reopen);
 					NewItem.Caption=mui.Units.mui.MRUF.get_Strings(z-1);
-					NewItem.OnClick=this.ReopenClick;
+					NewItem.set_OnClick(this.ReopenClick);
 					NewItem.ImageIndex=43;
 					Reopen.Add(NewItem);
 				}

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 
 namespace mui
 {
-	public partial class T_1 : TForm
+	public partial class TUI : TForm
 	{
 		#region Methods
 		public void LoadUISettings()

@@ -2,7 +2,7 @@ using System;
 using Elrevia.Vcl;
 namespace mui
 {
-    public partial class T_1 : Elrevia.Vcl.TForm
+    public partial class TUI : Elrevia.Vcl.TForm
     {
         #region Event handlers
         /// <summary>
@@ -673,7 +673,7 @@ namespace mui
             {
                 // ReDraw
                 RenderLine(Position, true);
-                Script[Position] = true;
+                Script.set_Selected(Position, true);
 
                 mui.Units.mui.Dirty = true;
 

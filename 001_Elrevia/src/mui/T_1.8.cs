@@ -1,6 +1,6 @@
 namespace mui
 {
-    public partial class T_1 : global::Elrevia.Vcl.TForm
+    public partial class TUI : global::Elrevia.Vcl.TForm
     {
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace mui
                 // matching exec entry in PlugExec. All three lists must stay aligned by index. The
                 // plugin gets this window's handle as owner and fills pluginData by ref. A result
                 // of -1 means the user cancelled, and nothing is stored.
-                designResult = mextend.Units.mextend.Plug_DesignTime(mplugins.Units.mplugins.PlugDLL.get_Strings(mscriptexec.Units.mscriptexec.PlugAct.IndexOf(Kind)), Handle.ToInt32(), "", ref pluginData);
+                designResult = mextend.Units.mextend.Plug_DesignTime(mplugins.Units.mplugins.PlugDLL.get_Strings(mscriptexec.Units.mscriptexec.PlugAct.IndexOf(Kind)), (int)Handle, "", ref pluginData);
                 if (designResult != -1)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();

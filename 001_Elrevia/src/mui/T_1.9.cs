@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 
 namespace mui
 {
-  public partial class T_1 : TForm
+  public partial class TUI : TForm
     {
     /// <summary>
     /// Opens the settings dialog for one script step and writes the edits back into that step's
@@ -29,7 +28,7 @@ namespace mui
         // plug-in's own design-time routine edits that string through scrForceValue. PlugAct and
         // PlugDLL are parallel lists, so the position of Kind in PlugAct selects the library entry
         // at the same position.
-        int f = mextend.Units.mextend.Plug_DesignTime(mplugins.Units.mplugins.PlugDLL.Strings[mscriptexec.Units.mscriptexec.PlugAct.IndexOf(Kind)], (int) Handle, Units.mui.PlugIn.Strings[Units.mui.PlugIn.IndexOf(Guid)+1], ref mscriptexec.Units.mscriptexec.scrForceValue);
+        int f = mextend.Units.mextend.Plug_DesignTime(mplugins.Units.mplugins.PlugDLL.Strings[mscriptexec.Units.mscriptexec.PlugAct.IndexOf(Kind)], (int) Handle, Units.mui.PlugIn.Strings[Units.mui.PlugIn.IndexOf(Guid)+1], ref mui.Units.mui.scrForceValue);
 
         // The plug-in signals cancel with -1. On any other result, the string it left in
         // scrForceValue becomes the stored value.
@@ -38,7 +37,7 @@ namespace mui
           d = true;
           // Guid is looked up again here rather than reused from the call above. The stored slot
           // is always the one directly after the Guid.
-          Units.mui.PlugIn.Strings[Units.mui.PlugIn.IndexOf(Guid)+1] = mscriptexec.Units.mscriptexec.scrForceValue;
+          Units.mui.PlugIn.Strings[Units.mui.PlugIn.IndexOf(Guid)+1] = mui.Units.mui.scrForceValue;
           }
 
         }
@@ -54,7 +53,7 @@ namespace mui
           mscrcomment.Units.mscrcomment.scrComment.Comment.Text = Units.mui.Comments.Strings[Units.mui.Comments.IndexOf(Guid)+1];
           // A branch runs only when Kind matches its name. The branches are separate ifs, so the
           // order between them carries no meaning.
-          if (mscrcomment.Units.mscrcomment.scrComment.ShowModal() == mrOk)
+          if (mscrcomment.Units.mscrcomment.scrComment.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             // Writes happen only after OK. Cancel leaves the stored comment exactly as it was.
@@ -67,11 +66,11 @@ namespace mui
           {
           // scrForceValue is loaded with the stored variable name before the dialog opens. It then
           // holds the entry's current value for as long as the dialog is shown.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.SetVariable.Strings[Units.mui.SetVariable.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.SetVariable.Strings[Units.mui.SetVariable.IndexOf(Guid)+1];
           mscrsetvariable.Units.mscrsetvariable.scrSetVariable.Variable.Text = Units.mui.SetVariable.Strings[Units.mui.SetVariable.IndexOf(Guid)+1];
           // Layout for this step: +1 is the variable and +2 is the value.
           mscrsetvariable.Units.mscrsetvariable.scrSetVariable.Value.Text = Units.mui.SetVariable.Strings[Units.mui.SetVariable.IndexOf(Guid)+2];
-          if (mscrsetvariable.Units.mscrsetvariable.scrSetVariable.ShowModal() == mrOk)
+          if (mscrsetvariable.Units.mscrsetvariable.scrSetVariable.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             // Both slots are overwritten together, so the stored pair always comes from one
@@ -87,7 +86,7 @@ namespace mui
           // One dialog serves If, Else If and Compiler Variable If. The caption is the only place
           // the three kinds differ here, and all three share the xIf layout.
           mscrif.Units.mscrif.scrIf.Caption = Kind;
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.xIf.Strings[Units.mui.xIf.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.xIf.Strings[Units.mui.xIf.IndexOf(Guid)+1];
           mscrif.Units.mscrif.scrIf.Variable.Text = Units.mui.xIf.Strings[Units.mui.xIf.IndexOf(Guid)+1];
           // The comparison is stored as the decimal text of a list index, for example "2" for the
           // third entry. Int32.Parse throws on text that is not a whole number, so this slot must
@@ -97,7 +96,7 @@ namespace mui
           // The negate flag is kept as text and goes through StrToBool. BoolToStr writes it back
           // in the same form.
           mscrif.Units.mscrif.scrIf.notCheck.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.xIf.Strings[Units.mui.xIf.IndexOf(Guid)+4]);
-          if (mscrif.Units.mscrif.scrIf.ShowModal() == mrOk)
+          if (mscrif.Units.mscrif.scrIf.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.xIf.Strings[Units.mui.xIf.IndexOf(Guid)+1] = mscrif.Units.mscrif.scrIf.Variable.Text;
@@ -118,7 +117,7 @@ namespace mui
           {
           // For a message box, the variable that receives the result sits at +5, not +1. That slot
           // is what goes into scrForceValue.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+5];
+          mui.Units.mui.scrForceValue = Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+5];
           mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Title.Text = Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+1];
           // The message may span several lines. SetMemoFlat and GetMemoFlat keep the memo in a
           // single list slot, so the line count of the list does not change with the text.
@@ -128,7 +127,7 @@ namespace mui
           mscrmessagebox.Units.mscrmessagebox.IconItemIndex = Int32.Parse(Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+3]);
           mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Buttons.ItemIndex = Int32.Parse(Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid) + 4]);
           mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Variable.Text = Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+5];
-          if (mscrmessagebox.Units.mscrmessagebox.scrMessageBox.ShowModal() == mrOk)
+          if (mscrmessagebox.Units.mscrmessagebox.scrMessageBox.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.xMessageBox.Strings[Units.mui.xMessageBox.IndexOf(Guid)+1] = mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Title.Text;
@@ -152,9 +151,9 @@ namespace mui
           {
           // Display Dialog fills three force values. scrForceValue gets the dialog name (+1),
           // scrForceValueX the variable (+2), and scrForceValueY the if-variable (+4).
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+1];
-          mscriptexec.Units.mscriptexec.scrForceValueX = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+2];
-          mscriptexec.Units.mscriptexec.scrForceValueY = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+4];
+          mui.Units.mui.scrForceValue = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValueX = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+2];
+          mui.Units.mui.scrForceValueY = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+4];
           mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.Dialog.Text = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+1];
           mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.Variable.Text = Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+2];
           // The modal flag and the true and false flags (+3, +5, +6) are stored as text and parsed
@@ -164,7 +163,7 @@ namespace mui
           mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.vTrue.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+5]);
           // vTrue and vFalse are loaded from separate slots, and both are written back.
           mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.vFalse.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid) + 6]);
-          if (mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.ShowModal() == mrOk)
+          if (mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.DisplayDialog.Strings[Units.mui.DisplayDialog.IndexOf(Guid)+1] = mscrdisplaydialog.Units.mscrdisplaydialog.scrDisplayDialog.Dialog.Text;
@@ -186,7 +185,7 @@ namespace mui
           // The description is multi-line and goes through the flat memo helpers, like the message
           // box text.
           SetMemoFlat(mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.Description, Units.mui.DefComponent.Strings[Units.mui.DefComponent.IndexOf(Guid)+3]);
-          if (mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.ShowModal() == mrOk)
+          if (mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.DefComponent.Strings[Units.mui.DefComponent.IndexOf(Guid)+1] = mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.ComponentName.Text;
@@ -199,10 +198,10 @@ namespace mui
         // The component name at +1 is placed in scrForceValue before the dialog opens.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Set Component State") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1];
           mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ComponentName.Text = Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1];
           mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.Selection.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+2]);
-          if (mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ShowModal() == mrOk)
+          if (mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1] = mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ComponentName.Text;
@@ -215,11 +214,11 @@ namespace mui
         // name (+1).
         if (Elrevia.Delphi.Units.System.csz(Kind, "Get Component State") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+2];
-          mscriptexec.Units.mscriptexec.scrForceValueX = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+2];
+          mui.Units.mui.scrForceValueX = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+1];
           mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.ComponentName.Text = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+1];
           mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.State.Text = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+2];
-          if (mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.ShowModal() == mrOk)
+          if (mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+1] = mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.ComponentName.Text;
@@ -232,7 +231,7 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "Create Folder") == 0)
           {
           mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.Folder.Text = Units.mui.CreateFolder.Strings[Units.mui.CreateFolder.IndexOf(Guid)+1];
-          if (mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.ShowModal() == mrOk)
+          if (mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.CreateFolder.Strings[Units.mui.CreateFolder.IndexOf(Guid)+1] = mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.Folder.Text;
@@ -243,13 +242,13 @@ namespace mui
         // sits at +2.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Apply Changes") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+2];
+          mui.Units.mui.scrForceValue = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+2];
           mapplychanges.Units.mapplychanges.scrApplyChanges.Dialog.Text = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+1];
           mapplychanges.Units.mapplychanges.scrApplyChanges.Variable.Text = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+2];
           mapplychanges.Units.mapplychanges.scrApplyChanges.Install.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+3]);
           // Install and Uninstall come from separate slots, so both flags can be set at once.
           mapplychanges.Units.mapplychanges.scrApplyChanges.Uninstall.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+4]);
-          if (mapplychanges.Units.mapplychanges.scrApplyChanges.ShowModal() == mrOk)
+          if (mapplychanges.Units.mapplychanges.scrApplyChanges.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+1] = mapplychanges.Units.mapplychanges.scrApplyChanges.Dialog.Text;
@@ -263,13 +262,13 @@ namespace mui
         // Convert Path stores the output variable at +1 and that slot goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Convert Path") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1];
           mscrconvertpath.Units.mscrconvertpath.scrConvertPath.Variable.Text = Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1];
           mscrconvertpath.Units.mscrconvertpath.scrConvertPath.ShortPath.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+2]);
           // Short and long are two radio buttons backed by one stored flag. LongPath is always
           // loaded as the inverse of the stored value.
           mscrconvertpath.Units.mscrconvertpath.scrConvertPath.LongPath.Checked = !(mscriptexec.Units.mscriptexec.StrToBool(Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+2]));
-          if (mscrconvertpath.Units.mscrconvertpath.scrConvertPath.ShowModal() == mrOk)
+          if (mscrconvertpath.Units.mscrconvertpath.scrConvertPath.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1] = mscrconvertpath.Units.mscrconvertpath.scrConvertPath.Variable.Text;
@@ -281,13 +280,13 @@ namespace mui
         // The target variable at +1 is placed in scrForceValue before the dialog opens.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Get Folder Location") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1];
           mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.Variable.Text = Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1];
           // The folder choice is a list index stored as text. A non-numeric slot makes Int32.Parse
           // throw before the dialog opens.
           mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.Folder.ItemIndex = Int32.Parse(Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+2]);
           mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.AllUsers.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+3]);
-          if (mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.ShowModal() == mrOk)
+          if (mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1] = mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.Variable.Text;
@@ -302,10 +301,10 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "Get System Settings") == 0)
           {
           // Get System Settings stores its variable at +1 and the capability index at +2.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+1];
           mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.Variable.Text = Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+1];
           mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.Capability.ItemIndex = Int32.Parse(Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+2]);
-          if (mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.ShowModal() == mrOk)
+          if (mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+1] = mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.Variable.Text;
@@ -319,7 +318,7 @@ namespace mui
         // The result variable at +1 goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Check File Version") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1];
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.Variable.Text = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1];
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.File1.Text = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+2];
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.WithFile.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+3]);
@@ -329,7 +328,7 @@ namespace mui
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.File2.Text = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+4];
           // File2 (+4) and the version text (+5) are both stored, whichever option is selected.
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.Text.Text = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+5];
-          if (mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.ShowModal() == mrOk)
+          if (mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1] = mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.Variable.Text;
@@ -354,7 +353,7 @@ namespace mui
           mscreditinifile.Units.mscreditinifile.scrEditIniFile.Section.Text = Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+4];
           mscreditinifile.Units.mscreditinifile.scrEditIniFile.Key.Text = Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+5];
           mscreditinifile.Units.mscreditinifile.scrEditIniFile.Value.Text = Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+6];
-          if (mscreditinifile.Units.mscreditinifile.scrEditIniFile.ShowModal() == mrOk)
+          if (mscreditinifile.Units.mscreditinifile.scrEditIniFile.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+1] = mscreditinifile.Units.mscreditinifile.scrEditIniFile.FilePath.Text;
@@ -373,7 +372,7 @@ namespace mui
         // For Install Files, scrForceValue gets the target (+3), not the source.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Install Files") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+3];
+          mui.Units.mui.scrForceValue = Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+3];
           mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.Source.Text = Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+1];
           // The flags take slots +2 and +4 to +12, with the target at +3 between them. Adding a
           // flag means moving every later offset in both the load and the save block.
@@ -389,7 +388,7 @@ namespace mui
           mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.Permanent.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+11]);
           // Overwrite, at +12, is the last slot of this step.
           mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.Overwrite.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid) + 12]);
-          if (mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.ShowModal() == mrOk)
+          if (mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             // All twelve slots are written back whether or not they were edited.
             d = true;
@@ -414,14 +413,14 @@ namespace mui
         // The result variable at +1 goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Does File/Folder Exist") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1];
           mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Variable.Text = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1];
           mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Path.Text = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+2];
           mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.CheckFile.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+3]);
           // File and folder are a radio pair backed by one flag at +3. CheckFolder is loaded as
           // the inverse.
           mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.CheckFolder.Checked = !(mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+3]));
-          if (mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.ShowModal() == mrOk)
+          if (mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1] = mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Variable.Text;
@@ -434,7 +433,7 @@ namespace mui
         // For Run Program, scrForceValue gets the result variable at +5.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Run Program") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+5];
+          mui.Units.mui.scrForceValue = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+5];
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.RunProgram.Text = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+1];
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.HideWindow.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+2]);
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.CommandLine.Text = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+3];
@@ -442,7 +441,7 @@ namespace mui
           // text.
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.WaitFor.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+4]);
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.Variable.Text = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+5];
-          if (mscrrunprogram.Units.mscrrunprogram.scrRunProgram.ShowModal() == mrOk)
+          if (mscrrunprogram.Units.mscrrunprogram.scrRunProgram.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+1] = mscrrunprogram.Units.mscrrunprogram.scrRunProgram.RunProgram.Text;
@@ -458,7 +457,7 @@ namespace mui
         // For Create Shortcut, scrForceValue gets the location at +3.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Create Shortcut") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+3];
+          mui.Units.mui.scrForceValue = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+3];
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Target.Text = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+1];
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Source.Text = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+2];
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Location.Text = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+3];
@@ -471,7 +470,7 @@ namespace mui
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.IconIndex.Text = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+8];
           // The window size is the only parsed slot of this step, at +9.
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.WindowSize.ItemIndex = Int32.Parse(Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+9]);
-          if (mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.ShowModal() == mrOk)
+          if (mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+1] = mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Target.Text;
@@ -493,14 +492,14 @@ namespace mui
         // The result variable at +1 goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Read Registry") == 0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1];
           mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Variable.Text = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1];
           // The root is a list index stored as text. Read, Write and Delete Registry each keep
           // their own root slot.
           mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Root.ItemIndex = Int32.Parse(Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+2]);
           mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Key.Text = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+3];
           mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Value.Text = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+4];
-          if (mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.ShowModal() == mrOk)
+          if (mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1] = mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Variable.Text;
@@ -525,7 +524,7 @@ namespace mui
           mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.asString.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.WriteReg.Strings[Units.mui.WriteReg.IndexOf(Guid)+6]);
           // asString and asInteger are loaded from separate slots, +6 and +7.
           mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.asInteger.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.WriteReg.Strings[Units.mui.WriteReg.IndexOf(Guid)+7]);
-          if (mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.ShowModal() == mrOk)
+          if (mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             int               operationIndex = mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.Operation.ItemIndex;
@@ -552,7 +551,7 @@ namespace mui
           mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Installing.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DeleteFiles.Strings[Units.mui.DeleteFiles.IndexOf(Guid)+3]);
           // Installing and uninstalling are independent flags at +3 and +4.
           mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Uninstalling.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DeleteFiles.Strings[Units.mui.DeleteFiles.IndexOf(Guid) + 4]);
-          if (mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.ShowModal() == mrOk)
+          if (mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.DeleteFiles.Strings[Units.mui.DeleteFiles.IndexOf(Guid)+1] = mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Folder.Text;
@@ -571,7 +570,7 @@ namespace mui
           mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.TargetFiles.Text = Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid)+4];
           mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.CopyFiles.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid)+5]);
           mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.MoveFiles.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid)+6]);
-          if (mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.ShowModal() == mrOk)
+          if (mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid) + 1] = mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.SourceFolder.Text;
@@ -591,7 +590,7 @@ namespace mui
           mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.BlockName.Text = Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+1];
           mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.DownURL.Text = Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+2];
           mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.Skip.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+3]);
-          if (mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.ShowModal() == mrOk)
+          if (mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+1] = mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.BlockName.Text;
@@ -604,7 +603,7 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "Label") == 0)
           {
           mscrlabel.Units.mscrlabel.scrLabel.eLabel.Text = Units.mui.eLabel.Strings[Units.mui.eLabel.IndexOf(Guid)+1];
-          if (mscrlabel.Units.mscrlabel.scrLabel.ShowModal() == mrOk)
+          if (mscrlabel.Units.mscrlabel.scrLabel.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.eLabel.Strings[Units.mui.eLabel.IndexOf(Guid)+1] = mscrlabel.Units.mscrlabel.scrLabel.eLabel.Text;
@@ -614,9 +613,9 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "GoTo Label") == 0)
           {
           // The jump target at +1 goes into scrForceValue before the dialog opens.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.gLabel.Strings[Units.mui.gLabel.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.gLabel.Strings[Units.mui.gLabel.IndexOf(Guid)+1];
           mscrgotolabel.Units.mscrgotolabel.scrGoToLabel.gLabelEx.Text = Units.mui.gLabel.Strings[Units.mui.gLabel.IndexOf(Guid)+1];
-          if (mscrgotolabel.Units.mscrgotolabel.scrGoToLabel.ShowModal() == mrOk)
+          if (mscrgotolabel.Units.mscrgotolabel.scrGoToLabel.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.gLabel.Strings[Units.mui.gLabel.IndexOf(Guid)+1] = mscrgotolabel.Units.mscrgotolabel.scrGoToLabel.gLabelEx.Text;
@@ -633,7 +632,7 @@ namespace mui
           // shown.
           mscrmathematics.Units.mscrmathematics.scrMathematics.Operation.ItemIndex =Int32.Parse(Units.mui.Maths.Strings[Units.mui.Maths.IndexOf(Guid)+3]);
           mscrmathematics.Units.mscrmathematics.scrMathematics.Variable.Text = Units.mui.Maths.Strings[Units.mui.Maths.IndexOf(Guid)+4];
-          if (mscrmathematics.Units.mscrmathematics.scrMathematics.ShowModal() == mrOk)
+          if (mscrmathematics.Units.mscrmathematics.scrMathematics.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Maths.Strings[Units.mui.Maths.IndexOf(Guid)+1] = mscrmathematics.Units.mscrmathematics.scrMathematics.Operand1.Text;
@@ -649,12 +648,12 @@ namespace mui
         // value (+2).
         if (Elrevia.Delphi.Units.System.csz(Kind, "Read from Text File")==0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+3];
-          mscriptexec.Units.mscriptexec.scrForceValueX = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+2];
+          mui.Units.mui.scrForceValue = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+3];
+          mui.Units.mui.scrForceValueX = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+2];
           mscrreadtext.Units.mscrreadtext.scrReadText.Text.Text = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+1];
           mscrreadtext.Units.mscrreadtext.scrReadText.Value.Text = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+2];
           mscrreadtext.Units.mscrreadtext.scrReadText.Variable.Text = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+3];
-          if (mscrreadtext.Units.mscrreadtext.scrReadText.ShowModal() == mrOk)
+          if (mscrreadtext.Units.mscrreadtext.scrReadText.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+1] = mscrreadtext.Units.mscrreadtext.scrReadText.Text.Text;
@@ -671,7 +670,7 @@ namespace mui
           mscrwritetext.Units.mscrwritetext.scrWriteText.Value.Text = Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+2];
           mscrwritetext.Units.mscrwritetext.scrWriteText.StartFile.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+3]);
           mscrwritetext.Units.mscrwritetext.scrWriteText.EndFile.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+4]);
-          if (mscrwritetext.Units.mscrwritetext.scrWriteText.ShowModal() == mrOk)
+          if (mscrwritetext.Units.mscrwritetext.scrWriteText.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+1] = mscrwritetext.Units.mscrwritetext.scrWriteText.Text.Text;
@@ -684,12 +683,12 @@ namespace mui
         // The result variable at +1 goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Get INI File Settings")==0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1];
           mscrgetinifile.Units.mscrgetinifile.scrGetINI.Variable.Text = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1];
           mscrgetinifile.Units.mscrgetinifile.scrGetINI.FileName.Text = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+2];
           mscrgetinifile.Units.mscrgetinifile.scrGetINI.Section.Text = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+3];
           mscrgetinifile.Units.mscrgetinifile.scrGetINI.Key.Text = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+4];
-          if (mscrgetinifile.Units.mscrgetinifile.scrGetINI.ShowModal() == mrOk)
+          if (mscrgetinifile.Units.mscrgetinifile.scrGetINI.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1] = mscrgetinifile.Units.mscrgetinifile.scrGetINI.Variable.Text;
@@ -720,7 +719,7 @@ namespace mui
           // The account password is stored in the same plain string list as every other slot.
           mscrinstallservice.Units.mscrinstallservice.scrService.AccountPassword.Text = Units.mui.Service.Strings[Units.mui.Service.IndexOf(Guid)+14];
           mscrinstallservice.Units.mscrinstallservice.scrService.Arguments.Text = Units.mui.Service.Strings[Units.mui.Service.IndexOf(Guid)+15];
-          if (mscrinstallservice.Units.mscrinstallservice.scrService.ShowModal() == mrOk)
+          if (mscrinstallservice.Units.mscrinstallservice.scrService.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Service.Strings[Units.mui.Service.IndexOf(Guid)+1] = mscrinstallservice.Units.mscrinstallservice.scrService.ServiceFile.Text;
@@ -758,7 +757,7 @@ namespace mui
           mscrcontrolservice.Units.mscrcontrolservice.scrControlService.OnInstall.ItemIndex = Int32.Parse(Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid)+3]);
           mscrcontrolservice.Units.mscrcontrolservice.scrControlService.OnUninstall.ItemIndex = Int32.Parse(Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid)+4]);
           mscrcontrolservice.Units.mscrcontrolservice.scrControlService.WaitFor.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid) + 5]);
-          if (mscrcontrolservice.Units.mscrcontrolservice.scrControlService.ShowModal() == mrOk)
+          if (mscrcontrolservice.Units.mscrcontrolservice.scrControlService.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid)+1] = mscrcontrolservice.Units.mscrcontrolservice.scrControlService.ServiceName.Text;
@@ -778,7 +777,7 @@ namespace mui
         // For Install ODBC Driver, the driver name at +1 goes into scrForceValue.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Install ODBC Driver")==0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1];
           mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Driver.Text = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1];
           mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.DLL.Text = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+2];
           mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Setup.Text = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+3];
@@ -786,7 +785,7 @@ namespace mui
           mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Languages.Text = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+5];
           // The attributes are multi-line and kept flat in the +6 slot.
           SetMemoFlat(mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Attributes, Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+6]);
-          if (mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.ShowModal() == mrOk)
+          if (mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1] = mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Driver.Text;
@@ -803,11 +802,11 @@ namespace mui
         // For Create ODBC DSN, the +1 slot goes into scrForceValue before the dialog opens.
         if (Elrevia.Delphi.Units.System.csz(Kind, "Create ODBC DSN")==0)
           {
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+1];
           mscrdsn.Units.mscrdsn.scrDSN.Driver.Text = Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+2];
           mscrdsn.Units.mscrdsn.scrDSN.Machine.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+3]);
           SetMemoFlat(mscrdsn.Units.mscrdsn.scrDSN.Attributes, Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+4]);
-          if (mscrdsn.Units.mscrdsn.scrDSN.ShowModal() == mrOk)
+          if (mscrdsn.Units.mscrdsn.scrDSN.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+1] = mscrdsn.Units.mscrdsn.scrDSN.DataSource.Text;
@@ -827,7 +826,7 @@ namespace mui
           // delValue is derived from the delKey checkbox that was just loaded. It is always the
           // opposite of delKey, and only delKey is stored.
           mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.delValue.Checked = !(mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.delKey.Checked);
-          if (mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.ShowModal() == mrOk)
+          if (mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             int               rootIndex = mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.Root.ItemIndex;
@@ -843,12 +842,12 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "Is MSI Setup Installed")==0)
           {
           // The result variable at +2 goes into scrForceValue. The product code sits at +1.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid)+2];
+          mui.Units.mui.scrForceValue = Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid)+2];
           // This Guid text box holds the stored product code. It is separate from the Guid
           // parameter that locates the entry.
           mscrismsi.Units.mscrismsi.scrIsMSI.Guid.Text = Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid)+1];
           mscrismsi.Units.mscrismsi.scrIsMSI.Variable.Text = Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid)+2];
-          if (mscrismsi.Units.mscrismsi.scrIsMSI.ShowModal()== mrOk)
+          if (mscrismsi.Units.mscrismsi.scrIsMSI.ShowModal()== Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid) + 1] = mscrismsi.Units.mscrismsi.scrIsMSI.Guid.Text;
@@ -862,7 +861,7 @@ namespace mui
           mscrkillprogram.Units.mscrkillprogram.scrKillProgram.ClassName.Text = Units.mui.Kill.Strings[Units.mui.Kill.IndexOf(Guid)+2];
           // Terminate Program stores a window title (+1) and a class name (+2), and sets no force
           // value.
-          if (mscrkillprogram.Units.mscrkillprogram.scrKillProgram.ShowModal()== mrOk)
+          if (mscrkillprogram.Units.mscrkillprogram.scrKillProgram.ShowModal()== Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.Kill.Strings[Units.mui.Kill.IndexOf(Guid)+1] = mscrkillprogram.Units.mscrkillprogram.scrKillProgram.Title.Text;
@@ -873,10 +872,10 @@ namespace mui
         if (Elrevia.Delphi.Units.System.csz(Kind, "Extract Path") == 0)
           {
           // The variable at +1 goes into scrForceValue. The operation index is at +2.
-          mscriptexec.Units.mscriptexec.scrForceValue = Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid)+1];
+          mui.Units.mui.scrForceValue = Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid)+1];
           mscrextractpath.Units.mscrextractpath.scrExtractPath.Variable.Text = Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid)+1];
           mscrextractpath.Units.mscrextractpath.scrExtractPath.Operation.ItemIndex = Int32.Parse(Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid) + 2]);
-          if (mscrextractpath.Units.mscrextractpath.scrExtractPath.ShowModal()==mrOk)
+          if (mscrextractpath.Units.mscrextractpath.scrExtractPath.ShowModal()==Elrevia.Vcl.Controls.Unit.mrOk)
             {
             d = true;
             Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid)+1] = mscrextractpath.Units.mscrextractpath.scrExtractPath.Variable.Text;

@@ -1,29 +1,11 @@
 namespace mui
 {
   #region Directives
-  using aebuilde;
   using Elrevia.Delphi;
   using Elrevia.Vcl;
-  using yaladbg;
-  using yupdsil;
-  using yupicsil;
-  using yupisil;
-  using ycofeat;
-  using ydlgedit;
-  using yeditsil;
-  using yaljust;
-  using yprojmg;
-  using ywitord;
-  using ymsiutil;
-  using ycodsil;
-  using ymsidia;
-  using yfnameed;
-  using yrsplash;
-  using ylisedit;
-  using yvalida;
   #endregion
   [Elrevia.Delphi.TUnitName("mui")]
-  public partial class T_1 : TForm
+  public partial class TUI : TForm
   {
     public TMainMenu MainMenu;
     public TMenuItem File1;
@@ -92,7 +74,7 @@ namespace mui
     public TToolButton ToolButton16;
     public TToolButton ToolButton17;
     public TMenuItem ProjectManager1;
-    public TTabSet TabSet;
+    public Elrevia.Vcl.Tabs.TTabSet TabSet;
     public TPanel LeftDockPanel;
     public TPanel RightDockPanel;
     public TSplitter SplitterLeft;

@@ -6,52 +6,52 @@ using mUtils.Units;
 
 namespace mui
 {
-    public partial class T_1 : TForm
+    public partial class TUI : TForm
     {
         /// <summary>
         /// Runs the mui unit's class constructor first, so the shared script lists that every
         /// method here reads are set up before the form type is used.
         /// </summary>
-        static T_1()
+        static TUI()
         {
             RuntimeHelpers.RunClassConstructor(typeof(mui.Units.mui).TypeHandle);
         }
 
-        public T_1(System.ComponentModel.Component AOwner) : base(AOwner)
+        public TUI(System.ComponentModel.Component AOwner) : base(AOwner)
         {
         }
 
         [TIdentifier("CreateNew")]
-        public T_1(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(apq))] apq d) : base(AOwner, Dummy, d)
+        public TUI(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(apq))] apq d) : base(AOwner, Dummy, d)
         {
         }
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public class anr : TForm.po
+        public class MetaClass : TForm.po
         {
-            public static anr Instance = new mui.T_1.anr();
+            public static MetaClass Instance = new mui.TUI.MetaClass();
 
-            public anr()
+            public MetaClass()
             {
-                FInstanceTypeHandle = typeof(T_1).TypeHandle;
+                FInstanceTypeHandle = typeof(TUI).TypeHandle;
                 FClassParent = Elrevia.Vcl.TForm.po.bqa;
             }
 
-            static anr()
+            static MetaClass()
             {
-                RuntimeHelpers.RunClassConstructor(typeof(T_1).TypeHandle);
+                RuntimeHelpers.RunClassConstructor(typeof(TUI).TypeHandle);
             }
 
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
             {
-                object form = new T_1(AOwner);
+                object form = new TUI(AOwner);
                 return form;
             }
 
             public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(apq))] apq d)
             {
-                object form = new T_1(AOwner, Dummy, d);
+                object form = new TUI(AOwner, Dummy, d);
                 return form;
             }
         }

@@ -67,7 +67,7 @@ namespace uRetryDownload
         /// CreateNew constructor, which builds the form without loading its stored resource.
         /// </summary>
         [TIdentifier("CreateNew")]
-        public TmiaProxy(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+        public TmiaProxy(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             : base(AOwner, Dummy, Reserved)
         {
         }
@@ -104,7 +104,7 @@ namespace uRetryDownload
             /// <summary>
             /// Factory behind the CreateNew constructor.
             /// </summary>
-            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             {
                 object obj = new TmiaProxy(AOwner, Dummy, Reserved);
                 return obj;

@@ -58,7 +58,7 @@ namespace uRetryDownloadEx
         /// CreateNew constructor, which builds the form without its stored resource.
         /// </summary>
         [TIdentifier("CreateNew")]
-        public TmiaProxyEx(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+        public TmiaProxyEx(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             : base(AOwner, Dummy, Reserved)
         {
         }
@@ -95,7 +95,7 @@ namespace uRetryDownloadEx
             /// <summary>
             /// Factory behind the CreateNew constructor.
             /// </summary>
-            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(0)] Elrevia.Vcl.apq Reserved)
+            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
             {
                 object obj = new TmiaProxyEx(AOwner, Dummy, Reserved);
                 return obj;

@@ -44,7 +44,7 @@ namespace mbuild
                 return Result;
             }
         }
-        public Elrevia.Vcl.TBitBtn Cancel;
+        public TBitBtn Cancel;
         public Elrevia.Vcl.TGroupBox GroupBox1;
         public Elrevia.Vcl.TMemo Settings;
         public Elrevia.Vcl.TMemo Output;

@@ -20,7 +20,7 @@ namespace mbuildthread
 	[TUnitName("mbuildthread")]
 	public class TBuildThread : TThread
 	{
-		protected override void Execute()
+		protected internal override void Execute()
 		{
 			BuildStub();
 			mbuildthread.Units.mbuildthread.Finished = true;

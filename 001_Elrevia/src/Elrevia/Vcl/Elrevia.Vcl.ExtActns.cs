@@ -9,17 +9,12 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.Consts;
-using Elrevia.Delphi.Forms;
-using Elrevia.Delphi.Controls;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.ExtActns;
 using Elrevia.Vcl.ActnList;
-using Elrevia.Vcl.Designtime;
 using Elrevia.Vcl.Dialogs;
 using Elrevia.Vcl.ExtCtrls;
 using Elrevia.Vcl.Forms;
@@ -70,7 +65,7 @@ namespace Elrevia.Vcl
           if (object.Equals(TComponentHelper.get_Owner(FBrowseDlg), this))
           {
             Object tempObject = FBrowseDlg;
-            SysUtils.FreeAndNil(ref tempObject);
+            SysUtils.Unit.FreeAndNil(ref tempObject);
             FBrowseDlg = tempObject as TOpenDialog;
           }
 
@@ -131,7 +126,7 @@ namespace Elrevia.Vcl
       }
 
 
-      public override Object CreateInstance(Component AOwner)
+      public override Object __n44d8890f883820620ec58307(Component AOwner)
       {
         Object result = new TCustomFileRun(AOwner);
         return result;
@@ -173,7 +168,7 @@ namespace Elrevia.Vcl
           Wnd = 0;
       }
       else
-        if (Windows.IsWindow((uint) FParentHWnd) != 0)
+        if (Windows.Unit.IsWindow((uint) FParentHWnd) != 0)
         Wnd = FParentHWnd;
       else
         Wnd = 0;
@@ -181,14 +176,14 @@ namespace Elrevia.Vcl
       {
         // If the user cancels the browse dialog, nothing runs and HInst keeps its previous value.
         if(!FBrowseDlg.Execute()) return;
-        FHInst = ShellAPI.ShellExecute((uint)Wnd, FOperation, FBrowseDlg.FileName, FParameters, ((string)(FDirectory)), ShowCmdMap.ShowCmds[(int)((FShowCmd))]);
+        FHInst = ShellAPI.Unit.ShellExecute((uint)Wnd, FOperation, FBrowseDlg.FileName, FParameters, ((string)(FDirectory)), ShowCmdMap.ShowCmds[(int)((FShowCmd))]);
       }
       else
-        FHInst = ShellAPI.ShellExecute((uint) Wnd, FOperation, FFile, FParameters, ((string)(FDirectory)), ShowCmdMap.ShowCmds[(int) (FShowCmd)]);
+        FHInst = ShellAPI.Unit.ShellExecute((uint) Wnd, FOperation, FFile, FParameters, ((string)(FDirectory)), ShowCmdMap.ShowCmds[(int) (FShowCmd)]);
       // ShellExecute returns a value of 32 or less on failure, and that value is passed to
       // SysErrorMessage. HInst keeps the failing value after the throw.
       if (FHInst <= 32)
-        throw new Exception(SysUtils.SysErrorMessage(FHInst));
+        throw new Exception(SysUtils.Unit.SysErrorMessage(FHInst));
     }
 
 
@@ -204,10 +199,10 @@ namespace Elrevia.Vcl
     public void SetupBrowseDialog()
     {
       FBrowseDlg = new TOpenDialog(this);
-      FBrowseDlg.Name = Elrevia.Delphi.Units.System.ctm((TCommonDialog.ClassName(TOpenDialog.OpenDialogClassFactory.Instance)), 2, (TCommonDialog.ClassName(TOpenDialog.OpenDialogClassFactory.Instance)?.Length ?? 0));
+      FBrowseDlg.Name = Elrevia.Delphi.Units.System.ctm((TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()), 2, (TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()?.Length ?? 0));
       // Marked as a subcomponent so that it streams with the action. The last Name assignment
       // wins, so the name ends up as "FileRunBrowseDlg".
-      FBrowseDlg.SetSubComponent(true);
+      TComponentHelper.SetSubComponent(FBrowseDlg, true);
       FBrowseDlg.Title = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SFileRunDialogTitle");
       FBrowseDlg.Name = "FileRunBrowseDlg";
     }

@@ -1,6 +1,7 @@
 namespace Elrevia.Vcl {
     using Elrevia.Delphi;
     
+#if FLAT_REPEATS
     /// <summary>
     /// Values are explicit, so each member keeps its number even if members are reordered.
     /// </summary>
@@ -24,6 +25,7 @@ namespace Elrevia.Vcl {
         
         aviDeleteFile = 8,
     }
+#endif
     
     /// <summary>
     /// Cancel is by ref; setting it to true asks for the download to stop.

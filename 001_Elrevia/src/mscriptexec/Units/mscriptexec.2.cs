@@ -21,7 +21,7 @@ namespace mscriptexec.Units
         {
             // Description: A routine that will run the entire ALRELOR script based on the
             //              contents of the StringList containing the script commands.
-            ScriptFrame frame = default(ScriptFrame);
+            ScriptRunState frame = default(ScriptRunState);
             string Buffer = null;
             string Key = null;
             string Value = null;

@@ -7,7 +7,7 @@ namespace msplash.Units
 	/// <summary>
 	/// Holder for the shared splash form.
 	/// </summary>
-	public class msplash
+	public partial class msplash
 	{
 		public static TSplash Splash = null;
 	} /* msplash */

@@ -30,7 +30,7 @@ namespace mui.Units {
     public class mui {
         #region static fields
         public static int IndentDepth = 0;
-        public static T_1 ui;
+        public static TUI ui;
         public static string CurrentLayout;
         /// <summary>
         /// Text placed between commands when they are joined into one string. Changing it breaks
@@ -197,7 +197,7 @@ namespace mui.Units {
             if ((Line - 1 - ui.Script.TopIndex) * ui.Script.Canvas.TextHeight("0") > ui.Script.ClientHeight) {
                 ui.Script.TopIndex = Line - 1;
             }
-            ui.Script[Line - 1] = true;
+            ui.Script.set_Selected(Line - 1, true);
             ui.Script.ItemIndex = Line - 1;
             // Breakpoints must have an entry at index Line-1 or get_Strings raises.
             if (Elrevia.Delphi.Units.System.csz(Breakpoints.get_Strings(Line - 1), "") != 0 || Stepping) {

@@ -7,7 +7,7 @@ namespace mwizardbrowse.Units
 	/// <summary>
 	/// Holder for the wizard's browse form and the file last chosen in it.
 	/// </summary>
-	public class mwizardbrowse
+	public partial class mwizardbrowse
 	{
 		public static TWizardBrowse WizardBrowse = null;
 		public static string BrowseSelectedFile = "";

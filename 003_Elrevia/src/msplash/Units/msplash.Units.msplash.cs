@@ -8,7 +8,7 @@ namespace msplash.Units
 	/// <summary>
 	/// Holds no members; the static constructor only runs an empty initializer.
 	/// </summary>
-	public class msplash
+	public partial class msplash
 	{
 		static msplash()
 		{

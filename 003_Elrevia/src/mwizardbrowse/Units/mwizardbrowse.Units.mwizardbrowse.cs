@@ -9,7 +9,7 @@ namespace mwizardbrowse.Units
 	/// <summary>
 	/// Holds no members; the static constructor only runs an empty initializer.
 	/// </summary>
-	public class mwizardbrowse
+	public partial class mwizardbrowse
 	{
 		static mwizardbrowse()
 		{

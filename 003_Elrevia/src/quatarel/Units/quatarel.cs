@@ -3,7 +3,6 @@ using System.Text;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Delphi;
 using mautomate.Units;
 using mbuild.Units;

@@ -1,11 +1,22 @@
 // Global aliases: the copy's ComCtrls types live in namespace Elrevia.Vcl.ComCtrls; the
 // application names them bare under `using Elrevia.Vcl;`.
+global using ECommonCalExceptClass = Elrevia.Vcl.ComCtrls.ECommonCalExceptClass;
+global using ECommonCalendarError = Elrevia.Vcl.ComCtrls.ECommonCalendarError;
+global using EMonthCalError = Elrevia.Vcl.ComCtrls.EMonthCalError;
 global using TAddMode = Elrevia.Vcl.ComCtrls.TAddMode;
+global using TAnimate = Elrevia.Vcl.ComCtrls.TAnimate;
 global using TAttributeType = Elrevia.Vcl.ComCtrls.TAttributeType;
+global using TCommonAVI = Elrevia.Vcl.ComCtrls.TCommonAVI;
+global using TCommonCalendar = Elrevia.Vcl.ComCtrls.TCommonCalendar;
 global using TConsistentAttribute = Elrevia.Vcl.ComCtrls.TConsistentAttribute;
 global using TConsistentAttributes = Elrevia.Vcl.ComCtrls.TConsistentAttributes;
+global using TCoolBand = Elrevia.Vcl.ComCtrls.TCoolBand;
+global using TCoolBands = Elrevia.Vcl.ComCtrls.TCoolBands;
+global using TCoolBar = Elrevia.Vcl.ComCtrls.TCoolBar;
+global using TCustomHotKey = Elrevia.Vcl.ComCtrls.TCustomHotKey;
 global using TCustomStatusBar = Elrevia.Vcl.ComCtrls.TCustomStatusBar;
 global using TCustomTabControl = Elrevia.Vcl.ComCtrls.TCustomTabControl;
+global using TCustomUpDown = Elrevia.Vcl.ComCtrls.TCustomUpDown;
 global using THKInvalidKey = Elrevia.Vcl.ComCtrls.THKInvalidKey;
 global using THKInvalidKeys = Elrevia.Vcl.ComCtrls.THKInvalidKeys;
 global using THKModifier = Elrevia.Vcl.ComCtrls.THKModifier;
@@ -49,6 +60,7 @@ global using TLVSubItemImageEvent = Elrevia.Vcl.ComCtrls.TLVSubItemImageEvent;
 global using TListArrangement = Elrevia.Vcl.ComCtrls.TListArrangement;
 global using TListHotTrackStyle = Elrevia.Vcl.ComCtrls.TListHotTrackStyle;
 global using TListHotTrackStyles = Elrevia.Vcl.ComCtrls.TListHotTrackStyles;
+global using TMonthCalColors = Elrevia.Vcl.ComCtrls.TMonthCalColors;
 global using TMultiSelectStyle = Elrevia.Vcl.ComCtrls.TMultiSelectStyle;
 global using TMultiSelectStyles = Elrevia.Vcl.ComCtrls.TMultiSelectStyles;
 global using TNodeAttachMode = Elrevia.Vcl.ComCtrls.TNodeAttachMode;
@@ -101,4 +113,6 @@ global using TTabChangingEvent = Elrevia.Vcl.ComCtrls.TTabChangingEvent;
 global using TTabGetImageEvent = Elrevia.Vcl.ComCtrls.TTabGetImageEvent;
 global using TTabPosition = Elrevia.Vcl.ComCtrls.TTabPosition;
 global using TTabSheet = Elrevia.Vcl.ComCtrls.TTabSheet;
+global using TToolBarDockObject = Elrevia.Vcl.ComCtrls.TToolBarDockObject;
+global using TUpDown = Elrevia.Vcl.ComCtrls.TUpDown;
 global using TWidth = Elrevia.Vcl.ComCtrls.TWidth;

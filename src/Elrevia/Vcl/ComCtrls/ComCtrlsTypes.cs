@@ -69,6 +69,44 @@ namespace Elrevia.Vcl.ComCtrls
     internal static readonly uint[,] TabCtrlAlignStyles = { { 0, 2, 0x80, 0x82 }, { 0, 2, 0x82, 0x80 } };
     internal static readonly uint[] TabCtrlStyles = { 0, 0x100, 0x108 };
     internal static readonly uint[] TabCtrlRRStyles = { 0, 0x800 };
+    /// <summary>Track bar styles by TTrackBarOrientation (TBS_HORZ, TBS_VERT), by [huge range, TTickStyle]
+    /// (TBS_NOTICKS 0x10, TBS_AUTOTICKS 1, manual 0; no automatic ticks over 10000 steps) and by
+    /// TTickMark (TBS_BOTTOM 0, TBS_TOP 4, TBS_BOTH 8).</summary>
+    internal static readonly uint[] TrackBarOrientationStyle = { 0, 2 };
+    internal static readonly uint[,] TrackBarTickStyles = { { 0x10, 1, 0 }, { 0x10, 0, 0 } };
+    internal static readonly uint[] TrackBarTickMarks = { 0, 4, 8 };
+    /// <summary>Rebar (cool bar) styles: RBS_BANDBORDERS by TBorderStyle, RBS_FIXEDORDER,
+    /// RBS_VARHEIGHT unless fixed size, CCS_VERT; band styles RBBS_BREAK, RBBS_FIXEDSIZE,
+    /// RBBS_CHILDEDGE by TBorderStyle, RBBS_FIXEDBMP, and RBBS_GRIPPERALWAYS / RBBS_NOGRIPPER.</summary>
+    internal static readonly uint[] CBBandBorderStyles = { 0, 0x400 };
+    internal static readonly uint[] CBFixedStyles = { 0, 0x800 };
+    internal static readonly uint[] CBHeightStyles = { 0x200, 0 };
+    internal static readonly uint[] CBVerticalStyles = { 0, 0x80 };
+    internal static readonly uint[] CBBreakStyles = { 0, 1 };
+    internal static readonly uint[] CBFixedSizeStyles = { 0, 2 };
+    internal static readonly uint[] CBBorderStyles = { 0, 4 };
+    internal static readonly uint[] CBFixedBmpStyles = { 0, 0x20 };
+    internal static readonly uint[] GripperStyles = { 0x80, 0x100 };
+    /// <summary>comctl32 4.71 (Internet Explorer 4), the first with band grippers.</summary>
+    internal const int ComCtlVersionIE4 = 0x00040047;
+    /// <summary>Month calendar styles: MCS_NOTODAY unless ShowToday, MCS_NOTODAYCIRCLE unless
+    /// ShowTodayCircle, MCS_WEEKNUMBERS, MCS_MULTISELECT.</summary>
+    internal static readonly uint[] CCShowTodayFlags = { 0x10, 0 };
+    internal static readonly uint[] CCShowTodayCircleFlags = { 8, 0 };
+    internal static readonly uint[] CCWeekNumFlags = { 0, 4 };
+    internal static readonly uint[] CCMultiSelFlags = { 0, 2 };
+    /// <summary>Animation styles ACS_CENTER, ACS_TIMER, ACS_TRANSPARENT by the flags, and the shell's
+    /// AVI resource ids of the common clips by TCommonAVI (Delphi's CommonAVIId).</summary>
+    internal static readonly uint[] AnimateCenterStyles = { 0, 1 };
+    internal static readonly uint[] AnimateTimerStyles = { 0, 4 };
+    internal static readonly uint[] AnimateTransparentStyles = { 0, 2 };
+    internal static readonly int[] CommonAVIId = { 0, 150, 151, 152, 160, 161, 162, 163, 164 };
+
+    /// <summary>The module of shell32, which holds the common clips (0 where it is not loaded).</summary>
+    internal static int GetShellModule() { return (int)Elrevia.Vcl.Windows.Unit.GetModuleHandle("shell32.dll"); }
+
+    /// <summary>Pager buttons (PGB_TOPORLEFT, PGB_BOTTOMORRIGHT) by TPageScrollerButton.</summary>
+    internal static readonly int[] PSButtonPos = { 0, 1 };
     /// <summary>Status bar SBARS_SIZEGRIP (0x100) by whether the grip shows.</summary>
     internal static readonly uint[] SBGripStyles = { 0, 0x100 };
 

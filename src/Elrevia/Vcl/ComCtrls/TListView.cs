@@ -79,9 +79,10 @@ namespace Elrevia.Vcl
       WF.ListViewItem R = Row;
       if (R == null) return;
       R.Text = FCaption;
-      while (R.SubItems.Count > FSubItems.Count) R.SubItems.RemoveAt(R.SubItems.Count - 1);
+      // A WinForms row's SubItems[0] is its caption; the VCL's sub-items follow it.
+      for (int N = R.SubItems.Count; N > FSubItems.Count + 1; N--) R.SubItems.RemoveAt(N - 1);
       for (int I = 0; I < FSubItems.Count; I++)
-        if (I < R.SubItems.Count) R.SubItems[I].Text = FSubItems[I]; else R.SubItems.Add(FSubItems[I]);
+        if (I + 1 < R.SubItems.Count) R.SubItems[I + 1].Text = FSubItems[I]; else R.SubItems.Add(FSubItems[I]);
       R.ImageIndex = FImageIndex;
       R.IndentCount = FIndent;
       if (R.Checked != FChecked) R.Checked = FChecked;
@@ -89,7 +90,15 @@ namespace Elrevia.Vcl
 
     public TListItems Owner { get { return FOwner; } }
     public TCustomListView ListView { get { return FOwner.FOwner; } }
-    public string Caption { get { return FCaption; } set { FCaption = value ?? ""; UpdateRow(); ListView.ItemChanged(this, TItemChange.ctText); } }
+    public string Caption
+    {
+      get { return FCaption; }
+      set
+      {
+        if (FCaption == (value ?? "") || !ListView.CanChange(this, TItemChange.ctText)) return;
+        FCaption = value ?? ""; UpdateRow(); ListView.ItemChanged(this, TItemChange.ctText);
+      }
+    }
     public TStrings SubItems { get { return FSubItems; } set { FSubItems.Assign(value); } }
     public object Data { get { return FData; } set { FData = value; } }
     public int ImageIndex { get { return FImageIndex; } set { FImageIndex = value; UpdateRow(); } }
@@ -272,6 +281,7 @@ namespace Elrevia.Vcl
     internal List<TListItem> FSavedItems;
     internal TLVSelectItemEvent FOnSelectItem;
     internal TLVChangeEvent FOnChange;
+    internal TLVChangingEvent FOnChanging;
     internal TLVColumnClickEvent FOnColumnClick;
     internal TLVCompareEvent FOnCompare;
     internal TLVDeletedEvent FOnDeletion, FOnInsert;
@@ -404,6 +414,14 @@ namespace Elrevia.Vcl
         Elrevia.Delphi.Units.System.CurrentDelphiException = E;
         Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
       }
+    }
+
+    /// <summary>OnChanging before an item's text, image or state changes (LVN_ITEMCHANGING); false refuses it.</summary>
+    protected internal virtual bool CanChange(TListItem Item, TItemChange Change)
+    {
+      bool Allow = true;
+      if (FOnChanging != null && HandleAllocated()) Guard(() => FOnChanging(this, Item, Change, ref Allow));
+      return Allow;
     }
 
     internal void ItemChanged(TListItem Item, TItemChange Change)
@@ -586,6 +604,9 @@ namespace Elrevia.Vcl
     public TLVChangeEvent get_OnChange() { return FOnChange; }
     public void set_OnChange(TLVChangeEvent Value) { FOnChange = Value; }
     public event TLVChangeEvent OnChange { add { FOnChange += value; } remove { FOnChange -= value; } }
+    public TLVChangingEvent get_OnChanging() { return FOnChanging; }
+    public void set_OnChanging(TLVChangingEvent Value) { FOnChanging = Value; }
+    public event TLVChangingEvent OnChanging { add { FOnChanging += value; } remove { FOnChanging -= value; } }
     public TLVColumnClickEvent get_OnColumnClick() { return FOnColumnClick; }
     public void set_OnColumnClick(TLVColumnClickEvent Value) { FOnColumnClick = Value; }
     public event TLVColumnClickEvent OnColumnClick { add { FOnColumnClick += value; } remove { FOnColumnClick -= value; } }

@@ -307,6 +307,19 @@ namespace Elrevia.Vcl
       if (Button != null && Button.FItem != null) Button.FItem.PerformClick();
     }
 
+    /// <summary>The slot a button dropped at (X, Y) goes to: the index of the first button whose
+    /// middle lies right of X on that row (OldIndex, the dragged button itself, is skipped).</summary>
+    public int ButtonIndex(int OldIndex, int X, int Y)
+    {
+      for (int I = 0; I < FButtons.Count; I++)
+      {
+        if (I == OldIndex) continue;
+        TToolButton B = FButtons[I];
+        if (Y >= B.Top && Y < B.Top + B.Height && X < B.Left + B.Width / 2) return I;
+      }
+      return FButtons.Count;
+    }
+
     /// <summary>The buttons in bar order (Delphi's default property Buttons[]).</summary>
     public new TToolButton this[int Index] { get { return FButtons[Index]; } }
 

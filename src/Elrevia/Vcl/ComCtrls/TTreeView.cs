@@ -184,7 +184,7 @@ namespace Elrevia.Vcl
   }
 
   [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ComCtrls")]
-  public class TTreeNodes : MarshalByRefObject, IDisposable
+  public class TTreeNodes : MarshalByRefObject, IDisposable, Elrevia.Vcl.Classes.IPersistent
   {
     internal TCustomTreeView FOwner;
     internal WF.TreeNode FRootHolder = new WF.TreeNode();
@@ -344,6 +344,61 @@ namespace Elrevia.Vcl
     }
 
     public void Dispose() { Clear(); }
+
+    // ---- the nodes in a form layout: Items.Data = {...} (Delphi's binary node stream: Int32 count
+    // of top nodes, then per node Int32 size, Int32 ImageIndex, SelectedIndex, StateIndex,
+    // OverlayIndex, Data, child Count, ShortString Text; children follow their parent)
+    void Elrevia.Vcl.Classes.IPersistent.DefineProperties(TFiler Filer) { Filer.DefineBinaryProperty("Data", ReadData, WriteData, GetFirstNode() != null); }
+    void Elrevia.Vcl.Classes.IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
+    MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner() { return FOwner; }
+
+    static int ReadInt(TStream S) { byte[] B = new byte[4]; S.ReadBuffer(B, 4); return BitConverter.ToInt32(B, 0); }
+    static void WriteInt(TStream S, int V) { S.WriteBuffer(BitConverter.GetBytes(V), 4); }
+
+    internal void ReadData(TStream Stream)
+    {
+      BeginUpdate();
+      try
+      {
+        Clear();
+        int N = ReadInt(Stream);
+        for (int I = 0; I < N; I++) ReadNode(Stream, null);
+      }
+      finally { EndUpdate(); }
+    }
+
+    void ReadNode(TStream Stream, TTreeNode Parent)
+    {
+      int Size = ReadInt(Stream);
+      byte[] B = new byte[Size];
+      Stream.ReadBuffer(B, Size);
+      TTreeNode N = AddChild(Parent, System.Text.Encoding.Default.GetString(B, 25, Math.Min(B[24], Size - 25)));
+      N.ImageIndex = BitConverter.ToInt32(B, 0);
+      N.SelectedIndex = BitConverter.ToInt32(B, 4);
+      N.StateIndex = BitConverter.ToInt32(B, 8);
+      N.OverlayIndex = BitConverter.ToInt32(B, 12);
+      int Data = BitConverter.ToInt32(B, 16);
+      if (Data != 0) N.Data = Data;
+      int Count = BitConverter.ToInt32(B, 20);
+      for (int I = 0; I < Count; I++) ReadNode(Stream, N);
+    }
+
+    internal void WriteData(TStream Stream)
+    {
+      WriteInt(Stream, FRoots.Count);
+      for (TTreeNode N = GetFirstNode(); N != null; N = N.GetNextSibling()) WriteNode(Stream, N);
+    }
+
+    void WriteNode(TStream Stream, TTreeNode N)
+    {
+      byte[] T = System.Text.Encoding.Default.GetBytes(N.Text);
+      int L = Math.Min(T.Length, 255);
+      WriteInt(Stream, 25 + L);
+      foreach (int V in new int[] { N.ImageIndex, N.SelectedIndex, N.StateIndex, N.OverlayIndex, N.Data is int ? (int)N.Data : 0, N.Count }) WriteInt(Stream, V);
+      Stream.WriteBuffer(new byte[] { (byte)L }, 1);
+      Stream.WriteBuffer(T, L);
+      for (TTreeNode C = N.getFirstChild(); C != null; C = C.GetNextSibling()) WriteNode(Stream, C);
+    }
   }
 
   [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ComCtrls")]

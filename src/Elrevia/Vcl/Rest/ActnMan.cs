@@ -362,7 +362,30 @@ namespace Elrevia.Vcl
       CreateSubClass(ref Params, "TCustomActionBar");
     }
 
-    protected internal override void CreateWnd() { base.CreateWnd(); RecreateItems(); }
+    protected internal override void CreateWnd()
+    {
+      base.CreateWnd();
+      RecreateItems();
+      if (!FIdleHooked) { WF.Application.Idle += IdleUpdate; FIdleHooked = true; }
+    }
+
+    internal bool FIdleHooked;
+    internal System.Collections.Generic.Dictionary<WF.ToolStripItem, int> FShownImages = new System.Collections.Generic.Dictionary<WF.ToolStripItem, int>();
+
+    /// <summary>As Delphi updates action controls when the application is idle, the bar's own
+    /// items (buttons, menu headers) take their actions' state then.</summary>
+    internal void IdleUpdate(object Sender, EventArgs E)
+    {
+      if (Disposed_ || !(FWindow is WF.ToolStrip S) || !S.Visible) return;
+      try { foreach (WF.ToolStripItem It in S.Items) RefreshItem(It); }
+      catch (Exception Ex) { Elrevia.Delphi.Units.System.CurrentDelphiException = Ex; Elrevia.Vcl.Forms.Unit.Application.HandleException(this); }
+    }
+
+    public override void Dispose()
+    {
+      if (FIdleHooked) { WF.Application.Idle -= IdleUpdate; FIdleHooked = false; }
+      base.Dispose();
+    }
 
     static TCustomActionBar()
     {
@@ -384,6 +407,7 @@ namespace Elrevia.Vcl
       {
         S.SuspendLayout();
         S.Items.Clear();
+        FShownImages.Clear();
         if (FActionClient != null)
           for (int I = 0; I < FActionClient.Items.Count; I++)
           {
@@ -429,8 +453,13 @@ namespace Elrevia.Vcl
         if (Client.ShortCut != 0) M.ShortcutKeyDisplayString = Elrevia.Vcl.Units.Menus.ShortCutToText(Client.ShortCut);
       }
       TCustomImageList Images = FActionManager?.Images;
-      int Index = Client.ImageIndex;
-      It.Image = Images != null && Index >= 0 && Index < Images.Count ? Images.GetImage(Index) : null;
+      int Index = Images != null && Client.ImageIndex < Images.Count ? Client.ImageIndex : -1;
+      int Shown;
+      if (!FShownImages.TryGetValue(It, out Shown) || Shown != Index)
+      {
+        FShownImages[It] = Index;
+        It.Image = Index >= 0 ? Images.GetImage(Index) : null;
+      }
     }
 
     /// <summary>Runs a clicked client; an exception goes to Application.HandleException.</summary>

@@ -70,3 +70,20 @@ namespace Elrevia.Vcl
     }
   }
 }
+
+// ExtActns' TShowCmd, which the copy's TCustomFileRun (001 Elrevia.Vcl.ExtActns.cs) uses but does
+// not declare, and the SW_ value of each.
+namespace Elrevia.Vcl.ExtActns
+{
+  public enum TShowCmd : byte
+  {
+    scHide, scMaximize, scMinimize, scRestore, scShow, scShowDefault, scShowMaximized,
+    scShowMinimized, scShowMinNoActive, scShowNA, scShowNoActivate, scShowNormal
+  }
+
+  internal static class ShowCmdMap
+  {
+    /// <summary>ShowWindow's SW_ code of each TShowCmd.</summary>
+    internal static readonly int[] ShowCmds = { 0, 3, 6, 9, 5, 10, 3, 2, 7, 8, 4, 1 };
+  }
+}

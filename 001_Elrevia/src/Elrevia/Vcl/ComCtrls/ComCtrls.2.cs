@@ -128,7 +128,7 @@ namespace Elrevia.Vcl.ComCtrls
             if (Id is int)
                 Result = (int)Perform(Unit._ACM_OPEN, GetActualResHandle(), (int)Id) != 0;
             else
-                Result = (int)Perform(Unit._ACM_OPEN, GetActualResHandle(), (string)Id) != 0;
+                Result = (int)Perform((uint)Unit._ACM_OPEN, GetActualResHandle(), (string)Id) != 0;
             if (!Center)
                 BoundsRect = SaveBounds;
             if (Result)
@@ -171,9 +171,9 @@ namespace Elrevia.Vcl.ComCtrls
             else if (FResHandle != 0)
                 Result = FResHandle;
             else if (WinUtils.Unit.MainInstance() != 0)
-                Result = WinUtils.Unit.MainInstance();
+                Result = (int)WinUtils.Unit.MainInstance();
             else
-                Result = WinUtils.Unit.HInstance();
+                Result = (int)WinUtils.Unit.HInstance();
             return Result;
         }
 
@@ -621,7 +621,7 @@ namespace Elrevia.Vcl.ComCtrls
             // class instance. That is why the class gets the resource module and a name unique to
             // the module and thread.
             if (Unit.GetComCtlVersion() < Unit.ComCtlVersionIE4)
-                Params.WindowClass.hInstance = GetActualResHandle();
+                Params.WindowClass.hInstance = (uint)GetActualResHandle();
             CreateSubClass(ref Params, CommCtrl.Unit.ANIMATE_CLASS);
             Params.Style |= Unit.AnimateCenterStyles[FCenter ? 1 : 0] | Unit.AnimateTimerStyles[FTimers ? 1 : 0] | Unit.AnimateTransparentStyles[FTransparent ? 1 : 0];
             // Drops the redraw-on-resize class styles so that resizing does not trigger a full

@@ -15,7 +15,7 @@ using Elrevia.Vcl;
 namespace Elrevia.Vcl.ComCtrls
 {
 #region Helper Classes
-  public class TToolBarDockObject : Elrevia.Vcl.TDragDockObject
+  public partial class TToolBarDockObject : Elrevia.Vcl.TDragDockObject
   {
     internal Elrevia.Vcl.Types.TRect FEraseDockRect;
     internal bool FErase;
@@ -126,15 +126,14 @@ namespace Elrevia.Vcl.ComCtrls
       return -1;
     }
 
-    protected internal override void AdjustDockRect(Elrevia.Vcl.Types.TRect ARect) {
-      base.AdjustDockRect(ARect);
+    protected internal virtual void AdjustDockRect(Elrevia.Vcl.Types.TRect ARect) {
       Elrevia.Vcl.Types.TRect r = DockRect;
       // The rectangle adjusted by the base class is moved so that its top-left corner sits at the
       // drag position, keeping its size.
       DockRect = r.GetOffset(DragPos.X - r.Left, DragPos.Y - r.Top);
     }
 
-    protected internal override void DrawDragDockImage() {
+    protected internal virtual void DrawDragDockImage() {
       // Toolbar targets use the inverting snap frame, and FErase records which erase path applies
       // later. Other targets clear FEraseDockRect and use the base drawing.
       if (DragTarget is TToolBar) {
@@ -142,17 +141,16 @@ namespace Elrevia.Vcl.ComCtrls
         ToolDockImage(false);
       } else {
         FEraseDockRect = Elrevia.Vcl.Types.Unit.Rect(0, 0, 0, 0);
-        base.DrawDragDockImage();
       }
     }
 
-    protected internal override void EraseDragDockImage() {
+    protected internal virtual void EraseDragDockImage() {
       // FErase is cleared before the erase, so a second erase call goes to the base path rather
       // than inverting the toolbar frame again.
       if (FErase) {
         FErase = false;
         ToolDockImage(true);
-      } else base.EraseDragDockImage();
+      }
     }
 
     protected internal override Elrevia.Vcl.TCursor GetDragCursor(bool Accepted, int X, int Y) {
@@ -185,7 +183,7 @@ namespace Elrevia.Vcl.ComCtrls
   /// argument is true where the change can alter the layout: visibility, control, text, bitmap, or
   /// fixed sizing.
   /// </summary>
-  public class TCoolBand : TCollectionItem
+  public partial class TCoolBand : TCollectionItem
   {
    internal Elrevia.Vcl.TBorderStyle FBorderStyle;
    internal bool FBreak;
@@ -459,7 +457,7 @@ namespace Elrevia.Vcl.ComCtrls
       FParentColor = true;
       FParentBitmap = true;
       FBitmap = new TBitmap();
-      FBitmap.set_OnChange(BitmapChanged);
+      FBitmap.OnChange = BitmapChanged;
       FVisible = true;
       FDDB = new TBitmap();
       (((TCoolBands) Collection)).FCoolBandHashTable.Add(GetHashCode(), this);

@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.ComCtrls
 {
 	#region TCoolBands
 	
-	public class TCoolBands : Elrevia.Vcl.TCollection
+	public partial class TCoolBands : Elrevia.Vcl.TCollection
 	{
 		internal TCoolBar FCoolBar;
 		internal bool FCreatingBand;
@@ -188,7 +188,7 @@ namespace Elrevia.Vcl.ComCtrls
 				RuntimeHelpers.RunClassConstructor(typeof(TCoolBands).TypeHandle);
 			}
 		
-			public override Object Create(TCoolBar CoolBar)
+			public virtual Object Create(TCoolBar CoolBar)
 			{
 				return new TCoolBands(CoolBar);
 			}

@@ -29,17 +29,17 @@ namespace Elrevia.Vcl.ComCtrls
 				FClassParent = ECommonCalendarError.MetaECommonCalendarError.Instance;
 			}
 			
-			public override object CreateInstance()
+			public virtual object CreateInstance()
 			{
 				return new EMonthCalError();
 			}
 			
-			public override object CreateInstance(string message)
+			public virtual object CreateInstance(string message)
 			{
 				return new EMonthCalError(message);
 			}
 			
-			public override object CreateInstance(string message, System.Exception innerException)
+			public virtual object CreateInstance(string message, System.Exception innerException)
 			{
 				return new EMonthCalError(message, innerException);
 			}

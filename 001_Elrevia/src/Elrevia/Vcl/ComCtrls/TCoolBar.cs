@@ -450,7 +450,7 @@ namespace Elrevia.Vcl.ComCtrls
                     tagREBARINFO RebarInfo = new tagREBARINFO();
                     RebarInfo.cbSize = (uint)Marshal.SizeOf(typeof(Elrevia.Vcl.CommCtrl.tagREBARINFO));
                     RebarInfo.fMask = Elrevia.Vcl.CommCtrl.Unit.RBIM_IMAGELIST;
-                    RebarInfo.himl = Value;
+                    RebarInfo.himl = (uint)Value;
                     object BarInfo = RebarInfo;
                     int Result = Perform((uint)Elrevia.Vcl.CommCtrl.Unit.RB_SETBARINFO, 0, ref BarInfo);
                     RebarInfo = (tagREBARINFO)BarInfo;
@@ -466,7 +466,7 @@ namespace Elrevia.Vcl.ComCtrls
             {
                 FImages.RegisterChanges(FImageChangeLink);
                 // Free notification lets Notification clear Images when the list is destroyed.
-                FImages.FreeNotification(this);
+                TComponentHelper.FreeNotification(FImages, this);
                 SetImageList(FImages.Handle);
             }
             else
@@ -660,11 +660,11 @@ namespace Elrevia.Vcl.ComCtrls
                     // The hash code is the band ID that PtInGripRect and ReadBands use to look the
                     // band up in FCoolBandHashTable. It must match the key that table is filled
                     // with.
-                    RebarInfo.wID = Band.GetHashCode();
+                    RebarInfo.wID = (uint)Band.GetHashCode();
                     if (Band.ParentColor)
-                        RebarInfo.clrBack = (uint)Elrevia.Vcl.Graphics.Unit.ColorToRGB(Color);
+                        RebarInfo.clrBack = (int)Elrevia.Vcl.Graphics.Unit.ColorToRGB(Color);
                     else
-                        RebarInfo.clrBack = (uint)Elrevia.Vcl.Graphics.Unit.ColorToRGB(Band.Color);
+                        RebarInfo.clrBack = (int)Elrevia.Vcl.Graphics.Unit.ColorToRGB(Band.Color);
 
                     RebarInfo.fStyle = Unit.CBBreakStyles[Band.Break ? 1 : 0] |
                                       Unit.CBFixedSizeStyles[Band.FixedSize ? 1 : 0] |
@@ -979,7 +979,7 @@ namespace Elrevia.Vcl.ComCtrls
             int I;
             // Layout is refreshed from the native control before each band's size is resynced to
             // its control.
-            if (!((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) != 0) && (FUpdateCount == 0))
+            if (FBands != null && !((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDestroying) != 0) && (FUpdateCount == 0))
                 if (((AControl == null) && (Bands.Count > 0)) || (AControl is TWinControl))
                 {
                     ReadBands();
@@ -1141,7 +1141,7 @@ namespace Elrevia.Vcl.ComCtrls
             FBandBorderStyle = TBorderStyle.bsSingle;
             FBandMaximize = TCoolBandMaximize.bmClick;
             FBitmap = new Elrevia.Vcl.TBitmap();
-            FBitmap.set_OnChange(new TNotifyEvent(BitmapChanged));
+            FBitmap.OnChange = new TNotifyEvent(BitmapChanged);
             FCaptionFont = new Elrevia.Vcl.TFont();
             FShowText = true;
             FDDB = new TBitmap();

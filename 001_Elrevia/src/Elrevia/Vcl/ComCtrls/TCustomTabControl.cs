@@ -290,9 +290,8 @@ namespace Elrevia.Vcl.ComCtrls {
       // smaller rectangle, the result is kept in FSavedAdjustRect. If the default handling throws,
       // the message returns that last saved rectangle instead of passing the exception on.
       try {
-        var boxedMessage = (object)(Message) as object;
+        var boxedMessage = (object)(Message.OriginalMessage) as object;
         DefaultHandler(ref boxedMessage);
-        Message = (boxedMessage) as Elrevia.Vcl.CommCtrl.TTCMAdjustRect;
         if ((byte)TabPosition != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop)
           if (!System.Convert.ToBoolean(Message.Larger)) FSavedAdjustRect = Message.Prc;
       } catch (System.Exception ex) {

@@ -883,12 +883,12 @@ public class TDateTimePicker : Elrevia.Vcl.ComCtrls.TCommonCalendar {
 
   [CLSCompliant(false)]
   [ComVisible(false)]
-  public class acb : TCommonCalendar.abx {
+  public class acb : TCommonCalendar.MetaTCommonCalendar {
     public static TDateTimePicker.acb bss;
 
     public acb() {
       FInstanceTypeHandle = typeof(TDateTimePicker).TypeHandle;
-      FClassParent = TCommonCalendar.abx.bso;
+      FClassParent = TCommonCalendar.MetaTCommonCalendar.Instance;
     }
 
     static acb() {

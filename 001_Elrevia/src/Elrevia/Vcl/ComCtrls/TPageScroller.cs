@@ -82,7 +82,7 @@ public class TPageScroller : TWinControl
 		return tShiftState;
 	}
 
-	[MessageMethod(48206u)]
+	[MessageMethod(48206)]
 	public virtual void CNNotify(ref TWMNotifyPS Message)
 	{
 		TPageScrollerOrientation tPageScrollerOrientation = TPageScrollerOrientation.soHorizontal;
@@ -294,7 +294,7 @@ public class TPageScroller : TWinControl
 		}
 	}
 
-	[MessageMethod(132u)]
+	[MessageMethod(132)]
 	public virtual void WMNCHitTest(ref TWMPosition Message)
 	{
 		// With no children, hit testing reports a fixed result and skips the inherited handling.
@@ -308,7 +308,7 @@ public class TPageScroller : TWinControl
 		}
 	}
 
-	[MessageMethod(45069u)]
+	[MessageMethod(45069)]
 	public virtual void CMColorChanged(ref TMessage Message)
 	{
 		// Without a handle the color is not sent. CreateWnd sends it later.

@@ -105,7 +105,7 @@ public class TTrackBar : TWinControl
     {
       if (AMax < AMin)
       {
-        throw EInvalidOperation.CreateFmt(EInvalidOperation.TEInvalidOperationKind.Default, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[]
+        throw EInvalidOperation.CreateFmt(EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[]
         {
           TControl.ClassName(Elrevia.Delphi.System.Unit.ClassOf(this) as TTrackBarClass)
         });

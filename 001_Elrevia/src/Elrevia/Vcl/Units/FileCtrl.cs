@@ -300,7 +300,7 @@ namespace Elrevia.Vcl.Units
         /// picks a folder. If the shell allocator cannot be obtained, it returns false without
         /// showing anything.
         /// </summary>
-        public static bool SelectDirectory([In] string Caption, [In] string Root, ref string Directory, [DefaultParameterValue(TSelectDirExtOpts.sdNewUI)] TSelectDirExtOpts Options, [DefaultParameterValue(null)] TWinControl Parent)
+        public static bool SelectDirectory([In] string Caption, [In] string Root, ref string Directory, TSelectDirExtOpts Options = TSelectDirExtOpts.sdNewUI, TWinControl Parent = null)
         {
             int Mode;
             TSelectDirCallback Callback;
