@@ -114,5 +114,7 @@ global using TTabGetImageEvent = Elrevia.Vcl.ComCtrls.TTabGetImageEvent;
 global using TTabPosition = Elrevia.Vcl.ComCtrls.TTabPosition;
 global using TTabSheet = Elrevia.Vcl.ComCtrls.TTabSheet;
 global using TToolBarDockObject = Elrevia.Vcl.ComCtrls.TToolBarDockObject;
+global using TToolButtonActionLink = Elrevia.Vcl.ComCtrls.TToolButtonActionLink;
+global using TToolButtonActionLinkClass = Elrevia.Vcl.ComCtrls.TToolButtonActionLinkClass;
 global using TUpDown = Elrevia.Vcl.ComCtrls.TUpDown;
 global using TWidth = Elrevia.Vcl.ComCtrls.TWidth;

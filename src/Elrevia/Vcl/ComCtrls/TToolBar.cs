@@ -117,6 +117,8 @@ namespace Elrevia.Vcl
     protected internal override void SetEnabled(bool Value) { base.SetEnabled(Value); UpdateItem(); }
     protected internal override void SetVisible(bool Value) { base.SetVisible(Value); UpdateItem(); }
 
+    protected internal override TControlActionLink.ControlActionLinkType GetActionLinkClass() { return TToolButtonActionLink.TToolButtonActionLinkFactory.Instance; }
+
     protected internal override void ActionChange(object Sender, bool CheckDefaults)
     {
       base.ActionChange(Sender, CheckDefaults);

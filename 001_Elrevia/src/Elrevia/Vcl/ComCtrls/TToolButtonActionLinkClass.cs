@@ -23,7 +23,7 @@ namespace Elrevia.Vcl.ComCtrls
     /// Alias type that stands for TToolButtonActionLinkClass. GetOriginalType reports the factory
     /// type of TToolButtonActionLink as the type it maps to.
     /// </summary>
-    public class TToolButtonActionLinkClass : TAliasTypeBase
+    public class TToolButtonActionLinkClass : Elrevia.Delphi.TAliasTypeBase
     {
         public TToolButtonActionLinkClass()
         {
