@@ -1833,6 +1833,7 @@ object UI: TUI
               end>
             Caption = '&Help'
           end>
+        ActionBar = ActionMainMenuBar
       end>
     Images = ImageList
     object Action1: TAction

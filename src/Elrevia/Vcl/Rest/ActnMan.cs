@@ -89,13 +89,13 @@ namespace Elrevia.Vcl
     public TActionClient(TCollection Collection) : base(Collection) { FItems = new TActionClients(this); }
 
     public TActionClients Items { get => FItems; set => FItems.Assign(value); }
-    public bool HasItems => FItems.Count > 0;
+    public bool HasItems => FItems != null && FItems.Count > 0;
     public virtual string Caption { get => FCaption; set { if (FCaption != value) { FCaption = value; Changed(false); } } }
     public bool Visible { get => FVisible; set { if (FVisible != value) { FVisible = value; Changed(false); } } }
     public TColor Color { get => FColor; set { FColor = value; Changed(false); } }
     public TCustomActionManager ActionManager => (Collection as TActionClientsCollection)?.ActionManager;
     /// <summary>The bar this client shows on (its own for a bar item, its parent's otherwise).</summary>
-    public virtual TCustomActionBar ActionBar => (Collection is TActionClients C) ? C.ParentItem.ActionBar : null;
+    public virtual TCustomActionBar ActionBar { get => (Collection is TActionClients C) ? C.ParentItem.ActionBar : null; set { } }
 
     public override void Assign(MarshalByRefObject Source)
     {
@@ -180,7 +180,7 @@ namespace Elrevia.Vcl
     internal TCustomActionBar FActionBar;
     public TActionBarItem(TCollection Collection) : base(Collection) { }
 
-    public override TCustomActionBar ActionBar => FActionBar;
+    public override TCustomActionBar ActionBar { get => FActionBar; set => SetActionBar(value); }
     public void SetActionBar(TCustomActionBar Value)
     {
       if (FActionBar == Value) return;
