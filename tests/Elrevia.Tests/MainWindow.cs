@@ -1,0 +1,58 @@
+using System;
+using Elrevia.Vcl;
+using WF = System.Windows.Forms;
+
+namespace Elrevia.Tests
+{
+  /// <summary>Shared by the test classes: the main window made once per run as melvirio.Main makes it
+  /// (the first CreateForm, so it is Application.MainForm; its FormCreate runs, it is not shown), and
+  /// the dialog globals that a job uses, made on first use in the same way.</summary>
+  internal static class MainWindow
+  {
+    public static mui.TUI UI
+    {
+      get
+      {
+        if (mui.Units.mui.ui == null)
+          Elrevia.Vcl.Units.Forms.Application.CreateForm(mui.TUI.MetaClass.Instance, ref mui.Units.mui.ui);
+        return mui.Units.mui.ui;
+      }
+    }
+
+    /// <summary>The dialog global, made by CreateForm (after the main window) when still null, e.g.
+    /// MainWindow.Form(ref mscrcomment.Units.mscrcomment.scrComment, mscrcomment.TscrComment.MetaClass.Instance).</summary>
+    public static T Form<T>(ref T Global, Elrevia.Delphi.ClassReference C) where T : class
+    {
+      if (UI != null && Global == null)
+        Elrevia.Vcl.Units.Forms.Application.CreateForm(C, ref Global);
+      return Global;
+    }
+
+    /// <summary>Runs Job; each modal window it opens meanwhile (a VCL dialog or a message box) is
+    /// first handed to Act (null: nothing), then closed with Result; a message box gets Answer.
+    /// Returns how many were closed.</summary>
+    public static int Modal(Action Job, Action<TCustomForm> Act = null, int Result = 2,
+      WF.DialogResult Answer = WF.DialogResult.Cancel)
+    {
+      int N = 0;
+      var T = new WF.Timer { Interval = 150 };
+      T.Tick += (s, e) =>
+      {
+        foreach (WF.Form F in WF.Application.OpenForms)
+          if (F.Modal)
+          {
+            var V = Elrevia.Vcl.Units.Controls.FindControl((uint)F.Handle) as TCustomForm;
+            N++;
+            if (V == null) { F.DialogResult = Answer; break; }
+            if (Act != null) Act(V);
+            if (V.ModalResult == 0) V.ModalResult = Result;
+            break;
+          }
+      };
+      T.Start();
+      try { Job(); }
+      finally { T.Stop(); T.Dispose(); }
+      return N;
+    }
+  }
+}
