@@ -27,6 +27,8 @@ namespace melvirio.Units
             // Initialize must come before any CreateForm call and before setting the title. It
             // prepares the application object that the forms register with.
             Elrevia.Vcl.Units.Forms.Application.Initialize();
+            // The HTML help viewer registers with the help system (unit EvnoVia's initialization).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EvnoVia.Unit).TypeHandle);
             // The title is what the taskbar and application-level message boxes show. It is set
             // before the forms exist, so anything displayed during their creation already uses it.
             Elrevia.Vcl.Units.Forms.Application.Title = "InstallAWARE";

@@ -186,22 +186,14 @@ namespace Elrevia.Vcl
 
     // ---------------------------------------------------------------- help
     public string HelpFile { get { return FHelpFile; } set { FHelpFile = value ?? ""; } }
-    public object HelpSystem { get { return null; } }
+    public IHelpSystem HelpSystem { get { IHelpSystem S; Elrevia.Vcl.HelpIntfs.Unit.GetHelpSystem(out S); return S; } }
 
-    public bool HelpContext(int Context) { return HelpCommand(1, Context); }
+    // Help goes to the help system (HelpIntfs), which hands it to the registered viewers.
+    public bool HelpContext(int Context) { if (CurrentHelpFile == "") return false; HelpSystem.ShowContextHelp(Context, CurrentHelpFile); return true; }
     public bool HelpContext(Elrevia.Vcl.Classes.THelpContext Context) { return HelpContext((int)Context); }
-    public bool HelpKeyword(string Keyword) { return ShowHelp(Keyword); }
-    public bool HelpJump(string JumpID) { return ShowHelp(JumpID); }
-    public bool HelpCommand(int Command, int Data) { return ShowHelp(null); }
-
-    bool ShowHelp(string Keyword)
-    {
-      string File = CurrentHelpFile;
-      if (File == "" || !System.IO.File.Exists(File)) return false;
-      if (Keyword != null) WF.Help.ShowHelp(null, File, WF.HelpNavigator.KeywordIndex, Keyword);
-      else WF.Help.ShowHelp(null, File);
-      return true;
-    }
+    public bool HelpKeyword(string Keyword) { if (CurrentHelpFile == "") return false; HelpSystem.ShowHelp(Keyword, CurrentHelpFile); return true; }
+    public bool HelpJump(string JumpID) { if (CurrentHelpFile == "") return false; HelpSystem.ShowTopicHelp(JumpID, CurrentHelpFile); return true; }
+    public bool HelpCommand(int Command, int Data) { return CurrentHelpFile != "" && HelpSystem.Hook(0, CurrentHelpFile, (ushort)Command, Data); }
 
     public string CurrentHelpFile
     {
