@@ -765,21 +765,22 @@ namespace mscriptexec.Units
             return Result;
         }
         /// <summary>
-        /// Frees every list in Derefs and Derefs itself, so the caller must not use them
-        /// afterwards. Types is restored from BackTypes only when BackCounter is 1, that is, when
-        /// this call closes the outermost make context; BackCounter drops by one on every call.
+        /// When this call closes the outermost make context (BackCounter is 1), frees every list
+        /// in Derefs and Derefs itself, so the caller must not use them afterwards, and restores
+        /// Types from BackTypes. A nested make context handed the outer lists straight back, and
+        /// they stay for the outer caller. BackCounter drops by one on every call.
         /// </summary>
         public static void SetEditContext(TList Derefs, TStrings Types)
         {
-            int ListFirst = 1;
-            int ListCount = Derefs.Count;
-            for (int ListIndex = ListFirst; ListIndex <= ListCount; ListIndex++)
-            {
-                (Derefs[(ListIndex) - 1] as TStringList).Free();
-            }
-            Derefs.Free();
             if (mscriptexec.BackCounter == 1)
             {
+                int ListFirst = 1;
+                int ListCount = Derefs.Count;
+                for (int ListIndex = ListFirst; ListIndex <= ListCount; ListIndex++)
+                {
+                    (Derefs[(ListIndex) - 1] as TStringList).Free();
+                }
+                Derefs.Free();
                 Types.CommaText = mscriptexec.BackTypes.CommaText;
                 mscriptexec.BackTypes.Free();
             }

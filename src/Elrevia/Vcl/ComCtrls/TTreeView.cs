@@ -215,9 +215,10 @@ namespace Elrevia.Vcl
     {
       get
       {
+        // As Delphi's GetNodeFromIndex: an index past the last node gives nil.
+        if (Index < 0) throw new EListError("List index out of bounds (" + Index + ")");
         TTreeNode N = GetFirstNode();
         while (N != null && Index-- > 0) N = N.GetNext();
-        if (N == null) throw new EListError("List index out of bounds (" + Index + ")");
         return N;
       }
     }
