@@ -47,6 +47,88 @@ namespace Elrevia.Vcl
       TWinControl.RegisterWindowProc("ReBarWindow32", RebarProc);
       TWinControl.RegisterWindowClass("msctls_hotkey32", (TWinControl C, ref TCreateParams P) => new HotKeyWindow());
       TWinControl.RegisterWindowProc("msctls_hotkey32", HotKeyProc);
+      TWinControl.RegisterWindowClass("SysDateTimePick32", (TWinControl C, ref TCreateParams P) => NewDatePicker(P.Style));
+      TWinControl.RegisterWindowProc("SysDateTimePick32", DatePickerProc);
+    }
+
+    // ---------------------------------------------------------------- SysDateTimePick32
+    /// <summary>The WinForms DateTimePicker by the DTS_ styles (DTS_UPDOWN 1, DTS_SHOWNONE 2,
+    /// DTS_LONGDATEFORMAT 4, DTS_TIMEFORMAT 9); a change by the user is sent as DTN_DATETIMECHANGE.</summary>
+    static WF.DateTimePicker NewDatePicker(uint Style)
+    {
+      WF.DateTimePicker W = new WF.DateTimePicker { ShowUpDown = (Style & 1) != 0, ShowCheckBox = (Style & 2) != 0,
+        Format = (Style & 9) == 9 ? WF.DateTimePickerFormat.Time : (Style & 4) != 0 ? WF.DateTimePickerFormat.Long : WF.DateTimePickerFormat.Short };
+      W.ValueChanged += (s, e) => { if (!DateSetting) Notify(W, CC.DTN_DATETIMECHANGE, DateChange(W)); };
+      return W;
+    }
+
+    static bool DateSetting;
+
+    /// <summary>The rest of NMDATETIMECHANGE after the NMHDR: dwFlags (GDT_VALID 0, GDT_NONE 1) and the time.</summary>
+    static byte[] DateChange(WF.DateTimePicker W)
+    {
+      _SYSTEMTIME ST = ToSystemTime(W.Value);
+      byte[] E = new byte[4 + Marshal.SizeOf(typeof(_SYSTEMTIME))];
+      BitConverter.GetBytes(W.ShowCheckBox && !W.Checked ? 1 : 0).CopyTo(E, 0);
+      GCHandle H = GCHandle.Alloc(E, GCHandleType.Pinned);
+      try { Marshal.StructureToPtr(ST, H.AddrOfPinnedObject() + 4, false); } finally { H.Free(); }
+      return E;
+    }
+
+    static _SYSTEMTIME ToSystemTime(DateTime D)
+    {
+      return new _SYSTEMTIME { wYear = (ushort)D.Year, wMonth = (ushort)D.Month, wDayOfWeek = (ushort)D.DayOfWeek, wDay = (ushort)D.Day,
+        wHour = (ushort)D.Hour, wMinute = (ushort)D.Minute, wSecond = (ushort)D.Second, wMilliseconds = (ushort)D.Millisecond };
+    }
+
+    static DateTime FromSystemTime(_SYSTEMTIME S)
+    {
+      return new DateTime(S.wYear, S.wMonth, S.wDay, S.wHour, S.wMinute, S.wSecond, S.wMilliseconds);
+    }
+
+    /// <summary>DTM_ messages on the bridge's WinForms DateTimePicker.</summary>
+    static int DatePickerProc(WF.Control Window, uint Msg, int WParam, int LParam)
+    {
+      WF.DateTimePicker W = Window as WF.DateTimePicker;
+      if (W == null) return 0;
+      switch (Msg)
+      {
+        case 0x1001:                                                               // DTM_GETSYSTEMTIME
+          Marshal.StructureToPtr(ToSystemTime(W.Value), (IntPtr)LParam, false);
+          return W.ShowCheckBox && !W.Checked ? 1 : 0;
+        case 0x1002:                                                               // DTM_SETSYSTEMTIME
+          DateSetting = true;
+          try
+          {
+            if (WParam == 1) { if (!W.ShowCheckBox) return 0; W.Checked = false; return 1; }
+            DateTime D;
+            try { D = FromSystemTime(Read<_SYSTEMTIME>(LParam)); } catch (ArgumentException) { return 0; }
+            if (D < W.MinDate || D > W.MaxDate) return 0;
+            W.Value = D;
+            if (W.ShowCheckBox) W.Checked = true;
+            return 1;
+          }
+          finally { DateSetting = false; }
+        case 0x1004:                                                               // DTM_SETRANGE
+        {
+          int N = Marshal.SizeOf(typeof(_SYSTEMTIME));
+          try
+          {
+            W.MinDate = (WParam & 1) != 0 ? FromSystemTime(Read<_SYSTEMTIME>(LParam)) : WF.DateTimePicker.MinimumDateTime;
+            W.MaxDate = (WParam & 2) != 0 ? FromSystemTime(Read<_SYSTEMTIME>(LParam + N)) : WF.DateTimePicker.MaximumDateTime;
+          }
+          catch (ArgumentException) { return 0; }
+          return 1;
+        }
+        case 0x1005: case 0x1032:                                                  // DTM_SETFORMAT
+        {
+          string F = LParam == 0 ? null : Msg == 0x1005 ? Marshal.PtrToStringAnsi((IntPtr)LParam) : Text((IntPtr)LParam);
+          if (string.IsNullOrEmpty(F)) { if (W.Format == WF.DateTimePickerFormat.Custom) W.Format = WF.DateTimePickerFormat.Short; }
+          else { W.Format = WF.DateTimePickerFormat.Custom; W.CustomFormat = F; }
+          return 1;
+        }
+        default: return 0;  // calendar colours and font: WinForms draws its own
+      }
     }
 
     // ---------------------------------------------------------------- msctls_trackbar32

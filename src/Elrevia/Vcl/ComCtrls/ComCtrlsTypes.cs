@@ -105,6 +105,11 @@ namespace Elrevia.Vcl.ComCtrls
     /// <summary>The module of shell32, which holds the common clips (0 where it is not loaded).</summary>
     internal static int GetShellModule() { return (int)Elrevia.Vcl.Windows.Unit.GetModuleHandle("shell32.dll"); }
 
+    /// <summary>Date picker styles by TDTDateFormat (DTS_SHORTDATEFORMAT, DTS_LONGDATEFORMAT).</summary>
+    internal static readonly uint[] DTPFormats = { 0, 4 };
+    /// <summary>Whether a picker's time is the blank one (no date chosen: the check box is cleared).</summary>
+    internal static bool IsBlankSysTime(_SYSTEMTIME ST) { return ST.wYear == 0 && ST.wMonth == 0 && ST.wDay == 0 && ST.wDayOfWeek == 0 && ST.wHour == 0 && ST.wMinute == 0 && ST.wSecond == 0 && ST.wMilliseconds == 0; }
+
     /// <summary>Pager buttons (PGB_TOPORLEFT, PGB_BOTTOMORRIGHT) by TPageScrollerButton.</summary>
     internal static readonly int[] PSButtonPos = { 0, 1 };
     /// <summary>Status bar SBARS_SIZEGRIP (0x100) by whether the grip shows.</summary>

@@ -153,7 +153,7 @@ public class TDateTimePicker : Elrevia.Vcl.ComCtrls.TCommonCalendar {
       Elrevia.Vcl.SysUtils.Unit.ReplaceDate(ref DateTemp, FDateTime);
       if ((double)DateTemp == 0.0) {
         if (!FShowCheckbox) {
-          throw new EDateTimeError(Elrevia.Vcl.ComStrs.Unit.sNeedAllowNone);
+          throw new EDateTimeError(Elrevia.Delphi.System.Unit.ResString(typeof(Elrevia.Vcl.ComStrs.Unit), Elrevia.Vcl.ComStrs.Unit.sNeedAllowNone));
         }
         FChecked = false;
         Invalidate();
@@ -258,7 +258,7 @@ public class TDateTimePicker : Elrevia.Vcl.ComCtrls.TCommonCalendar {
   protected internal override void CheckEmptyDate() {
     // An empty date is accepted only when the checkbox can show the control as blank; otherwise it
     // raises.
-    if (!FShowCheckbox) throw new EDateTimeError(Elrevia.Vcl.ComStrs.Unit.sNeedAllowNone);
+    if (!FShowCheckbox) throw new EDateTimeError(Elrevia.Delphi.System.Unit.ResString(typeof(Elrevia.Vcl.ComStrs.Unit), Elrevia.Vcl.ComStrs.Unit.sNeedAllowNone));
     FChecked = false;
     Invalidate();
   }
