@@ -410,6 +410,8 @@ namespace Elrevia.Vcl
         throw new EInvalidOperation("Cannot make a visible window modal");
       CU.SetCaptureControl(null);
       HandleNeeded();
+      // Makes the window Synchronize calls wake, when no Application.Run did (a console build).
+      Elrevia.Vcl.Forms.Unit.Application.CheckSynchronize();
       VclForm F = (VclForm)FWindow;
       FFormState |= TFormState.fsModal;
       FModalResult = 0;
