@@ -40,6 +40,9 @@ namespace Elrevia.Vcl.Windows
     // ---- Files and directories ----
     public static BOOL CopyFile(string lpExistingFileName, string lpNewFileName, bool bFailIfExists)
     {
+      // A file copied onto itself is in use, as Windows answers (Mono's File.Copy would empty it).
+      if (lpExistingFileName != null && lpNewFileName != null && Path.GetFullPath(Native(lpExistingFileName)) == Path.GetFullPath(Native(lpNewFileName)))
+      { LastError = 32; return false; } // ERROR_SHARING_VIOLATION
       return FileOp(() => File.Copy(Native(lpExistingFileName), Native(lpNewFileName), !bFailIfExists));
     }
     public static BOOL CopyFile(string lpExistingFileName, string lpNewFileName, LongBool bFailIfExists) { return CopyFile(lpExistingFileName, lpNewFileName, bFailIfExists != 0); }
