@@ -52,7 +52,7 @@ namespace Elrevia.Vcl.Controls
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.Controls.TCustomListControl).TypeHandle;
 				// This meta's parent is TWinControl.he.afm, which continues the class chain above
 				// the list control.
-				FClassParent = Elrevia.Vcl.Controls.TWinControl.he.afm;
+				FClassParent = Elrevia.Vcl.TWinControl.he.afm;
 			}
 			static TCustomListControlMeta()
 			{
