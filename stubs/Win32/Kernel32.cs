@@ -101,7 +101,7 @@ namespace Elrevia.Vcl.Windows
 
     private static IEnumerable<string> FindEntries(string Dir, string Pattern)
     {
-      if (Dir.Length > 0 && Pattern != "." && Directory.GetParent(Dir) != null) { yield return "."; yield return ".."; }
+      if (Dir.Length > 0 && (Pattern == "*" || Pattern == "*.*") && Directory.GetParent(Dir) != null) { yield return "."; yield return ".."; }
       foreach (string E in Directory.GetFileSystemEntries(Dir.Length == 0 ? "." : Dir, Pattern == "*.*" ? "*" : Pattern))
         yield return Path.GetFileName(E);
     }

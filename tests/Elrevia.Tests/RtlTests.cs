@@ -80,6 +80,21 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void FindFirstListsWhatTheMaskMatches()
+    {
+      string Dir = Path.Combine(Path.GetTempPath(), "rtl-findfirst");
+      Directory.CreateDirectory(Dir);
+      File.WriteAllText(Path.Combine(Dir, "a.txt"), "");
+      File.WriteAllText(Path.Combine(Dir, "b.ini"), "");
+      Elrevia.Vcl.SysUtils.TSearchRec F = new Elrevia.Vcl.SysUtils.TSearchRec();
+      string Found = "";
+      for (int R = SysUtils.FindFirst(Dir + "\\*.txt", 0x3F, ref F); R == 0; R = SysUtils.FindNext(ref F)) Found += F.Name + ";";
+      SysUtils.FindClose(ref F);
+      Directory.Delete(Dir, true);
+      Assert.Equal("a.txt;", Found);
+    }
+
+    [Fact]
     public void FormatTakesWidthPrecisionAndIndex()
     {
       Assert.Equal("[   42|42   |007]", SysUtils.Format("[%5d|%-5d|%.3d]", 42, 42, 7));
