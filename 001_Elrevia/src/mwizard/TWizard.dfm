@@ -376,6 +376,9 @@ object Wizard: TWizard
         HideSelection = False
         Images = FeatureImages
         OnEditing = FeaturesEditing
+        Items.Data = {
+          01000000250000000200000002000000FFFFFFFFFFFFFFFF0000000000000000
+          0C416C6C204665617475726573}
       end
       object NewFeature: TBitBtn
         Left = 346

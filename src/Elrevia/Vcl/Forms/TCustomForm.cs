@@ -444,6 +444,7 @@ namespace Elrevia.Vcl
     void ModalShown(object Sender, EventArgs E)
     {
       ApplyWindowState();
+      FWindow.BringToFront(); // a window shown again keeps its place in the X stacking order
       if (FActiveControl != null && FActiveControl.CanFocus()) FActiveControl.SetFocus();
     }
 
