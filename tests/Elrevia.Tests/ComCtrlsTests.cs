@@ -122,5 +122,24 @@ namespace Elrevia.Tests
       }
       finally { F.Free(); }
     }
+
+    [Fact]
+    public void ToolBarPutOnACoolBarGetsItsOwnBand()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var CB = new TCoolBar(F) { Parent = F };
+        F.Show();
+        WaitFor(() => CB.HandleAllocated());
+        var TB = new TToolBar(F) { Parent = CB };
+        Assert.Equal(1, CB.Bands.Count);
+        Assert.Same(TB, CB.Bands[0].Control);
+        Assert.Same(CB.Window, TB.Window.Parent);
+        TB.Parent = F;
+        Assert.Equal(0, CB.Bands.Count);
+      }
+      finally { F.Free(); }
+    }
   }
 }

@@ -128,12 +128,14 @@ namespace Elrevia.Vcl
       AControl.UpdateAnchorRules();
       ControlListChange(true, AControl);
       Perform(CU.CM_CONTROLCHANGE, 0, 1);
+      ControlChange(true, AControl);
       if (AControl.FAlign != TAlign.alNone) AlignControl(AControl);
     }
 
     public void RemoveControl(TControl AControl)
     {
       Perform(CU.CM_CONTROLCHANGE, 0, 0);
+      ControlChange(false, AControl);
       if (AControl is TWinControl)
       {
         TWinControl W = (TWinControl)AControl;

@@ -520,7 +520,7 @@ namespace Elrevia.Vcl.ComCtrls
             Result0 = Perform((uint)Unit._RB_GETBANDINFO, Result, ref BandInfo);
             RebarInfo = (tagREBARBANDINFO)BandInfo;
             if ((Result0 != 0) && (RebarInfo.wID != 0))
-                Band = FBands.FCoolBandHashTable[RebarInfo.wID] as TCoolBand;
+                Band = FBands.FCoolBandHashTable[(int)RebarInfo.wID] as TCoolBand;
             else Band = null;
             return (int)HitTest.flags;
         }
@@ -568,7 +568,7 @@ namespace Elrevia.Vcl.ComCtrls
                                 while ((I < FBands.Count) && !FBands[I].Visible)
                                     I++;
                             }
-                            Band = FBands.FCoolBandHashTable[Rect.wID] as TCoolBand;
+                            Band = FBands.FCoolBandHashTable[(int)Rect.wID] as TCoolBand;
                             TRect r = new TRect();
                             object Bounds = r;
                             int GotRect = Perform((uint)Elrevia.Vcl.CommCtrl.Unit.RB_GETRECT, P, ref Bounds);
