@@ -33,8 +33,10 @@ namespace Elrevia.Vcl.Windows
     /// <summary>A path of the program (backslashes) as the file system takes it.</summary>
     private static string Native(string Path)
     {
-      if (Path == null) return null;
-      return System.IO.Path.DirectorySeparatorChar == '\\' ? Path : Path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+      if (Path == null || OnWindows) return Path;
+      // Off Windows the drive C: is this machine's root, as GetDriveType answers for it.
+      if (Path.Length >= 2 && Path[1] == ':' && char.ToUpperInvariant(Path[0]) == 'C') Path = Path.Length == 2 ? "/" : Path.Substring(2);
+      return Path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
     }
 
     // ---- Files and directories ----

@@ -23,6 +23,9 @@ namespace Elrevia.Vcl.ShellAPI
           F = F.Replace('\\', Path.DirectorySeparatorChar);
         ProcessStartInfo S = new ProcessStartInfo(F, Parameters ?? "");
         S.UseShellExecute = true;
+        // Off Windows a document, folder or URL (anything but a program) goes to the desktop's opener.
+        if (Path.DirectorySeparatorChar != '\\' && !(File.Exists(F) && F.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)))
+          S = new ProcessStartInfo("xdg-open", "\"" + F + "\"") { UseShellExecute = false };
         if (!string.IsNullOrEmpty(Operation) && !string.Equals(Operation, "open", StringComparison.OrdinalIgnoreCase)) S.Verb = Operation;
         if (!string.IsNullOrEmpty(Directory)) S.WorkingDirectory = Directory.Trim('"').Replace('\\', Path.DirectorySeparatorChar);
         S.WindowStyle = ShowCmd == Elrevia.Vcl.Windows.Unit.SW_HIDE ? ProcessWindowStyle.Hidden

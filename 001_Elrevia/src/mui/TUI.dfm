@@ -719,8 +719,8 @@ object UI: TUI
                   OnEditing = FeaturesEditing
                   OnMouseUp = FeaturesMouseUp
                   Items.Data = {
-                    01000000210000000000000000000000FFFFFFFFFFFFFFFF0000000000000000
-                    084665617475726573}
+                    01000000250000000000000000000000FFFFFFFFFFFFFFFF0000000000000000
+                    0C416C6C204665617475726573}
                 end
                 object NewFeature: TBitBtn
                   Left = 324
@@ -856,7 +856,7 @@ object UI: TUI
                       Top = 4
                       Width = 90
                       Height = 25
-                      Caption = '&Add'
+                      Caption = '&Add Folder'
                       TabOrder = 0
                       OnClick = BitBtn1Click
                     end
@@ -930,7 +930,7 @@ object UI: TUI
                       Top = 4
                       Width = 90
                       Height = 25
-                      Caption = '&Remove'
+                      Caption = 'Add &Files'
                       TabOrder = 0
                       OnClick = BitBtn2Click
                     end
@@ -1029,7 +1029,7 @@ object UI: TUI
                     Top = 4
                     Width = 90
                     Height = 25
-                    Caption = '&Add'
+                    Caption = 'Add &Key'
                     TabOrder = 0
                     OnClick = BitBtn3Click
                   end
@@ -1101,7 +1101,7 @@ object UI: TUI
                     Top = 4
                     Width = 90
                     Height = 25
-                    Caption = '&Remove'
+                    Caption = 'Add &Values'
                     TabOrder = 0
                     OnClick = BitBtn4Click
                   end
@@ -1525,7 +1525,7 @@ object UI: TUI
         Caption = '-'
       end
       object SyteTorontheWeb1: TMenuItem
-        Caption = 'InstallAWARE on the &Web'
+        Caption = 'SyteTor on the &Web'
         OnClick = SyteTorontheWeb1Click
       end
       object Feedback1: TMenuItem
@@ -2104,7 +2104,7 @@ object UI: TUI
     end
     object Action52: TAction
       Category = 'Help'
-      Caption = 'InstallAWARE on the &Web'
+      Caption = 'SyteTor on the &Web'
       OnExecute = SyteTorontheWeb1Click
     end
     object Action53: TAction
