@@ -151,7 +151,7 @@ namespace Elrevia.Vcl {
     /// SectionClass is by ref, so the handler can substitute the class used to create the section.
     /// </summary>
 #if HEADER_CONTROL
-    public delegate void TCustomHCCreateSectionClassEvent(TCustomHeaderControl Sender, [TAliasType(typeof(THeaderSectionClass))] ref THeaderSection.afj SectionClass);
+    public delegate void TCustomHCCreateSectionClassEvent(TCustomHeaderControl Sender, [TAliasType(typeof(THeaderSectionClass))] ref THeaderSection.TMetaHeaderSection SectionClass);
 #endif
     
 #if HEADER_CONTROL

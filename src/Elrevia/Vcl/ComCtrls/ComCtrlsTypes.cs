@@ -105,6 +105,8 @@ namespace Elrevia.Vcl.ComCtrls
     /// <summary>The module of shell32, which holds the common clips (0 where it is not loaded).</summary>
     internal static int GetShellModule() { return (int)Elrevia.Vcl.Windows.Unit.GetModuleHandle("shell32.dll"); }
 
+    /// <summary>Header control styles by THeaderStyle (HDS_BUTTONS for hsButtons, none for hsFlat).</summary>
+    internal static readonly uint[] HeaderStyles = { 2, 0 };
     /// <summary>Date picker styles by TDTDateFormat (DTS_SHORTDATEFORMAT, DTS_LONGDATEFORMAT).</summary>
     internal static readonly uint[] DTPFormats = { 0, 4 };
     /// <summary>Whether a picker's time is the blank one (no date chosen: the check box is cleared).</summary>

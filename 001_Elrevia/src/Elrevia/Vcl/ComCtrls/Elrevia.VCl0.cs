@@ -325,7 +325,7 @@ namespace Elrevia.Vcl.ComCtrls
               ItemWidth = (int)(GetMessagePos());
               @FTrackPos.X = ItemWidth & 65535;
               @FTrackPos.Y = (int)((uint)ItemWidth >> 16);
-              ScreenToClient(Handle, ref @FTrackPos);
+              Elrevia.Vcl.Windows.Unit.ScreenToClient(Handle, ref @FTrackPos);
             }
 
             Item = (_HD_ITEM)(Marshal.PtrToStructure(@HDNotify.PItem ,typeof(_HD_ITEM)));
@@ -355,7 +355,7 @@ namespace Elrevia.Vcl.ComCtrls
           Message.Result = 0;
           ItemWidth = (int)(GetMessagePos());
           InfoRec.Point.X = ItemWidth & 65535;
-          ScreenToClient(Handle, ref InfoRec.Point);
+          Elrevia.Vcl.Windows.Unit.ScreenToClient(Handle, ref InfoRec.Point);
           InfoRec.Point.Y = ClientHeight / 2;
           HitTest = InfoRec;
           SendGetStructMessage(Handle, HDM_HITTEST, 0, ref HitTest, true);
@@ -529,8 +529,8 @@ namespace Elrevia.Vcl.ComCtrls
     }
     protected internal virtual THeaderSection CreateSection()
     {
-      THeaderSection.aas SectionClass;
-      SectionClass = THeaderSection.aas.brj;
+      THeaderSection.TMetaHeaderSection SectionClass;
+      SectionClass = THeaderSection.TMetaHeaderSection.Instance;
       // The handler may replace the section class before the section is created.
       if (@FOnCreateSectionClass != null)
         @FOnCreateSectionClass(this, ref SectionClass);
@@ -645,7 +645,7 @@ namespace Elrevia.Vcl.ComCtrls
       if (Images != null)
       {
         Images.RegisterChanges(@FImageChangeLink);
-        Images.FreeNotification(this);
+        TComponentHelper.FreeNotification(Images, this);
         Header_SetImageList(Handle, Images.Handle);
       }
       else

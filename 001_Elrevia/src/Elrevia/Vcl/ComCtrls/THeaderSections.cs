@@ -34,7 +34,7 @@ namespace Elrevia.Vcl.ComCtrls
 			/// <summary>
 			/// Builds a collection bound to the given header control.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(global::Elrevia.Vcl.ComCtrls.TCustomHeaderControl HeaderControl)
+			public virtual object __n44d8890f883820620ec58307(global::Elrevia.Vcl.ComCtrls.TCustomHeaderControl HeaderControl)
 			{
 				return new THeaderSections(HeaderControl);
 			}

@@ -90,7 +90,7 @@ namespace Elrevia.Vcl.ComCtrls
 #if NS_REPEATS
   public delegate void TCustomHCCreateSectionClassEvent(TCustomHeaderControl Sender,
     [TAliasType(typeof(THeaderSectionClass))]
-    ref THeaderSection.MetaTHeaderSection SectionClass);
+    ref THeaderSection.TMetaHeaderSection SectionClass);
 #endif
 
 #if NS_REPEATS
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl.ComCtrls
 #if HEADER_CONTROL
   public delegate void THCCreateSectionClassEvent(THeaderControl Sender,
     [TAliasType(typeof(THeaderSectionClass))]
-    ref THeaderSection.MetaTHeaderSection SectionClass);
+    ref THeaderSection.TMetaHeaderSection SectionClass);
 #endif
 
   /// <summary>
