@@ -1,0 +1,195 @@
+using System;
+using System.IO;
+using Elrevia.Vcl;
+using Xunit;
+
+namespace Elrevia.Tests
+{
+  /// <summary>New Project, the project wizard and the project's options and dialogs (map/jobs.md §7,
+  /// D1–D9), through the forms' own handlers, with EXEDIR at the folders the build puts beside the
+  /// tests (exedir/: Templates, dialogs, trans).</summary>
+  public class NewProjectTests
+  {
+    static string Bin => mUtils.Units.mUtils.AssertDir(Path.GetDirectoryName(typeof(NewProjectTests).Assembly.Location));
+
+    static mwizard.TWizard Wizard => MainWindow.Form(ref mwizard.Units.mwizard.Wizard, mwizard.TWizard.MetaClass.Instance);
+
+    /// <summary>Runs Job on the New Project dialog named Name, with an empty project folder Dir
+    /// (no subfolder) and EXEDIR at the test's folder.</summary>
+    static void InFolder(string Name, Action<mnewproject.TNewProject, string> Job)
+    {
+      var U = MainWindow.UI;
+      MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
+      MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
+      MainWindow.Form(ref madddialog.Units.madddialog.AddDialog, madddialog.TAddDialog.MetaClass.Instance);
+      // Script lines are rendered with the item texts of these dialogs' lists.
+      MainWindow.Form(ref mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation, mscrgetfolderlocation.TScrGetFolderLocation.MetaClass.Instance);
+      MainWindow.Form(ref mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings, mscrgetsystemsettings.TscrGetSystemSettings.MetaClass.Instance);
+      var N = MainWindow.Form(ref mnewproject.Units.mnewproject.NewProject, mnewproject.TNewProject.MetaClass.Instance);
+      string Old = mUtils.Units.mUtils.EXEDIR, Root = Path.Combine(Path.GetTempPath(), "newproj-" + Name);
+      if (Directory.Exists(Root)) Directory.Delete(Root, true);
+      Directory.CreateDirectory(Root);
+      mUtils.Units.mUtils.EXEDIR = Bin;
+      try
+      {
+        N.ProjectName.Text = Name;
+        N.ProjectFolder.Text = mUtils.Units.mUtils.AssertDir(Root);
+        N.Subfolder.Checked = false;
+        Job(N, mUtils.Units.mUtils.AssertDir(Root));
+      }
+      finally { mUtils.Units.mUtils.EXEDIR = Old; }
+    }
+
+    static string In(string Dir, string File) => Path.Combine(mUtils.Units.mUtils.DeAssertDir(Dir), File);
+
+    [Fact]
+    public void WizardWritesItsProjectAndLoadsIt()
+    {
+      InFolder("Wiz", (N, Dir) =>
+      {
+        var W = Wizard;
+        MainWindow.Modal(() => N.ProjectWizard(), F =>
+        {
+          W.Manufacturer.Text = "Acme";
+          W.BuildNow.Checked = false;
+          mwizard.Units.mwizard.SafeToClose = true;
+        }, 1);
+        Assert.Equal(Dir + "Wiz.mpr", mui.Units.mui.CurrentProjectName);
+        Assert.True(File.Exists(In(Dir, "Wiz.mia")));
+        Assert.True(File.Exists(In(Dir, "welcome.dfm.miaf")));
+        Assert.NotEqual(-1, mui.Units.mui.DialogFiles.IndexOf("welcome.dfm"));
+        Assert.NotEqual(-1, mui.Units.mui.ScriptTypes.IndexOf("Define Component"));
+        Assert.Equal("Acme", mui.Units.mui.ProjectStruct.Manufacturer);
+      });
+    }
+
+    [Fact]
+    public void BlankScriptSavesAnEmptyProject()
+    {
+      InFolder("Blank", (N, Dir) =>
+      {
+        N.CreateBlankProject();
+        Assert.True(File.Exists(In(Dir, "Blank.mia")));
+        mui.Units.mui.ui.LoadProject(Dir + "Blank.mpr");
+        Assert.Equal(Dir + "Blank.mpr", mui.Units.mui.CurrentProjectName);
+        Assert.Equal("Blank", mui.Units.mui.ProjectStruct.Name);
+        Assert.Equal(0, mui.Units.mui.ScriptTypes.Count);
+      });
+    }
+
+    [Fact]
+    public void TemplateIsClonedUnderTheProjectName()
+    {
+      InFolder("Tpl", (N, Dir) =>
+      {
+        N.CreateDotNetProject();
+        Assert.False(File.Exists(In(Dir, "dotNET.mpr")));
+        Assert.False(File.Exists(In(Dir, "dotNET.mia")));
+        Assert.Equal(Dir + "Tpl.mpr", mui.Units.mui.CurrentProjectName);
+        Assert.Equal("Tpl Installation", mui.Units.mui.ProjectStruct.Subject);
+        Assert.NotEqual(-1, mui.Units.mui.ScriptTypes.IndexOf("Get Folder Location"));
+      });
+    }
+
+    [Fact]
+    public void PlugInSkeletonHasItsRegistrationRewritten()
+    {
+      InFolder("Plug", (N, Dir) =>
+      {
+        MainWindow.Modal(() => N.CreateDelphiProject());
+        Assert.True(File.Exists(In(In(Dir, "2copy"), "mIDEPlugExec.dpr")));
+        string Reg = File.ReadAllText(In(Dir, "register.reg"));
+        Assert.Contains("\\Plug-Ins\\Plug]", Reg);
+        Assert.Contains("\"Path\"=\"" + Dir.Replace("\\", "\\\\") + "mIDEPlug.dll\"", Reg);
+        Assert.DoesNotContain("$$$", Reg);
+        Assert.False(File.Exists(In(Dir, "registerx.reg")));
+      });
+    }
+
+    [Fact]
+    public void OptionsStoreLayoutCodesAndProfile()
+    {
+      var U = MainWindow.UI;
+      MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
+      string Code = mui.Units.mui.ProjectStruct.Code;
+      MainWindow.Modal(() => U.Options1Click(U), F =>
+      {
+        var O = (moptions.TOptions)F;
+        O.Web.Checked = true;
+        O.Button4Click(O);
+        O.Profiles.ItemIndex = O.Profiles.Items.IndexOf("Structured");
+      }, 1);
+      Assert.Equal(2, mui.Units.mui.ProjectStruct.BuildLayout);
+      Assert.NotEqual(Code, mui.Units.mui.ProjectStruct.Code);
+      Assert.Equal("Structured", mui.Units.mui.ProjectStruct.CompressProfile);
+    }
+
+    [Fact]
+    public void CompilerVariableIsAddedToTheOptionsList()
+    {
+      var O = MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
+      MainWindow.Form(ref mcompilervariable.Units.mcompilervariable.CompilerVariable, mcompilervariable.TCompilerVariable.MetaClass.Instance);
+      O.Conditional.Items.Clear();
+      MainWindow.Modal(() => O.BitBtn3Click(O), F =>
+      {
+        var C = (mcompilervariable.TCompilerVariable)F;
+        C.Variable.Text = "DEBUG";
+        C.Default.Text = "1";
+        C.BitBtn1Click(C);
+      });
+      Assert.Equal(1, O.Conditional.Items.Count);
+      Assert.Equal("DEBUG", O.Conditional.Items[0].Caption);
+      Assert.Equal("1", O.Conditional.Items[0].SubItems[0]);
+    }
+
+    [Fact]
+    public void AddDialogCopiesTheThemesDialogs()
+    {
+      InFolder("Dlg", (N, Dir) =>
+      {
+        mui.Units.mui.CurrentProjectName = Dir + "Dlg.mpr";
+        mui.Units.mui.DialogFiles.Clear();
+        MainWindow.Modal(() => mproject.Units.mproject.Project.AddDialogstoProject1Click(null), F =>
+        {
+          var A = (madddialog.TAddDialog)F;
+          A.Themes.ItemIndex = A.Themes.Items.IndexOf("modern");
+          A.OKClick(A);
+        }, 1);
+        Assert.True(File.Exists(In(Dir, "welcome.dfm")));
+        Assert.True(File.Exists(In(Dir, "welcome.dfm.miaf")));
+        Assert.Equal("welcome.dfm,welcome.dfm.miaf", mui.Units.mui.DialogFiles.CommaText);
+      });
+    }
+
+    [Fact]
+    public void WizardRegistryValueIsAddedUnderTheKey()
+    {
+      var W = Wizard;
+      MainWindow.Form(ref mwizardedit.Units.mwizardedit.WizardEdit, mwizardedit.TWizardEdit.MetaClass.Instance);
+      mwizard.Units.mwizard.slReg.Clear();
+      W.RegKeys.Selected = W.RegKeys.Items.AddChild(W.RegKeys.Items[0][2], "Software");
+      MainWindow.Modal(() => W.NewRegValClick(W), F =>
+      {
+        var E = (mwizardedit.TWizardEdit)F;
+        E.ValueName.Text = "InstallDir";
+        E.ValueData.Text = "C:\\App";
+      }, 1);
+      Assert.Equal(6, mwizard.Units.mwizard.slReg.Count);
+      Assert.Equal("Software,InstallDir,C:\\App,FALSE", string.Join(",", mwizard.Units.mwizard.slReg[2], mwizard.Units.mwizard.slReg[3], mwizard.Units.mwizard.slReg[4], mwizard.Units.mwizard.slReg[5]));
+      Assert.Equal("InstallDir", W.RegValues.Items[0].Caption);
+    }
+
+    [Fact]
+    public void WizardBrowsePicksTheShortcutTarget()
+    {
+      var W = Wizard;
+      MainWindow.Form(ref mwizardbrowse.Units.mwizardbrowse.WizardBrowse, mwizardbrowse.TWizardBrowse.MetaClass.Instance);
+      mwizard.Units.mwizard.slShortcuts.Clear();
+      mwizard.Units.mwizard.slFiles.CommaText = "0,4,C:\\src\\app.exe";
+      MainWindow.Modal(() => W.NewIconClick(W), F => ((mwizardbrowse.TWizardBrowse)F).BitBtn1Click(F));
+      Assert.Equal("C:\\src\\app.exe", mwizard.Units.mwizard.slShortcuts[0]);
+      Assert.Equal("app", mwizard.Units.mwizard.slShortcuts[5]);
+      Assert.Equal(1, W.Shortcuts.Items.Count);
+    }
+  }
+}
