@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Elrevia.Vcl;
 using Xunit;
 using WF = System.Windows.Forms;
@@ -23,6 +24,7 @@ namespace Elrevia.Tests
         MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
         MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
         MainWindow.Form(ref mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles, mscrinstallfiles.TscrInstallFiles.MetaClass.Instance);
+        MainWindow.Form(ref mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry, mscrwriteregistry.TscrWriteRegistry.MetaClass.Instance);
         msplash.Units.msplash.Splash = new msplash.TSplash(null);
         U.Show();
         U.NewShowTimer.Enabled = false;
@@ -126,7 +128,7 @@ namespace Elrevia.Tests
     {
       N.Expand(false);
       for (int i = 0; i < N.Count; i++)
-        if (N[i].Text == Text) return N[i];
+        if (string.Equals(N[i].Text, Text, StringComparison.OrdinalIgnoreCase)) return N[i];
       throw new Exception(Text + " not under " + N.Text);
     }
 
@@ -171,6 +173,175 @@ namespace Elrevia.Tests
         Assert.Equal(0, mui.Units.mui.InstallFiles.Count);
       }
       finally { Directory.Delete(Dir, true); }
+    }
+    /// <summary>The Registry page with an Apply Install line and the source tree opened at a new key
+    /// HKCU\Software\Name holding the string value Path.</summary>
+    static mui.TUI RegistryPage(string Name)
+    {
+      var U = Page("Registry");
+      U.RenderInsertScriptEx("Apply Changes", mui.Units.mui.ApplyChanges, L("", "", "TRUE", "FALSE"), 0);
+      using (var K = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\" + Name))
+        K.SetValue("Path", "C:\\Widget");
+      U.MenuItem1Click(U);
+      TTreeNode N = Child(Child(Child(U.RegSourceTree.Items[0], "HKEY_CURRENT_USER"), "Software"), Name);
+      U.RegSourceTree.Selected = N;
+      U.RegSourceTreeChange(U, N);
+      U.RegTargetTree.Selected = U.RegTargetTree.Items[0];
+      return U;
+    }
+
+    [Fact]
+    public void RegistryPageAddsWriteRegistryLinesBeforeApplyInstall()
+    {
+      string Name = "ElreviaRegistryPage" + Guid.NewGuid().ToString("N").Substring(0, 8);
+      var U = RegistryPage(Name);
+      try
+      {
+        Assert.Equal("Path", U.RegSourceList.Items[0].Caption);
+        U.RegSourceList.Items[0].Selected = true;
+        U.BitBtn4Click(U);
+        Assert.Equal("Write Registry", mui.Units.mui.ScriptTypes.get_Strings(0));
+        Assert.Equal("Apply Changes", mui.Units.mui.ScriptTypes.get_Strings(1));
+        Assert.Equal(new[] { "1", "Path", "C:\\Widget" }, new[] { 2, 4, 5 }.Select(i => mui.Units.mui.WriteReg.get_Strings(i)));
+        Assert.Equal("Software\\" + Name + "\\", mui.Units.mui.WriteReg.get_Strings(3), true);
+        U.BitBtn3Click(U);
+        Assert.Equal(3, mui.Units.mui.ScriptTypes.Count);
+        Assert.Equal("Path", mui.Units.mui.WriteReg.get_Strings(12));
+      }
+      finally { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Name); }
+    }
+
+    [Fact]
+    public void RegistryPageEditsAndDeletesItsWriteRegistryLines()
+    {
+      string Name = "ElreviaRegistryPage" + Guid.NewGuid().ToString("N").Substring(0, 8);
+      var U = RegistryPage(Name);
+      try
+      {
+        U.RegSourceList.Items[0].Selected = true;
+        U.BitBtn4Click(U);
+        U.RegTargetTreeChange(U, U.RegTargetTree.Selected);
+        Assert.Equal("Path", U.RegTargetList.Items[0].Caption);
+        U.RegTargetList.Items[0].Selected = true;
+        string Key = null;
+        Assert.Equal(1, MainWindow.Modal(() => U.RegTargetListDblClick(U), F => Key = ((mscrwriteregistry.TscrWriteRegistry)F).Key.Text));
+        Assert.Equal("Software\\" + Name + "\\", Key, true);
+        U.MenuItem6Click(U);
+        Assert.Equal(1, mui.Units.mui.ScriptTypes.Count);
+        Assert.Equal(0, mui.Units.mui.WriteReg.Count);
+      }
+      finally { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Name); }
+    }
+    static string Unix(string P) { return P.Replace('\\', '/').TrimEnd('/'); }
+
+    /// <summary>Runs Job with a recording stand-in at Program (the desktop's opener xdg-open on the
+    /// PATH when null) and returns "working folder|arguments" that it was started with.</summary>
+    static string Started(string Program, Action Job)
+    {
+      string Dir = Path.Combine(Path.GetTempPath(), "ElreviaStarted" + Guid.NewGuid().ToString("N").Substring(0, 8));
+      Directory.CreateDirectory(Dir);
+      string Log = Path.Combine(Dir, "log"), F = Program ?? Path.Combine(Dir, "xdg-open"), Keep = F + ".kept";
+      string OldPath = Environment.GetEnvironmentVariable("PATH");
+      Directory.CreateDirectory(Path.GetDirectoryName(F));
+      if (File.Exists(F)) File.Move(F, Keep);
+      File.WriteAllText(F, "#!/bin/sh\necho \"$PWD|$*\" > '" + Log + ".tmp'; mv '" + Log + ".tmp' '" + Log + "'\n");
+      System.Diagnostics.Process.Start("chmod", "+x '" + F + "'").WaitForExit();
+      if (Program == null) Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
+      try
+      {
+        Job();
+        for (int i = 0; i < 100 && !File.Exists(Log); i++) System.Threading.Thread.Sleep(50);
+        return File.Exists(Log) ? File.ReadAllText(Log).Trim() : null;
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable("PATH", OldPath);
+        File.Delete(F);
+        if (File.Exists(Keep)) File.Move(Keep, F);
+        Directory.Delete(Dir, true);
+      }
+    }
+
+    [Fact]
+    public void ProjectOptionsWindowOpensOnTheProjectAndCopiesBackOnOk()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
+      U.ProductName.Text = "Widget";
+      string Shown = null;
+      Assert.Equal(1, MainWindow.Modal(() => U.Options1Click(U), F =>
+      {
+        var O = (moptions.TOptions)F;
+        Shown = O.ProductName.Text;
+        O.Web.Checked = true;
+        O.ProductName.Text = "Gadget";
+      }, 1));
+      Assert.Equal("Widget", Shown);
+      Assert.Equal(2, mui.Units.mui.ProjectStruct.BuildLayout);
+      Assert.Equal("Gadget", mui.Units.mui.ProjectStruct.Name);
+      Assert.Equal("Gadget", U.ProductName.Text);
+    }
+
+    [Fact]
+    public void ProjectManagerShowsTheProjectAndRemovesSupportFiles()
+    {
+      var U = Page("Project Properties");
+      mui.Units.mui.SupportFiles.Add("readme.txt");
+      U.ProjectManager1Click(U);
+      var P = mproject.Units.mproject.Project;
+      try
+      {
+        Assert.True(P.Visible);
+        Assert.Equal("untitled", P.Tree.Items[0].Text);
+        P.SetSupport(mui.Units.mui.SupportFiles);
+        P.Tree.Selected = P.Tree.Items[0][2][0];
+        Assert.Equal("readme.txt", P.Tree.Selected.Text);
+        P.PopupMenuPopup(P);
+        Assert.True(P.RemoveFiles1.Enabled);
+        Assert.Equal(1, MainWindow.Modal(() => P.RemoveFiles1Click(P), null, 2, WF.DialogResult.No));
+        Assert.Equal(0, mui.Units.mui.SupportFiles.Count);
+        Assert.Equal(0, P.Tree.Items[0][2].Count);
+      }
+      finally { P.Hide(); }
+    }
+
+    [Fact]
+    public void OpenBuildFolderOpensTheLayoutsReleaseFolder()
+    {
+      var U = Page("Project Properties");
+      mui.Units.mui.ProjectStruct.BuildLayout = 1;
+      string Folder = Unix(EXEDIR) + "/Release/Single";
+      Directory.CreateDirectory(Folder);
+      try { Assert.Equal(Folder + "|" + Folder + "/", Started(null, () => U.OpenBuildFolde1Click(U)).Replace("//", "/")); }
+      finally { Directory.Delete(Unix(EXEDIR) + "/Release", true); }
+    }
+
+    [Fact]
+    public void DialogEditorAndTranslatorStartInTheProjectFolder()
+    {
+      var U = Page("Project Properties");
+      Assert.Equal(Unix(mUtils.Units.mUtils.PROJDIR) + "|", Started(Unix(EXEDIR) + "/interop/miaui.exe", () => U.StartDialogEditor1Click(U)));
+      Assert.Equal(Unix(mUtils.Units.mUtils.PROJDIR) + "|", Started(Unix(EXEDIR) + "/trans/mTranslator.exe", () => U.Button1Click(U)));
+    }
+
+    [Fact]
+    public void DialogSamplersStartTheirThemesProgram()
+    {
+      var U = Page("Project Properties");
+      var Samplers = new (string, Action<object>)[] { ("classic", U.Classic1Click), ("modern", U.Modern1Click),
+        ("attractive", U.Attractive1Click), ("impact", U.Impact1Click), ("titanium", U.itaniumDialogSampler1Click),
+        ("emerald", U.EmeraldDialogSampler1Click), ("bejeweled", U.BejeweledDialogSampler1Click), ("plain", U.PlainDialogSampler1Click) };
+      foreach (var (Theme, Click) in Samplers)
+        Assert.NotNull(Started(Unix(EXEDIR) + "/dialogs/" + Theme + "/" + Theme + ".exe", () => Click(U)));
+    }
+
+    [Fact]
+    public void WebLinksGoToTheDesktopsOpener()
+    {
+      var U = Page("Project Properties");
+      Assert.EndsWith("|mailto:sales@vendor.example?subject=SyteTor Feedback", Started(null, () => U.Feedback1Click(U)));
+      Assert.EndsWith("|http://www.product.example/", Started(null, () => U.SyteTorontheWeb1Click(U)));
+      Assert.EndsWith("|http://www.vendor.example/shop.htm", Started(null, () => U.Licensing1Click(U)));
     }
   }
 }
