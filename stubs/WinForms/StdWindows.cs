@@ -338,8 +338,17 @@ namespace Elrevia.Vcl
     internal sealed class StdListBox : WF.ListBox
     {
       internal TWinControl Owner;
-      internal bool Sort, Quiet;
+      internal bool Sort, Quiet, Unpainted;
       internal int Caret = -1;
+
+      // Mono repaints a list box at once when its items change; Windows paints later, once the
+      // owner (an owner-draw list's data beside it) is up to date. So a paint inside a message is
+      // put off until the message has been handled.
+      protected override void WndProc(ref WF.Message m)
+      {
+        if (m.Msg == 0x0F && Quiet) { Unpainted = true; return; }
+        base.WndProc(ref m);
+      }
     }
 
     static WF.Control CreateListBox(TWinControl Owner, ref TCreateParams Params)
@@ -457,7 +466,7 @@ namespace Elrevia.Vcl
         }
         return 0;
       }
-      finally { L.Quiet = false; }
+      finally { L.Quiet = false; if (L.Unpainted) { L.Unpainted = false; L.Invalidate(); } }
     }
 
     // ---- COMBOBOX ----
