@@ -589,7 +589,8 @@ namespace Elrevia.Vcl.HtmlHelp
       if (!File.Exists(F)) return 0;
       try
       {
-        if (Viewer == null || Viewer.HasExited) Viewer = Process.Start(new ProcessStartInfo(F) { UseShellExecute = true });
+        if (Viewer == null || Viewer.HasExited) Viewer = Process.Start(Path.DirectorySeparatorChar == '\\' ? new ProcessStartInfo(F) { UseShellExecute = true }
+          : new ProcessStartInfo("xdg-open", "\"" + F + "\"") { UseShellExecute = false });
         return 1;
       }
       catch (Exception) { return 0; }

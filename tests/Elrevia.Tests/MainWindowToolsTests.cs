@@ -20,6 +20,7 @@ namespace Elrevia.Tests
       var U = MainWindow.UI;
       if (!U.Visible)
       {
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EvnoVia.Unit).TypeHandle);
         MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
         MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
         MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
@@ -342,6 +343,128 @@ namespace Elrevia.Tests
       Assert.EndsWith("|mailto:sales@vendor.example?subject=SyteTor Feedback", Started(null, () => U.Feedback1Click(U)));
       Assert.EndsWith("|http://www.product.example/", Started(null, () => U.SyteTorontheWeb1Click(U)));
       Assert.EndsWith("|http://www.vendor.example/shop.htm", Started(null, () => U.Licensing1Click(U)));
+    }
+    [Fact]
+    public void IdeOptionsChangeTheScriptFontAndElementColoursOnOk()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref mideoptions.Units.mideoptions.IDEOptions, mideoptions.TIDEOptions.MetaClass.Instance);
+      Assert.Equal(1, MainWindow.Modal(() => U.Options2Click(U), F =>
+      {
+        var O = (mideoptions.TIDEOptions)F;
+        O.Sample.Font.Size = 14;
+        O.Element.ItemIndex = 0;
+        O.ElementChange(O);
+        O.Color.Selected = TColor.clRed;
+        O.ColorChange(O);
+        O.Bold.Checked = true;
+        O.BoldClick(O);
+      }, 1));
+      Assert.Equal(14, U.Script.Font.Size);
+      Assert.Equal(TColor.clRed, mui.Units.mui.fontComment.Color);
+      Assert.True((mui.Units.mui.fontComment.Style & TFontStyles.fsBold) != 0);
+      Assert.NotEqual(TColor.clRed, mui.Units.mui.fontStatement.Color);
+    }
+
+    [Fact]
+    public void LayoutsAreSavedSwitchedAndDeleted()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref msavelayout.Units.msavelayout.SaveLayout, msavelayout.TSaveLayout.MetaClass.Instance);
+      MainWindow.Form(ref mdeletelayout.Units.mdeletelayout.DeleteLayout, mdeletelayout.TDeleteLayout.MetaClass.Instance);
+      var P = mproject.Units.mproject.Project;
+      string Name = "ElreviaLayout" + Guid.NewGuid().ToString("N").Substring(0, 8), File_ = EXEDIR + Name + ".mil";
+      try
+      {
+        P.ManualDock(U.LeftDockPanel);
+        MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name, 1);
+        Assert.True(File.Exists(File_));
+        Assert.Equal(Name, U.Layouts.Text);
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
+        Assert.Null(P.HostDockSite);
+        U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name);
+        U.LayoutsChange(U.Layouts);
+        Assert.Same(U.LeftDockPanel, P.HostDockSite);
+        MainWindow.Modal(() => U.Delete2Click(U), F =>
+        {
+          var D = (mdeletelayout.TDeleteLayout)F;
+          D.Layout.ItemIndex = D.Layout.Items.IndexOf(Name);
+        }, 7);
+        Assert.False(File.Exists(File_));
+        Assert.Equal(-1, U.Layouts.Items.IndexOf(Name));
+      }
+      finally { P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide(); File.Delete(File_); }
+    }
+
+    [Fact]
+    public void ToolWindowsDockIntoThePanelsAndUndock()
+    {
+      var U = Page("Project Properties");
+      var W = mwatches.Units.mwatches.Watches;
+      try
+      {
+        W.ManualDock(U.BottomDockPanel);
+        Assert.Same(U.BottomDockPanel, W.Parent);
+        Assert.True(U.SplitterBottom.Visible);
+        Assert.False(U.BottomDockPanel.AutoSize);
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
+        Assert.Null(W.HostDockSite);
+        Assert.False(U.SplitterBottom.Visible);
+        Assert.True(U.BottomDockPanel.AutoSize);
+      }
+      finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); }
+    }
+
+    [Fact]
+    public void PlugInManagerListsTheRegisteredPlugIns()
+    {
+      var U = Page("Project Properties");
+      string Key = mplugins.TPlugIns.PlugInsKey + "\\ElreviaTestPlugIn";
+      using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Key))
+        K.SetValue("Path", "C:\\PlugIns\\test.dll");
+      try
+      {
+        string Listed = null, Path_ = null;
+        Assert.Equal(1, MainWindow.Modal(() => U.PlugIns1Click(U), F =>
+        {
+          var P = (mplugins.TPlugIns)F;
+          P.List.ItemIndex = P.List.Items.IndexOf("ElreviaTestPlugIn");
+          P.ListClick(P);
+          Listed = P.List.Items.get_Strings(P.List.ItemIndex);
+          Path_ = P.Path.Caption;
+        }, 1));
+        Assert.Equal("ElreviaTestPlugIn", Listed, true);
+        Assert.Equal("C:\\PlugIns\\test.dll", Path_);
+      }
+      finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
+    }
+
+    [Fact]
+    public void HelpContentsOpensTheHelpFile()
+    {
+      var U = Page("Project Properties");
+      string Chm = Elrevia.Vcl.Units.Forms.Application.HelpFile;
+      File.WriteAllText(Chm.Replace('\\', '/'), "");
+      try { Assert.EndsWith("|" + Chm.Replace('\\', '/'), Started(null, () => U.Contents1Click(U))); }
+      finally { File.Delete(Chm.Replace('\\', '/')); }
+    }
+
+    [Fact]
+    public void AboutBoxShowsAndItsHiddenSequenceHidesThePicture()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref maboutent.Units.maboutent.about, maboutent.Tabout.MetaClass.Instance);
+      bool Hidden = false;
+      Assert.Equal(1, MainWindow.Modal(() => U.About1Click(U), F =>
+      {
+        var A = (maboutent.Tabout)F;
+        Assert.True(A.Image.Visible);
+        A.Label1Click(A); A.Label2Click(A); A.Label4Click(A); A.Label3Click(A); A.Label5Click(A);
+        A.BitBtn1Click(A);
+        Hidden = !A.Image.Visible && A.ModalResult == 0;
+        A.BitBtn1Click(A);
+      }));
+      Assert.True(Hidden);
     }
   }
 }
