@@ -21,6 +21,8 @@ namespace Elrevia.Vcl.ShellAPI
         string F = FileName ?? "";
         if (Path.DirectorySeparatorChar != '\\' && F.IndexOf("://", StringComparison.Ordinal) < 0 && !F.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase))
           F = F.Replace('\\', Path.DirectorySeparatorChar);
+        // A program named without its extension is found as Windows does, with ".exe".
+        if (!File.Exists(F) && Path.GetExtension(F) == "" && File.Exists(F + ".exe")) F += ".exe";
         ProcessStartInfo S = new ProcessStartInfo(F, Parameters ?? "");
         S.UseShellExecute = true;
         // Off Windows a document, folder or URL (anything but a program) goes to the desktop's opener.
