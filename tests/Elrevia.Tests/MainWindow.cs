@@ -14,9 +14,28 @@ namespace Elrevia.Tests
       get
       {
         if (mui.Units.mui.ui == null)
+        {
           Elrevia.Vcl.Units.Forms.Application.CreateForm(mui.TUI.MetaClass.Instance, ref mui.Units.mui.ui);
+          // The windows that the main window's own code reaches on every project change and at its start.
+          Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
+          Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
+          Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
+        }
         return mui.Units.mui.ui;
       }
+    }
+
+    /// <summary>The main window shown as Application.Run shows it, over the splash that melvirio.Main
+    /// makes (its FormShow runs once); the deferred New Project dialog is not opened.</summary>
+    public static mui.TUI Shown()
+    {
+      if (!UI.Visible)
+      {
+        msplash.Units.msplash.Splash = new msplash.TSplash(null);
+        UI.Show();
+        UI.NewShowTimer.Enabled = false;
+      }
+      return UI;
     }
 
     /// <summary>The dialog global, made by CreateForm (after the main window) when still null, e.g.
@@ -28,8 +47,21 @@ namespace Elrevia.Tests
       return Global;
     }
 
+    // A file dialog takes the name that it was given only through its own Open or Save button.
+    static bool Press(WF.Control C, params string[] Captions)
+    {
+      foreach (WF.Control B in C.Controls)
+        if ((B is WF.Button && Array.IndexOf(Captions, B.Text.Replace("&", "")) != -1 && B.Enabled) || Press(B, Captions))
+        {
+          if (B is WF.Button) ((WF.Button)B).PerformClick();
+          return true;
+        }
+      return false;
+    }
+
     /// <summary>Runs Job; each modal window it opens meanwhile (a VCL dialog or a message box) is
-    /// first handed to Act (null: nothing), then closed with Result; a message box gets Answer.
+    /// first handed to Act (null: nothing), then closed with Result; a message box gets Answer (a file dialog answered OK takes
+    /// the FileName that it was given).
     /// Returns how many were closed.</summary>
     public static int Modal(Action Job, Action<TCustomForm> Act = null, int Result = 2,
       WF.DialogResult Answer = WF.DialogResult.Cancel)
@@ -43,6 +75,7 @@ namespace Elrevia.Tests
           {
             var V = Elrevia.Vcl.Units.Controls.FindControl((uint)F.Handle) as TCustomForm;
             N++;
+            if (V == null && Answer == WF.DialogResult.OK && Press(F, "Open", "Save")) break;
             if (V == null) { F.DialogResult = Answer; break; }
             if (Act != null) Act(V);
             if (V.ModalResult == 0) V.ModalResult = Result;

@@ -437,6 +437,8 @@ namespace Elrevia.Vcl
         FFormState &= ~TFormState.fsModal;
         FClosingWindow = false;
       }
+      // The form that was active before is active again (also with no window manager to say so).
+      if (Elrevia.Vcl.Forms.Unit.Screen.FActiveForm == this) Elrevia.Vcl.Forms.Unit.Screen.FActiveForm = Active;
       if (Active != null && Active.FWindow is WF.Form && Active.FWindow.Visible) ((WF.Form)Active.FWindow).Activate();
       return FModalResult;
     }
@@ -559,7 +561,12 @@ namespace Elrevia.Vcl
       set { FActiveControl = value; if (value != null && Showing && value.CanFocus()) value.SetFocus(); }
     }
 
-    internal void SetFocusedControl(TWinControl Control) { FActiveControl = Control; FFocusedControl = Control; }
+    // As Delphi's SetFocusedControl: the form whose control takes the focus is the screen's active form.
+    internal void SetFocusedControl(TWinControl Control)
+    {
+      FActiveControl = Control; FFocusedControl = Control;
+      if (FParent == null) Elrevia.Vcl.Forms.Unit.Screen.FActiveForm = this;
+    }
 
     internal void FocusControl(TWinControl Control)
     {
