@@ -17,19 +17,10 @@ namespace Elrevia.Tests
     /// without the deferred New Project dialog.</summary>
     static mui.TUI Shown()
     {
-      var U = MainWindow.UI;
-      if (!U.Visible)
-      {
-        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EvnoVia.Unit).TypeHandle);
-        MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
-        MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
-        MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
-        MainWindow.Form(ref mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles, mscrinstallfiles.TscrInstallFiles.MetaClass.Instance);
-        MainWindow.Form(ref mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry, mscrwriteregistry.TscrWriteRegistry.MetaClass.Instance);
-        msplash.Units.msplash.Splash = new msplash.TSplash(null);
-        U.Show();
-        U.NewShowTimer.Enabled = false;
-      }
+      var U = MainWindow.Shown();
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EvnoVia.Unit).TypeHandle);
+      MainWindow.Form(ref mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles, mscrinstallfiles.TscrInstallFiles.MetaClass.Instance);
+      MainWindow.Form(ref mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry, mscrwriteregistry.TscrWriteRegistry.MetaClass.Instance);
       return U;
     }
 
