@@ -78,6 +78,25 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void OkOnAnExistingFolderWipesItOnlyWhenTheUserAgrees()
+    {
+      InFolder("Wipe", (N, Dir) =>
+      {
+        mui.Units.mui.Dirty = false;
+        N.Templates.Items[0].Selected = true;
+        N.WizardsChange(N.Templates, N.Templates.Items[0], Elrevia.Vcl.ComCtrls.TItemChange.ctState);
+        File.WriteAllText(In(Dir, "old.txt"), "");
+        Assert.Equal(1, MainWindow.Modal(() => N.AllDblClick(N.OK), null, 2, System.Windows.Forms.DialogResult.No));
+        Assert.True(File.Exists(In(Dir, "old.txt")));
+        Assert.False(File.Exists(In(Dir, "Wipe.mpr")));
+        MainWindow.Modal(() => N.AllDblClick(N.OK), null, 2, System.Windows.Forms.DialogResult.Yes);
+        Assert.False(File.Exists(In(Dir, "old.txt")));
+        Assert.True(File.Exists(In(Dir, "Wipe.mpr")));
+        Assert.Equal(TModalResult.mrOk, N.ModalResult);
+      });
+    }
+
+    [Fact]
     public void TemplateIsClonedUnderTheProjectName()
     {
       InFolder("Tpl", (N, Dir) =>
