@@ -1595,10 +1595,10 @@ object UI: TUI
                 Action = Action1
               end
               item
-                Action = Action10
+                Action = Action12
               end
               item
-                Action = Action12
+                Action = Action10
               end
               item
                 Action = Action3
