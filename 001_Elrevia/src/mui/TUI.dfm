@@ -35,6 +35,20 @@ object UI: TUI
     Width = 1000
     Height = 30
     Align = alTop
+    Bands = <
+      item
+        Control = ToolBar
+        ImageIndex = -1
+        MinHeight = 26
+        Width = 700
+      end
+      item
+        Break = False
+        Control = ToolBar3
+        ImageIndex = -1
+        MinHeight = 26
+        Width = 280
+      end>
     object ToolBar: TToolBar
       Left = 9
       Top = 0
@@ -171,6 +185,7 @@ object UI: TUI
       Width = 270
       Height = 26
       Caption = 'Layouts'
+      Indent = 204
       TabOrder = 1
       object Layouts: TComboBox
         Left = 0
@@ -183,12 +198,12 @@ object UI: TUI
         OnChange = LayoutsChange
       end
       object ToolButton18: TToolButton
-        Left = 200
+        Left = 204
         Top = 0
         Action = Action20
       end
       object ToolButton20: TToolButton
-        Left = 224
+        Left = 228
         Top = 0
         Action = Action21
       end

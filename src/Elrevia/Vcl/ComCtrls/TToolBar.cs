@@ -204,8 +204,11 @@ namespace Elrevia.Vcl
       WF.ToolStrip W = FWindow as WF.ToolStrip;
       if (W == null) return;
       W.Dock = WF.DockStyle.None;
+      // The VCL sizes the bar (its Align, AutoSize or a cool bar's band); the strip does not.
+      W.AutoSize = false;
+      W.Padding = new WF.Padding(FIndent, 0, 0, 0);
       W.GripStyle = WF.ToolStripGripStyle.Hidden;
-      W.CanOverflow = true;
+      W.CanOverflow = false;
       W.RenderMode = FFlat ? WF.ToolStripRenderMode.System : WF.ToolStripRenderMode.Professional;
       UpdateImages();
       RebuildItems();
@@ -349,7 +352,8 @@ namespace Elrevia.Vcl
     public bool Wrapable { get { return FWrapable; } set { FWrapable = value; } }
     public int ButtonWidth { get { return FButtonWidth; } set { FButtonWidth = value; } }
     public int ButtonHeight { get { return FButtonHeight; } set { FButtonHeight = value; } }
-    public int Indent { get { return FIndent; } set { FIndent = value; } }
+    /// <summary>Room left of the first button (for controls placed there).</summary>
+    public int Indent { get { return FIndent; } set { FIndent = value; if (FWindow is WF.ToolStrip) ((WF.ToolStrip)FWindow).Padding = new WF.Padding(value, 0, 0, 0); } }
     public TEdgeBorders EdgeBorders { get; set; }
     public TEdgeStyle EdgeInner { get; set; }
     public TEdgeStyle EdgeOuter { get; set; }
