@@ -13,15 +13,14 @@ namespace Elrevia.Tests
   {
     static readonly string EXEDIR = mUtils.Units.mUtils.EXEDIR;
 
-    /// <summary>The main window shown over the splash as Application.Run shows it (FormShow runs once),
-    /// without the deferred New Project dialog.</summary>
+    /// <summary>MainWindow.Shown, with the help viewer registered as melvirio.Main does and the
+    /// dialogs that the designer's edits open.</summary>
     static mui.TUI Shown()
     {
-      var U = MainWindow.Shown();
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EvnoVia.Unit).TypeHandle);
       MainWindow.Form(ref mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles, mscrinstallfiles.TscrInstallFiles.MetaClass.Instance);
       MainWindow.Form(ref mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry, mscrwriteregistry.TscrWriteRegistry.MetaClass.Instance);
-      return U;
+      return MainWindow.Shown();
     }
 
     /// <summary>The shown main window with a new, empty project, on the designer page Caption.</summary>
@@ -410,6 +409,8 @@ namespace Elrevia.Tests
     public void PlugInManagerListsTheRegisteredPlugIns()
     {
       var U = Page("Project Properties");
+      // The automation library's build (CommandLineTests) makes and frees a window of its own under this name.
+      if (mplugins.Units.mplugins.PlugIns.List == null) mplugins.Units.mplugins.PlugIns = new mplugins.TPlugIns(null);
       string Key = mplugins.TPlugIns.PlugInsKey + "\\ElreviaTestPlugIn";
       using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Key))
         K.SetValue("Path", "C:\\PlugIns\\test.dll");
