@@ -110,6 +110,8 @@ namespace Elrevia.Vcl
         if (C.FWindow != W) return;
         int Msg = e.Button == WF.MouseButtons.Right ? MU.WM_RBUTTONDOWN : e.Button == WF.MouseButtons.Middle ? MU.WM_MBUTTONDOWN : MU.WM_LBUTTONDOWN;
         if (e.Clicks > 1) Msg += 2;
+        // As Windows gives a clicked control the focus (also when no window manager has activated the form).
+        if (e.Button == WF.MouseButtons.Left && !W.Focused && C.FTabStop && W.CanSelect) W.Focus();
         Send(C, Msg, MouseKeys(WF.Control.MouseButtons), Pt(e.X, e.Y));
       };
       W.MouseUp += (s, e) =>
