@@ -198,6 +198,17 @@ namespace Elrevia.Tests
         U.BitBtn3Click(U);
         Assert.Equal(3, mui.Units.mui.ScriptTypes.Count);
         Assert.Equal("Path", mui.Units.mui.WriteReg.get_Strings(12));
+        // A value typed in by hand under HKEY_CURRENT_USER of the target tree.
+        MainWindow.Form(ref mwizardedit.Units.mwizardedit.WizardEdit, mwizardedit.TWizardEdit.MetaClass.Instance);
+        U.RegTargetTree.Selected = Child(U.RegTargetTree.Items[0], "HKEY_CURRENT_USER");
+        MainWindow.Modal(() => U.NewValue1Click(U), F =>
+        {
+          var E = (mwizardedit.TWizardEdit)F;
+          E.ValueName.Text = "Version";
+          E.ValueData.Text = "1.0";
+        }, 1);
+        Assert.Equal(4, mui.Units.mui.ScriptTypes.Count);
+        Assert.Equal(new[] { "1", "", "Version", "1.0" }, new[] { 18, 19, 20, 21 }.Select(i => mui.Units.mui.WriteReg.get_Strings(i)));
       }
       finally { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Name); }
     }

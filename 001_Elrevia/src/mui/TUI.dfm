@@ -2302,14 +2302,14 @@ object UI: TUI
     OnPopup = RegistryPopupPopup
     object MenuItem3: TMenuItem
       Caption = '&New'
-      object MenuItem4: TMenuItem
-        Caption = '&Key'
-        OnClick = MenuItem4Click
-      end
       object NewValue1: TMenuItem
         Caption = '&Value...'
         OnClick = NewValue1Click
       end
+    end
+    object MenuItem4: TMenuItem
+      Caption = '&Edit...'
+      OnClick = MenuItem4Click
     end
     object MenuItem5: TMenuItem
       Caption = '-'
