@@ -120,11 +120,11 @@ namespace Elrevia.Tests
     public void ReopenOpensTheRecentProject()
     {
       var U = Fresh("recent");
-      string F = Saved(U, "mru");
+      string F = Saved(U, "Recent");
       U.AddToMRUF(F);
       Fresh();
-      U.ReopenClick(U.Action54);
-      Assert.Equal(F.ToLower(), M.CurrentProjectName);
+      Assert.Equal(0, MainWindow.Modal(() => U.ReopenClick(U.Action54), Answer: WF.DialogResult.No));
+      Assert.Equal(F, M.CurrentProjectName);
       Assert.Equal("recent", Line(0));
     }
 

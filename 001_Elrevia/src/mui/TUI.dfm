@@ -1,7 +1,7 @@
 object UI: TUI
   Left = 0
   Top = 0
-  Caption = 'InstallAWARE'
+  Caption = 'SyteTor'
   ClientHeight = 680
   ClientWidth = 1000
   Color = clBtnFace
@@ -1572,13 +1572,13 @@ object UI: TUI
   end
   object OpenProject: TOpenDialog
     DefaultExt = 'mpr'
-    Filter = 'InstallAWARE Projects (*.mpr)|*.mpr|All Files (*.*)|*.*'
+    Filter = 'SyteTor Projects (*.mpr)|*.mpr|All Files (*.*)|*.*'
     Options = [ofHideReadOnly, ofFileMustExist, ofEnableSizing]
     Title = 'Open Project'
   end
   object SaveProject: TSaveDialog
     DefaultExt = 'mpr'
-    Filter = 'InstallAWARE Projects (*.mpr)|*.mpr'
+    Filter = 'SyteTor Projects (*.mpr)|*.mpr'
     Options = [ofOverwritePrompt, ofHideReadOnly, ofEnableSizing]
     Title = 'Save Project As'
   end

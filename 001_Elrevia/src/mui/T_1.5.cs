@@ -459,9 +459,10 @@ namespace mui
 		{
 			if (uTrans.Units.uTrans.FileExists(mUtils.Units.mUtils.EXEDIR+"mruf.txt")) mui.Units.mui.MRUF.LoadFromFile(mUtils.Units.mUtils.EXEDIR+"mruf.txt");
 			else mui.Units.mui.MRUF.Clear();
-			// Paths are lowercased before lookup, so the same file in different case takes one
-			// slot. A path already present moves to the top instead of being added again.
-			if (mui.Units.mui.MRUF.IndexOf(((FileName!=null)?FileName.ToLower():""))==-1) mui.Units.mui.MRUF.Insert(0,((FileName!=null)?FileName.ToLower():""));
+			// The list's lookup ignores case, so the same file in different case takes one slot;
+			// the path is kept as given, since file names can differ by case here. A path already
+			// present moves to the top instead of being added again.
+			if (mui.Units.mui.MRUF.IndexOf(((FileName!=null)?FileName.ToLower():""))==-1) mui.Units.mui.MRUF.Insert(0,FileName ?? "");
 			else mui.Units.mui.MRUF.Move(mui.Units.mui.MRUF.IndexOf(((FileName!=null)?FileName.ToLower():"")),0);
 			// The list is capped at 10 entries because RepaintMRUF has only Action54 through
 			// Action63 to bind them to.

@@ -2,7 +2,7 @@ object Splash: TSplash
   Left = 300
   Top = 200
   BorderStyle = bsNone
-  Caption = 'InstallAWARE'
+  Caption = 'SyteTor'
   ClientHeight = 160
   ClientWidth = 380
   Color = clWhite
@@ -23,7 +23,7 @@ object Splash: TSplash
       Width = 332
       Height = 32
       AutoSize = False
-      Caption = 'InstallAWARE'
+      Caption = 'SyteTor'
       Font.Height = -24
       Font.Name = 'Tahoma'
       Font.Style = [fsBold]

@@ -447,7 +447,12 @@ namespace Elrevia.Vcl
       }
       // The form that was active before is active again (also with no window manager to say so).
       if (Elrevia.Vcl.Forms.Unit.Screen.FActiveForm == this) Elrevia.Vcl.Forms.Unit.Screen.FActiveForm = Active;
-      if (Active != null && Active.FWindow is WF.Form && Active.FWindow.Visible) ((WF.Form)Active.FWindow).Activate();
+      if (Active != null && Active.FWindow is WF.Form && Active.FWindow.Visible)
+      {
+        ((WF.Form)Active.FWindow).Activate();
+        // As Delphi's WM_ACTIVATE: the reactivated form's active control has the focus again.
+        if (Active.FActiveControl != null && Active.FActiveControl.CanFocus()) Active.FActiveControl.SetFocus();
+      }
       return FModalResult;
     }
 
