@@ -540,6 +540,7 @@ namespace Elrevia.Vcl.MMSystem
         switch (Verb.ToLowerInvariant())
         {
           case "play":
+            if (!System.IO.File.Exists(File)) return MCIERR_FILE_NOT_FOUND;
             lock (Sounds) if (!Sounds.TryGetValue(File, out P)) Sounds[File] = P = new SoundPlayer(File);
             P.Play();
             return 0;

@@ -303,6 +303,11 @@ namespace Elrevia.Tests
         Assert.Equal(1, MainWindow.Modal(() => P.RemoveFiles1Click(P), null, 2, WF.DialogResult.No));
         Assert.Equal(0, mui.Units.mui.SupportFiles.Count);
         Assert.Equal(0, P.Tree.Items[0][2].Count);
+        // A dialog of the project opens in the dialog editor, in the project folder.
+        P.SetDialogs(L("welcome.dfm", "welcome.dfm.miaf"));
+        P.Tree.Selected = P.Tree.Items[0][1][0];
+        string Dir = Unix(mUtils.Units.mUtils.PROJDIR);
+        Assert.Equal(Dir + "|" + mUtils.Units.mUtils.PROJDIR + "welcome.dfm", Started(Unix(EXEDIR) + "/interop/miaui.exe", () => P.TreeDblClick(P)));
       }
       finally { P.Hide(); }
     }

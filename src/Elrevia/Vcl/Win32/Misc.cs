@@ -11,7 +11,7 @@ namespace Elrevia.Vcl.MMSystem
   public partial class Unit
   {
     public const int SND_ASYNC = 1, SND_NODEFAULT = 2, SND_LOOP = 8, SND_PURGE = 0x40, SND_ALIAS = 0x10000, SND_FILENAME = 0x20000;
-    public const int MCIERR_UNRECOGNIZED_COMMAND = 261, MCIERR_DEVICE_NOT_READY = 276;
+    public const int MCIERR_UNRECOGNIZED_COMMAND = 261, MCIERR_FILE_NOT_FOUND = 275, MCIERR_DEVICE_NOT_READY = 276;
   }
 
   [StructLayout(LayoutKind.Sequential)]
