@@ -241,7 +241,15 @@ namespace Elrevia.Tests
       Select(U, 0);
       U.FindDialog.FindText = "NEEDLE";
       U.FindDialog.Options = U.FindDialog.Options | Elrevia.Vcl.Dialogs.TFindOptions.frDown;
-      U.FindDialogFind(U.FindDialog);
+      U.Find1Click(U);
+      // The dialog's Find Next button reports to the find dialog's OnFind.
+      foreach (WF.Form D in WF.Application.OpenForms)
+        if (D.Text == "Find")
+        {
+          foreach (WF.Control B in D.Controls) if (B.Text == "&Find Next") ((WF.Button)B).PerformClick();
+          D.Close();
+          break;
+        }
       Assert.Equal(2, U.Script.ItemIndex);
       Assert.True(U.Script.get_Selected(2));
     }

@@ -293,6 +293,25 @@ namespace Elrevia.Vcl.Dialogs
       Params.WndParent = Elrevia.Vcl.Forms.Unit.Application.Handle;
       Params.X = Params.Y = Params.Width = Params.Height = 0;
     }
+
+    // As Delphi's TRedirectorWindow.WndProc with TFindDialog.MessageHook: the find dialog's
+    // FINDMSGSTRING message takes the texts and options from its record, then runs Find, Replace or Close.
+    protected internal override void WndProc(ref TMessage Message)
+    {
+      base.WndProc(ref Message);
+      TFindDialog F = FCommonDialog as TFindDialog;
+      if (F == null || Message.Msg != Elrevia.Vcl.Dialogs.Unit.FindMsg || F.FResources == null || F.FResources.FFindReplacePtr == IntPtr.Zero) return;
+      var R = (Elrevia.Vcl.CommDlg.tagFINDREPLACE)Marshal.PtrToStructure(F.FResources.FFindReplacePtr, typeof(Elrevia.Vcl.CommDlg.tagFINDREPLACE));
+      if (R.lpstrFindWhat != IntPtr.Zero) F.FFindText = Marshal.PtrToStringAuto(R.lpstrFindWhat);
+      if (R.lpstrReplaceWith != IntPtr.Zero) F.FReplaceText = Marshal.PtrToStringAuto(R.lpstrReplaceWith);
+      F.FOptions = 0;
+      for (int I = 0; I < Elrevia.Vcl.Dialogs.Unit.FindOptions.Length; I++)
+        if ((R.Flags & Elrevia.Vcl.Dialogs.Unit.FindOptions[I]) != 0) F.FOptions |= (TFindOptions)(1 << I);
+      if ((R.Flags & 8) != 0) F.Find(); // FR_FINDNEXT
+      else if ((R.Flags & (16 | 32)) != 0) F.Replace(); // FR_REPLACE, FR_REPLACEALL
+      else if ((R.Flags & 64) != 0) F.DoClose(); // FR_DIALOGTERM
+      Message.Result = 1;
+    }
   }
 
 }

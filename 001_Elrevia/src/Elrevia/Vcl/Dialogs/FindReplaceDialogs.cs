@@ -253,7 +253,7 @@ namespace Elrevia.Vcl.Dialogs
 				// A four byte block carries the redirector form handle in and out of
 				// EnumThreadWindows, so the enumeration callback can replace it with a top window
 				// of this thread.
-				TempPtr = Marshal.AllocHGlobal(4);
+				TempPtr = Elrevia.Vcl.Windows.Unit.LowAlloc(4); // its address travels as an int
 				try
 				{
 					Marshal.WriteInt32(TempPtr, TempRedirector.FFormHandle);
@@ -262,7 +262,7 @@ namespace Elrevia.Vcl.Dialogs
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(TempPtr);
+					Elrevia.Vcl.Windows.Unit.LowFree(TempPtr);
 				}
 				TempFindReplace.hWndOwner = FRedirector.Handle;
 				TempFindReplace.Flags = Elrevia.Vcl.CommDlg.Unit.FR_ENABLEHOOK;
