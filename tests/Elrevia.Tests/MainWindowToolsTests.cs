@@ -386,6 +386,8 @@ namespace Elrevia.Tests
         MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name, 1);
         Assert.True(File.Exists(File_));
         Assert.Equal(Name, U.Layouts.Text);
+        // The box the user switches layouts with lies whole on the cool bar's second band.
+        Assert.True(U.Layouts.Left + U.Layouts.Width <= U.ToolBar3.Width && U.ToolBar3.Left + U.ToolBar3.Width <= U.CoolBar.Width);
         P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
         Assert.Null(P.HostDockSite);
         U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name);
