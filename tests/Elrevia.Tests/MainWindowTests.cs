@@ -78,6 +78,16 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void FileNewProjectOpensTheNewProjectDialog()
+    {
+      var U = MainWindow.UI;
+      MainWindow.Form(ref mnewproject.Units.mnewproject.NewProject, mnewproject.TNewProject.MetaClass.Instance);
+      mnewproject.Units.mnewproject.ProjectSelection = 3;
+      Assert.Equal(1, MainWindow.Modal(() => U.Action1.Execute()));
+      Assert.Equal(0, mnewproject.Units.mnewproject.ProjectSelection);
+    }
+
+    [Fact]
     public void SaveWritesProjectAndScript()
     {
       var U = Fresh("first line");

@@ -1855,7 +1855,7 @@ object UI: TUI
       Category = 'File'
       Caption = '&New Project...'
       ShortCut = 16462
-      OnExecute = NewProject1Click
+      OnExecute = ProjectWizard1Click
     end
     object Action2: TAction
       Category = 'Edit'
