@@ -586,7 +586,10 @@ namespace Elrevia.Vcl.Windows
     /// <summary>The name of the key whose code is in bits 16..23 of lParam (as MapVirtualKey left it).</summary>
     public static int GetKeyNameText(int lParam, StringBuilder lpString, int nSize)
     {
-      return CopyOut(((Keys)((lParam >> 16) & 0xFF)).ToString(), lpString, nSize);
+      int K = (lParam >> 16) & 0xFF;
+      // The punctuation keys are named by their character, as on a US keyboard.
+      string N = K >= 0xBA && K <= 0xC0 ? ";=,-./`"[K - 0xBA].ToString() : K >= 0xDB && K <= 0xDE ? "[\\]'"[K - 0xDB].ToString() : ((Keys)K).ToString();
+      return CopyOut(N, lpString, nSize);
     }
 
     public static BOOL GetCursorPos(out TPoint lpPoint)
