@@ -185,9 +185,9 @@ namespace Elrevia.Tests
     public void RegistryPageAddsWriteRegistryLinesBeforeApplyInstall()
     {
       string Name = "ElreviaRegistryPage" + Guid.NewGuid().ToString("N").Substring(0, 8);
-      var U = RegistryPage(Name);
       try
       {
+        var U = RegistryPage(Name);
         Assert.Equal("Path", U.RegSourceList.Items[0].Caption);
         U.RegSourceList.Items[0].Selected = true;
         U.BitBtn4Click(U);
@@ -217,9 +217,9 @@ namespace Elrevia.Tests
     public void RegistryPageEditsAndDeletesItsWriteRegistryLines()
     {
       string Name = "ElreviaRegistryPage" + Guid.NewGuid().ToString("N").Substring(0, 8);
-      var U = RegistryPage(Name);
       try
       {
+        var U = RegistryPage(Name);
         U.RegSourceList.Items[0].Selected = true;
         U.BitBtn4Click(U);
         U.RegTargetTreeChange(U, U.RegTargetTree.Selected);
