@@ -60,9 +60,8 @@ namespace Elrevia.Tests
     }
 
     /// <summary>Runs Job; each modal window it opens meanwhile (a VCL dialog or a message box) is
-    /// first handed to Act (null: nothing), then closed with Result; a message box gets Answer (a file dialog answered OK takes
-    /// the FileName that it was given).
-    /// Returns how many were closed.</summary>
+    /// first handed to Act (null: nothing), then closed with Result; a message box gets Answer (a
+    /// file dialog answered OK takes the FileName that it was given). Returns how many were closed.</summary>
     public static int Modal(Action Job, Action<TCustomForm> Act = null, int Result = 2,
       WF.DialogResult Answer = WF.DialogResult.Cancel)
     {
