@@ -224,6 +224,7 @@ object UI: TUI
   object SplitterLeft: TSplitter
     Align = alLeft
     Width = 3
+    Visible = False
   end
   object RightDockPanel: TPanel
     Align = alRight
@@ -240,6 +241,7 @@ object UI: TUI
   object SplitterRight: TSplitter
     Align = alRight
     Width = 3
+    Visible = False
   end
   object BottomDockPanel: TPanel
     Align = alBottom
@@ -256,6 +258,7 @@ object UI: TUI
   object SplitterBottom: TSplitter
     Align = alBottom
     Height = 3
+    Visible = False
   end
   object TabSet: TTabSet
     Align = alBottom
