@@ -10,8 +10,12 @@ namespace Elrevia.Tests
   /// is double-clicked in the main window's Actions list, its dialog filled and closed with its OK
   /// button; the line and the record it adds are checked, then the line is edited (the dialog comes
   /// back filled with the record).</summary>
-  public class DialogsTests
+  public class DialogsTests : IDisposable
   {
+    /// <summary>The commands a test added are left unsaved, but the project is not marked as changed
+    /// (no save prompt for the tests after).</summary>
+    public void Dispose() { mui.Units.mui.Dirty = false; }
+
     static bool Made;
 
     /// <summary>The main window and every command dialog global, made as melvirio.Main makes them.</summary>
@@ -32,6 +36,11 @@ namespace Elrevia.Tests
             Elrevia.Vcl.Units.Forms.Application.CreateForm((Elrevia.Delphi.ClassReference)T.GetNestedType("MetaClass").GetField("Instance").GetValue(null), ref F);
             G.SetValue(null, F);
           }
+          // A fresh project, whatever the tests before left in the script, in the code view (where
+          // the Actions list and the script are).
+          mui.Units.mui.Dirty = false;
+          U.CreateNewProject();
+          U.Code1Click(U);
         }
         return U;
       }
@@ -79,15 +88,26 @@ namespace Elrevia.Tests
 
     static void Pick(Elrevia.Vcl.StdCtrls.TCustomComboBox C, string S) { C.ItemIndex = C.Items.IndexOf(S); Assert.NotEqual(-1, C.ItemIndex); }
 
-    /// <summary>A project folder with no dialogs (C7, C15).</summary>
-    static string Project()
+    /// <summary>Runs Job in a new project folder with no dialogs (C7, C15), beside the themes' dialogs
+    /// (copied beside the tests too); then the project as it was.</summary>
+    static void InProject(Action<string> Job)
     {
-      string D = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dialogstests" + Guid.NewGuid().ToString("N")) + "/";
+      string D = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dialogstests" + Guid.NewGuid().ToString("N")) + "/", Exedir = mUtils.Units.mUtils.EXEDIR,
+        Projdir = mUtils.Units.mUtils.PROJDIR, Name = mui.Units.mui.CurrentProjectName;
       System.IO.Directory.CreateDirectory(D);
+      mUtils.Units.mUtils.EXEDIR = System.IO.Path.GetDirectoryName(typeof(DialogsTests).Assembly.Location) + "/";
       mUtils.Units.mUtils.PROJDIR = D;
       mui.Units.mui.CurrentProjectName = D + "Test.mpr";
       mui.Units.mui.DialogFiles.Clear();
-      return D;
+      try { Job(D); }
+      finally
+      {
+        mUtils.Units.mUtils.EXEDIR = Exedir;
+        mui.Units.mui.CurrentProjectName = Name;
+        mUtils.Units.mUtils.PROJDIR = Projdir;
+        mui.Units.mui.DialogFiles.Clear();
+        System.IO.Directory.Delete(D, true);
+      }
     }
 
     [Fact]
@@ -155,9 +175,7 @@ namespace Elrevia.Tests
     [Fact]
     public void DisplayDialogAndApplyChangesListTheProjectsDialogs() // C7, C15
     {
-      string P = Project(), Exedir = mUtils.Units.mUtils.EXEDIR;
-      // The themes' dialogs stand beside the program (copied beside the tests too).
-      mUtils.Units.mUtils.EXEDIR = System.IO.Path.GetDirectoryName(typeof(DialogsTests).Assembly.Location) + "/";
+      InProject(P => {
       // No dialog in the project yet: Add Dialog comes first (a whole theme), then Display Dialog.
       bool Added = false;
       Assert.Equal("Display Dialog: welcome", Insert<TCustomForm>("Display Dialog", F =>
@@ -182,8 +200,7 @@ namespace Elrevia.Tests
       }));
       Assert.Equal(new[] { "welcome", "DONE", "FALSE", "TRUE" }, Record(mui.Units.mui.ApplyChanges, 4));
       Assert.Equal("Apply Install (get result into variable DONE)", Edit<mapplychanges.TscrApplyChanges>(D => { Assert.Equal("welcome", D.Dialog.Text); D.Install.Checked = true; }));
-      mUtils.Units.mUtils.EXEDIR = Exedir;
-      System.IO.Directory.Delete(P, true);
+      });
     }
 
     [Fact]
