@@ -221,6 +221,189 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void FolderAndSystemQueries() // C16, C18, C19, C20, C25
+    {
+      Assert.Equal("Create Folder $TARGETDIR$\\Data", Insert<mscrcreatefolder.TscrCreateFolder>("Create Folder", D => D.Folder.Text = "$TARGETDIR$\\Data"));
+      Assert.Equal("Create Folder $TARGETDIR$\\Logs", Edit<mscrcreatefolder.TscrCreateFolder>(D => { Assert.Equal("$TARGETDIR$\\Data", D.Folder.Text); D.Folder.Text = "$TARGETDIR$\\Logs"; }));
+      // The folder list's entry is stored by position; all users gives the common folder.
+      Assert.Equal("Get Common Folder Location Desktop into DESKTOPDIR", Insert<mscrgetfolderlocation.TScrGetFolderLocation>("Get Folder Location", D =>
+      {
+        Assert.Equal(0, D.Folder.ItemIndex); Assert.True(D.AllUsers.Checked); D.Variable.Text = "DESKTOPDIR"; Pick(D.Folder, "Desktop");
+      }));
+      Assert.Equal(new[] { "DESKTOPDIR", "17", "TRUE" }, Record(mui.Units.mui.GetFolderLocation, 3));
+      Assert.Equal("Get Folder Location Desktop into DESKTOPDIR", Edit<mscrgetfolderlocation.TScrGetFolderLocation>(D => { Assert.Equal("Desktop", D.Folder.Text); Assert.Equal("DESKTOPDIR", D.Variable.Text); D.AllUsers.Checked = false; }));
+      // A shortcut's location offers $TARGETDIR$ and the folder variables.
+      Assert.Equal("Create Shortcut $DESKTOPDIR$\\App to $TARGETDIR$\\app.exe", Insert<mscrcreateshortcut.TscrCreateShortcut>("Create Shortcut", D =>
+      {
+        Assert.Equal(0, D.WindowSize.ItemIndex); Pick(D.Location, "$DESKTOPDIR$"); D.Target.Text = "$TARGETDIR$\\app.exe"; D.Source.Text = "App";
+        D.Description.Text = "Runs it"; D.IconIndex.Text = "0"; D.WindowSize.ItemIndex = 1;
+      }));
+      Assert.Equal(new[] { "$TARGETDIR$\\app.exe", "App", "$DESKTOPDIR$", "Runs it", "", "", "", "0", "1" }, Record(mui.Units.mui.Short, 9));
+      Edit<mscrcreateshortcut.TscrCreateShortcut>(D => { Assert.Equal("$DESKTOPDIR$", D.Location.Text); Assert.Equal(1, D.WindowSize.ItemIndex); D.Params.Text = "/s"; });
+      Assert.Equal("/s", Record(mui.Units.mui.Short, 5)[4]);
+      Assert.Equal("Get System Setting Administrative permissions into ADMIN", Insert<mscrgetsystemsettings.TscrGetSystemSettings>("Get System Settings", D => { Assert.Equal(0, D.Capability.ItemIndex); D.Variable.Text = "ADMIN"; }));
+      Assert.Equal(new[] { "ADMIN", "0" }, Record(mui.Units.mui.GetSystemSettings, 2));
+      // Compared with a file or with a version text: only the chosen one can be typed in.
+      Assert.Equal("Check File Version $TARGETDIR$\\app.exe into Variable NEWER", Insert<mscrcheckfileversion.TscrCheckFileVersion>("Check File Version", D =>
+      {
+        Assert.True(D.File2.Enabled); Assert.False(D.Text.Enabled);
+        D.Variable.Text = "NEWER"; D.File1.Text = "$TARGETDIR$\\app.exe"; D.WithVersion.Checked = true; D.WithFileClick(D.WithVersion);
+        Assert.False(D.File2.Enabled); Assert.True(D.Text.Enabled); D.Text.Text = "1.2.0.0";
+      }));
+      Assert.Equal(new[] { "NEWER", "$TARGETDIR$\\app.exe", "FALSE", "", "1.2.0.0" }, Record(mui.Units.mui.CheckVersion, 5));
+      Edit<mscrcheckfileversion.TscrCheckFileVersion>(D => { Assert.True(D.WithVersion.Checked); Assert.True(D.Text.Enabled); Assert.Equal("1.2.0.0", D.Text.Text); });
+    }
+
+    [Fact]
+    public void FileCommands() // C21, C22, C23, C28, C29, C36
+    {
+      Assert.Equal("Edit INI File $WINDIR$\\app.ini, [Main] Mode=fast", Insert<mscreditinifile.TscrEditIniFile>("Edit INI File", D =>
+      {
+        Assert.Equal(0, D.Action.ItemIndex); D.FilePath.Text = "$WINDIR$"; D.FileName.Text = "app.ini"; D.Section.Text = "Main"; D.Key.Text = "Mode"; D.Value.Text = "fast";
+      }));
+      Assert.Equal(new[] { "$WINDIR$", "app.ini", "0", "Main", "Mode", "fast" }, Record(mui.Units.mui.EditIni, 6));
+      Edit<mscreditinifile.TscrEditIniFile>(D => { Assert.Equal("Mode", D.Key.Text); D.Action.ItemIndex = 1; });
+      Assert.Equal("1", Record(mui.Units.mui.EditIni, 3)[2]);
+      Assert.Equal("Install Files C:\\src\\*.* to $TARGETDIR$ (Shared, Permanent)", Insert<mscrinstallfiles.TscrInstallFiles>("Install Files", D =>
+      {
+        Pick(D.Target, "$TARGETDIR$"); D.Source.Text = "C:\\src\\*.*"; D.Recursive.Checked = true; D.Vital.Checked = true; D.Shared.Checked = true; D.Permanent.Checked = true;
+      }));
+      Assert.Equal(new[] { "C:\\src\\*.*", "TRUE", "$TARGETDIR$", "FALSE", "FALSE", "FALSE", "TRUE", "FALSE", "FALSE", "TRUE", "TRUE", "FALSE" }, Record(mui.Units.mui.InstallFiles, 12));
+      Assert.Equal("Install Files C:\\src\\*.* to $TARGETDIR$ (Shared, Permanent, Never Overwrite)", Edit<mscrinstallfiles.TscrInstallFiles>(D => { Assert.True(D.Recursive.Checked); Assert.Equal("$TARGETDIR$", D.Target.Text); D.Overwrite.Checked = true; }));
+      Assert.Equal("Does Folder Exist $TARGETDIR$ (get result into variable THERE)", Insert<mscrfilefolderexist.TscrFileFolderExist>("Does File/Folder Exist", D =>
+      {
+        Assert.True(D.CheckFile.Checked); D.Variable.Text = "THERE"; D.Path.Text = "$TARGETDIR$"; D.CheckFolder.Checked = true;
+      }));
+      Assert.Equal("Does File Exist $TARGETDIR$ (get result into variable THERE)", Edit<mscrfilefolderexist.TscrFileFolderExist>(D => { Assert.True(D.CheckFolder.Checked); D.CheckFile.Checked = true; }));
+      Assert.Equal("Delete Files $TARGETDIR$\\*.tmp", Insert<mscrdeletefiles.TscrDeleteFiles>("Delete Files", D => { Assert.True(D.Installing.Checked); D.Folder.Text = "$TARGETDIR$"; D.Files.Text = "*.tmp"; D.Uninstalling.Checked = true; }));
+      Assert.Equal(new[] { "$TARGETDIR$", "*.tmp", "TRUE", "TRUE" }, Record(mui.Units.mui.DeleteFiles, 4));
+      Assert.Equal("Move Local Files C:\\a\\*.txt to C:\\b\\*.bak", Insert<mscrlocalfiles.TscrLocalFiles>("Copy/Move Local Files", D =>
+      {
+        Assert.True(D.CopyFiles.Checked); D.SourceFolder.Text = "C:\\a"; D.SourceFiles.Text = "*.txt"; D.TargetFolder.Text = "C:\\b"; D.TargetFiles.Text = "*.bak"; D.MoveFiles.Checked = true;
+      }));
+      Assert.Equal("Copy Local Files C:\\a\\*.txt to C:\\b\\*.bak", Edit<mscrlocalfiles.TscrLocalFiles>(D => { Assert.True(D.MoveFiles.Checked); D.CopyFiles.Checked = true; }));
+      Assert.Equal("Get INI C:\\app.ini, [Main] Mode Value into Variable MODE", Insert<mscrgetinifile.TscrGetINI>("Get INI File Settings", D =>
+      {
+        D.Variable.Text = "MODE"; D.FileName.Text = "C:\\app.ini"; D.Section.Text = "Main"; D.Key.Text = "Mode";
+      }));
+      Assert.Equal("Get INI C:\\app.ini, [Main] Level Value into Variable MODE", Edit<mscrgetinifile.TscrGetINI>(D => { Assert.Equal("MODE", D.Variable.Text); D.Key.Text = "Level"; }));
+    }
+
+    [Fact]
+    public void RegistryCommands() // C26, C27, C41
+    {
+      Assert.Equal("Read Registry Key HKCU\\Software\\App\\Path into APPPATH", Insert<mscrreadregistry.TscrReadRegistry>("Read Registry", D =>
+      {
+        Assert.Equal(2, D.Root.ItemIndex); D.Variable.Text = "APPPATH"; D.Root.ItemIndex = 1; D.Key.Text = "Software\\App"; D.Value.Text = "Path";
+      }));
+      Assert.Equal(new[] { "APPPATH", "1", "Software\\App", "Path" }, Record(mui.Units.mui.ReadReg, 4));
+      Assert.Equal("Read Registry Key HKCC\\Software\\App\\Path into APPPATH", Edit<mscrreadregistry.TscrReadRegistry>(D => { Assert.Equal(1, D.Root.ItemIndex); D.Root.ItemIndex = 4; }));
+      Assert.Equal("Write Registry Key HKLM\\Software\\App\\Count, 3", Insert<mscrwriteregistry.TscrWriteRegistry>("Write Registry", D =>
+      {
+        Assert.Equal(0, D.Operation.ItemIndex); Assert.True(D.asString.Checked); D.Key.Text = "Software\\App"; D.Value.Text = "Count"; D.Data.Text = "3"; D.asInteger.Checked = true;
+      }));
+      Assert.Equal(new[] { "0", "2", "Software\\App", "Count", "3", "FALSE", "TRUE" }, Record(mui.Units.mui.WriteReg, 7));
+      Edit<mscrwriteregistry.TscrWriteRegistry>(D => { Assert.True(D.asInteger.Checked); Assert.Equal("3", D.Data.Text); D.Operation.ItemIndex = 1; });
+      Assert.Equal("1", Record(mui.Units.mui.WriteReg, 1)[0]);
+      Assert.Equal("Delete Registry KEY HKLM\\Software\\App\\*.*", Insert<mscrdeleteregistry.TscrDeleteRegistry>("Delete Registry", D => { Assert.True(D.delKey.Checked); D.Key.Text = "Software\\App"; }));
+      Assert.Equal("Delete Registry VALUE HKLM\\Software\\App\\Count", Edit<mscrdeleteregistry.TscrDeleteRegistry>(D => { Assert.Equal(2, D.Root.ItemIndex); D.delValue.Checked = true; D.Value.Text = "Count"; }));
+    }
+
+    [Fact]
+    public void FlowAndTextCommands() // C24, C30, C31, C32, C33, C34, C35, C42, C43, C44
+    {
+      Assert.Equal("Run Program $TARGETDIR$\\app.exe /setup (WAIT)", Insert<mscrrunprogram.TscrRunProgram>("Run Program", D =>
+      {
+        D.RunProgram.Text = "$TARGETDIR$\\app.exe"; D.CommandLine.Text = "/setup"; D.WaitFor.Checked = true; D.Variable.Text = "EXITCODE";
+      }));
+      Assert.Equal(new[] { "$TARGETDIR$\\app.exe", "FALSE", "/setup", "TRUE", "EXITCODE" }, Record(mui.Units.mui.RunProgram, 5));
+      Assert.Equal("Run Program $TARGETDIR$\\app.exe /setup", Edit<mscrrunprogram.TscrRunProgram>(D => { Assert.Equal("EXITCODE", D.Variable.Text); D.WaitFor.Checked = false; }));
+      // A web media block with no name is the offline content.
+      Assert.Equal("[OFFLINE CONTENT]", Insert<mscrwebmediablock.TscrWebMediaBlock>("Web Media Block", D => { Assert.Equal("http://", D.DownURL.Text); D.BlockName.Text = ""; D.BlockNameChange(D.BlockName); }));
+      Assert.Equal("[DEFINE WEB MEDIA Extras, Exclude from Build]", Edit<mscrwebmediablock.TscrWebMediaBlock>(D =>
+      {
+        D.BlockName.Text = "Extras"; D.BlockNameChange(D.BlockName); D.DownURL.Text = "http://example.org/extras"; D.Skip.Checked = true;
+      }));
+      Assert.Equal(new[] { "Extras", "http://example.org/extras", "TRUE" }, Record(mui.Units.mui.MediaBlock, 3));
+      // GoTo offers the labels defined.
+      Assert.Equal("label: Again", Insert<mscrlabel.TscrLabel>("Label", D => D.eLabel.Text = "Again"));
+      Assert.Equal("GoTo Label: Again", Insert<mscrgotolabel.TscrGoToLabel>("GoTo Label", D => Pick(D.gLabelEx, "Again")));
+      Assert.Equal("GoTo Label: Again", Edit<mscrgotolabel.TscrGoToLabel>(D => Assert.Equal("Again", D.gLabelEx.Text)));
+      Assert.Equal("TOTAL = $A$ * 2", Insert<mscrmathematics.TscrMathematics>("Mathematics", D =>
+      {
+        Assert.Equal(0, D.Operation.ItemIndex); D.Operand1.Text = "$A$"; D.Operand2.Text = "2"; D.Operation.ItemIndex = 2; D.Variable.Text = "TOTAL";
+      }));
+      Assert.Equal("TOTAL = $A$ - 2", Edit<mscrmathematics.TscrMathematics>(D => { Assert.Equal(2, D.Operation.ItemIndex); D.Operation.ItemIndex = 1; }));
+      Assert.Equal("Read from Text File C:\\list.txt into Variable LINE (get EOF into DONE)", Insert<mscrreadtext.TscrReadText>("Read from Text File", D =>
+      {
+        D.Text.Text = "C:\\list.txt"; D.Value.Text = "LINE"; D.Variable.Text = "DONE";
+      }));
+      Assert.Equal(new[] { "C:\\list.txt", "LINE", "DONE" }, Record(mui.Units.mui.ReadText, 3));
+      Edit<mscrreadtext.TscrReadText>(D => { Assert.Equal("LINE", D.Value.Text); Assert.Equal("DONE", D.Variable.Text); });
+      Assert.Equal("Write into Text File C:\\log.txt from Value $LINE$ (at start of file)", Insert<mscrwritetext.TscrWriteText>("Write to Text File", D =>
+      {
+        Assert.True(D.EndFile.Checked); D.Text.Text = "C:\\log.txt"; D.Value.Text = "$LINE$"; D.StartFile.Checked = true;
+      }));
+      Assert.Equal("Write into Text File C:\\log.txt from Value $LINE$ (at end of file)", Edit<mscrwritetext.TscrWriteText>(D => { Assert.True(D.StartFile.Checked); D.EndFile.Checked = true; }));
+      Assert.Equal("Get Installed State for {11111111-2222-3333-4444-555555555555} into Variable INSTALLED", Insert<mscrismsi.TscrIsMSI>("Is MSI Setup Installed", D =>
+      {
+        D.Guid.Text = "{11111111-2222-3333-4444-555555555555}"; D.Variable.Text = "INSTALLED";
+      }));
+      Assert.Equal(new[] { "{11111111-2222-3333-4444-555555555555}", "INSTALLED" }, Record(mui.Units.mui.IsMSI, 2));
+      Assert.Equal("Terminate Program Notepad", Insert<mscrkillprogram.TscrKillProgram>("Terminate Program", D => { D.Title.Text = "Notepad"; D.ClassName.Text = "Edit"; }));
+      Assert.Equal(new[] { "Notepad", "Edit" }, Record(mui.Units.mui.Kill, 2));
+      Assert.Equal("Extract File Extension Only: FILE", Insert<mscrextractpath.TscrExtractPath>("Extract Path", D => { Assert.Equal(0, D.Operation.ItemIndex); D.Variable.Text = "FILE"; D.Operation.ItemIndex = 2; }));
+      Assert.Equal("Extract Parent Drive: FILE", Edit<mscrextractpath.TscrExtractPath>(D => { Assert.Equal(2, D.Operation.ItemIndex); D.Operation.ItemIndex = 5; }));
+    }
+
+    [Fact]
+    public void ServiceAndOdbcCommands() // C37, C38, C39, C40
+    {
+      Assert.Equal("Install Service $TARGETDIR$\\svc.exe to $TARGETDIR$ as AppSvc", Insert<mscrinstallservice.TscrService>("Install Service", D =>
+      {
+        Assert.Equal(1, D.ErrorHandling.ItemIndex); D.ServiceFile.Text = "$TARGETDIR$\\svc.exe"; D.TargetPath.Text = "$TARGETDIR$"; D.ServiceName.Text = "AppSvc";
+        D.DisplayName.Text = "App Service"; D.ServiceStartup.ItemIndex = 1; D.ServiceInteracts.Checked = true; D.Arguments.Text = "-run";
+      }));
+      var R = Record(mui.Units.mui.Service, 15);
+      Assert.Equal(new[] { "AppSvc", "App Service", "", "0", "TRUE", "", "", "1", "1", "", "", "-run" }, R.Skip(3).ToArray());
+      Edit<mscrinstallservice.TscrService>(D => { Assert.Equal("App Service", D.DisplayName.Text); Assert.Equal(1, D.ServiceStartup.ItemIndex); D.AccountName.Text = "LocalSystem"; });
+      Assert.Equal("LocalSystem", Record(mui.Units.mui.Service, 13)[12]);
+      Assert.Equal("Control Service AppSvc: stop on install [wait for completion]", Insert<mscrcontrolservice.TscrControlService>("Control Service", D =>
+      {
+        Assert.Equal(0, D.OnInstall.ItemIndex); Assert.Equal(2, D.OnUninstall.ItemIndex); D.ServiceName.Text = "AppSvc"; D.OnInstall.ItemIndex = 1; D.WaitFor.Checked = true;
+      }));
+      Assert.Equal(new[] { "AppSvc", "", "1", "2", "TRUE" }, Record(mui.Units.mui.Control, 5));
+      Assert.Equal("Control Service AppSvc: start on install", Edit<mscrcontrolservice.TscrControlService>(D => { Assert.True(D.WaitFor.Checked); D.OnInstall.ItemIndex = 0; D.WaitFor.Checked = false; }));
+      // The installed ODBC drivers and data sources are offered; picking one fills in its settings.
+      const string Ini = "SOFTWARE\\ODBC\\ODBCINST.INI", Odbc = "SOFTWARE\\ODBC\\ODBC.INI";
+      using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Ini + "\\ODBC Drivers")) K.SetValue("Elrevia Test Driver", "Installed");
+      using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Ini + "\\Elrevia Test Driver")) { K.SetValue("Driver", "C:\\odbc\\etd.dll"); K.SetValue("Setup", "C:\\odbc\\etds.dll"); K.SetValue("FileUsage", "1"); }
+      using (var K = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Odbc + "\\ODBC Data Sources")) K.SetValue("Elrevia Test DSN", "Elrevia Test Driver");
+      using (var K = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Odbc + "\\Elrevia Test DSN")) { K.SetValue("Driver", "C:\\odbc\\etd.dll"); K.SetValue("Database", "test"); }
+      try
+      {
+        Assert.Equal("Install ODBC Driver C:\\odbc\\etd.dll as Elrevia Test Driver", Insert<mscrinstallodbcdriver.TscrInstallODBCDriver>("Install ODBC Driver", D =>
+        {
+          Pick(D.Driver, "Elrevia Test Driver"); D.DriverChange(D.Driver); Assert.Equal("C:\\odbc\\etds.dll", D.Setup.Text); D.Target.Text = "$WINSYSDIR$";
+        }));
+        Assert.Equal(new[] { "Elrevia Test Driver", "C:\\odbc\\etd.dll", "C:\\odbc\\etds.dll", "$WINSYSDIR$", "", "FileUsage=1$NEWLINE$" }, Record(mui.Units.mui.Driver, 6));
+        Edit<mscrinstallodbcdriver.TscrInstallODBCDriver>(D => { Assert.Equal("Elrevia Test Driver", D.Driver.Text); Assert.Equal("FileUsage=1", D.Attributes.Lines.Text.Trim()); });
+        Assert.Equal("Create ODBC DSN Elrevia Test DSN (uses driver Elrevia Test Driver)", Insert<mscrdsn.TscrDSN>("Create ODBC DSN", D =>
+        {
+          Assert.True(D.Machine.Checked); Pick(D.DataSource, "Elrevia Test DSN"); D.DataSourceChange(D.DataSource); D.RadioButton2.Checked = true;
+        }));
+        Assert.Equal(new[] { "Elrevia Test DSN", "Elrevia Test Driver", "FALSE", "Database=test$NEWLINE$" }, Record(mui.Units.mui.DSN, 4));
+      }
+      finally
+      {
+        Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Ini + "\\Elrevia Test Driver");
+        using (var K = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Ini + "\\ODBC Drivers", true)) K.DeleteValue("Elrevia Test Driver");
+        Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Odbc + "\\Elrevia Test DSN");
+        using (var K = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Odbc + "\\ODBC Data Sources", true)) K.DeleteValue("Elrevia Test DSN");
+      }
+    }
+
+    [Fact]
     public void CompilerVariableOkRefusesEqualsSign()
     {
       var D = new mcompilervariable.TCompilerVariable(null);
