@@ -61,7 +61,7 @@ object scrWebMediaBlock: TscrWebMediaBlock
     Top = 100
     Width = 250
     Height = 17
-    Caption = 'Skip this block when it cannot be downloaded'
+    Caption = 'Skip it when it cannot be downloaded'
     TabOrder = 5
   end
   object BitBtn1: TBitBtn
