@@ -17,10 +17,6 @@ namespace mplugins.Units {
     /// </summary>
     public class mplugins {
         #region DECLARES
-        /// <summary>
-        /// Nothing in this unit assigns these fields, and dependent code must not read them before
-        /// they are set.
-        /// </summary>
         public static TPlugIns PlugIns;
         public static TStringList PlugDLL;
         public static TStringList PlugScript;
@@ -57,9 +53,13 @@ namespace mplugins.Units {
 
         #region INITIALIZATION
         /// <summary>
-        /// Has no body, so loading this unit leaves every plugin field at its default.
+        /// Creates the plugin lists that the main window fills from the registry (PlugIns is the
+        /// form that melvirio creates).
         /// </summary>
         public static void ded() {
+            PlugDLL = new TStringList();
+            PlugScript = new TStringList();
+            PlugExec = new TStringList();
         }
         #endregion
     }
