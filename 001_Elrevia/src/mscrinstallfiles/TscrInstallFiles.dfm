@@ -23,9 +23,9 @@ object scrInstallFiles: TscrInstallFiles
   end
   object Button1: TButton
     Left = 345
-    Top = 12
+    Top = 11
     Width = 25
-    Height = 21
+    Height = 23
     Caption = '...'
     TabOrder = 50
     OnClick = Button1Click

@@ -38,9 +38,9 @@ object scrInstallODBCDriver: TscrInstallODBCDriver
   end
   object Button1: TButton
     Left = 345
-    Top = 40
+    Top = 39
     Width = 25
-    Height = 21
+    Height = 23
     Caption = '...'
     TabOrder = 51
     OnClick = Button1Click
@@ -61,9 +61,9 @@ object scrInstallODBCDriver: TscrInstallODBCDriver
   end
   object Button2: TButton
     Left = 345
-    Top = 68
+    Top = 67
     Width = 25
-    Height = 21
+    Height = 23
     Caption = '...'
     TabOrder = 52
     OnClick = Button2Click

@@ -32,9 +32,9 @@ object scrService: TscrService
       end
       object Button1: TButton
         Left = 329
-        Top = 10
+        Top = 9
         Width = 25
-        Height = 21
+        Height = 23
         Caption = '...'
         TabOrder = 20
         OnClick = Button1Click
