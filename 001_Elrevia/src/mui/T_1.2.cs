@@ -472,8 +472,9 @@ namespace mui
                         Message = Directory + Message;
                         try
                         {
-                            // SetMakeContext gets Message by ref and fills GlobalLists by ref. The
-                            // path passed on to CompileMSI is whatever it leaves in Message.
+                            // SetMakeContext fills GlobalLists by ref and its message goes to
+                            // MakeError, so Message keeps the path passed on to CompileMSI.
+                            string MakeError = null;
                             mscriptexec.Units.mscriptexec.SetMakeContext(
                                 Units.mui.GlobalLists,
                                 Units.mui.ScriptTypes,
@@ -481,7 +482,7 @@ namespace mui
                                 Units.mui.ScriptComments,
                                 Units.mui.ProjectStruct.Conditionals,
                                 ref GlobalLists,
-                                ref Message,
+                                ref MakeError,
                                 Units.mui.ProjectStruct.BuildLayout);
                             // The th fields receive the current project state that the build
                             // reads. The project objects themselves are assigned here, not copies

@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Elrevia.Vcl;
+using Xunit;
+using WF = System.Windows.Forms;
+using Exec = mscriptexec.Units.mscriptexec;
+
+namespace Elrevia.Tests
+{
+  /// <summary>The build and debug jobs (map/jobs.md M26–M35, §3): a small project compiled, built and
+  /// run through the main window's own handlers, with the native and program stand-ins.</summary>
+  public class BuildTests
+  {
+    static readonly string Dir = Path.Combine(Path.GetTempPath(), "ElreviaBuildTests") + "/";
+    static readonly string Out = Dir + "Release/Uncompressed/";
+
+    /// <summary>Writes and loads a project whose script sets GREETING, shows it in a MessageBox,
+    /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
+    static mui.TUI Load(params string[] Breaks)
+    {
+      var U = MainWindow.UI;
+      MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
+      MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
+      MainWindow.Form(ref mbuild.Units.mbuild.Build, mbuild.TBuild.MetaClass.Instance);
+      MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
+      string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
+      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll" })
+        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
+        {
+          Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
+          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F);
+        }
+      Directory.CreateDirectory(Dir + "files");
+      File.WriteAllText(Dir + "files/readme.txt", "hello readme\n");
+      string[] G = { "{11111111-1111-1111-1111-111111111111}", "{22222222-2222-2222-2222-222222222222}", "{33333333-3333-3333-3333-333333333333}", "{44444444-4444-4444-4444-444444444444}" };
+      File.WriteAllText(Dir + "demo.mia", "Set Variable\nMessageBox\nInstall Files\nApply Changes\n$\n" + string.Join("\n", G) + "\n$\n"
+        + G[0] + "\nGREETING\nHello $TITLE$\n" + G[1] + "\nDemo\n$GREETING$\n0\n1\n\n"
+        + G[2] + "\n" + Dir + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n"
+        + G[3] + "\n\nRESULT\nFALSE\nFALSE\n$\n\n\n\n\n$\n\n\n\n\n$\n");
+      string B = "";
+      for (int i = 0; i < 4; i++) B += (i < Breaks.Length ? Breaks[i] : "") + "\n";
+      File.WriteAllText(Dir + "demo.mpr", "demo.mia\n$\n$\n" + B + "$\n$\n0\nStructured\nTRUE\n\nAcme\nDemo\n{AAAAAAAA-1111-2222-3333-444444444444}\n"
+        + "{BBBBBBBB-1111-2222-3333-444444444444}\n1.0.0\nGerman\nDemo Title\nDemo Subject\nAuthor\nComments\n{CCCCCCCC-1111-2222-3333-444444444444}\n"
+        + "Acme Inc\ncontact\nhelp\nupdates\narcomments\nTRUE\n\nFALSE\nFALSE\n\n\n\n\n\n$\n");
+      U.LoadProject(Dir + "demo.mpr");
+      // As Application.Run does first: the main thread's loop then runs what the build thread synchronizes.
+      Elrevia.Vcl.Units.Forms.Application.ProcessMessages();
+      return U;
+    }
+
+    /// <summary>Runs Job while Poll is called every 100 ms on the message loop (for a paused run);
+    /// message boxes are answered OK, and after 60 s the run is reset and an open build form closed,
+    /// so that no test hangs.</summary>
+    static void WithTimer(Action Job, Action Poll)
+    {
+      var T = new WF.Timer { Interval = 100 };
+      DateTime End = DateTime.Now.AddSeconds(60);
+      T.Tick += (s, e) =>
+      {
+        foreach (WF.Form F in WF.Application.OpenForms)
+          if (F.Modal && F.GetType().Name.Contains("MessageBox")) { F.DialogResult = WF.DialogResult.OK; return; }
+        if (Poll != null) Poll();
+        if (DateTime.Now > End) { mui.Units.mui.BreakRun = mui.Units.mui.ContinueDebug = true; mbuild.Units.mbuild.Build.ModalResult = 2; }
+      };
+      T.Start();
+      try { Job(); }
+      finally { T.Stop(); T.Dispose(); }
+    }
+
+    static void Build(mui.TUI U)
+    {
+      WithTimer(() => U.Build1Click(U), null);
+    }
+
+    static string Var(string Name)
+    {
+      int i = Exec.Variables.IndexOf(Name);
+      return i == -1 ? null : Exec.Variables[i + 1];
+    }
+
+    [Fact]
+    public void CompileWritesTheInstallDatabaseOfTheProject()
+    {
+      var U = Load();
+      if (Directory.Exists(Dir + "Release")) Directory.Delete(Dir + "Release", true);
+      U.Compile1Click(U);
+      byte[] Msi = File.ReadAllBytes(Out + "demo.msi");
+      Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 }, Msi.Take(8).ToArray());
+      string Text = Encoding.ASCII.GetString(Msi);
+      foreach (string S in new[] { "Acme", "{AAAAAAAA-1111-2222-3333-444444444444}", "readme.txt", "LINE3=\"TRUE\"", "PARAMETER3_1", "1031" })
+        Assert.Contains(S, Text);
+      // Without the build form nothing is copied into the media.
+      Assert.False(Directory.Exists(Out + "data"));
+    }
+
+    [Fact]
+    public void BuildMakesPackageSetupRuntimeAndMedia()
+    {
+      var U = Load();
+      Build(U);
+      Assert.True(mbuildthread.Units.mbuildthread.Success);
+      Assert.Equal("hello readme\n", File.ReadAllText(Out + "data/0/readme.txt"));
+      Assert.True(File.Exists(Out + "demo.msi") && File.Exists(Out + "data/demo.msi") && File.Exists(Out + "demo.res") && File.Exists(Out + "mia.dll"));
+      // The setup exe is the stub followed by the script's sections, its records included.
+      byte[] Stub = File.ReadAllBytes(mUtils.Units.mUtils.EXEDIR + "interop/miastub.exe"), Exe = File.ReadAllBytes(Out + "demo.exe");
+      Assert.Equal(Stub, Exe.Take(Stub.Length).ToArray());
+      string Tail = Encoding.Default.GetString(Exe, Stub.Length, Exe.Length - Stub.Length);
+      Assert.StartsWith("Set Variable\r\nMessageBox\r\n", Tail);
+      Assert.Contains("GREETING\r\nHello $TITLE$\r\n", Tail);
+    }
+
+    [Fact]
+    public void BatchBuildBuildsEachTickedLayout()
+    {
+      Load();
+      var B = MainWindow.Form(ref mbatchbuild.Units.mbatchbuild.BatchBuild, mbatchbuild.TBatchBuild.MetaClass.Instance);
+      B.CD.Checked = true; B.SFX.Checked = true; B.Web.Checked = false;
+      WithTimer(() => B.BitBtn1Click(B), null);
+      Assert.Equal(TModalResult.mrOk, (TModalResult)B.ModalResult);
+      Assert.True(File.Exists(Out + "demo.exe"));
+      // A debug SFX build keeps the runtime under both names and skips the self-extractor.
+      Assert.True(File.Exists(Dir + "Release/Single/demo.res") && File.Exists(Dir + "Release/Single/mia.res"));
+    }
+
+    [Fact]
+    public void RunWithoutDebuggingRunsTheScriptAndAppliesTheChanges()
+    {
+      var U = Load();
+      Build(U);
+      File.Delete(mUtils.Units.mUtils.EXEDIR + "interop/miamsi.log");
+      WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+      Assert.Equal("Hello Demo", Var("GREETING"));
+      // miamsi.exe got the package and the variables, and its reply (1) gives COMPLETE.
+      Assert.Equal("COMPLETE", Var("RESULT"));
+      string Log = File.ReadAllText(mUtils.Units.mUtils.EXEDIR + "interop/miamsi.log");
+      Assert.Contains("demo.msi", Log);
+      Assert.Contains("GREETING=Hello Demo", Log);
+    }
+
+    [Fact]
+    public void RunStopsAtBreakpointShowsWatchAndContinues()
+    {
+      var U = Load("", "", "B", "");
+      Build(U);
+      var W = mwatches.Units.mwatches.Watches;
+      var A = MainWindow.Form(ref maddwatch.Units.maddwatch.AddWatch, maddwatch.TAddWatch.MetaClass.Instance);
+      mui.Units.mui.VarWatches.Clear();
+      MainWindow.Modal(() => U.AddWatch1Click(U), F => { A.Variable.Text = "greeting"; }, 1);
+      Assert.Equal("GREETING", mui.Units.mui.VarWatches[0]);
+      int Line = -1; string Shown = null, Result = "unset";
+      mui.Units.mui.ContinueDebug = true;
+      WithTimer(() => U.Run2Click(U), () =>
+      {
+        if (!mui.Units.mui.Running || Line != -1 || mui.Units.mui.ContinueDebug || U.Script.ItemIndex != 2) return;
+        Line = U.Script.ItemIndex; Shown = W.Value.Items[0].Caption; Result = Var("RESULT");
+        // The watch window edits the live variable.
+        W.Value.Items[0].Caption = "Edited"; W.ValueChange(W, W.Value.Items[0], default);
+        U.Run2Click(U);
+      });
+      Assert.Equal(2, Line);
+      Assert.Equal("Hello Demo", Shown);
+      Assert.Null(Result);
+      Assert.Equal("Edited", Var("GREETING"));
+      Assert.Equal("COMPLETE", Var("RESULT"));
+      Assert.False(mui.Units.mui.Running);
+    }
+
+    [Fact]
+    public void StepPausesOnEachLineAndResetEndsTheRun()
+    {
+      var U = Load();
+      Build(U);
+      var Lines = new System.Collections.Generic.List<int>(); string First = "unset";
+      mui.Units.mui.ContinueDebug = true;
+      WithTimer(() => U.Step1Click(U), () =>
+      {
+        if (!mui.Units.mui.Running || mui.Units.mui.ContinueDebug) return;
+        Lines.Add(U.Script.ItemIndex);
+        if (Lines.Count == 1) { First = Var("GREETING"); U.Step1Click(U); }
+        else U.Reset1Click(U);
+      });
+      Assert.Equal(new[] { 0, 1 }, Lines);
+      Assert.Null(First);
+      Assert.Equal("Hello Demo", Var("GREETING"));
+      // Reset before Apply Changes: RESULT was never set.
+      Assert.Null(Var("RESULT"));
+    }
+  }
+}
