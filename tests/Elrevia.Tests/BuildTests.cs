@@ -45,7 +45,11 @@ namespace Elrevia.Tests
         + "{BBBBBBBB-1111-2222-3333-444444444444}\n1.0.0\nGerman\nDemo Title\nDemo Subject\nAuthor\nComments\n{CCCCCCCC-1111-2222-3333-444444444444}\n"
         + "Acme Inc\ncontact\nhelp\nupdates\narcomments\nTRUE\n\nFALSE\nFALSE\n\n\n\n\n\n$\n");
       U.LoadProject(Dir + "demo.mpr");
-      // As Application.Run does first: the main thread's loop then runs what the build thread synchronizes.
+      // The test's thread stands for the program's main thread (xunit may change threads between
+      // classes); as Application.Run does first, its loop then runs what the build thread synchronizes.
+      const System.Reflection.BindingFlags NS = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, NI = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+      typeof(Elrevia.Delphi.Units.System).GetField("FMainThread", NS).SetValue(null, System.Threading.Thread.CurrentThread);
+      typeof(TApplication).GetField("FSyncWindow", NI).SetValue(Elrevia.Vcl.Units.Forms.Application, null);
       Elrevia.Vcl.Units.Forms.Application.ProcessMessages();
       return U;
     }
