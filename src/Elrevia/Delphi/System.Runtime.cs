@@ -8,7 +8,7 @@ namespace Elrevia.Delphi.Units
   public partial class System
   {
     public static bool IsConsole;
-    private static readonly global::System.Threading.Thread FMainThread = global::System.Threading.Thread.CurrentThread;
+    private static global::System.Threading.Thread FMainThread = global::System.Threading.Thread.CurrentThread;
 
     /// <summary>The thread that started the program (that initialized the System unit).</summary>
     public static global::System.Threading.Thread MainThread()
