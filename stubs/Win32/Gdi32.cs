@@ -83,14 +83,6 @@ namespace Elrevia.Vcl.Windows
       return 1;
     }
     public static int ReleaseDC(int hWnd, [HDC] uint hDC) { return ReleaseDC((uint)hWnd, hDC); }
-    public static uint CreateCompatibleDC([HDC] uint hdc)
-    {
-      Bitmap B = new Bitmap(1, 1);
-      uint H = AddDC(Graphics.FromImage(B));
-      DCOf(H).Owned = true;
-      return H;
-    }
-    public static BOOL DeleteDC([HDC] uint hdc) { return ReleaseDC(0, hdc) != 0; }
 
     public static int SaveDC([HDC] uint hdc)
     {
@@ -207,7 +199,6 @@ namespace Elrevia.Vcl.Windows
     /// <summary>The "no brush" and "no pen" objects: selecting them draws nothing.</summary>
     private static readonly object NullBrush = new object(), NullPen = new object();
 
-    public static uint CreateSolidBrush(int color) { return AddGdi(new SolidBrush(ColorOf(color))); }
     public static uint CreateBrushIndirect(ref tagLOGBRUSH lplb)
     {
       switch (lplb.lbStyle)
@@ -237,7 +228,6 @@ namespace Elrevia.Vcl.Windows
       return AddGdi(P);
     }
     public static uint CreatePen(int fnPenStyle, int nWidth, uint crColor) { return CreatePen(fnPenStyle, nWidth, (int)crColor); }
-    public static uint CreatePenIndirect(ref tagLOGPEN lplgpn) { return CreatePen((int)lplgpn.lopnStyle, lplgpn.lopnWidth.X, (int)lplgpn.lopnColor); }
 
     /// <summary>A font from a LOGFONT: lfHeight is in pixels (negative: the character height).</summary>
     public static uint CreateFontIndirect(ref tagLOGFONT lplf)
@@ -337,13 +327,6 @@ namespace Elrevia.Vcl.Windows
       if (D == null) return 0;
       D.G.ExcludeClip(DRect.FromLTRB(nLeftRect, nTopRect, nRightRect, nBottomRect));
       return COMPLEXREGION;
-    }
-    public static int IntersectClipRect([HDC] uint hdc, int nLeftRect, int nTopRect, int nRightRect, int nBottomRect)
-    {
-      DCInfo D = DCOf(hdc);
-      if (D == null) return 0;
-      D.G.IntersectClip(DRect.FromLTRB(nLeftRect, nTopRect, nRightRect, nBottomRect));
-      return SIMPLEREGION;
     }
     public static int GetClipBox([HDC] uint hdc, out TRect lprc)
     {
@@ -561,7 +544,6 @@ namespace Elrevia.Vcl.Windows
       lpSize = new TSize(Sz.Width, Sz.Height);
       return D != null;
     }
-    public static BOOL GetTextExtentPoint32([HDC] uint hdc, string lpString, int cbString, out TSize lpSize) { return GetTextExtentPoint(hdc, lpString, cbString, out lpSize); }
 
     /// <summary>The metrics of the DC's font, from its family's design metrics.</summary>
     public static BOOL GetTextMetrics([HDC] uint hdc, out tagTEXTMETRIC lptm)

@@ -380,10 +380,6 @@ namespace Elrevia.Vcl.Windows
       return FileOp(() => File.WriteAllLines(P, Lines.ToArray(), Encoding.Default));
     }
     public static int GetProfileInt(string lpAppName, string lpKeyName, int nDefault) { return GetPrivateProfileInt(lpAppName, lpKeyName, nDefault, "win.ini"); }
-    public static int GetProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, int nSize)
-    {
-      return GetPrivateProfileString(lpAppName, lpKeyName, lpDefault, lpReturnedString, nSize, "win.ini");
-    }
 
     /// <summary>An INI file name without a folder lies in the Windows folder.</summary>
     private static string IniPath(string FileName)
@@ -515,7 +511,6 @@ namespace Elrevia.Vcl.Windows
 
     // ---- Code pages and locales ----
     public static uint GetACP() { return (uint)Encoding.Default.CodePage; }
-    public static uint GetOEMCP() { return (uint)CultureInfo.CurrentCulture.TextInfo.OEMCodePage; }
     public static BOOL GetCPInfo(uint CodePage, out _cpinfo lpCPInfo)
     {
       lpCPInfo = new _cpinfo { DefaultChar = new byte[] { (byte)'?', 0 }, LeadByte = new byte[12] };
@@ -564,8 +559,6 @@ namespace Elrevia.Vcl.Windows
     public static int GetLocaleInfo(uint Locale, uint LCType, StringBuilder lpLCData, int cchData) { return GetLocaleInfo(Locale, (int)LCType, lpLCData, cchData); }
     public static BOOL IsValidLocale(uint Locale, uint dwFlags) { return CultureOf(Locale) != null; }
     public static BOOL IsValidLocale(uint Locale, int dwFlags) { return CultureOf(Locale) != null; }
-    public static uint GetUserDefaultLCID() { return (uint)CultureInfo.CurrentCulture.LCID; }
-    public static uint GetSystemDefaultLCID() { return (uint)CultureInfo.InstalledUICulture.LCID; }
     public static IntPtr CharNextA(IntPtr lpsz) { return Marshal.ReadByte(lpsz) == 0 ? lpsz : lpsz + 1; }
 
     // ---- Messages of the system ----
@@ -732,9 +725,6 @@ namespace Elrevia.Vcl.Windows
     public static uint GetTickCount() { return (uint)Environment.TickCount; }
     public static void Sleep(uint dwMilliseconds) { Thread.Sleep(dwMilliseconds == 0xFFFFFFFF ? Timeout.Infinite : (int)Math.Min(dwMilliseconds, int.MaxValue)); }
     public static void Sleep(int dwMilliseconds) { Thread.Sleep(dwMilliseconds); }
-    public static uint GetCurrentProcessId() { return (uint)System.Diagnostics.Process.GetCurrentProcess().Id; }
-    public static void GetLocalTime(out _SYSTEMTIME lpSystemTime) { lpSystemTime = SystemTimeOf(DateTime.Now); }
-    public static void GetSystemTime(out _SYSTEMTIME lpSystemTime) { lpSystemTime = SystemTimeOf(DateTime.UtcNow); }
     internal static _SYSTEMTIME SystemTimeOf(DateTime T)
     {
       return new _SYSTEMTIME { wYear = (ushort)T.Year, wMonth = (ushort)T.Month, wDayOfWeek = (ushort)T.DayOfWeek, wDay = (ushort)T.Day,

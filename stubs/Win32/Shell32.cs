@@ -453,7 +453,6 @@ namespace Elrevia.Vcl.CommDlg
       if (B.Length > Size) Marshal.WriteByte(Buffer, Size - 1, 0);
     }
 
-    public static uint CommDlgExtendedError() { return 0; }
   }
 }
 

@@ -148,15 +148,6 @@ namespace Elrevia.Vcl.Windows
       return P != null && C != null && P != C && P.Contains(C);
     }
     public static BOOL IsIconic([HWND] uint hWnd) { Form F = Ctl(hWnd) as Form; return F != null && F.WindowState == FormWindowState.Minimized; }
-    public static BOOL IsWindowVisible([HWND] uint hWnd) { Control C = Ctl(hWnd); return C != null && C.Visible; }
-    public static BOOL IsWindowEnabled([HWND] uint hWnd) { Control C = Ctl(hWnd); return C != null && C.Enabled; }
-    public static BOOL EnableWindow([HWND] uint hWnd, bool bEnable)
-    {
-      Control C = Ctl(hWnd);
-      bool WasDisabled = C != null && !C.Enabled;
-      if (C != null) C.Enabled = bEnable;
-      return WasDisabled;
-    }
 
     public static uint GetDesktopWindow() { return 0; }
     public static uint GetParent([HWND] uint hWnd)
@@ -223,12 +214,6 @@ namespace Elrevia.Vcl.Windows
       Control C = Ctl(hWnd);
       return C == null ? 0 : CopyOut(C.Text, lpString, nMaxCount);
     }
-    public static BOOL SetWindowText([HWND] uint hWnd, string lpString)
-    {
-      Control C = Ctl(hWnd);
-      if (C != null) C.Text = lpString ?? "";
-      return C != null;
-    }
     /// <summary>Copies S into the buffer (at most MaxCount - 1 characters); returns the length copied.</summary>
     internal static int CopyOut(string S, StringBuilder Buffer, int MaxCount)
     {
@@ -262,7 +247,6 @@ namespace Elrevia.Vcl.Windows
       if (C is Form) ((Form)C).Activate();
       return true;
     }
-    public static BOOL SetForegroundWindow([HWND] uint hWnd) { return BringWindowToTop(hWnd); }
 
     /// <summary>The window's bounds in screen coordinates (the screen for the desktop, 0).</summary>
     public static BOOL GetWindowRect([HWND] uint hWnd, out TRect lpRect)
@@ -292,15 +276,6 @@ namespace Elrevia.Vcl.Windows
         : F.WindowState == FormWindowState.Minimized ? SW_SHOWMINIMIZED : F.WindowState == FormWindowState.Maximized ? SW_SHOWMAXIMIZED : SW_SHOWNORMAL);
       return true;
     }
-    public static BOOL SetWindowPlacement([HWND] uint hWnd, ref tagWINDOWPLACEMENT lpwndpl)
-    {
-      Control C = Ctl(hWnd);
-      if (C == null) return false;
-      TRect R = lpwndpl.rcNormalPosition;
-      C.SetBounds(R.Left, R.Top, R.Right - R.Left, R.Bottom - R.Top);
-      ShowWindow(hWnd, (int)lpwndpl.showCmd);
-      return true;
-    }
 
     public static BOOL SetWindowPos([HWND] uint hWnd, [HWND] uint hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
     {
@@ -320,10 +295,6 @@ namespace Elrevia.Vcl.Windows
       if ((uFlags & SWP_SHOWWINDOW) != 0) C.Visible = true;
       if ((uFlags & SWP_HIDEWINDOW) != 0) C.Visible = false;
       return true;
-    }
-    public static BOOL MoveWindow([HWND] uint hWnd, int X, int Y, int nWidth, int nHeight, bool bRepaint)
-    {
-      return SetWindowPos(hWnd, 0, X, Y, nWidth, nHeight, SWP_NOZORDER | SWP_NOACTIVATE);
     }
 
     /// <summary>Positions collected by DeferWindowPos and applied by EndDeferWindowPos.</summary>
@@ -398,7 +369,6 @@ namespace Elrevia.Vcl.Windows
 
     // ---- Rectangles ----
     public static BOOL SetRect(out TRect lprc, int xLeft, int yTop, int xRight, int yBottom) { lprc = new TRect(xLeft, yTop, xRight, yBottom); return true; }
-    public static BOOL SetRectEmpty(out TRect lprc) { lprc = new TRect(); return true; }
     public static BOOL InflateRect(ref TRect lprc, int dx, int dy)
     {
       lprc.Left -= dx; lprc.Top -= dy; lprc.Right += dx; lprc.Bottom += dy;
@@ -470,12 +440,6 @@ namespace Elrevia.Vcl.Windows
       nPos = Math.Max(Min, Math.Min(Max, nPos));
       if (B != null) B.Value = nPos; else P.Value = nPos;
       return Old;
-    }
-    public static int GetScrollPos([HWND] uint hWnd, int nBar)
-    {
-      ScrollBar B = nBar == SB_CTL ? Ctl(hWnd) as ScrollBar : null;
-      ScrollProperties P = ScrollOf(hWnd, nBar);
-      return B != null ? B.Value : P != null ? P.Value : 0;
     }
     public static BOOL SetScrollRange([HWND] uint hWnd, int nBar, int nMinPos, int nMaxPos, bool bRedraw)
     {
@@ -598,13 +562,11 @@ namespace Elrevia.Vcl.Windows
       lpPoint = new TPoint(P.X, P.Y);
       return true;
     }
-    public static BOOL SetCursorPos(int X, int Y) { Cursor.Position = new Point(X, Y); return true; }
     public static int GetMessagePos()
     {
       Point P = Cursor.Position;
       return (P.X & 0xFFFF) | (P.Y << 16);
     }
-    public static uint GetMessageTime() { return (uint)Environment.TickCount; }
 
     // ---- Cursors (an HCURSOR is a handle-table handle of a Windows Forms Cursor) ----
     private static readonly Dictionary<int, uint> StockCursors = new Dictionary<int, uint>();

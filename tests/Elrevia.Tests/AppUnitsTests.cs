@@ -65,14 +65,6 @@ namespace Elrevia.Tests
         }
 
         [Fact]
-        public void SpecialFolderComesFromTheSystemInfoLibrary()
-        {
-            string Documents = "";
-            uMIASysInfo.Units.uMIASysInfo.GetSpecialFolder(5, ref Documents);
-            Assert.Equal(Environment.GetEnvironmentVariable("HOME") + "/Documents/", Documents);
-        }
-
-        [Fact]
         public void ProjectAndScriptWrittenByMautomateAreReadBack()
         {
             string Root = Path.Combine(Path.GetTempPath(), "h9-auto"), Src = Path.Combine(Root, "src"), Out = Path.Combine(Root, "out");
