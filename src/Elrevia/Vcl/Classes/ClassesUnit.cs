@@ -78,11 +78,6 @@ namespace Elrevia.Vcl.Classes
           G.UnregisterClass(AClass);
     }
 
-    public static void UnRegisterClasses(params ClassReference[] AClasses)
-    {
-      foreach (ClassReference C in AClasses)
-        UnRegisterClass(C);
-    }
 
     /// <summary>The registered class of that name (case-insensitive) in an active group, or null.</summary>
     public static ClassReference GetClass([In] string AClassName)
@@ -98,13 +93,6 @@ namespace Elrevia.Vcl.Classes
       return null;
     }
 
-    public static ClassReference FindClass([In] string ClassName)
-    {
-      ClassReference Result = GetClass(ClassName);
-      if (Result == null)
-        throw new EClassNotFound(string.Format("Class {0} not found", ClassName));
-      return Result;
-    }
 
     public static void StartClassGroup(ClassReference AClass)
     {
@@ -142,11 +130,6 @@ namespace Elrevia.Vcl.Classes
       }
     }
 
-    public static ClassReference ClassGroupOf(ClassReference AClass)
-    {
-      TRegGroup G = FindGroup(AClass);
-      return G != null ? (ClassReference)G.FGroupClasses[0] : null;
-    }
 
     /// <summary>A type of the program (or of loaded assemblies) by simple name that derives from BaseType.</summary>
     public static Type FindTypeByName([In] string Name, Type BaseType)
@@ -221,11 +204,6 @@ namespace Elrevia.Vcl.Classes
     // ---- identifier maps ----
     internal static readonly Dictionary<Type, KeyValuePair<TIdentToInt, TIntToIdent>> IntConsts = new Dictionary<Type, KeyValuePair<TIdentToInt, TIntToIdent>>();
 
-    public static void RegisterIntegerConsts(Type AIntegerType, TIdentToInt AIdentToInt, TIntToIdent AIntToIdent)
-    {
-      lock (IntConsts)
-        IntConsts[AIntegerType] = new KeyValuePair<TIdentToInt, TIntToIdent>(AIdentToInt, AIntToIdent);
-    }
 
     public static TIdentToInt FindIdentToInt(Type AIntegerType)
     {
@@ -234,12 +212,6 @@ namespace Elrevia.Vcl.Classes
         return IntConsts.TryGetValue(AIntegerType, out P) ? P.Key : null;
     }
 
-    public static TIntToIdent FindIntToIdent(Type AIntegerType)
-    {
-      KeyValuePair<TIdentToInt, TIntToIdent> P;
-      lock (IntConsts)
-        return IntConsts.TryGetValue(AIntegerType, out P) ? P.Value : null;
-    }
 
     internal static bool IdentToIntOf(Type T, string Ident, ref int Int)
     {
@@ -276,16 +248,6 @@ namespace Elrevia.Vcl.Classes
       }
     }
 
-    public static bool IdentToInt([In] string Ident, ref int Int, TIdentMapEntry[] Map)
-    {
-      foreach (TIdentMapEntry E in Map)
-        if (string.Equals(E.Name, Ident, StringComparison.OrdinalIgnoreCase))
-        {
-          Int = E.Value;
-          return true;
-        }
-      return false;
-    }
 
     public static bool IntToIdent(int Int, ref string Ident, TIdentMapEntry[] Map)
     {

@@ -577,11 +577,6 @@ namespace Elrevia.Vcl
 
     public string ReadWideString() { return ReadString(); }
 
-    public char ReadChar()
-    {
-      string S = ReadString();
-      return S.Length > 0 ? S[0] : '\0';
-    }
 
     public long ReadInt64()
     {
@@ -810,7 +805,6 @@ namespace Elrevia.Vcl
 
     public void WriteBoolean(bool Value) { Put(Value ? "True" : "False"); }
 
-    public void WriteIdent([In] string Ident) { Put(Ident); }
 
     public void WriteListBegin() { Put("("); }
 

@@ -418,15 +418,7 @@ namespace Elrevia.Vcl
           SetDesigning(C, Value, true);
     }
 
-    public static void SetInline(Component Self, bool Value)
-    {
-      if (Value) Include(Self, TComponentState.csInline); else Exclude(Self, TComponentState.csInline);
-    }
 
-    public static void SetDesignInstance(Component Self, bool Value)
-    {
-      if (Value) Include(Self, TComponentState.csDesignInstance); else Exclude(Self, TComponentState.csDesignInstance);
-    }
 
     public static void SetSubComponent(Component Self, bool Value)
     {

@@ -32,13 +32,6 @@ namespace Elrevia.Vcl
       return -1;
     }
 
-    public int FindInstanceOf(Type AClass, bool AExact = true, int AStartAt = 0)
-    {
-      for (int I = AStartAt; I < Count; I++)
-        if (this[I] != null && (AExact ? this[I].GetType() == AClass : AClass.IsInstanceOfType(this[I])))
-          return I;
-      return -1;
-    }
 
     public bool OwnsObjects { get { return FOwnsObjects; } set { FOwnsObjects = value; } }
   }

@@ -12,8 +12,6 @@ namespace Elrevia.Vcl
   [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ComCtrls")]
   public class TConversion : System.MarshalByRefObject
   {
-    public virtual int ConvertReadStream(TStream Stream, byte[] Buffer, int BufSize) { return Stream.Read(ref Buffer, BufSize); }
-    public virtual int ConvertWriteStream(TStream Stream, byte[] Buffer, int BufSize) { return Stream.Write(Buffer, BufSize); }
 
     public class mo : Elrevia.Delphi.ClassReference
     {

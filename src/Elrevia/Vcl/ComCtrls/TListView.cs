@@ -30,7 +30,6 @@ namespace Elrevia.Vcl
     int FIndex = -1;
     public TListItemsEnumerator(TListItems AListItems) { FListItems = AListItems; }
     public TListItem Current { get { return FListItems[FIndex]; } }
-    public TListItem GetCurrent() { return Current; }
     public bool MoveNext() { return ++FIndex < FListItems.Count; }
   }
 
@@ -519,17 +518,6 @@ namespace Elrevia.Vcl
       if (W != null && FMultiSelect) foreach (WF.ListViewItem R in W.Items) R.Selected = true;
     }
 
-    public TListItem GetNextItem(TListItem StartItem, TSearchDirection Direction, TItemStates States)
-    {
-      for (int I = StartItem == null ? 0 : StartItem.Index + 1; I < FListItems.Count; I++)
-      {
-        TListItem L = FListItems[I];
-        if ((States & TItemStates.isSelected) != 0 && !L.Selected) continue;
-        if ((States & TItemStates.isFocused) != 0 && !L.Focused) continue;
-        return L;
-      }
-      return null;
-    }
 
     public TListItem GetItemAt(int X, int Y)
     {
@@ -537,19 +525,6 @@ namespace Elrevia.Vcl
       return W == null ? null : ItemOf(W.GetItemAt(X, Y));
     }
 
-    public TListItem FindCaption(int StartIndex, string Value, bool Partial, bool Inclusive, bool Wrap)
-    {
-      int N = FListItems.Count;
-      for (int K = 0; K < N; K++)
-      {
-        int I = StartIndex + K + (Inclusive ? 0 : 1);
-        if (I >= N) { if (!Wrap) break; I -= N; }
-        string C = FListItems[I].Caption;
-        if (Partial ? C.StartsWith(Value, StringComparison.CurrentCultureIgnoreCase) : string.Equals(C, Value, StringComparison.CurrentCultureIgnoreCase))
-          return FListItems[I];
-      }
-      return null;
-    }
 
     public TListItem FindData(int StartIndex, object Value, bool Inclusive, bool Wrap)
     {

@@ -281,20 +281,6 @@ namespace Elrevia.Vcl
     internal TToolButton FMenuButton;
     internal bool FMenuResult, FCaptureChangeCancels, FInMenuLoop;
 
-    /// <summary>Shows a button's DropdownMenu as a drop-down menu under it.</summary>
-    public bool TrackMenu(TToolButton Button)
-    {
-      if (Button == null || Button.FItem == null) return false;
-      FMenuResult = false;
-      FMenuButton = Button;
-      FInMenuLoop = true;
-      try
-      {
-        if (Button.FDropdownMenu != null) { FTempMenu = Button.FDropdownMenu; Button.CheckMenuDropdown(); }
-      }
-      finally { FInMenuLoop = false; }
-      return FMenuResult;
-    }
 
     /// <summary>Ends the menu mode: the pressed menu button comes up, the temporary menu goes.</summary>
     public void CancelMenu()

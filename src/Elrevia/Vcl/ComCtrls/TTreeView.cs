@@ -86,13 +86,9 @@ namespace Elrevia.Vcl
     public bool Focused { get { return Selected; } set { Selected = value; } }
 
     public TTreeNode getFirstChild() { return FNode.Nodes.Count > 0 ? Of(FNode.Nodes[0]) : null; }
-    public TTreeNode GetFirstChild() { return getFirstChild(); }
     public TTreeNode GetLastChild() { return FNode.Nodes.Count > 0 ? Of(FNode.Nodes[FNode.Nodes.Count - 1]) : null; }
     public TTreeNode GetNextSibling() { int I = Index; WF.TreeNodeCollection S = Siblings(); return I + 1 < S.Count ? Of(S[I + 1]) : null; }
-    public TTreeNode getNextSibling() { return GetNextSibling(); }
     public TTreeNode GetPrevSibling() { int I = Index; return I > 0 ? Of(Siblings()[I - 1]) : null; }
-    public TTreeNode GetNextChild(TTreeNode Value) { return Value == null ? null : Value.GetNextSibling(); }
-    public TTreeNode GetPrevChild(TTreeNode Value) { return Value == null ? null : Value.GetPrevSibling(); }
 
     /// <summary>The next node in the whole tree: the first child, else the next sibling of this
     /// node or of the nearest parent that has one.</summary>
@@ -116,14 +112,7 @@ namespace Elrevia.Vcl
       return N;
     }
 
-    public TTreeNode GetNextVisible() { return Of(FNode.NextVisibleNode); }
-    public TTreeNode GetPrevVisible() { return Of(FNode.PrevVisibleNode); }
 
-    public bool HasAsParent(TTreeNode Value)
-    {
-      for (TTreeNode P = Parent; P != null; P = P.Parent) if (P == Value) return true;
-      return false;
-    }
 
     public bool IsVisible { get { return FNode.IsVisible; } }
     public void MakeVisible() { FNode.EnsureVisible(); }
@@ -264,12 +253,8 @@ namespace Elrevia.Vcl
 
     public TTreeNode Add(TTreeNode Sibling, string S) { return AddNode(null, Sibling, S, null, TNodeAttachMode.naAdd); }
     public TTreeNode AddObject(TTreeNode Sibling, string S, object Ptr) { return AddNode(null, Sibling, S, Ptr, TNodeAttachMode.naAdd); }
-    public TTreeNode AddFirst(TTreeNode Sibling, string S) { return AddNode(null, Sibling, S, null, TNodeAttachMode.naAddFirst); }
-    public TTreeNode AddObjectFirst(TTreeNode Sibling, string S, object Ptr) { return AddNode(null, Sibling, S, Ptr, TNodeAttachMode.naAddFirst); }
     public TTreeNode AddChild(TTreeNode Parent, string S) { return AddNode(null, Parent, S, null, TNodeAttachMode.naAddChild); }
     public TTreeNode AddChildObject(TTreeNode Parent, string S, object Ptr) { return AddNode(null, Parent, S, Ptr, TNodeAttachMode.naAddChild); }
-    public TTreeNode AddChildFirst(TTreeNode Parent, string S) { return AddNode(null, Parent, S, null, TNodeAttachMode.naAddChildFirst); }
-    public TTreeNode AddChildObjectFirst(TTreeNode Parent, string S, object Ptr) { return AddNode(null, Parent, S, Ptr, TNodeAttachMode.naAddChildFirst); }
     public TTreeNode Insert(TTreeNode Sibling, string S) { return AddNode(null, Sibling, S, null, TNodeAttachMode.naInsert); }
     public TTreeNode InsertObject(TTreeNode Sibling, string S, object Ptr) { return AddNode(null, Sibling, S, Ptr, TNodeAttachMode.naInsert); }
 
@@ -656,8 +641,6 @@ namespace Elrevia.Vcl
       }
     }
 
-    public void FullExpand() { for (TTreeNode N = FTreeNodes.GetFirstNode(); N != null; N = N.GetNextSibling()) N.Expand(true); }
-    public void FullCollapse() { for (TTreeNode N = FTreeNodes.GetFirstNode(); N != null; N = N.GetNextSibling()) N.Collapse(true); }
     public bool IsEditing() { WF.TreeView W = FWindow as WF.TreeView; return W != null && W.SelectedNode != null && W.SelectedNode.IsEditing; }
     public void SaveToFile(string FileName) { FTreeNodes.SaveToFile(FileName); }
     public void LoadFromFile(string FileName) { FTreeNodes.LoadFromFile(FileName); }

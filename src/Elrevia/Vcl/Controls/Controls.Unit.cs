@@ -69,7 +69,6 @@ namespace Elrevia.Vcl.Controls
     /// <summary>The graphic or windowed control that has the mouse captured.</summary>
     public static TControl CaptureControl { get { return FCaptureControl; } }
 
-    public static TControl GetCaptureControl() { return FCaptureControl; }
 
     public static void SetCaptureControl(TControl Control)
     {
@@ -170,7 +169,6 @@ namespace Elrevia.Vcl.Controls
       return false;
     }
 
-    public static void InitWndProc() { }
   }
 }
 

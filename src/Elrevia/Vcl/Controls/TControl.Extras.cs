@@ -55,7 +55,6 @@ namespace Elrevia.Vcl
     public bool IsRightToLeft() { return FBiDiMode != TBiDiMode.bdLeftToRight; }
     public virtual bool UseRightToLeftAlignment() { return FBiDiMode == TBiDiMode.bdRightToLeft; }
     public virtual bool UseRightToLeftReading() { return FBiDiMode != TBiDiMode.bdLeftToRight; }
-    public virtual bool UseRightToLeftScrollBar() { return FBiDiMode != TBiDiMode.bdLeftToRight; }
     /// <summary>The DT_ flags for drawing text in the control's reading order and alignment.</summary>
     public int DrawTextBiDiModeFlags(int Flags)
     {

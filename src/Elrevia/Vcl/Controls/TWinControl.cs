@@ -192,12 +192,6 @@ namespace Elrevia.Vcl
       return null;
     }
 
-    public TControl FindChildControl(string ControlName)
-    {
-      for (int I = 0; I < ControlCount; I++)
-        if (string.Equals(get_Controls(I).Name, ControlName, StringComparison.OrdinalIgnoreCase)) return get_Controls(I);
-      return null;
-    }
 
     public void Broadcast(ref TMessage Message)
     {

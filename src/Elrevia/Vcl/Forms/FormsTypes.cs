@@ -35,11 +35,6 @@ namespace Elrevia.Vcl
 	public class TCustomHintWindow : TCustomControl
 	{
 		public TCustomHintWindow(Component AOwner) : base(AOwner) { FColor = Elrevia.Vcl.Units.Graphics.clInfoBk; }
-		public virtual TRect CalcHintRect(int MaxWidth, string AHint, object AData)
-		{
-			System.Drawing.Size S = System.Windows.Forms.TextRenderer.MeasureText(AHint ?? "", FFont.Font, new System.Drawing.Size(MaxWidth, 0), System.Windows.Forms.TextFormatFlags.WordBreak);
-			return new TRect(0, 0, S.Width + 6, S.Height + 4);
-		}
 		public virtual void ActivateHint(TRect Rect, string AHint)
 		{
 			Caption = AHint;

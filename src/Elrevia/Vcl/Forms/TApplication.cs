@@ -192,7 +192,6 @@ namespace Elrevia.Vcl
     public bool HelpContext(int Context) { if (CurrentHelpFile == "") return false; HelpSystem.ShowContextHelp(Context, CurrentHelpFile); return true; }
     public bool HelpContext(Elrevia.Vcl.Classes.THelpContext Context) { return HelpContext((int)Context); }
     public bool HelpKeyword(string Keyword) { if (CurrentHelpFile == "") return false; HelpSystem.ShowHelp(Keyword, CurrentHelpFile); return true; }
-    public bool HelpJump(string JumpID) { if (CurrentHelpFile == "") return false; HelpSystem.ShowTopicHelp(JumpID, CurrentHelpFile); return true; }
     public bool HelpCommand(int Command, int Data) { return CurrentHelpFile != "" && HelpSystem.Hook(0, CurrentHelpFile, (ushort)Command, Data); }
 
     public string CurrentHelpFile
@@ -213,7 +212,6 @@ namespace Elrevia.Vcl
     }
     public bool ShowHint { get { return FShowHint; } set { FShowHint = value; } }
     public void HideHint() { }
-    public void CancelHint() { }
     public void ActivateHint(TPoint CursorPos) { }
     public TNotifyEvent OnHint { get { return FOnHint; } set { FOnHint = value; } }
     public TNotifyEvent OnIdle { get { return FOnIdle; } set { FOnIdle = value; } }
@@ -248,7 +246,6 @@ namespace Elrevia.Vcl
     }
 
     public void BringToFront() { if (FMainForm != null) FMainForm.BringToFront(); }
-    public void Minimize() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsMinimized; }
     public void Restore() { if (FMainForm != null) FMainForm.WindowState = TWindowState.wsNormal; }
   }
 

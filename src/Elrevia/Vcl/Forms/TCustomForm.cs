@@ -40,11 +40,6 @@ namespace Elrevia.Vcl
       get { return FAutoScroll; }
       set { FAutoScroll = value; if (FWindow is WF.ScrollableControl) ((WF.ScrollableControl)FWindow).AutoScroll = value; }
     }
-    public void ScrollInView(TControl AControl)
-    {
-      if (AControl is TWinControl && FWindow is WF.ScrollableControl && ((TWinControl)AControl).FWindow != null)
-        ((WF.ScrollableControl)FWindow).ScrollControlIntoView(((TWinControl)AControl).FWindow);
-    }
 
     [ComVisible(false), CLSCompliant(false)]
     public class ScrollingWinControlMetaclass : TWinControl.Factory
@@ -713,8 +708,6 @@ namespace Elrevia.Vcl
     static TForm() { RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Forms).TypeHandle); }
 
     public void Tile() { }
-    public void Cascade() { }
-    public void ArrangeIcons() { }
     public void Next() { }
     public void Previous() { }
 

@@ -281,12 +281,5 @@ namespace Elrevia.Vcl.Units
       return "All (" + Masks + ")|" + Masks + Filters;
     }
 
-    public static string GraphicExtension(ClassReference GraphicClass)
-    {
-      foreach (TFileFormat F in FileFormats)
-        if (F.GraphicClass == GraphicClass.InstanceType())
-          return F.Extension;
-      return "";
-    }
   }
 }

@@ -165,13 +165,6 @@ namespace Elrevia.Vcl
       System.Threading.Monitor.Exit(this);
     }
 
-    public bool TryLock()
-    {
-      if (!System.Threading.Monitor.TryEnter(this))
-        return false;
-      FLockCount++;
-      return true;
-    }
 
     protected internal virtual void Changing() { if (FOnChanging != null) FOnChanging(this); }
     protected internal virtual void Changed() { if (FOnChange != null) FOnChange(this); }
@@ -464,17 +457,6 @@ namespace Elrevia.Vcl
       }
     }
 
-    /// <summary>Copies Source of the other canvas's image (a bitmap's canvas) to Dest.</summary>
-    public void CopyRect(TRect Dest, TCanvas Canvas, TRect Source)
-    {
-      Image Img = Canvas.GetImage();
-      if (Img == null)
-        return;
-      Changing();
-      Canvas.Flush();
-      Graphics.DrawImage(Img, R(Dest), R(Source), GraphicsUnit.Pixel);
-      Changed();
-    }
 
     /// <summary>Copies Source of Bitmap to Dest, with pixels of Color replaced by the brush's colour.</summary>
     public void BrushCopy(TRect Dest, TBitmap Bitmap, TRect Source, TColor Color)

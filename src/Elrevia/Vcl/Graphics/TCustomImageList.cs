@@ -188,31 +188,7 @@ namespace Elrevia.Vcl
       return AddTiles(Image.Bitmap, Key, null);
     }
 
-    public int AddIcon(TIcon Image)
-    {
-      if (Image == null || Image.Empty)
-        return -1;
-      Unshare();
-      Image.HandleNeeded();
-      using (Bitmap B = Image.FImage.FIcon.ToBitmap())
-      using (Bitmap S = new Bitmap(B, FWidth, FHeight))
-      {
-        FImages.Add(new Bitmap(S));
-      }
-      Change();
-      return FImages.Count - 1;
-    }
 
-    /// <summary>Adds all images of another list.</summary>
-    public void AddImages(TCustomImageList Value)
-    {
-      if (Value == null)
-        return;
-      Unshare();
-      foreach (Bitmap B in Value.FImages)
-        FImages.Add(B.Width == FWidth && B.Height == FHeight ? new Bitmap(B) : new Bitmap(B, FWidth, FHeight));
-      Change();
-    }
 
     public void Clear()
     {
@@ -279,14 +255,6 @@ namespace Elrevia.Vcl
       return true;
     }
 
-    public void GetIcon(int Index, TIcon Image)
-    {
-      Bitmap B = GetImage(Index) as Bitmap;
-      if (B == null || Image == null)
-        return;
-      Image.NewImage(System.Drawing.Icon.FromHandle(B.GetHicon()), null);
-      Image.Changed(Image);
-    }
 
     [Browsable(false)] public int Count { get { return FShared != null ? FShared.Images.Count : FImages.Count; } }
 

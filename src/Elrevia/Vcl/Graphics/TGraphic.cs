@@ -435,7 +435,6 @@ namespace Elrevia.Vcl
         FCanvas.FreeContext();
     }
 
-    public void FreeImage() { Dormant(); }
 
     protected internal override void Draw(TCanvas ACanvas, TRect Rect)
     {

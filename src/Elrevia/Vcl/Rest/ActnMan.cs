@@ -226,12 +226,6 @@ namespace Elrevia.Vcl
     public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
     public void RemoveFreeNotification(Component AComponent) => TComponentHelper.RemoveFreeNotification(this, AComponent);
 
-    /// <summary>Takes a copy of the bars' items as they are now, for ResetActionBar.</summary>
-    public void SaveDefaultActionBars()
-    {
-      if (FDefaultActionBars == null) FDefaultActionBars = new TActionBars(this);
-      FDefaultActionBars.Assign(FActionBars);
-    }
 
     /// <summary>Gives bar Index back its saved items.</summary>
     public void ResetActionBar(int Index)
@@ -264,22 +258,6 @@ namespace Elrevia.Vcl
         for (int I = 0; I < FActionBars.Count; I++) if (FActionBars[I].FActionBar == B) FActionBars[I].FActionBar = null;
     }
 
-    /// <summary>Finds the client of an action among all bars (depth first), or null.</summary>
-    public TActionClientItem FindItemByAction(TContainedAction Action)
-    {
-      TActionClientItem Find(TActionClients Items)
-      {
-        for (int I = 0; I < Items.Count; I++)
-        {
-          if (Items[I].Action == Action) return Items[I];
-          var R = Find(Items[I].Items);
-          if (R != null) return R;
-        }
-        return null;
-      }
-      for (int I = 0; I < FActionBars.Count; I++) { var R = Find(FActionBars[I].Items); if (R != null) return R; }
-      return null;
-    }
 
     public override void Dispose()
     {

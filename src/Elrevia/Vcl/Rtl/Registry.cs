@@ -111,19 +111,6 @@ namespace Elrevia.Vcl
       finally { Access = Saved; }
     }
 
-    public bool CreateKey(string Key)
-    {
-      try
-      {
-        using (RegistryKey K = Root().CreateSubKey(FullPath(Key)))
-          return K != null;
-      }
-      catch (Exception)
-      {
-        throw ERegistryException.CreateFmt(ERegistryException.RegistryExceptionMetaclass.RegistryExceptionPrototype,
-          Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegCreateFailed"), new object[] { Key });
-      }
-    }
 
     public void CloseKey()
     {
@@ -259,7 +246,6 @@ namespace Elrevia.Vcl
     public int ReadInteger(string Name) => (int)GetData(Name, TRegDataType.rdInteger, TRegDataType.rdInteger);
     public bool ReadBool(string Name) => ReadInteger(Name) != 0;
     public void WriteString(string Name, string Value) => PutData(Name, Value ?? "", RegistryValueKind.String);
-    public void WriteExpandString(string Name, string Value) => PutData(Name, Value ?? "", RegistryValueKind.ExpandString);
     public void WriteInteger(string Name, int Value) => PutData(Name, Value, RegistryValueKind.DWord);
     public void WriteBool(string Name, bool Value) => WriteInteger(Name, Value ? 1 : 0);
 

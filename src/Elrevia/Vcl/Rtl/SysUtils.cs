@@ -112,7 +112,6 @@ namespace Elrevia.Vcl.SysUtils
     private readonly CultureInfo[] FCultures = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
     public int Count => FCultures.Length;
     public string Name(int Index) => FCultures[Index].DisplayName;
-    public int LocaleID(int Index) => FCultures[Index].LCID;
     public string Ext(int Index) => FCultures[Index].ThreeLetterWindowsLanguageName;
   }
 

@@ -77,8 +77,6 @@ namespace Elrevia.Vcl
 
     public long MinValue() => FMinValue;
     public long MaxValue() => FMaxValue;
-    public long MinInt() => FMinValue;
-    public long MaxInt() => FMaxValue;
     public long MinInt64Value() => FMinValue;
     public long MaxInt64Value() => FMaxValue;
 

@@ -35,7 +35,6 @@ namespace Elrevia.Vcl
     protected internal virtual bool IsEnabledLinked() => IsLinked();
     protected internal virtual bool IsGroupIndexLinked() => IsLinked();
     protected internal virtual bool IsHelpContextLinked() => IsLinked();
-    protected internal virtual bool IsHelpLinked() => IsLinked();
     protected internal virtual bool IsHintLinked() => IsLinked();
     protected internal virtual bool IsImageIndexLinked() => IsLinked();
     protected internal virtual bool IsShortCutLinked() => IsLinked();

@@ -26,31 +26,7 @@ namespace Elrevia.Vcl.Buttons
     internal readonly Dictionary<long, TImageList> FLists = new Dictionary<long, TImageList>();
     internal readonly Dictionary<TImageList, int> FUses = new Dictionary<TImageList, int>();
 
-    public TImageList GetList(int AWidth, int AHeight)
-    {
-      long Key = ((long)AWidth << 32) | (uint)AHeight;
-      if (!FLists.TryGetValue(Key, out TImageList L))
-      {
-        L = new TImageList(null);
-        L.Width = AWidth;
-        L.Height = AHeight;
-        FLists[Key] = L;
-        FUses[L] = 0;
-      }
-      FUses[L]++;
-      return L;
-    }
 
-    public void ReturnList(TImageList List)
-    {
-      if (List == null || !FUses.ContainsKey(List)) return;
-      if (--FUses[List] == 0)
-      {
-        foreach (var P in FLists) if (P.Value == List) { FLists.Remove(P.Key); break; }
-        FUses.Remove(List);
-        List.Free();
-      }
-    }
 
     public bool Empty => FLists.Count == 0;
     public void Dispose() { foreach (var L in FLists.Values) L.Free(); FLists.Clear(); FUses.Clear(); }

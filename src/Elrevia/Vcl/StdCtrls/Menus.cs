@@ -509,13 +509,6 @@ namespace Elrevia.Vcl
       return Find(FItems);
     }
 
-    public bool DispatchCommand(ushort ACommand)
-    {
-      TMenuItem Item = FindItem(ACommand, TFindItemKind.fkCommand);
-      if (Item == null) return false;
-      Item.Click();
-      return true;
-    }
 
     protected internal virtual void GetChildren(TGetChildProc Proc, Component Root) { for (int I = 0; I < FItems.Count; I++) Proc(FItems[I]); }
 
@@ -603,10 +596,6 @@ namespace Elrevia.Vcl
       RebuildWindowMenu();
     }
 
-    public void Unmerge(TMainMenu Menu)
-    {
-      if (Menu != null && FItems.FMerged == Menu.FItems) { FItems.FMerged = null; Menu.FItems.FMergedWith = null; RebuildWindowMenu(); }
-    }
 
     public bool AutoMerge { get => FAutoMerge; set => FAutoMerge = value; }
 
@@ -638,7 +627,6 @@ namespace Elrevia.Vcl
     public object Push(object AItem) { FList.Add(AItem); return AItem; }
     public object Pop() { object R = Peek(); if (FList.Count > 0) FList.RemoveAt(FList.Count - 1); return R; }
     public object Peek() => FList.Count > 0 ? FList[FList.Count - 1] : null;
-    public void ClearItem(TMenuItem AItem) => FList.RemoveAll(O => O == AItem);
   }
 }
 

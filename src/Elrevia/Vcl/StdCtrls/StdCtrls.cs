@@ -330,9 +330,6 @@ namespace Elrevia.Vcl
 
     public virtual void Clear() => Text = "";
     public void ClearSelection() => Win.SendMessage(Handle, (uint)StdMsg.WM_CLEAR, 0, 0);
-    public void CopyToClipboard() => Win.SendMessage(Handle, (uint)StdMsg.WM_COPY, 0, 0);
-    public void CutToClipboard() => Win.SendMessage(Handle, (uint)StdMsg.WM_CUT, 0, 0);
-    public void PasteFromClipboard() => Win.SendMessage(Handle, (uint)StdMsg.WM_PASTE, 0, 0);
     public void Undo() => Win.SendMessage(Handle, (uint)StdMsg.WM_UNDO, 0, 0);
     public void ClearUndo() => Win.SendMessage(Handle, (uint)Win.EM_EMPTYUNDOBUFFER, 0, 0);
     public void SelectAll() => Win.SendMessage(Handle, (uint)Win.EM_SETSEL, 0, -1);
@@ -344,7 +341,6 @@ namespace Elrevia.Vcl
       if (N >= 0 && N < Buffer.Length) Buffer[N] = '\0';
       return Math.Max(0, N);
     }
-    public void SetSelTextBuf(string Buffer) => SetSelText(Buffer);
 
     public bool CanUndo => HandleAllocated() && Win.SendMessage(Handle, (uint)Win.EM_CANUNDO, 0, 0) != 0;
     public bool Modified

@@ -53,7 +53,6 @@ namespace Elrevia.Vcl
     /// <summary>Whether controls draw themed: visual styles available and in use.</summary>
     public bool ThemesEnabled => ThemesAvailable && WF.Application.RenderWithVisualStyles;
 
-    public void ApplyThemeChange() { UpdateThemes(); if (FOnThemeChange != null) FOnThemeChange(this); }
     public void UpdateThemes() { }
 
     /// <summary>The details of one part: the element is the enum's (TThemedButton -> teButton ...);
@@ -133,8 +132,6 @@ namespace Elrevia.Vcl
     public void DrawParentBackground(uint Window, uint Target, TThemedElementDetails Details, bool OnlyIfTransparent) => DrawParentBackground(Window, Target, IntPtr.Zero, OnlyIfTransparent, new TRect());
     public void DrawParentBackground(uint Window, uint Target, TThemedElementDetails Details, bool OnlyIfTransparent, TRect Bounds) => DrawParentBackground(Window, Target, IntPtr.Zero, OnlyIfTransparent, Bounds);
 
-    /// <summary>Whether the part is partly transparent: check and radio boxes and group boxes are.</summary>
-    public bool HasTransparentParts(TThemedElementDetails Details) => Details.Element == TThemedElement.teButton && Details.Part >= 2;
 
     public TNotifyEvent get_OnThemeChange() => FOnThemeChange;
 

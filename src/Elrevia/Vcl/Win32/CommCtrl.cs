@@ -132,7 +132,6 @@ namespace Elrevia.Vcl.CommCtrl
     public static int MonthCal_SetSelRange([HWND] uint hmc, _SYSTEMTIME[] rgst) { return SendArrayMessage(hmc, MCM_SETSELRANGE, 0, rgst); }
     public static int MonthCal_SetRange([HWND] uint hmc, uint gdtr, _SYSTEMTIME[] rgst) { return SendArrayMessage(hmc, MCM_SETRANGE, (int)gdtr, rgst); }
     public static BOOL Header_GetItem([HWND] uint hwndHD, int index, ref _HD_ITEM hdi) { return Msgs.SendGetStructMessage(hwndHD, HDM_GETITEMW, index, ref hdi) != 0; }
-    public static BOOL Header_SetItem([HWND] uint hwndHD, int index, _HD_ITEM hdi) { return Msgs.SendStructMessage(hwndHD, HDM_SETITEMW, index, hdi) != 0; }
     public static uint Header_SetImageList([HWND] uint hwnd, uint himl) { return (uint)Msgs.SendMessage(hwnd, HDM_SETIMAGELIST, 0, (int)himl); }
     public static uint Header_SetImageList([HWND] uint hwnd, int himl) { return Header_SetImageList(hwnd, (uint)himl); }
     public static BOOL Header_SetOrderArray([HWND] uint hwnd, int iCount, int[] lpi) { return SendArrayMessage(hwnd, HDM_SETORDERARRAY, iCount, lpi) != 0; }

@@ -234,8 +234,6 @@ namespace Elrevia.Vcl.Messages
 
     protected internal int GetWParam() { return OriginalMessage.WParam; }
     protected internal void SetWParam(int Value) { OriginalMessage.WParam = Value; }
-    protected internal int GetLParam() { return OriginalMessage.LParam; }
-    protected internal void SetLParam(int Value) { OriginalMessage.LParam = Value; }
     protected internal uint GetWParamHWND() { return (uint)OriginalMessage.WParam; }
     protected internal void SetWParamHWND(uint Value) { OriginalMessage.WParam = (int)Value; }
     protected internal uint GetLParamHWND() { return (uint)OriginalMessage.LParam; }

@@ -206,16 +206,8 @@ namespace Elrevia.Vcl.Windows
     public static ushort MakeWord(byte A, byte B) { return (ushort)(A | (B << 8)); }
     public static int MakeLong(int A, int B) { return (A & 0xFFFF) | ((B & 0xFFFF) << 16); }
     public static int MakeLParam(int l, int h) { return MakeLong(l, h); }
-    public static int MakeWParam(int l, int h) { return MakeLong(l, h); }
-    public static int MakeLResult(int l, int h) { return MakeLong(l, h); }
-    public static ushort LoWord(int L) { return (ushort)(L & 0xFFFF); }
-    public static ushort HiWord(int L) { return (ushort)((L >> 16) & 0xFFFF); }
-    public static byte LoByte(int W) { return (byte)(W & 0xFF); }
     public static byte HiByte(int W) { return (byte)((W >> 8) & 0xFF); }
     public static int RGB(byte R, byte G, byte B) { return R | (G << 8) | (B << 16); }
-    public static byte GetRValue(int RGB) { return (byte)RGB; }
-    public static byte GetGValue(int RGB) { return (byte)(RGB >> 8); }
-    public static byte GetBValue(int RGB) { return (byte)(RGB >> 16); }
     public static TSmallPoint PointToSmallPoint(TPoint P) { return new TSmallPoint((short)P.X, (short)P.Y); }
     public static TPoint SmallPointToPoint(TSmallPoint P) { return new TPoint(P.x, P.y); }
     public static int MulDiv(int nNumber, int nNumerator, int nDenominator)
