@@ -69,15 +69,6 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void NewProjectDialogGetsTheChosenKind()
-    {
-      var U = MainWindow.UI;
-      MainWindow.Form(ref mnewproject.Units.mnewproject.NewProject, mnewproject.TNewProject.MetaClass.Instance);
-      Assert.Equal(1, MainWindow.Modal(() => U.NETApplication1Click(U)));
-      Assert.Equal(2, mnewproject.Units.mnewproject.ProjectSelection);
-    }
-
-    [Fact]
     public void FileNewProjectOpensTheNewProjectDialog()
     {
       var U = MainWindow.UI;

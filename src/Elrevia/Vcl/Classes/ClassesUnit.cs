@@ -78,7 +78,6 @@ namespace Elrevia.Vcl.Classes
           G.UnregisterClass(AClass);
     }
 
-
     /// <summary>The registered class of that name (case-insensitive) in an active group, or null.</summary>
     public static ClassReference GetClass([In] string AClassName)
     {
@@ -92,7 +91,6 @@ namespace Elrevia.Vcl.Classes
           }
       return null;
     }
-
 
     public static void StartClassGroup(ClassReference AClass)
     {
@@ -129,7 +127,6 @@ namespace Elrevia.Vcl.Classes
         return Result;
       }
     }
-
 
     /// <summary>A type of the program (or of loaded assemblies) by simple name that derives from BaseType.</summary>
     public static Type FindTypeByName([In] string Name, Type BaseType)
@@ -204,14 +201,12 @@ namespace Elrevia.Vcl.Classes
     // ---- identifier maps ----
     internal static readonly Dictionary<Type, KeyValuePair<TIdentToInt, TIntToIdent>> IntConsts = new Dictionary<Type, KeyValuePair<TIdentToInt, TIntToIdent>>();
 
-
     public static TIdentToInt FindIdentToInt(Type AIntegerType)
     {
       KeyValuePair<TIdentToInt, TIntToIdent> P;
       lock (IntConsts)
         return IntConsts.TryGetValue(AIntegerType, out P) ? P.Key : null;
     }
-
 
     internal static bool IdentToIntOf(Type T, string Ident, ref int Int)
     {
@@ -247,7 +242,6 @@ namespace Elrevia.Vcl.Classes
         return UnitConsts.TryGetValue(Ident, out Result) ? Result : null;
       }
     }
-
 
     public static bool IntToIdent(int Int, ref string Ident, TIdentMapEntry[] Map)
     {

@@ -577,7 +577,6 @@ namespace Elrevia.Vcl
 
     public string ReadWideString() { return ReadString(); }
 
-
     public long ReadInt64()
     {
       TParser P = Parser;
@@ -804,7 +803,6 @@ namespace Elrevia.Vcl
     public void WriteFloat(double Value) { Put(Value.ToString("0.0###############", CultureInfo.InvariantCulture)); }
 
     public void WriteBoolean(bool Value) { Put(Value ? "True" : "False"); }
-
 
     public void WriteListBegin() { Put("("); }
 

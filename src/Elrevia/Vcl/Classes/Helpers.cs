@@ -418,8 +418,6 @@ namespace Elrevia.Vcl
           SetDesigning(C, Value, true);
     }
 
-
-
     public static void SetSubComponent(Component Self, bool Value)
     {
       TComponentData D = Data(Self);

@@ -32,7 +32,6 @@ namespace Elrevia.Vcl
       return -1;
     }
 
-
     public bool OwnsObjects { get { return FOwnsObjects; } set { FOwnsObjects = value; } }
   }
 }

@@ -518,13 +518,11 @@ namespace Elrevia.Vcl
       if (W != null && FMultiSelect) foreach (WF.ListViewItem R in W.Items) R.Selected = true;
     }
 
-
     public TListItem GetItemAt(int X, int Y)
     {
       WF.ListView W = FWindow as WF.ListView;
       return W == null ? null : ItemOf(W.GetItemAt(X, Y));
     }
-
 
     public TListItem FindData(int StartIndex, object Value, bool Inclusive, bool Wrap)
     {

@@ -281,7 +281,6 @@ namespace Elrevia.Vcl
     internal TToolButton FMenuButton;
     internal bool FMenuResult, FCaptureChangeCancels, FInMenuLoop;
 
-
     /// <summary>Ends the menu mode: the pressed menu button comes up, the temporary menu goes.</summary>
     public void CancelMenu()
     {

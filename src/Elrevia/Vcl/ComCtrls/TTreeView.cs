@@ -112,8 +112,6 @@ namespace Elrevia.Vcl
       return N;
     }
 
-
-
     public bool IsVisible { get { return FNode.IsVisible; } }
     public void MakeVisible() { FNode.EnsureVisible(); }
 

@@ -69,7 +69,6 @@ namespace Elrevia.Vcl.Controls
     /// <summary>The graphic or windowed control that has the mouse captured.</summary>
     public static TControl CaptureControl { get { return FCaptureControl; } }
 
-
     public static void SetCaptureControl(TControl Control)
     {
       TControl Old = FCaptureControl;

@@ -192,7 +192,6 @@ namespace Elrevia.Vcl
       return null;
     }
 
-
     public void Broadcast(ref TMessage Message)
     {
       for (int I = 0; I < ControlCount; I++)

@@ -165,7 +165,6 @@ namespace Elrevia.Vcl
       System.Threading.Monitor.Exit(this);
     }
 
-
     protected internal virtual void Changing() { if (FOnChanging != null) FOnChanging(this); }
     protected internal virtual void Changed() { if (FOnChange != null) FOnChange(this); }
 
@@ -456,7 +455,6 @@ namespace Elrevia.Vcl
         Changed();
       }
     }
-
 
     /// <summary>Copies Source of Bitmap to Dest, with pixels of Color replaced by the brush's colour.</summary>
     public void BrushCopy(TRect Dest, TBitmap Bitmap, TRect Source, TColor Color)

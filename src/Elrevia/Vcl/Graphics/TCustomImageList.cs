@@ -188,8 +188,6 @@ namespace Elrevia.Vcl
       return AddTiles(Image.Bitmap, Key, null);
     }
 
-
-
     public void Clear()
     {
       Unshare();
@@ -254,7 +252,6 @@ namespace Elrevia.Vcl
       Draw(Image.Canvas, 0, 0, Index, true);
       return true;
     }
-
 
     [Browsable(false)] public int Count { get { return FShared != null ? FShared.Images.Count : FImages.Count; } }
 

@@ -435,7 +435,6 @@ namespace Elrevia.Vcl
         FCanvas.FreeContext();
     }
 
-
     protected internal override void Draw(TCanvas ACanvas, TRect Rect)
     {
       Bitmap Image = Bitmap;

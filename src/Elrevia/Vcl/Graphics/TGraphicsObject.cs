@@ -438,7 +438,6 @@ namespace Elrevia.Vcl
 
     public void Store() { if (FReference != null) FStorage.Assign(FReference); }
 
-
     public virtual void Dispose()
     {
       if (FReference != null)

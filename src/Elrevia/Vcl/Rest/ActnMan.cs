@@ -226,7 +226,6 @@ namespace Elrevia.Vcl
     public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
     public void RemoveFreeNotification(Component AComponent) => TComponentHelper.RemoveFreeNotification(this, AComponent);
 
-
     /// <summary>Gives bar Index back its saved items.</summary>
     public void ResetActionBar(int Index)
     {
@@ -257,7 +256,6 @@ namespace Elrevia.Vcl
       if (Operation == TOperation.opRemove && AComponent is TCustomActionBar B)
         for (int I = 0; I < FActionBars.Count; I++) if (FActionBars[I].FActionBar == B) FActionBars[I].FActionBar = null;
     }
-
 
     public override void Dispose()
     {

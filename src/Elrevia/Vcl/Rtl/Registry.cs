@@ -111,7 +111,6 @@ namespace Elrevia.Vcl
       finally { Access = Saved; }
     }
 
-
     public void CloseKey()
     {
       if (FCurrentKey != null && !IsRoot(FCurrentKey))

@@ -26,8 +26,6 @@ namespace Elrevia.Vcl.Buttons
     internal readonly Dictionary<long, TImageList> FLists = new Dictionary<long, TImageList>();
     internal readonly Dictionary<TImageList, int> FUses = new Dictionary<TImageList, int>();
 
-
-
     public bool Empty => FLists.Count == 0;
     public void Dispose() { foreach (var L in FLists.Values) L.Free(); FLists.Clear(); FUses.Clear(); }
   }

@@ -509,7 +509,6 @@ namespace Elrevia.Vcl
       return Find(FItems);
     }
 
-
     protected internal virtual void GetChildren(TGetChildProc Proc, Component Root) { for (int I = 0; I < FItems.Count; I++) Proc(FItems[I]); }
 
     protected internal virtual void Notification(Component AComponent, TOperation Operation)
@@ -595,7 +594,6 @@ namespace Elrevia.Vcl
       Menu.FItems.FMergedWith = FItems;
       RebuildWindowMenu();
     }
-
 
     public bool AutoMerge { get => FAutoMerge; set => FAutoMerge = value; }
 

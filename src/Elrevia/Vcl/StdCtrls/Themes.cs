@@ -132,7 +132,6 @@ namespace Elrevia.Vcl
     public void DrawParentBackground(uint Window, uint Target, TThemedElementDetails Details, bool OnlyIfTransparent) => DrawParentBackground(Window, Target, IntPtr.Zero, OnlyIfTransparent, new TRect());
     public void DrawParentBackground(uint Window, uint Target, TThemedElementDetails Details, bool OnlyIfTransparent, TRect Bounds) => DrawParentBackground(Window, Target, IntPtr.Zero, OnlyIfTransparent, Bounds);
 
-
     public TNotifyEvent get_OnThemeChange() => FOnThemeChange;
 
     public void set_OnThemeChange(TNotifyEvent Value) => FOnThemeChange = Value;
