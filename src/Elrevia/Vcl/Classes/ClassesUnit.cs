@@ -92,6 +92,14 @@ namespace Elrevia.Vcl.Classes
       return null;
     }
 
+    public static ClassReference FindClass([In] string ClassName)
+    {
+      ClassReference Result = GetClass(ClassName);
+      if (Result == null)
+        throw new EClassNotFound(string.Format("Class {0} not found", ClassName));
+      return Result;
+    }
+
     public static void StartClassGroup(ClassReference AClass)
     {
       lock (RegGroups)
