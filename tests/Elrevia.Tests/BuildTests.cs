@@ -191,5 +191,25 @@ namespace Elrevia.Tests
       // Reset before Apply Changes: RESULT was never set.
       Assert.Null(Var("RESULT"));
     }
+
+    /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
+    [Theory]
+    [InlineData("Demo", "Set Variable,End", "{1},A,1,{2}", "Too many END statements", 1)]
+    [InlineData("Demo", "Set Variable,GoTo Label", "{1},A,1,{2},NOWHERE", "LABEL undefined: NOWHERE", 1)]
+    [InlineData("", "Set Variable", "{1},A,1", "Please give your project a name", 2)]
+    public void CompileScriptReportsScriptFaults(string Name, string Types, string Derefs, string Error, int Line)
+    {
+      MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
+      var T = new TStringList();
+      foreach (string S in Types.Split(',')) T.Add(S);
+      TStringList R = new TStringList(), C = new TStringList(), D = new TStringList { CommaText = Derefs };
+      for (int i = 1; i <= T.Count; i++) { R.Add("{" + i + "}"); C.Add(""); }
+      var L = new TList(); L.Add(D);
+      string Old = mui.Units.mui.ProjectStruct.Name, M = null;
+      mui.Units.mui.ProjectStruct.Name = Name;
+      try { Assert.Equal(Line, Exec.CompileScript(T, R, C, L, ref M)); }
+      finally { mui.Units.mui.ProjectStruct.Name = Old; }
+      Assert.StartsWith(Error, M);
+    }
   }
 }
