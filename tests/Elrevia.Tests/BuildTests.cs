@@ -23,6 +23,8 @@ namespace Elrevia.Tests
       var U = MainWindow.UI;
       MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
       MainWindow.Form(ref mproject.Units.mproject.Project, mproject.TProject.MetaClass.Instance);
+      // A command-line build (CommandLineTests) frees its build form; the IDE's is made anew.
+      if (mbuild.Units.mbuild.Build != null && mbuild.Units.mbuild.Build.Output == null) mbuild.Units.mbuild.Build = null;
       MainWindow.Form(ref mbuild.Units.mbuild.Build, mbuild.TBuild.MetaClass.Instance);
       MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
       string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
