@@ -2,7 +2,8 @@
 // setup program (003 mbuildthread/TBuildThread.cs):
 //   signcode -spc <certificate.spc> -v <key.pvk> [-t <timestamp url>] [-i <info url>] -n <name> <file>
 // No signing is possible here: it checks that the certificate, the key and the file exist, and
-// exits 0 if they do, otherwise 1 (the build decides by chktrust.exe's exit code).
+// exits 0 if they do, otherwise 1 (the build decides by chktrust.exe's exit code). The arguments
+// of each such call are appended as one line to signcode.log beside the file.
 using System;
 using System.IO;
 
@@ -22,6 +23,7 @@ static class SignCode
                 Console.Error.WriteLine("signcode: missing " + (p ?? "argument"));
                 return 1;
             }
+        File.AppendAllText(Path.Combine(Path.GetDirectoryName(file.Replace('\\', Path.DirectorySeparatorChar)), "signcode.log"), string.Join(" ", args) + "\n");
         Console.WriteLine("signcode stand-in: " + file + " not signed (no Authenticode here); name/certificate checked");
         return 0;
     }

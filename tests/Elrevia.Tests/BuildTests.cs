@@ -18,7 +18,10 @@ namespace Elrevia.Tests
 
     /// <summary>Writes and loads a project whose script sets GREETING, shows it in a MessageBox,
     /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
-    static mui.TUI Load(params string[] Breaks)
+    static mui.TUI Load(params string[] Breaks) => Load(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
+
+    /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
+    static mui.TUI Load(string Dir, string Tail, params string[] Breaks)
     {
       var U = MainWindow.UI;
       MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
@@ -28,7 +31,7 @@ namespace Elrevia.Tests
       MainWindow.Form(ref mbuild.Units.mbuild.Build, mbuild.TBuild.MetaClass.Instance);
       MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
       string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
-      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll" })
+      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe" })
         if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
         {
           Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
@@ -45,7 +48,7 @@ namespace Elrevia.Tests
       for (int i = 0; i < 4; i++) B += (i < Breaks.Length ? Breaks[i] : "") + "\n";
       File.WriteAllText(Dir + "demo.mpr", "demo.mia\n$\n$\n" + B + "$\n$\n0\nStructured\nTRUE\n\nAcme\nDemo\n{AAAAAAAA-1111-2222-3333-444444444444}\n"
         + "{BBBBBBBB-1111-2222-3333-444444444444}\n1.0.0\nGerman\nDemo Title\nDemo Subject\nAuthor\nComments\n{CCCCCCCC-1111-2222-3333-444444444444}\n"
-        + "Acme Inc\ncontact\nhelp\nupdates\narcomments\nTRUE\n\nFALSE\nFALSE\n\n\n\n\n\n$\n");
+        + "Acme Inc\ncontact\nhelp\nupdates\narcomments\nTRUE\n\nFALSE\n" + Tail);
       U.LoadProject(Dir + "demo.mpr");
       // The test's thread stands for the program's main thread (xunit may change threads between
       // classes); as Application.Run does first, its loop then runs what the build thread synchronizes.
@@ -192,6 +195,19 @@ namespace Elrevia.Tests
       Assert.Equal("Hello Demo", Var("GREETING"));
       // Reset before Apply Changes: RESULT was never set.
       Assert.Null(Var("RESULT"));
+    }
+
+    [Fact]
+    public void SignedBuildRunsTheSignerOnTheSetupProgram()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaSignTests") + "/";
+      Directory.CreateDirectory(D);
+      File.WriteAllText(D + "my.spc", "certificate"); File.WriteAllText(D + "my.pvk", "key");
+      var U = Load(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+      Build(U);
+      Assert.True(mbuildthread.Units.mbuildthread.Success);
+      Assert.Equal("-spc " + D + "my.spc -v " + D + "my.pvk -t http://timestamp.example/ts -i http://info.example/ -n Demo " + D + "\\Release\\Uncompressed\\demo.exe\n", File.ReadAllText(D + "Release/Uncompressed/signcode.log"));
+      Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
     }
 
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
