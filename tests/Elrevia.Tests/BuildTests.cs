@@ -18,10 +18,10 @@ namespace Elrevia.Tests
 
     /// <summary>Writes and loads a project whose script sets GREETING, shows it in a MessageBox,
     /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
-    static mui.TUI Load(params string[] Breaks) => Load(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
+    static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
     /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
-    static mui.TUI Load(string Dir, string Tail, params string[] Breaks)
+    static mui.TUI LoadIn(string Dir, string Tail, params string[] Breaks)
     {
       var U = MainWindow.UI;
       MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
@@ -203,11 +203,35 @@ namespace Elrevia.Tests
       string D = Path.Combine(Path.GetTempPath(), "ElreviaSignTests") + "/";
       Directory.CreateDirectory(D);
       File.WriteAllText(D + "my.spc", "certificate"); File.WriteAllText(D + "my.pvk", "key");
-      var U = Load(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+      var U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
       Build(U);
       Assert.True(mbuildthread.Units.mbuildthread.Success);
       Assert.Equal("-spc " + D + "my.spc -v " + D + "my.pvk -t http://timestamp.example/ts -i http://info.example/ -n Demo " + D + "\\Release\\Uncompressed\\demo.exe\n", File.ReadAllText(D + "Release/Uncompressed/signcode.log"));
       Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
+    }
+
+    static string Run(string Exe, string Args)
+    {
+      var P = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Exe, Args) { UseShellExecute = false, RedirectStandardOutput = true });
+      string O = P.StandardOutput.ReadToEnd(); P.WaitForExit(); return O;
+    }
+
+    [Fact]
+    public void BuildMergesTheModuleIntoTheInstallDatabase()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaMergeTests") + "/";
+      Directory.CreateDirectory(D); File.Delete(D + "m.msm");
+      // The module (made with msitools' msibuild): one component in its own folder below TARGETDIR.
+      Run("msibuild", D + "m.msm -q \"CREATE TABLE `Component` (`Component` CHAR(72) NOT NULL, `ComponentId` CHAR(38), `Directory_` CHAR(72) NOT NULL, `Attributes` SHORT NOT NULL, `Condition` CHAR(255), `KeyPath` CHAR(72) PRIMARY KEY `Component`)\""
+        + " -q \"CREATE TABLE `Directory` (`Directory` CHAR(72) NOT NULL, `Directory_Parent` CHAR(72), `DefaultDir` CHAR(255) NOT NULL LOCALIZABLE PRIMARY KEY `Directory`)\""
+        + " -q \"INSERT INTO `Directory` (`Directory`,`Directory_Parent`,`DefaultDir`) VALUES ('MODDIR','TARGETDIR','Shared')\""
+        + " -q \"INSERT INTO `Component` (`Component`,`ComponentId`,`Directory_`,`Attributes`) VALUES ('MODCOMP','{55555555-5555-5555-5555-555555555555}','MODDIR',0)\"");
+      var U = LoadIn(D, "FALSE\n\n\n\n\n\nm.msm\n$\n");
+      Build(U);
+      Assert.True(mbuildthread.Units.mbuildthread.Success);
+      Assert.Contains("Merged Windows Installer database with module m", mbuild.Units.mbuild.Build.Output.Lines.Text);
+      Assert.Contains("FEATURE_ID\tMODCOMP", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi FeatureComponents"));
+      Assert.Contains("MODDIR\tTARGETDIR\tShared", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi Directory"));
     }
 
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
