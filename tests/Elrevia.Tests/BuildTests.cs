@@ -18,7 +18,7 @@ namespace Elrevia.Tests
 
     /// <summary>Writes and loads a project whose script sets GREETING, shows it in a MessageBox,
     /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
-    static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
+    internal static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
     /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
     static mui.TUI LoadIn(string Dir, string Tail, params string[] Breaks)
@@ -78,7 +78,7 @@ namespace Elrevia.Tests
       finally { T.Stop(); T.Dispose(); }
     }
 
-    static void Build(mui.TUI U)
+    internal static void Build(mui.TUI U)
     {
       WithTimer(() => U.Build1Click(U), null);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Elrevia.Vcl;
 using Xunit;
 using WF = System.Windows.Forms;
@@ -45,6 +46,28 @@ namespace Elrevia.Tests
       // The retry downloaded the block; the failed extraction left no media folder.
       Assert.Equal("not an archive", File.ReadAllText(Dir + "dl/BLOCK1.7zip"));
       Assert.False(Directory.Exists(Dir + "cache/BLOCK1"));
+    }
+    /// <summary>A non-debug SFX build (§3.3 step 8): the setup exe is dependent.exe + sfx.txt + sfx.7zip
+    /// holding mia.exe, mia.msi, the runtime and the data folder; nothing else stays.</summary>
+    [Fact]
+    public void SfxBuildMakesSelfExtractingSetup()
+    {
+      var U = BuildTests.Load();
+      string Out = Dir + "Release/Single/", Exe = mUtils.Units.mUtils.EXEDIR + "dependent.exe";
+      if (!File.Exists(Exe)) File.Copy(Path.GetDirectoryName(typeof(WebTests).Assembly.Location) + "/dependent.exe", Exe);
+      var Old = mui.Units.mui.ProjectStruct;
+      mui.Units.mui.ProjectStruct.BuildLayout = 1; mui.Units.mui.ProjectStruct.BuildDebug = false;
+      // Built in a folder of its own (BuildTests' folder may be in use by another run).
+      mui.Units.mui.ProjectStruct.BuildInFolder = false; mui.Units.mui.ProjectStruct.BuildCustomFolder = Dir;
+      try { BuildTests.Build(U); }
+      finally { mui.Units.mui.ProjectStruct = Old; }
+      Assert.True(mbuildthread.Units.mbuildthread.Success, mbuild.Units.mbuild.Build.Output.Lines.Text);
+      byte[] Dep = File.ReadAllBytes(Exe), Setup = File.ReadAllBytes(Out + "demo.exe");
+      Assert.Equal(Dep, Setup.Take(Dep.Length).ToArray());
+      string Tail = System.Text.Encoding.ASCII.GetString(Setup, Dep.Length, Setup.Length - Dep.Length);
+      Assert.StartsWith(";!@Install@!UTF-8!\r\nRunProgram=\"mia.exe\"\r\n;!@InstallEnd@!\r\nMIAZ1\n", Tail);
+      foreach (string S in new[] { "mia.exe", "mia.msi", "mia.res", "data/0/readme.txt" }) Assert.Contains(S, Tail);
+      Assert.Equal(new[] { "demo.exe" }, Directory.GetFileSystemEntries(Out).Select(Path.GetFileName).ToArray());
     }
   }
 }
