@@ -43,7 +43,7 @@ namespace Elrevia.Vcl.Windows
     public static BOOL CopyFile(string lpExistingFileName, string lpNewFileName, bool bFailIfExists)
     {
       // A file copied onto itself is in use, as Windows answers (Mono's File.Copy would empty it).
-      if (lpExistingFileName != null && lpNewFileName != null && Path.GetFullPath(Native(lpExistingFileName)) == Path.GetFullPath(Native(lpNewFileName)))
+      if (!string.IsNullOrEmpty(lpExistingFileName) && !string.IsNullOrEmpty(lpNewFileName) && Path.GetFullPath(Native(lpExistingFileName)) == Path.GetFullPath(Native(lpNewFileName)))
       { LastError = 32; return false; } // ERROR_SHARING_VIOLATION
       return FileOp(() => File.Copy(Native(lpExistingFileName), Native(lpNewFileName), !bFailIfExists));
     }
