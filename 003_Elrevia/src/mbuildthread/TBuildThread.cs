@@ -338,8 +338,8 @@ namespace mbuildthread
 							Codex.LoadPlugIns();
 							folders = new TStringList();
 							files = new TStringList();
-							// Fetch folders are lowercased so that the duplicate check ignores
-							// case. Empty fetch names and prohibited fetches get no block.
+							// The duplicate check ignores case; the folder keeps its spelling on
+							// disk. Empty fetch names and prohibited fetches get no block.
 							for (int d = 0; d < thScriptFetches.Count; d++)
 							{
 								string fetch = thScriptFetches.get_Strings(d);
@@ -348,7 +348,7 @@ namespace mbuildthread
 									string fetchFolder = thBuildToFolder + "data\\" + fetch;
 									string lowerFolder = DelphiSystem.bft(fetchFolder, null) != 0 ? fetchFolder.ToLower() : "";
 									if (folders.IndexOf(lowerFolder + "*.*") == -1 && thProhibitedScriptFetches.IndexOf(fetch) == -1)
-										folders.Add(lowerFolder + "*.*");
+										folders.Add(fetchFolder + "*.*");
 								}
 							}
 							// Each folder becomes a sibling .7zip and the folder is then removed.
