@@ -925,7 +925,10 @@ namespace Elrevia.Vcl
       if (FWindow != null) FWindow.Invalidate(true);
     }
 
-    public override void Update() { if (FWindow != null) FWindow.Update(); }
+    // Mono learns that a window just shown is exposed only later from the X server: its windows
+    // are invalidated first, so that Update paints them at once, as Windows does a new window.
+    public override void Update() { if (FWindow != null) PaintNow(FWindow); }
+    static void PaintNow(WF.Control C) { C.Invalidate(); C.Update(); foreach (WF.Control K in C.Controls) if (K.Visible) PaintNow(K); }
     public override void Repaint() { if (FWindow != null) { FWindow.Invalidate(true); FWindow.Update(); } }
 
     protected internal override void SetZOrder(bool TopMost)
