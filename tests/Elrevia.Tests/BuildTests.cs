@@ -21,7 +21,7 @@ namespace Elrevia.Tests
     internal static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
     /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
-    static mui.TUI LoadIn(string Dir, string Tail, params string[] Breaks)
+    internal static mui.TUI LoadIn(string Dir, string Tail, params string[] Breaks)
     {
       var U = MainWindow.UI;
       MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);

@@ -69,5 +69,32 @@ namespace Elrevia.Tests
       foreach (string S in new[] { "mia.exe", "mia.msi", "mia.res", "data/0/readme.txt" }) Assert.Contains(S, Tail);
       Assert.Equal(new[] { "demo.exe" }, Directory.GetFileSystemEntries(Out).Select(Path.GetFileName).ToArray());
     }
+  
+
+    /// <summary>A non-debug Web build (§3.3 step 8): the Web Media Block's folder becomes data\&lt;block&gt;.7zip
+    /// beside the setup exe, the folder itself removed.</summary>
+    [Fact]
+    public void WebBuildArchivesTheMediaBlockBesideTheSetup()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaWeb2Tests") + "/", Exe = mUtils.Units.mUtils.EXEDIR + "dependent.exe";
+      if (Directory.Exists(D)) Directory.Delete(D, true);
+      if (!File.Exists(Exe)) File.Copy(Path.GetDirectoryName(typeof(WebTests).Assembly.Location) + "/dependent.exe", Exe);
+      var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
+      // The script: a Web Media Block "Block1" (its line fetches Block1) and the files installed into it.
+      string G0 = "{11111111-1111-1111-1111-111111111111}", G2 = "{33333333-3333-3333-3333-333333333333}";
+      File.WriteAllText(D + "demo.mia", "Web Media Block\nInstall Files\n$\n" + G0 + "\n" + G2 + "\n$\n" + G0 + "\nBlock1\nhttp://media.example/block1.7zip\nFALSE\n"
+        + G2 + "\n" + D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n$\n\n\n$\nBlock1\n\n$\n");
+      U.LoadProject(D + "demo.mpr");
+      var Old = mui.Units.mui.ProjectStruct;
+      mui.Units.mui.ProjectStruct.BuildLayout = 2; mui.Units.mui.ProjectStruct.BuildDebug = false;
+      mui.Units.mui.ProjectStruct.BuildInFolder = false; mui.Units.mui.ProjectStruct.BuildCustomFolder = D;
+      try { BuildTests.Build(U); }
+      finally { mui.Units.mui.ProjectStruct = Old; }
+      Assert.True(mbuildthread.Units.mbuildthread.Success, mbuild.Units.mbuild.Build.Output.Lines.Text);
+      string[] All = Directory.GetFileSystemEntries(D + "Release", "*", SearchOption.AllDirectories);
+      string Setup = All.Single(F => F.EndsWith("/demo.exe")), Out = Path.GetDirectoryName(Setup) + "/";
+      Assert.True(File.Exists(Out + "data/Block1.7zip"), string.Join("\n", All));
+      Assert.False(Directory.Exists(Out + "data/Block1"));
+    }
   }
 }
