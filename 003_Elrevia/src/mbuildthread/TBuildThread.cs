@@ -339,14 +339,14 @@ namespace mbuildthread
 							folders = new TStringList();
 							files = new TStringList();
 							// The duplicate check ignores case; the folder keeps its spelling on
-							// disk, and its spec is data\<fetch>\*.*. Empty fetch names and
-							// prohibited fetches get no block.
+							// disk, and its spec is data\<fetch>\*.* (a fetch name may end in \).
+							// Empty fetch names and prohibited fetches get no block.
 							for (int d = 0; d < thScriptFetches.Count; d++)
 							{
 								string fetch = thScriptFetches.get_Strings(d);
 								if (DelphiSystem.bft(fetch, "") != 0)
 								{
-									string fetchFolder = thBuildToFolder + "data\\" + fetch + "\\";
+									string fetchFolder = mUtils.Units.mUtils.AssertDir(thBuildToFolder + "data\\" + fetch);
 									string lowerFolder = DelphiSystem.bft(fetchFolder, null) != 0 ? fetchFolder.ToLower() : "";
 									if (folders.IndexOf(lowerFolder + "*.*") == -1 && thProhibitedScriptFetches.IndexOf(fetch) == -1)
 										folders.Add(fetchFolder + "*.*");
