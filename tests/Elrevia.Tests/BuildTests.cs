@@ -62,7 +62,7 @@ namespace Elrevia.Tests
     /// <summary>Runs Job while Poll is called every 100 ms on the message loop (for a paused run);
     /// message boxes are answered OK, and after 60 s the run is reset and an open build form closed,
     /// so that no test hangs.</summary>
-    static void WithTimer(Action Job, Action Poll)
+    internal static void WithTimer(Action Job, Action Poll)
     {
       var T = new WF.Timer { Interval = 100 };
       DateTime End = DateTime.Now.AddSeconds(60);

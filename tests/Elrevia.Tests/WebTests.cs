@@ -71,30 +71,48 @@ namespace Elrevia.Tests
     }
   
 
-    /// <summary>A non-debug Web build (§3.3 step 8): the Web Media Block's folder becomes data\&lt;block&gt;.7zip
-    /// beside the setup exe, the folder itself removed.</summary>
+    /// <summary>A Web build and run (§3.3 step 8, §3.1 point 8): the non-debug build makes the Web Media Block's
+    /// folder data\&lt;block&gt;.7zip beside the setup exe; a debug build's run downloads that block over HTTP
+    /// (miaweb), extracts it (mia) into the media cache and marks it with the revision.</summary>
     [Fact]
-    public void WebBuildArchivesTheMediaBlockBesideTheSetup()
+    public void WebBuildArchivesTheMediaBlockAndTheRunFetchesIt()
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaWeb2Tests") + "/", Exe = mUtils.Units.mUtils.EXEDIR + "dependent.exe";
       if (Directory.Exists(D)) Directory.Delete(D, true);
       if (!File.Exists(Exe)) File.Copy(Path.GetDirectoryName(typeof(WebTests).Assembly.Location) + "/dependent.exe", Exe);
+      var Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); Free.Start();
+      string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Free.LocalEndpoint).Port + "/block1.7zip"; Free.Stop();
       var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
-      // The script: a Web Media Block "Block1" (its line fetches Block1) and the files installed into it.
+      // The script: a Web Media Block "Block1" and the files installed from it.
       string G0 = "{11111111-1111-1111-1111-111111111111}", G2 = "{33333333-3333-3333-3333-333333333333}";
-      File.WriteAllText(D + "demo.mia", "Web Media Block\nInstall Files\n$\n" + G0 + "\n" + G2 + "\n$\n" + G0 + "\nBlock1\nhttp://media.example/block1.7zip\nFALSE\n"
-        + G2 + "\n" + D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n$\n\n\n$\nBlock1\n\n$\n");
+      File.WriteAllText(D + "demo.mia", "Web Media Block\nInstall Files\n$\n" + G0 + "\n" + G2 + "\n$\n" + G0 + "\nBlock1\n" + Url + "\nFALSE\n"
+        + G2 + "\n" + D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n$\n\n\n$\n\n\n$\n");
       U.LoadProject(D + "demo.mpr");
       var Old = mui.Units.mui.ProjectStruct;
       mui.Units.mui.ProjectStruct.BuildLayout = 2; mui.Units.mui.ProjectStruct.BuildDebug = false;
       mui.Units.mui.ProjectStruct.BuildInFolder = false; mui.Units.mui.ProjectStruct.BuildCustomFolder = D;
-      try { BuildTests.Build(U); }
-      finally { mui.Units.mui.ProjectStruct = Old; }
-      Assert.True(mbuildthread.Units.mbuildthread.Success, mbuild.Units.mbuild.Build.Output.Lines.Text);
-      string[] All = Directory.GetFileSystemEntries(D + "Release", "*", SearchOption.AllDirectories);
-      string Setup = All.Single(F => F.EndsWith("/demo.exe")), Out = Path.GetDirectoryName(Setup) + "/";
-      Assert.True(File.Exists(Out + "data/Block1.7zip"), string.Join("\n", All));
-      Assert.False(Directory.Exists(Out + "data/Block1"));
+      string Out = D + "Release/Web/", Cache = null;
+      byte[] Block;
+      var Server = new System.Net.HttpListener();
+      try
+      {
+        BuildTests.Build(U);
+        Assert.True(mbuildthread.Units.mbuildthread.Success, mbuild.Units.mbuild.Build.Output.Lines.Text);
+        Assert.False(Directory.Exists(Out + "data/Block1"));
+        Block = File.ReadAllBytes(Out + "data/Block1.7zip");
+        // The block goes on the server; a debug build leaves what the IDE's run needs.
+        Server.Prefixes.Add(Url.Substring(0, Url.LastIndexOf('/') + 1)); Server.Start();
+        Server.BeginGetContext(R => { var C = Server.EndGetContext(R); C.Response.OutputStream.Write(Block, 0, Block.Length); C.Response.Close(); }, null);
+        mui.Units.mui.ProjectStruct.BuildDebug = true;
+        BuildTests.Build(U);
+        uMIASysInfo.Units.uMIASysInfo.GetSpecialFolder(43, ref Cache);
+        Cache += "ZalnoZa/Installation Information/" + Old.Code + "/" + Old.Revision + "/";
+        if (Directory.Exists(Cache)) Directory.Delete(Cache, true);
+        BuildTests.WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+      }
+      finally { mui.Units.mui.ProjectStruct = Old; Server.Close(); }
+      Assert.Equal("hello readme\n", File.ReadAllText(Cache + "Block1/0/readme.txt"));
+      Assert.True(File.Exists(Cache + "Block1/" + Old.Revision));
     }
   }
 }

@@ -61,6 +61,12 @@ namespace mscriptexec.Units
                     throw new Exception("Unable to create feature");
                 TStringList features = new TStringList();
                 NewSourceListSource.Clear();
+                // Each line's fetch names the media its files are staged in (WebStore, set below
+                // on the lines that stage files); the media of blocks excluded from the build are
+                // listed as prohibited. The build archives and the run fetches by these names.
+                Naming.thProhibitedScriptFetches.Clear();
+                while (Naming.thScriptFetches.Count < Types.Count)
+                    Naming.thScriptFetches.Add("");
                 long SizeCount = 0;
                 uint disk = 1;
                 string WebStore = Web ? "OFFLINE\\" : "";
@@ -69,6 +75,7 @@ namespace mscriptexec.Units
                 for (int i = 1; i <= Types.Count; i++)
                 {
                     string t = Types[i - 1];
+                    Naming.thScriptFetches[i - 1] = "";
                     if ((Comments != null && Comments[i - 1] == "C") || t == "Ignore" || t == "Comment")
                         continue;
                     int at = Naming.thGlobal.IndexOf(References[i - 1]);
@@ -90,10 +97,13 @@ namespace mscriptexec.Units
                     }
                     else if (t == "Web Media Block")
                     {
-                        // Offline content (no media name) goes back to disk 1.
+                        // Offline content (no media name) is staged under OFFLINE\ (Web) and stays on the
+                        // current media, whose LastSequence only grows.
                         if (Web && F(1) != "")
                         {
                             WebStore = mUtils.Units.mUtils.AssertDir(F(1));
+                            if (StrToBool(F(3)))
+                                Naming.thProhibitedScriptFetches.Add(WebStore);
                             disk++;
                             r = DB.CreateMedia(h, disk, F(1), F(1));
                         }
@@ -106,6 +116,8 @@ namespace mscriptexec.Units
                         string dll = mUtils.Units.mUtils.PROJDIR + SysUtils.ExtractFileName(F(2));
                         if (mextend.Units.mextend.Plug_CompileTime(dll, h, F(1), Naming.thBuildToFolder, Build != null, ref Fetch) < 0)
                             throw new Exception("Unable to compile plug-in action " + t);
+                        if (Fetch)
+                            Naming.thScriptFetches[i - 1] = WebStore;
                         if (Fetch && Build != null)
                         {
                             SysUtils.ForceDirectories(Naming.thBuildToFolder + "data\\" + WebStore);
@@ -114,6 +126,7 @@ namespace mscriptexec.Units
                     }
                     else if (t == "Install Files")
                     {
+                        Naming.thScriptFetches[i - 1] = WebStore;
                         // A folder source (…\*.*) takes its files, and with Recursive (field 2)
                         // those of its subfolders, each below the same relative folder of the target.
                         string src = F(1);
@@ -188,12 +201,14 @@ namespace mscriptexec.Units
                     else if (t == "Install Service")
                     {
                         uint[] starts = { 2, 3, 4 }, errors = { 0, 1, 3 };
+                        Naming.thScriptFetches[i - 1] = WebStore;
                         TMSIDBWrapFileInfo fi = StageFileMSI(F(1), WebStore, Build, ref SizeCount, out string staged);
                         r = DB.InstallService(ref ctx, disk, staged, ref fi, P(1), F(3), 0, P(2), P(3), (SysUtils.StrToIntDef(F(7), 0) == 1 ? 32u : 16u) | (StrToBool(F(8)) ? 256u : 0u), starts[ClampMSI(2, SysUtils.StrToIntDef(F(11), 0))], errors[ClampMSI(2, SysUtils.StrToIntDef(F(12), 1))], P(4), P(5), F(13) != "" ? P(8) : null, F(14) != "" ? P(7) : null, P(6), P(9));
                     }
                     else if (t == "Install ODBC Driver")
                     {
                         IntPtr attrs = AttributeBlockMSI(F(6));
+                        Naming.thScriptFetches[i - 1] = WebStore;
                         try
                         {
                             TMSIDBWrapFileInfo fi = StageFileMSI(F(2), WebStore, Build, ref SizeCount, out string staged);
