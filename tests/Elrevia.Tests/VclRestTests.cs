@@ -68,5 +68,32 @@ namespace Elrevia.Tests
       }
       finally { F.Free(); }
     }
+
+    [Fact]
+    public void TabSetTabsHoldTheirCaptionsAsDrawn()
+    {
+      var F = new TForm(null, 0, default(apq));
+      var B = new TBitmap();
+      try
+      {
+        F.SetBounds(10, 10, 320, 240);
+        var S = new Elrevia.Vcl.Tabs.TTabSet(F) { Parent = F, Align = TAlign.alBottom };
+        S.Font.Name = "Tahoma"; S.Font.Height = -11;
+        S.Tabs.Add("Visual"); S.Tabs.Add("Code");
+        F.Show(); S.Repaint();
+        B.Width = 100; B.Height = 30; B.Canvas.Font = S.Canvas.Font;
+        for (int i = 0; i < 2; i++)
+        {
+          B.Canvas.Brush.Color = TColor.clWhite; B.Canvas.FillRect(new Elrevia.Vcl.Types.TRect(0, 0, 100, 30));
+          B.Canvas.TextOut(0, 0, S.Tabs.get_Strings(i));
+          int Last = -1;
+          for (int x = 0; x < 100; x++) for (int y = 0; y < 30; y++) if (((int)B.Canvas.get_Pixels(x, y) & 0xFF) < 128) Last = x;
+          // ItemRect is the tab widened by 1 on each side; the caption starts 1 in from the tab, the edge at its end.
+          var R = S.ItemRect(i);
+          Assert.True(R.Left + 2 + Last < R.Right - 1, S.Tabs.get_Strings(i) + " runs under the tab's edge");
+        }
+      }
+      finally { B.Free(); F.Free(); }
+    }
   }
 }

@@ -1734,14 +1734,15 @@ namespace Elrevia.Vcl.Tabs
 		/// <summary>
 		/// Caption width plus image width and 2 pixels of padding. Owner-draw tabs may override it
 		/// through OnMeasureTab. The font orientation is set first, because rotated text is
-		/// measured along its own axis.
+		/// measured along its own axis. The caption is drawn 1 pixel in from the tab's start, so
+		/// that pixel is counted too: else its last column lies under the edge drawn at the end.
 		/// </summary>
 		public int ItemWidth(int Index)
 		{
 			TCanvas tempCanvas = Canvas;
 			SetFontOrientation(Canvas);
 			int imgIndex;
-			int w = tempCanvas.TextWidth(Tabs.get_Strings(Index));
+			int w = tempCanvas.TextWidth(Tabs.get_Strings(Index)) + 1;
 			if (FImages != null)
 			{
 				imgIndex = GetImageIndex(Index);
