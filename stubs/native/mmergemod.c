@@ -3,8 +3,10 @@
    Debian's libmsi, links the module's components to the given feature, renumbers the module's
    files after the database's last file sequence (and the last medium with them), moves the
    module's folders from TARGETDIR under the Redirect directory when given, and extracts the
-   module's cabinet (the MergeModule.CABinet stream) into Path through libgcab, each file named
-   by its File key. Each step is logged to Log when given. True on success. */
+   module's cabinet (the MergeModule.CABinet stream) into Path through libgcab. Each file (named
+   by its File key in the cabinet) is placed where an uncompressed medium's source tree holds it:
+   Path stands for the module's root folder, then each folder's source name and the file's long
+   name. Each step is logged to Log when given. True on success. */
 #include <libmsi.h>
 #include <libgcab.h>
 #include <stdio.h>
@@ -34,6 +36,37 @@ static int exec(LibmsiDatabase *db, const char *sql, const char *a, const char *
   if (b) libmsi_record_set_string(r, 2, b);
   int ok = q && libmsi_query_execute(q, r, &e);
   g_clear_error(&e); if (r) g_object_unref(r); if (q) g_object_unref(q); return ok;
+}
+
+/* Column n of the first row of a query with one parameter, or NULL. */
+static char *one(LibmsiDatabase *db, const char *sql, const char *a, int n) {
+  GError *e = NULL; LibmsiQuery *q = libmsi_query_new(db, sql, &e); LibmsiRecord *p = libmsi_record_new(1), *r = NULL; char *s = NULL;
+  libmsi_record_set_string(p, 1, a);
+  if (q && libmsi_query_execute(q, p, &e) && (r = libmsi_query_fetch(q, &e)) && !libmsi_record_is_null(r, n)) s = libmsi_record_get_string(r, n);
+  g_clear_error(&e); if (r) g_object_unref(r); g_object_unref(p); if (q) g_object_unref(q); return s;
+}
+
+/* The long name of a name ("short|long"), of its source part for a folder ("target:source"). */
+static const char *long_name(const char *s) { const char *c = strchr(s, ':'); if (c) s = c + 1; c = strchr(s, '|'); return c ? c + 1 : s; }
+
+/* The source path of a module folder below the module's root ("" for the root itself). */
+static char *source_dir(LibmsiDatabase *mod, const char *id, int depth) {
+  char *parent = one(mod, "SELECT `Directory_Parent` FROM `Directory` WHERE `Directory` = ?", id, 1);
+  char *name = one(mod, "SELECT `DefaultDir` FROM `Directory` WHERE `Directory` = ?", id, 1), *s;
+  if (!parent || !name || !strcmp(parent, id) || depth > 64) s = g_strdup("");
+  else {
+    char *up = source_dir(mod, parent, depth + 1);
+    s = strcmp(long_name(name), ".") ? g_build_filename(up, long_name(name), NULL) : g_strdup(up);
+    g_free(up);
+  }
+  g_free(parent); g_free(name); return s;
+}
+
+/* Extracts a cabinet file to its place (the map from File key to path), skips the others. */
+static gboolean place(GCabFile *f, gpointer map) {
+  const char *to = g_hash_table_lookup(map, gcab_file_get_name(f));
+  if (to) gcab_file_set_extract_name(f, to);
+  return to != NULL;
 }
 
 int MergeMSMWithMSI(const char *msi, const char *msm, const char *log, const char *path, const char *feature, const char *redirect) {
@@ -75,8 +108,17 @@ int MergeMSMWithMSI(const char *msi, const char *msm, const char *log, const cha
     LibmsiRecord *r = q && libmsi_query_execute(q, NULL, &e) ? libmsi_query_fetch(q, &e) : NULL;
     GInputStream *in = r ? libmsi_record_get_stream(r, 1) : NULL; GCabCabinet *cab = gcab_cabinet_new();
     GFile *dir = g_file_new_for_path(px); g_file_make_directory_with_parents(dir, NULL, NULL);
-    ok = say(in && gcab_cabinet_load(cab, in, NULL, &e) && gcab_cabinet_extract_simple(cab, dir, NULL, NULL, NULL, &e), "files into ", px);
-    g_clear_error(&e); g_object_unref(dir); g_object_unref(cab);
+    GHashTable *map = g_hash_table_new_full(g_str_hash, g_str_equal, g_free, g_free);
+    for (guint i = 0; i < files->len; i++) {
+      char *name = one(mod, "SELECT `FileName` FROM `File` WHERE `File` = ?", files->pdata[i], 1);
+      char *comp = one(mod, "SELECT `Component_` FROM `File` WHERE `File` = ?", files->pdata[i], 1);
+      char *at = comp ? one(mod, "SELECT `Directory_` FROM `Component` WHERE `Component` = ?", comp, 1) : NULL;
+      char *up = at ? source_dir(mod, at, 0) : g_strdup("");
+      if (name) g_hash_table_insert(map, g_strdup(files->pdata[i]), g_build_filename(up, long_name(name), NULL));
+      g_free(name); g_free(comp); g_free(at); g_free(up);
+    }
+    ok = say(in && gcab_cabinet_load(cab, in, NULL, &e) && gcab_cabinet_extract_simple(cab, dir, place, map, NULL, &e), "files into ", px);
+    g_clear_error(&e); g_hash_table_unref(map); g_object_unref(dir); g_object_unref(cab);
     if (in) g_object_unref(in); if (r) g_object_unref(r); if (q) g_object_unref(q);
   }
   if (ok) { ok = say(libmsi_database_commit(db, &e), "into ", msi); g_clear_error(&e); }

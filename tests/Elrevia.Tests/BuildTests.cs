@@ -220,18 +220,28 @@ namespace Elrevia.Tests
     public void BuildMergesTheModuleIntoTheInstallDatabase()
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaMergeTests") + "/";
+      if (Directory.Exists(D + "Release")) Directory.Delete(D + "Release", true);
       Directory.CreateDirectory(D); File.Delete(D + "m.msm");
-      // The module (made with msitools' msibuild): one component in its own folder below TARGETDIR.
-      Run("msibuild", D + "m.msm -q \"CREATE TABLE `Component` (`Component` CHAR(72) NOT NULL, `ComponentId` CHAR(38), `Directory_` CHAR(72) NOT NULL, `Attributes` SHORT NOT NULL, `Condition` CHAR(255), `KeyPath` CHAR(72) PRIMARY KEY `Component`)\""
+      // The module's cabinet (made with gcab) holds its one file under the file's key.
+      File.WriteAllText(D + "MODFILE", "module file\n");
+      Run("gcab", "-c -n " + D + "m.cab " + D + "MODFILE");
+      // The module (made with msitools' msibuild): one component with that file, in its own folder below TARGETDIR.
+      Run("msibuild", D + "m.msm -a MergeModule.CABinet " + D + "m.cab -q \"CREATE TABLE `Component` (`Component` CHAR(72) NOT NULL, `ComponentId` CHAR(38), `Directory_` CHAR(72) NOT NULL, `Attributes` SHORT NOT NULL, `Condition` CHAR(255), `KeyPath` CHAR(72) PRIMARY KEY `Component`)\""
         + " -q \"CREATE TABLE `Directory` (`Directory` CHAR(72) NOT NULL, `Directory_Parent` CHAR(72), `DefaultDir` CHAR(255) NOT NULL LOCALIZABLE PRIMARY KEY `Directory`)\""
+        + " -q \"CREATE TABLE `File` (`File` CHAR(72) NOT NULL, `Component_` CHAR(72) NOT NULL, `FileName` CHAR(255) NOT NULL, `FileSize` LONG NOT NULL, `Version` CHAR(72), `Language` CHAR(20), `Attributes` SHORT, `Sequence` SHORT NOT NULL PRIMARY KEY `File`)\""
         + " -q \"INSERT INTO `Directory` (`Directory`,`Directory_Parent`,`DefaultDir`) VALUES ('MODDIR','TARGETDIR','Shared')\""
-        + " -q \"INSERT INTO `Component` (`Component`,`ComponentId`,`Directory_`,`Attributes`) VALUES ('MODCOMP','{55555555-5555-5555-5555-555555555555}','MODDIR',0)\"");
+        + " -q \"INSERT INTO `Component` (`Component`,`ComponentId`,`Directory_`,`Attributes`,`KeyPath`) VALUES ('MODCOMP','{55555555-5555-5555-5555-555555555555}','MODDIR',0,'MODFILE')\""
+        + " -q \"INSERT INTO `File` (`File`,`Component_`,`FileName`,`FileSize`,`Attributes`,`Sequence`) VALUES ('MODFILE','MODCOMP','modfile.txt|module file.txt',12,0,1)\"");
       var U = LoadIn(D, "FALSE\n\n\n\n\n\nm.msm\n$\n");
       Build(U);
       Assert.True(mbuildthread.Units.mbuildthread.Success);
       Assert.Contains("Merged Windows Installer database with module m", mbuild.Units.mbuild.Build.Output.Lines.Text);
       Assert.Contains("FEATURE_ID\tMODCOMP", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi FeatureComponents"));
       Assert.Contains("MODDIR\tTARGETDIR\tShared", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi Directory"));
+      // The module's file follows the project's own (sequence 1) on the medium, and lies in data\ where that medium's source tree puts it.
+      Assert.Contains("MODFILE\tMODCOMP\tmodfile.txt|module file.txt\t12\t\t\t0\t2", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi File"));
+      Assert.Contains("1\t2\tDemo\t\tDISK1", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi Media"));
+      Assert.Equal("module file\n", File.ReadAllText(D + "Release/Uncompressed/data/Shared/module file.txt"));
     }
 
     [Fact]
