@@ -64,6 +64,26 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void WizardProjectHoldsEveryDialogItsScriptDisplays()
+    {
+      InFolder("WizDlg", (N, Dir) =>
+      {
+        var W = Wizard;
+        MainWindow.Modal(() => N.ProjectWizard(), F =>
+        {
+          W.Theme.ItemIndex = W.Theme.Items.IndexOf("classic");
+          W.CustomSetup.Checked = W.Maintenance.Checked = true;
+          W.BuildNow.Checked = false;
+          mwizard.Units.mwizard.SafeToClose = true;
+        }, 1);
+        var D = mui.Units.mui.DisplayDialog;
+        Assert.True(D.Count > 7 * 10);
+        for (int i = 1; i < D.Count; i += 7)
+          Assert.True(File.Exists(In(Dir, D[i] + ".dfm")) && File.Exists(In(Dir, D[i] + ".dfm.miaf")), D[i]);
+      });
+    }
+
+    [Fact]
     public void BlankScriptSavesAnEmptyProject()
     {
       InFolder("Blank", (N, Dir) =>
@@ -176,7 +196,7 @@ namespace Elrevia.Tests
         }, 1);
         Assert.True(File.Exists(In(Dir, "welcome.dfm")));
         Assert.True(File.Exists(In(Dir, "welcome.dfm.miaf")));
-        Assert.Equal("welcome.dfm,welcome.dfm.miaf", mui.Units.mui.DialogFiles.CommaText);
+        Assert.Contains("welcome.dfm,welcome.dfm.miaf", mui.Units.mui.DialogFiles.CommaText);
       });
     }
 

@@ -1,4 +1,4 @@
-object welcome: TForm
+object maintenance: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -7,22 +7,44 @@ object welcome: TForm
   ClientWidth = 497
   Position = poScreenCenter
   object Heading: TLabel
-    Left = 176
+    Left = 16
     Top = 16
-    Width = 305
-    Height = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Program Maintenance'
     WordWrap = True
   end
   object Body: TLabel
-    Left = 176
-    Top = 72
-    Width = 305
-    Height = 120
+    Left = 16
+    Top = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = 'Modify, repair or remove $TITLE$.'
     WordWrap = True
+  end
+  object Modify: TRadioButton
+    Left = 16
+    Top = 80
+    Width = 465
+    Height = 17
+    Caption = '&Modify: change which program features are installed.'
+    Checked = True
+  end
+  object Repair: TRadioButton
+    Left = 16
+    Top = 112
+    Width = 465
+    Height = 17
+    Caption = 'Re&pair: fix missing or corrupt files.'
+  end
+  object Remove: TRadioButton
+    Left = 16
+    Top = 144
+    Width = 465
+    Height = 17
+    Caption = '&Remove: remove $TITLE$ from your computer.'
   end
   object Back: TButton
     Left = 240

@@ -1,4 +1,4 @@
-object welcome: TForm
+object componentstree: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -7,22 +7,29 @@ object welcome: TForm
   ClientWidth = 497
   Position = poScreenCenter
   object Heading: TLabel
-    Left = 176
+    Left = 16
     Top = 16
-    Width = 305
-    Height = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Custom Setup'
     WordWrap = True
   end
   object Body: TLabel
-    Left = 176
-    Top = 72
-    Width = 305
-    Height = 120
+    Left = 16
+    Top = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = 'Select the program features you want installed.'
     WordWrap = True
+  end
+  object Components: TTreeView
+    Left = 16
+    Top = 64
+    Width = 465
+    Height = 200
+    CheckBoxes = True
   end
   object Back: TButton
     Left = 240
@@ -30,7 +37,6 @@ object welcome: TForm
     Width = 75
     Height = 23
     Caption = '< &Back'
-    Enabled = False
     ModalResult = 7
   end
   object Next: TButton

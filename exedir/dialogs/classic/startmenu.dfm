@@ -1,4 +1,4 @@
-object welcome: TForm
+object startmenu: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -7,22 +7,38 @@ object welcome: TForm
   ClientWidth = 497
   Position = poScreenCenter
   object Heading: TLabel
-    Left = 176
+    Left = 16
     Top = 16
-    Width = 305
-    Height = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Start Menu Folder'
     WordWrap = True
   end
   object Body: TLabel
-    Left = 176
-    Top = 72
-    Width = 305
-    Height = 120
+    Left = 16
+    Top = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = 'Setup will add the shortcuts of $TITLE$ to the following Start Menu folder.'
     WordWrap = True
+  end
+  object StartMenuLabel: TLabel
+    Left = 16
+    Top = 72
+    Width = 465
+    Height = 16
+    AutoSize = False
+    Caption = '&Start Menu folder:'
+    WordWrap = True
+  end
+  object StartMenu: TEdit
+    Left = 16
+    Top = 90
+    Width = 465
+    Height = 21
+    Text = '$STARTMENU$'
   end
   object Back: TButton
     Left = 240
@@ -30,7 +46,6 @@ object welcome: TForm
     Width = 75
     Height = 23
     Caption = '< &Back'
-    Enabled = False
     ModalResult = 7
   end
   object Next: TButton

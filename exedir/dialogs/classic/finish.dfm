@@ -1,4 +1,4 @@
-object welcome: TForm
+object finish: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -12,17 +12,25 @@ object welcome: TForm
     Width = 305
     Height = 40
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Completing the $TITLE$ Setup Wizard'
     WordWrap = True
   end
   object Body: TLabel
     Left = 176
     Top = 72
     Width = 305
-    Height = 120
+    Height = 80
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = 'Setup has finished. Click Finish to exit Setup.'
     WordWrap = True
+  end
+  object RunApp: TCheckBox
+    Left = 176
+    Top = 168
+    Width = 305
+    Height = 17
+    Caption = '&Launch $TITLE$'
+    Checked = True
   end
   object Back: TButton
     Left = 240
@@ -38,7 +46,7 @@ object welcome: TForm
     Top = 280
     Width = 75
     Height = 23
-    Caption = '&Next >'
+    Caption = '&Finish'
     Default = True
     ModalResult = 6
   end
@@ -49,6 +57,7 @@ object welcome: TForm
     Height = 23
     Cancel = True
     Caption = 'Cancel'
+    Enabled = False
     ModalResult = 2
   end
 end

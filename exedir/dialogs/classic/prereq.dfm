@@ -1,4 +1,4 @@
-object welcome: TForm
+object prereq: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -7,21 +7,39 @@ object welcome: TForm
   ClientWidth = 497
   Position = poScreenCenter
   object Heading: TLabel
-    Left = 176
+    Left = 16
     Top = 16
-    Width = 305
-    Height = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Setup Requirements'
     WordWrap = True
   end
   object Body: TLabel
-    Left = 176
-    Top = 72
-    Width = 305
-    Height = 120
+    Left = 16
+    Top = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = '$TITLE$ needs the following to be installed first:'
+    WordWrap = True
+  end
+  object PreList: TLabel
+    Left = 16
+    Top = 72
+    Width = 465
+    Height = 150
+    AutoSize = False
+    Caption = '$PRELIST$'
+    WordWrap = True
+  end
+  object Hint: TLabel
+    Left = 16
+    Top = 232
+    Width = 465
+    Height = 40
+    AutoSize = False
+    Caption = 'Click Next to install them, or Cancel to exit Setup.'
     WordWrap = True
   end
   object Back: TButton

@@ -1,4 +1,4 @@
-object welcome: TForm
+object startinstallation: TForm
   Left = 0
   Top = 0
   BorderStyle = bsDialog
@@ -7,21 +7,21 @@ object welcome: TForm
   ClientWidth = 497
   Position = poScreenCenter
   object Heading: TLabel
-    Left = 176
+    Left = 16
     Top = 16
-    Width = 305
-    Height = 40
+    Width = 465
+    Height = 20
     AutoSize = False
-    Caption = 'Welcome to the $TITLE$ Setup Wizard'
+    Caption = 'Ready to Install'
     WordWrap = True
   end
   object Body: TLabel
-    Left = 176
-    Top = 72
-    Width = 305
-    Height = 120
+    Left = 16
+    Top = 40
+    Width = 465
+    Height = 60
     AutoSize = False
-    Caption = 'The Setup Wizard will install $TITLE$ on your computer. To continue, click Next.'
+    Caption = 'Setup is ready to begin installing $TITLE$. Click Install to begin, or Back to review or change any of your settings.'
     WordWrap = True
   end
   object Back: TButton
@@ -30,7 +30,6 @@ object welcome: TForm
     Width = 75
     Height = 23
     Caption = '< &Back'
-    Enabled = False
     ModalResult = 7
   end
   object Next: TButton
@@ -38,7 +37,7 @@ object welcome: TForm
     Top = 280
     Width = 75
     Height = 23
-    Caption = '&Next >'
+    Caption = '&Install'
     Default = True
     ModalResult = 6
   end
