@@ -913,11 +913,11 @@ namespace Elrevia.Vcl
 
         [Browsable(true)]
         [DefaultValue((short)3)]
-        public new Elrevia.Vcl.TImeMode ImeMode
+        public new Elrevia.Vcl.Controls.TImeMode ImeMode
         {
             get
             {
-                Elrevia.Vcl.TImeMode result = base.ImeMode;
+                Elrevia.Vcl.Controls.TImeMode result = base.ImeMode;
                 return result;
             }
             set
@@ -1573,19 +1573,19 @@ namespace Elrevia.Vcl
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public new Elrevia.Vcl.TStartDragEvent get_OnStartDrag()
+        public new Elrevia.Vcl.Controls.TStartDragEvent get_OnStartDrag()
         {
-            Elrevia.Vcl.TStartDragEvent result = base.get_OnStartDrag();
+            Elrevia.Vcl.Controls.TStartDragEvent result = base.get_OnStartDrag();
             return result;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public new void set_OnStartDrag(Elrevia.Vcl.TStartDragEvent Value)
+        public new void set_OnStartDrag(Elrevia.Vcl.Controls.TStartDragEvent Value)
         {
             base.set_OnStartDrag(Value);
         }
 
-        public new event Elrevia.Vcl.TStartDragEvent OnStartDrag
+        public new event Elrevia.Vcl.Controls.TStartDragEvent OnStartDrag
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
             add

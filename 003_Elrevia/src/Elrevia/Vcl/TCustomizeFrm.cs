@@ -408,7 +408,7 @@ namespace Elrevia.Vcl
                 if (ActionBarList.Items.get_Objects(Counter) is Elrevia.Vcl.TCustomActionMenuBar)
                 {
                     TheMenu = (Elrevia.Vcl.TCustomActionMenuBar)(ActionBarList.Items.get_Objects(Counter));
-                    TheMenu.AnimationStyle = (Elrevia.Vcl.TAnimationStyle)(byte)(MenuAnimationStyles.ItemIndex);
+                    TheMenu.AnimationStyle = (Elrevia.Vcl.Controls.TAnimationStyle)(byte)(MenuAnimationStyles.ItemIndex);
                 }
             }
         }

@@ -1,25 +1,27 @@
-// The Controls and Forms types live in flat Elrevia.Vcl; these aliases make them reachable bare in
-// files that import only the unit namespaces (using Elrevia.Vcl.Forms; using Elrevia.Vcl.Controls;).
+// The Controls and Forms types live in flat Elrevia.Vcl, but for those that only 001 Controls/Elrevia.Vcl.Controls.2.cs
+// and Forms/Elrevia.Vcl.Forms.cs declare (in Elrevia.Vcl.Controls, Elrevia.Vcl.Forms); these aliases make them reachable
+// bare in files that import only one of the two (using Elrevia.Vcl; or using Elrevia.Vcl.Forms; using Elrevia.Vcl.Controls;).
 global using apq = Elrevia.Vcl.apq;
 global using TControl = Elrevia.Vcl.TControl;
 global using TWinControl = Elrevia.Vcl.TWinControl;
 global using TCustomControl = Elrevia.Vcl.TCustomControl;
 global using TGraphicControl = Elrevia.Vcl.TGraphicControl;
-global using IControl = Elrevia.Vcl.IControl;
-global using IDockManager = Elrevia.Vcl.IDockManager;
-global using IWinControl = Elrevia.Vcl.IWinControl;
-global using TAlignInsertBeforeEvent = Elrevia.Vcl.TAlignInsertBeforeEvent;
-global using TAlignPositionEvent = Elrevia.Vcl.TAlignPositionEvent;
-global using TAlignSet = Elrevia.Vcl.TAlignSet;
-global using TFinalizeHWNDNotify = Elrevia.Vcl.TFinalizeHWNDNotify;
-global using TGetSiteInfoEvent = Elrevia.Vcl.TGetSiteInfoEvent;
-global using TImeMode = Elrevia.Vcl.TImeMode;
-global using TMouseWheelEvent = Elrevia.Vcl.TMouseWheelEvent;
-global using TMouseWheelUpDownEvent = Elrevia.Vcl.TMouseWheelUpDownEvent;
-global using TScalingFlags = Elrevia.Vcl.TScalingFlags;
-global using TStartDockEvent = Elrevia.Vcl.TStartDockEvent;
-global using TStartDragEvent = Elrevia.Vcl.TStartDragEvent;
-global using TTabOrder = Elrevia.Vcl.TTabOrder;
+global using IControl = Elrevia.Vcl.Controls.IControl;
+global using IDockManager = Elrevia.Vcl.Controls.IDockManager;
+global using IWinControl = Elrevia.Vcl.Controls.IWinControl;
+global using TAlignInsertBeforeEvent = Elrevia.Vcl.Controls.TAlignInsertBeforeEvent;
+global using TAlignPositionEvent = Elrevia.Vcl.Controls.TAlignPositionEvent;
+global using TAlignSet = Elrevia.Vcl.Controls.TAlignSet;
+global using TAnimationStyle = Elrevia.Vcl.Controls.TAnimationStyle;
+global using TFinalizeHWNDNotify = Elrevia.Vcl.Controls.TFinalizeHWNDNotify;
+global using TGetSiteInfoEvent = Elrevia.Vcl.Controls.TGetSiteInfoEvent;
+global using TImeMode = Elrevia.Vcl.Controls.TImeMode;
+global using TMouseWheelEvent = Elrevia.Vcl.Controls.TMouseWheelEvent;
+global using TMouseWheelUpDownEvent = Elrevia.Vcl.Controls.TMouseWheelUpDownEvent;
+global using TScalingFlags = Elrevia.Vcl.Controls.TScalingFlags;
+global using TStartDockEvent = Elrevia.Vcl.Controls.TStartDockEvent;
+global using TStartDragEvent = Elrevia.Vcl.Controls.TStartDragEvent;
+global using TTabOrder = Elrevia.Vcl.Controls.TTabOrder;
 global using TCreateParams = Elrevia.Vcl.TCreateParams;
 global using TAlignInfo = Elrevia.Vcl.TAlignInfo;
 global using TModalResult = Elrevia.Vcl.TModalResult;
@@ -53,11 +55,11 @@ global using TScrollBarKind = Elrevia.Vcl.TScrollBarKind;
 global using TScrollBarInc = Elrevia.Vcl.TScrollBarInc;
 global using THintInfo = Elrevia.Vcl.THintInfo;
 global using TCustomHintWindow = Elrevia.Vcl.TCustomHintWindow;
-global using IDesignerHook = Elrevia.Vcl.IDesignerHook;
-global using IMDIForm = Elrevia.Vcl.IMDIForm;
-global using IOleForm = Elrevia.Vcl.IOleForm;
-global using TActiveFormBorderStyle = Elrevia.Vcl.TActiveFormBorderStyle;
-global using TFormBorderStyle = Elrevia.Vcl.TFormBorderStyle;
+global using IDesignerHook = Elrevia.Vcl.Forms.IDesignerHook;
+global using IMDIForm = Elrevia.Vcl.Forms.IMDIForm;
+global using IOleForm = Elrevia.Vcl.Forms.IOleForm;
+global using TActiveFormBorderStyle = Elrevia.Vcl.Forms.TActiveFormBorderStyle;
+global using TFormBorderStyle = Elrevia.Vcl.Forms.TFormBorderStyle;
 global using TMouseButton = Elrevia.Vcl.TMouseButton;
 global using TEdgeStyle = Elrevia.Vcl.TEdgeStyle;
 global using TEdgeBorder = Elrevia.Vcl.TEdgeBorder;

@@ -1,6 +1,5 @@
-// The Forms types that only 001 Forms/Elrevia.Vcl.Forms.cs declares, moved to the flat Elrevia.Vcl
-// namespace beside their flat twins (001 Vcl.Forms.cs), the copy that joins the build; that file
-// stays out. THintInfo and TCustomHintWindow, which Vcl.Forms.cs names, are here too.
+// Forms types that the built code names and no first-commit file declares: the kind and step of a
+// scroll bar (TScrollBar), and THintInfo and TCustomHintWindow, which Vcl.Forms.cs names.
 namespace Elrevia.Vcl
 {
 	using System;
@@ -49,82 +48,5 @@ namespace Elrevia.Vcl
 			Canvas.FillRect(R);
 			Canvas.TextOut(2, 2, Caption);
 		}
-	}
-
-	
-	public interface IDesignerHook : Elrevia.Vcl.Classes.IDesignerNotify
-	{
-		[Browsable(false)]
-		TCustomForm Form
-		{
-			get;
-			set;
-		}
-		
-		[Browsable(false)]
-		bool IsControl
-		{
-			get;
-			set;
-		}
-		
-		bool IsDesignMsg(TControl Sender, ref Elrevia.Vcl.Messages.TMessage Message);
-		void PaintGrid();
-		void PaintMenu();
-		void ValidateRename(System.ComponentModel.Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName);
-		string UniqueName([System.Runtime.InteropServices.In] string BaseName);
-		System.ComponentModel.Component GetRoot();
-	}
-
-	
-	public interface IMDIForm
-	{
-		TFormStyle GetFormStyle();
-		
-		[Browsable(false)]
-		TForm ActiveMDIChild
-		{
-			get;
-		}
-		
-		[Browsable(false)]
-		int MDIChildCount
-		{
-			get;
-		}
-		
-		[Browsable(false)]
-		[System.Runtime.CompilerServices.IndexerName("MDIChildren")]
-		TForm this[int I]
-		{
-			get;
-		}
-		
-	}
-
-	
-	public interface IOleForm
-	{
-		void OnDestroy();
-		void OnResize();
-	}
-
-	
-	public enum TActiveFormBorderStyle : byte
-	{
-		afbNone,
-		afbSingle,
-		afbSunken,
-		afbRaised
-	}
-
-	public enum TFormBorderStyle : byte
-	{
-		bsNone,
-		bsSingle,
-		bsSizeable,
-		bsDialog,
-		bsToolWindow,
-		bsSizeToolWin
 	}
 }

@@ -447,7 +447,7 @@ namespace Elrevia.Vcl.ComCtrls
             // set by the system font from being scaled again.
             if(UseSystemFont)
             {
-                ScalingFlags = global::Elrevia.Vcl.TScalingFlags.sfTop;
+                ScalingFlags = global::Elrevia.Vcl.Controls.TScalingFlags.sfTop;
             }
 
             base.ChangeScale(M, D);
@@ -863,8 +863,8 @@ namespace Elrevia.Vcl.ComCtrls
             Form = global::Elrevia.Vcl.Forms.Unit.GetParentForm(this, true);
             if((object)Form != null)
             {
-                if(Form.BorderStyle == global::Elrevia.Vcl.TFormBorderStyle.bsSizeable ||
-                   Form.BorderStyle == global::Elrevia.Vcl.TFormBorderStyle.bsSizeToolWin)
+                if(Form.BorderStyle == global::Elrevia.Vcl.Forms.TFormBorderStyle.bsSizeable ||
+                   Form.BorderStyle == global::Elrevia.Vcl.Forms.TFormBorderStyle.bsSizeToolWin)
                 {
                     global::Elrevia.Vcl.Types.TPoint BottomRight;
                     BottomRight = ClientToParent(global::Elrevia.Vcl.Types.Unit.Point(Width, Height), Form);

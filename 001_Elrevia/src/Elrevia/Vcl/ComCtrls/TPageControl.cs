@@ -1098,7 +1098,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         [System.ComponentModel.DefaultValueAttribute(((short)(-1))), System.ComponentModel.Browsable(true)]
-        public Elrevia.Vcl.TTabOrder TabOrder
+        public Elrevia.Vcl.Controls.TTabOrder TabOrder
         {
             get
             {

@@ -696,9 +696,9 @@ namespace Elrevia.Vcl.ComCtrls
                 if (object.ReferenceEquals(get_OnShow(), value)) set_OnShow(null);
             }
         }
-        public Elrevia.Vcl.TStartDragEvent get_OnStartDrag() { return base.get_OnStartDrag(); }
-        public void set_OnStartDrag(Elrevia.Vcl.TStartDragEvent Value) { base.set_OnStartDrag(Value); }
-        public event Elrevia.Vcl.TStartDragEvent OnStartDrag
+        public Elrevia.Vcl.Controls.TStartDragEvent get_OnStartDrag() { return base.get_OnStartDrag(); }
+        public void set_OnStartDrag(Elrevia.Vcl.Controls.TStartDragEvent Value) { base.set_OnStartDrag(Value); }
+        public event Elrevia.Vcl.Controls.TStartDragEvent OnStartDrag
         {
             add
             {

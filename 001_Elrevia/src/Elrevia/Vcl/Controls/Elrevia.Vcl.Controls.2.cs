@@ -1,3 +1,5 @@
+// The declarations under FLAT_REPEATS repeat those of flat Elrevia.Vcl (001 Vcl.Controls.cs, ExtCtrls.cs,
+// Graphics.cs, Classes.cs, Controls.cs, TDragKind.cs, TUnDockEvent.cs), which are built; they stay out.
 namespace Elrevia.Vcl.Controls {
 	using System;
 	using System.ComponentModel;
@@ -47,7 +49,7 @@ namespace Elrevia.Vcl.Controls {
 		void EndUpdate();
 		void GetControlBounds(TControl Control, out Elrevia.Vcl.Types.TRect CtlBounds);
 		void InsertControl(TControl Control, TAlign InsertAt, TControl DropCtl);
-		void LoadFromStream(Elrevia.Vcl.Classes.TStream Stream);
+		void LoadFromStream(TStream Stream);
 		void PaintSite([Elrevia.Vcl.Windows.HDC] uint DC);
 		/// <summary>
 		/// DockRect comes in by reference and is changed in place to the rectangle that shows where
@@ -56,7 +58,7 @@ namespace Elrevia.Vcl.Controls {
 		void PositionDockRect(TControl Client, TControl DropCtl, TAlign DropAlign, ref Elrevia.Vcl.Types.TRect DockRect);
 		void RemoveControl(TControl Control);
 		void ResetBounds(bool Force);
-		void SaveToStream(Elrevia.Vcl.Classes.TStream Stream);
+		void SaveToStream(TStream Stream);
 		void SetReplacingControl(TControl Control);
 	}
 	
@@ -67,6 +69,7 @@ namespace Elrevia.Vcl.Controls {
 		void FocusChanged(TWinControl NewFocusControl);
 	}
 	
+#if FLAT_REPEATS
 	public enum TAlign : byte
 	{
 		alNone,
@@ -77,6 +80,7 @@ namespace Elrevia.Vcl.Controls {
 		alClient,
 		alCustom
 	}
+#endif
 
 	public delegate bool TAlignInsertBeforeEvent(TWinControl Sender, TControl C1, TControl C2);
 	public delegate void TAlignPositionEvent(TWinControl Sender, TControl Control, ref int NewLeft, ref int NewTop, ref int NewWidth, ref int NewHeight, ref Elrevia.Vcl.Types.TRect AlignRect, TAlignInfo AlignInfo);
@@ -98,6 +102,7 @@ namespace Elrevia.Vcl.Controls {
 		alCustom = 0x40
 	}
 
+#if FLAT_REPEATS
 	public enum TAnchorKind : byte
 	{
 		akLeft,
@@ -118,6 +123,7 @@ namespace Elrevia.Vcl.Controls {
 		akRight = 0x4,
 		akBottom = 0x8
 	}
+#endif
 
 	internal enum TAnimationStyle : byte
 	{
@@ -126,6 +132,7 @@ namespace Elrevia.Vcl.Controls {
 		atBlend
 	}
 
+#if FLAT_REPEATS
 	public enum TBevelCut : byte
 	{
 		bvNone,
@@ -299,9 +306,12 @@ namespace Elrevia.Vcl.Controls {
 	}
 
 	public delegate void TEndDragEvent(Object Sender, object Target, int X, int Y);
+#endif
 
 	public delegate void TFinalizeHWNDNotify([Elrevia.Vcl.Windows.HWND] uint Handle);
+#if DOCK_TREE // TDockZone, the dock tree's zone, is declared nowhere, and nothing uses this type
 	public delegate void TForEachZoneProc(TDockZone Zone);
+#endif
 	public delegate void TGetSiteInfoEvent(Object Sender, TControl DockClient, ref Elrevia.Vcl.Types.TRect InfluenceRect, Elrevia.Vcl.Types.TPoint MousePos, ref bool CanDock);
 
 	public enum TImeMode : byte
@@ -320,6 +330,7 @@ namespace Elrevia.Vcl.Controls {
 		imHanguel
 	}
 
+#if FLAT_REPEATS
 	/// <summary>
 	/// Key is by reference, so a handler can change it or set it to 0 to consume the key stroke.
 	/// </summary>
@@ -335,6 +346,7 @@ namespace Elrevia.Vcl.Controls {
 
 	public delegate void TMouseEvent(Object Sender, TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y);
 	public delegate void TMouseMoveEvent(Object Sender, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y);
+#endif
 	/// <summary>
 	/// WheelDelta is signed, and its sign gives the direction the wheel turned.
 	/// </summary>
@@ -367,5 +379,7 @@ namespace Elrevia.Vcl.Controls {
 		MaxValue = 32767
 	}
 
+#if FLAT_REPEATS
 	public delegate void TUnDockEvent(Object Sender, TControl Client, TWinControl NewTarget, ref bool Allow);
+#endif
 }

@@ -279,7 +279,7 @@ namespace Elrevia.Vcl.ExtCtrls
         public Boolean get_ShowHint() { return base.ShowHint ;} 
         public void set_ShowHint(Boolean Value) { base.ShowHint= Value ;} 
         public Boolean stored_ShowHint() { return base.stored_ShowHint() ;} 
-        [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.TTabOrder TabOrder { get { return base.TabOrder ;}  set { base.TabOrder= value ;} } 
+        [System.ComponentModel.DefaultValueAttribute((Int16)( -1 ))] [System.ComponentModel.BrowsableAttribute(true)] public Elrevia.Vcl.Controls.TTabOrder TabOrder { get { return base.TabOrder ;}  set { base.TabOrder= value ;} } 
         [System.ComponentModel.DefaultValueAttribute((Int16)( 0 ))] [System.ComponentModel.BrowsableAttribute(true)] public Boolean TabStop { get { return base.TabStop ;}  set { base.TabStop= value ;} } 
         public Boolean get_Visible() { return base.Visible ;} 
         public void set_Visible(Boolean Value) { base.Visible= Value ;} 

@@ -422,7 +422,7 @@ namespace Elrevia.Vcl.ExtCtrls
     #region Property TabOrder
       [System.ComponentModel.Browsable(true)]
       [System.ComponentModel.DefaultValue((short)(-1))]
-      public new Elrevia.Vcl.TTabOrder TabOrder
+      public new Elrevia.Vcl.Controls.TTabOrder TabOrder
       {
           get { return base.TabOrder; }
           set { base.TabOrder = value; }

@@ -611,18 +611,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.TStartDockEvent get_OnStartDock()
+  public Elrevia.Vcl.Controls.TStartDockEvent get_OnStartDock()
   {
     return base.get_OnStartDock();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnStartDock(Elrevia.Vcl.TStartDockEvent Value)
+  public void set_OnStartDock(Elrevia.Vcl.Controls.TStartDockEvent Value)
   {
     base.set_OnStartDock(Value);
   }
 
-  public event Elrevia.Vcl.TStartDockEvent OnStartDock
+  public event Elrevia.Vcl.Controls.TStartDockEvent OnStartDock
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnStartDock += value; }
@@ -634,18 +634,18 @@ protected internal override void AdjustBounds()
   /// Events category.
   /// </summary>
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public Elrevia.Vcl.TStartDragEvent get_OnStartDrag()
+  public Elrevia.Vcl.Controls.TStartDragEvent get_OnStartDrag()
   {
     return base.get_OnStartDrag();
   }
 
   [MethodImpl(MethodImplOptions.Synchronized)]
-  public void set_OnStartDrag(Elrevia.Vcl.TStartDragEvent Value)
+  public void set_OnStartDrag(Elrevia.Vcl.Controls.TStartDragEvent Value)
   {
     base.set_OnStartDrag(Value);
   }
 
-  public event Elrevia.Vcl.TStartDragEvent OnStartDrag
+  public event Elrevia.Vcl.Controls.TStartDragEvent OnStartDrag
   {
     [MethodImpl(MethodImplOptions.Synchronized)]
     add { base.OnStartDrag += value; }

@@ -1,3 +1,5 @@
+// The declarations under FLAT_REPEATS repeat those of flat Elrevia.Vcl (001 Vcl.Forms.cs, SysUtils.cs),
+// which are built; they stay out.
 namespace Elrevia.Vcl.Forms {
 	using System;
 	using System.ComponentModel;
@@ -18,7 +20,7 @@ namespace Elrevia.Vcl.Forms {
 			set;
 		}
 		
-		bool IsDesignMsg(Elrevia.Vcl.Controls.TControl Sender, ref Elrevia.Vcl.Messages.TMessage Message);
+		bool IsDesignMsg(TControl Sender, ref Elrevia.Vcl.Messages.TMessage Message);
 		void PaintGrid();
 		void PaintMenu();
 		void ValidateRename(System.ComponentModel.Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName);
@@ -65,6 +67,7 @@ namespace Elrevia.Vcl.Forms {
 		afbRaised
 	}
 
+#if FLAT_REPEATS
 	public enum TBorderIcon : byte
 	{
 		biSystemMenu,
@@ -122,6 +125,7 @@ namespace Elrevia.Vcl.Forms {
 	}
 
 	public delegate void TExceptionEvent(Object Sender, System.Exception E);
+#endif
 
 	public enum TFormBorderStyle : byte
 	{

@@ -337,7 +337,7 @@ namespace Elrevia.Vcl.StdCtrls
 			if ((Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast != false) && (Elrevia.Vcl.SysUtils.Unit.Win32Platform == 2))
 			{
 				
-				this.ImeMode = Elrevia.Vcl.TImeMode.imDisable;
+				this.ImeMode = Elrevia.Vcl.Controls.TImeMode.imDisable;
 			}
 		}
 		
