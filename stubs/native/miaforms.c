@@ -1,12 +1,16 @@
 /* Stand-in for miaforms.dll, the product's dialog runtime that the script engine drives
-   (001_Elrevia/src/uDlgAPIIntfOp/Units/uDlgAPIIntfOp.cs, mia* exports). Showing a project dialog
-   (the user's .dfm) is the managed program's concern: this library keeps the state the engine
-   reads back (the designs loaded, the internal structs, the MSI property cache) and answers as a
-   plain non-interactive run does: a modal ShowDesign answers Next (6), nothing is cancelled.
+   (001_Elrevia/src/uDlgAPIIntfOp/Units/uDlgAPIIntfOp.cs, mia* exports). It keeps the state the
+   engine reads back (the designs loaded, the internal structs, the MSI property cache). A design
+   (the project's .dfm) is shown by the program that loaded this library, through its class
+   miaforms.Designs (stubs/native/miaforms.cs, called through Mono's embedding API); where that
+   class is not loaded a modal ShowDesign answers Next (6), as a non-interactive run. Nothing is
+   cancelled.
    Installed products: a product counts as installed (5) when its maintenance folder
    "<Common Files>/ZalnoZa/[SyteTor ]Installation Information/<product>" exists, a revision when
    "<...>/<product>/<revision>" does (Common Files as libmiainfo answers it).
    MSI properties and tables are written into the .msi through Debian's libmsi. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <libmsi.h>
 #include <stdlib.h>
 #include <string.h>
@@ -15,7 +19,7 @@
 
 static char *structs[5], *root;
 static const char *kinds[5] = {"Variables", "Components", "Selections", "Hints", "Sizes"};
-static char *designs[256]; /* the names of the designs loaded */
+static char *designs[256], *files[256]; /* the names and files of the designs loaded */
 static int ndesigns;
 static char **cache; static int ncache;
 
@@ -25,7 +29,7 @@ void miaInitializeDlgAPI(const char *rootFolder) { set(&root, rootFolder); }
 
 void miaFinalizeDlgAPI(void) {
   for (int i = 0; i < 5; i++) set(&structs[i], NULL);
-  for (int i = 0; i < ndesigns; i++) free(designs[i]);
+  for (int i = 0; i < ndesigns; i++) { free(designs[i]); set(&files[i], NULL); }
   for (int i = 0; i < ncache; i++) free(cache[i]);
   free(cache); cache = NULL; ndesigns = ncache = 0; set(&root, NULL);
 }
@@ -46,9 +50,29 @@ int miaGetInternalStructs(char *buf, const char *kind) {
   return 0;
 }
 
-/* A non-interactive run is never cancelled, and shows no progress bar to bind. */
+/* Calls miaforms.Designs.<method>(string, int) in the program that loaded this library; 0 when
+   that class is not there (then *result is left alone). */
+static int managed(const char *method, const char *s, int n, int *result) {
+  void *(*domain_get)(void) = dlsym(RTLD_DEFAULT, "mono_domain_get");
+  void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+  void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+  void *(*method_from_name)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+  void *(*string_new)(void *, const char *) = dlsym(RTLD_DEFAULT, "mono_string_new");
+  void *(*invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+  void *(*unbox)(void *) = dlsym(RTLD_DEFAULT, "mono_object_unbox");
+  void *img, *cls, *m, *exc = NULL, *r;
+  if (!domain_get || !invoke || !unbox || !(img = image_loaded("Elrevia")) || !(cls = class_from_name(img, "miaforms", "Designs"))
+      || !(m = method_from_name(cls, method, 2))) return 0;
+  void *args[2] = {string_new(domain_get(), s ? s : ""), &n};
+  r = invoke(m, NULL, args, &exc);
+  if (!r || exc) return 0;
+  *result = *(int *)unbox(r);
+  return 1;
+}
+
+/* Nothing is cancelled; the progress goes to the modeless design shown. */
 int miaIsCancelled(void) { return 0; }
-void miaDelegateBindProgress(const char *text, int percent, int max, int min) {}
+void miaDelegateBindProgress(const char *text, int percent, int max, int min) { int r; managed("Progress", text, percent, &r); }
 
 static int find(const char *name) {
   for (int i = 0; i < ndesigns; i++) if (name && !strcasecmp(designs[i], name)) return i;
@@ -60,18 +84,20 @@ int miaLoadDesign(const char *name, const char *file) {
   int i = find(name);
   if (!name) return 0;
   if (i < 0) { if (ndesigns == 256) return 0; i = ndesigns++; designs[i] = strdup(name); }
+  set(&files[i], file);
   return 0x1000 + i;
 }
 
 int miaShowDesign(const char *name, int modal) {
-  int i = find(name);
+  int i = find(name), r = modal ? 6 : 0x1000 + i;
   if (i < 0) return 0;
-  return modal ? 6 : 0x1000 + i;
+  managed("Show", files[i], modal, &r);
+  return r;
 }
 
-/* Binding the controls to the variables and hiding a window concern the shown dialog only. */
+/* The controls are bound to the variables when the design is shown. */
 void miaBindControls(const char *name) {}
-void miaHideDesign(const char *name) {}
+void miaHideDesign(const char *name) { int r; managed("Hide", name, 0, &r); }
 
 static int installed(const char *product, const char *revision) {
   const char *h = getenv("HOME"), *kinds[2] = {"", "SyteTor "}; struct stat st;
