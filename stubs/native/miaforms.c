@@ -3,8 +3,8 @@
    engine reads back (the designs loaded, the internal structs, the MSI property cache). A design
    (the project's .dfm) is shown by the program that loaded this library, through its class
    miaforms.Designs (stubs/native/miaforms.cs, called through Mono's embedding API); where that
-   class is not loaded a modal ShowDesign answers Next (6), as a non-interactive run. Nothing is
-   cancelled.
+   class is not loaded a modal ShowDesign answers Next (6), as a non-interactive run, and nothing
+   is cancelled.
    Installed products: a product counts as installed (5) when its maintenance folder
    "<Common Files>/ZalnoZa/[SyteTor ]Installation Information/<product>" exists, a revision when
    "<...>/<product>/<revision>" does (Common Files as libmiainfo answers it).
@@ -70,8 +70,8 @@ static int managed(const char *method, const char *s, int n, int *result) {
   return 1;
 }
 
-/* Nothing is cancelled; the progress goes to the modeless design shown. */
-int miaIsCancelled(void) { return 0; }
+/* -1 once the modeless design shown was cancelled (its Cancel button); the progress goes to it. */
+int miaIsCancelled(void) { int r = 0; managed("Cancelled", NULL, 0, &r); return r; }
 void miaDelegateBindProgress(const char *text, int percent, int max, int min) { int r; managed("Progress", text, percent, &r); }
 
 static int find(const char *name) {

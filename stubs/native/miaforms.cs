@@ -82,6 +82,9 @@ namespace miaforms
       return 0;
     }
 
+    /// <summary>-1 once the modeless design's Cancel button was pressed (its ModalResult).</summary>
+    public static int Cancelled(string Unused, int Unused2) => Modeless != null && (int)Modeless.ModalResult == 2 ? -1 : 0;
+
     /// <summary>The modeless design's progress: its ProgressText label and Progress bar.</summary>
     public static int Progress(string Text, int Percent)
     {
