@@ -73,7 +73,7 @@ namespace Elrevia.Tests
 
     /// <summary>A Web build and run (§3.3 step 8, §3.1 point 8): the non-debug build makes the Web Media Block's
     /// folder data\&lt;block&gt;.7zip beside the setup exe; a debug build's run downloads that block over HTTP
-    /// (miaweb), extracts it (mia) into the media cache and marks it with the revision.</summary>
+    /// (miaweb), extracts it (mia) into the media cache and marks it with the revision; the offline content is copied.</summary>
     [Fact]
     public void WebBuildArchivesTheMediaBlockAndTheRunFetchesIt()
     {
@@ -83,10 +83,11 @@ namespace Elrevia.Tests
       var Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); Free.Start();
       string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Free.LocalEndpoint).Port + "/block1.7zip"; Free.Stop();
       var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
-      // The script: a Web Media Block "Block1" and the files installed from it.
-      string G0 = "{11111111-1111-1111-1111-111111111111}", G2 = "{33333333-3333-3333-3333-333333333333}";
-      File.WriteAllText(D + "demo.mia", "Web Media Block\nInstall Files\n$\n" + G0 + "\n" + G2 + "\n$\n" + G0 + "\nBlock1\n" + Url + "\nFALSE\n"
-        + G2 + "\n" + D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n$\n\n\n$\n\n\n$\n");
+      // The script: files installed from the offline content, a Web Media Block "Block1" and the files installed from it.
+      string G0 = "{11111111-1111-1111-1111-111111111111}", G1 = "{22222222-2222-2222-2222-222222222222}", G2 = "{33333333-3333-3333-3333-333333333333}";
+      string Files = D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n";
+      File.WriteAllText(D + "demo.mia", "Install Files\nWeb Media Block\nInstall Files\n$\n" + G1 + "\n" + G0 + "\n" + G2 + "\n$\n" + G1 + "\n" + Files
+        + G0 + "\nBlock1\n" + Url + "\nFALSE\n" + G2 + "\n" + Files + "$\n\n\n\n$\n\n\n\n$\n");
       U.LoadProject(D + "demo.mpr");
       var Old = mui.Units.mui.ProjectStruct;
       mui.Units.mui.ProjectStruct.BuildLayout = 2; mui.Units.mui.ProjectStruct.BuildDebug = false;
@@ -111,8 +112,12 @@ namespace Elrevia.Tests
         BuildTests.WithTimer(() => U.RunwithoutDebugging1Click(U), null);
       }
       finally { mui.Units.mui.ProjectStruct = Old; Server.Close(); }
-      Assert.Equal("hello readme\n", File.ReadAllText(Cache + "Block1/0/readme.txt"));
-      Assert.True(File.Exists(Cache + "Block1/" + Old.Revision));
+      // The offline content is copied from the build's data folder.
+      foreach (string Media in new[] { "Block1/", "OFFLINE/" })
+      {
+        Assert.Equal("hello readme\n", File.ReadAllText(Cache + Media + "0/readme.txt"));
+        Assert.True(File.Exists(Cache + Media + Old.Revision));
+      }
     }
   }
 }

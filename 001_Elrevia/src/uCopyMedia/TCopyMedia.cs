@@ -70,14 +70,14 @@ namespace uCopyMedia
             // return reports failure.
             uCopyMedia.Units.uCopyMedia.thzResult = false;
             uCopyMedia.Units.uCopyMedia.thzProgress = 0;
-            // If thzLocal has no offline subfolder, its parent folder is used as the media root
+            // If thzLocal has no OFFLINE subfolder (spelled as the build makes it), its parent folder is used as the media root
             // instead.
-            if (!uTrans.Units.uTrans.DirectoryExists(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "offline"))
+            if (!uTrans.Units.uTrans.DirectoryExists(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "OFFLINE"))
             {
                 uCopyMedia.Units.uCopyMedia.thzLocal = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(mUtils.Units.mUtils.DeAssertDir(uCopyMedia.Units.uCopyMedia.thzLocal)));
             }
             files = new TStringList();
-            found = mUtils.Units.mUtils.FindAllFilesEx(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "offline\\*.*", true, false);
+            found = mUtils.Units.mUtils.FindAllFilesEx(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "OFFLINE\\*.*", true, false);
             // Everything at or past this index came from mergemod, which is how the copy loop
             // switches target folders.
             offlineCount = found.Count;
@@ -86,21 +86,21 @@ namespace uCopyMedia
                 files.Add(found.get_Strings(index));
             }
             found.Free();
-            found = mUtils.Units.mUtils.FindAllFilesEx(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "mergemod\\*.*", true, false);
+            found = mUtils.Units.mUtils.FindAllFilesEx(mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + "MERGEMOD\\*.*", true, false);
             for (index = 0; index < found.Count; index++)
             {
                 files.Add(found.get_Strings(index));
             }
             found.Free();
-            sourceFolder = "offline\\";
+            sourceFolder = "OFFLINE\\";
             targetFolder = uCopyMedia.Units.uCopyMedia.thzFolder + sourceFolder;
             for (index = 0; index < files.Count; index++)
             {
-                // Merge modules go straight into thzFolder, while offline files keep the offline\
+                // Merge modules go straight into thzFolder, while offline files keep the OFFLINE\
                 // prefix in the target.
                 if (index >= offlineCount)
                 {
-                    sourceFolder = "mergemod\\";
+                    sourceFolder = "MERGEMOD\\";
                     targetFolder = uCopyMedia.Units.uCopyMedia.thzFolder;
                 }
                 // Runs from 1 up to about 100. For example, with 50 files, index 49 gives
