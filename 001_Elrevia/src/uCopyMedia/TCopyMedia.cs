@@ -116,7 +116,7 @@ namespace uCopyMedia
                 relativePath = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(files.get_Strings(index)));
                 sourceRoot = mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + sourceFolder;
                 // Strips the source root from the file's folder and leaves the path relative to
-                // offline\ or mergemod\. This assumes every found path starts with that root.
+                // OFFLINE\ or MERGEMOD\. This assumes every found path starts with that root.
                 Elrevia.Delphi.Units.System.ctp(ref relativePath, 1, sourceRoot.Length);
                 // Creates nested target folders before CopyFile, which does not create them
                 // itself.
