@@ -73,7 +73,8 @@ namespace Elrevia.Tests
 
     /// <summary>A Web build and run (§3.3 step 8, §3.1 point 8): the non-debug build makes the Web Media Block's
     /// folder data\&lt;block&gt;.7zip beside the setup exe; a debug build's run downloads that block over HTTP
-    /// (miaweb), extracts it (mia) into the media cache and marks it with the revision; the offline content is copied.</summary>
+    /// (miaweb), extracts it (mia) into the media cache and marks it with the revision; the offline content is copied.
+    /// A block excluded from the build gets no archive.</summary>
     [Fact]
     public void WebBuildArchivesTheMediaBlockAndTheRunFetchesIt()
     {
@@ -83,11 +84,13 @@ namespace Elrevia.Tests
       var Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); Free.Start();
       string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Free.LocalEndpoint).Port + "/block1.7zip"; Free.Stop();
       var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
-      // The script: files installed from the offline content, a Web Media Block "Block1" and the files installed from it.
-      string G0 = "{11111111-1111-1111-1111-111111111111}", G1 = "{22222222-2222-2222-2222-222222222222}", G2 = "{33333333-3333-3333-3333-333333333333}";
+      // The script: files installed from the offline content, a Web Media Block "Block1" and the files installed from it;
+      // after the end of the install, a block "Block2" excluded from the build, with its files.
+      string[] G = Enumerable.Range(1, 6).Select(i => "{" + new string((char)('0' + i), 8) + "-1111-1111-1111-111111111111}").ToArray();
       string Files = D + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n";
-      File.WriteAllText(D + "demo.mia", "Install Files\nWeb Media Block\nInstall Files\n$\n" + G1 + "\n" + G0 + "\n" + G2 + "\n$\n" + G1 + "\n" + Files
-        + G0 + "\nBlock1\n" + Url + "\nFALSE\n" + G2 + "\n" + Files + "$\n\n\n\n$\n\n\n\n$\n");
+      File.WriteAllText(D + "demo.mia", "Install Files\nWeb Media Block\nInstall Files\nTerminate Install\nWeb Media Block\nInstall Files\n$\n" + string.Join("\n", G) + "\n$\n"
+        + G[0] + "\n" + Files + G[1] + "\nBlock1\n" + Url + "\nFALSE\n" + G[2] + "\n" + Files + G[4] + "\nBlock2\n" + Url + "\nTRUE\n" + G[5] + "\n" + Files
+        + "$\n\n\n\n\n\n\n$\n\n\n\n\n\n\n$\n");
       U.LoadProject(D + "demo.mpr");
       var Old = mui.Units.mui.ProjectStruct;
       mui.Units.mui.ProjectStruct.BuildLayout = 2; mui.Units.mui.ProjectStruct.BuildDebug = false;
@@ -99,7 +102,7 @@ namespace Elrevia.Tests
       {
         BuildTests.Build(U);
         Assert.True(mbuildthread.Units.mbuildthread.Success, mbuild.Units.mbuild.Build.Output.Lines.Text);
-        Assert.False(Directory.Exists(Out + "data/Block1"));
+        Assert.False(Directory.Exists(Out + "data/Block1") || File.Exists(Out + "data/Block2.7zip"));
         Block = File.ReadAllBytes(Out + "data/Block1.7zip");
         // The block goes on the server; a debug build leaves what the IDE's run needs.
         Server.Prefixes.Add(Url.Substring(0, Url.LastIndexOf('/') + 1)); Server.Start();
