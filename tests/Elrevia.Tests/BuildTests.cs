@@ -31,7 +31,7 @@ namespace Elrevia.Tests
       MainWindow.Form(ref mbuild.Units.mbuild.Build, mbuild.TBuild.MetaClass.Instance);
       MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
       string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
-      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe" })
+      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe", "dependent.exe" })
         if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
         {
           Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
@@ -249,36 +249,28 @@ namespace Elrevia.Tests
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaPlugTests") + "/";
       Directory.CreateDirectory(D + "plug"); File.Delete(D + "trial.so");
-      // The plug-in library (built with gcc, as in DialogsTests' C45): at run time it adds PLUGGED = its state to the variables.
-      File.WriteAllText(D + "trial.c", "#include <stdio.h>\nint Plug_RunTime(int W, const char *V, const char *S, int (*P)(int, const char *), int *R, char *N) { char B[8192]; int L = snprintf(B, sizeof B, \"%s,PLUGGED,%s\", V, S); if (N) sprintf(N, \"%s\", B); *R = 1; return L; }\n"
-        + "int Plug_CompileTime(int M, const char *S, const char *P, int B, int *F) { return 0; }\n");
-      Run("gcc", "-shared -fPIC -o " + D + "plug/trial.so " + D + "trial.c");
       // Installed as the plug-in manager reads it: its library's path and its run-time file, which the build copies beside the project.
       const string Key = mplugins.TPlugIns.PlugInsKey + "\\Trial Plug-In";
       using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Key)) { K.SetValue("Path", D + "plug/trial.so"); K.SetValue("Exec", "trial.so"); }
       var U = LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
       // The MessageBox line becomes the plug-in's command, whose record holds its state and run-time file.
       File.WriteAllText(D + "demo.mia", File.ReadAllText(D + "demo.mia").Replace("MessageBox", "Trial Plug-In").Replace("\nDemo\n$GREETING$\n0\n1\n\n", "\nMyState\ntrial.so\n"));
-      mplugins.Units.mplugins.PlugDLL.Add(D + "plug/trial.so"); Exec.PlugAct.Add("Trial Plug-In");
-      mplugins.Units.mplugins.PlugScript.Add("Run the trial plug-in"); mplugins.Units.mplugins.PlugExec.Add("trial.so");
-      U.Actions.Items.Add("Trial Plug-In");
+      // The plug-in library: at run time it adds PLUGGED = its state to the variables.
       try
       {
-        U.LoadProject(D + "demo.mpr");
-        Build(U);
-        Assert.True(mbuildthread.Units.mbuildthread.Success);
-        WithTimer(() => U.RunwithoutDebugging1Click(U), null);
-        Assert.Equal("MyState", Var("PLUGGED"));
-        Assert.Equal("Hello Demo", Var("GREETING"));
-        Assert.Equal("COMPLETE", Var("RESULT"));
+        MainWindow.WithPlugIn(D + "plug/trial.so", "#include <stdio.h>\nint Plug_RunTime(int W, const char *V, const char *S, int (*P)(int, const char *), int *R, char *N) { char B[8192]; int L = snprintf(B, sizeof B, \"%s,PLUGGED,%s\", V, S); if (N) sprintf(N, \"%s\", B); *R = 1; return L; }\n"
+          + "int Plug_CompileTime(int M, const char *S, const char *P, int B, int *F) { return 0; }\n", "trial.so", () =>
+        {
+          U.LoadProject(D + "demo.mpr");
+          Build(U);
+          Assert.True(mbuildthread.Units.mbuildthread.Success);
+          WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+          Assert.Equal("MyState", Var("PLUGGED"));
+          Assert.Equal("Hello Demo", Var("GREETING"));
+          Assert.Equal("COMPLETE", Var("RESULT"));
+        });
       }
-      finally
-      {
-        U.Actions.Items.Delete(U.Actions.Items.IndexOf("Trial Plug-In"));
-        foreach (var L in new[] { mplugins.Units.mplugins.PlugDLL, Exec.PlugAct, mplugins.Units.mplugins.PlugScript, mplugins.Units.mplugins.PlugExec })
-          L.Delete(L.Count - 1);
-        Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key);
-      }
+      finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
     }
 
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>

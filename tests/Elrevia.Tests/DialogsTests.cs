@@ -406,35 +406,23 @@ namespace Elrevia.Tests
     [Fact]
     public void PlugInCommandKeepsWhatThePlugInReturns() // C45
     {
-      // A plug-in library (built here with gcc, as the native stand-ins are) answering the design-time
-      // call: new state "Configured", or "Edited" when it is handed a state.
+      // A plug-in library answering the design-time call: new state "Configured", or "Edited" when it is handed a state.
       string Dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dialogstests" + Guid.NewGuid().ToString("N")) + "/";
       System.IO.Directory.CreateDirectory(Dir);
-      System.IO.File.WriteAllText(Dir + "trial.c", "#include <string.h>\nint Plug_DesignTime(int W, const char *S, char *N) { const char *R = S && *S ? \"Edited\" : \"Configured\"; if (N) strcpy(N, R); return (int)strlen(R); }\n");
-      var Gcc = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("gcc", "-shared -fPIC -o " + Dir + "trial.so " + Dir + "trial.c") { UseShellExecute = false });
-      Gcc.WaitForExit();
-      Assert.Equal(0, Gcc.ExitCode);
-      // Listed after the separator as FormShow lists a registered plug-in (path, action, script text, run-time file).
       var U = UI;
-      mplugins.Units.mplugins.PlugDLL.Add(Dir + "trial.so"); mscriptexec.Units.mscriptexec.PlugAct.Add("Trial Plug-In");
-      mplugins.Units.mplugins.PlugScript.Add("Run the trial plug-in"); mplugins.Units.mplugins.PlugExec.Add("trial.exe");
-      U.Actions.Items.Add("Trial Plug-In");
       try
       {
-        int Opened = 0;
-        Assert.Equal("Run the trial plug-in", Insert<TCustomForm>("Trial Plug-In", D => Opened++));
-        Assert.Equal(0, Opened);
-        Assert.Equal("Configured", Record(mui.Units.mui.PlugIn, 1)[0]);
-        Assert.True(U.RenderUpdateScript(0));
-        Assert.Equal("Edited", Record(mui.Units.mui.PlugIn, 1)[0]);
+        MainWindow.WithPlugIn(Dir + "trial.so", "#include <string.h>\nint Plug_DesignTime(int W, const char *S, char *N) { const char *R = S && *S ? \"Edited\" : \"Configured\"; if (N) strcpy(N, R); return (int)strlen(R); }\n", "trial.exe", () =>
+        {
+          int Opened = 0;
+          Assert.Equal("Run the trial plug-in", Insert<TCustomForm>("Trial Plug-In", D => Opened++));
+          Assert.Equal(0, Opened);
+          Assert.Equal("Configured", Record(mui.Units.mui.PlugIn, 1)[0]);
+          Assert.True(U.RenderUpdateScript(0));
+          Assert.Equal("Edited", Record(mui.Units.mui.PlugIn, 1)[0]);
+        });
       }
-      finally
-      {
-        U.Actions.Items.Delete(U.Actions.Items.IndexOf("Trial Plug-In"));
-        foreach (var L in new[] { mplugins.Units.mplugins.PlugDLL, mscriptexec.Units.mscriptexec.PlugAct, mplugins.Units.mplugins.PlugScript, mplugins.Units.mplugins.PlugExec })
-          L.Delete(L.Count - 1);
-        System.IO.Directory.Delete(Dir, true);
-      }
+      finally { System.IO.Directory.Delete(Dir, true); }
     }
 
     [Fact]
@@ -450,11 +438,8 @@ namespace Elrevia.Tests
         D.Variable.Text = "NAME=1";
         D.BitBtn1Click(D.BitBtn1);
         T.Stop();
+        // Accepted, it goes into the options list: NewProjectTests (D7).
         Assert.Equal(0, (int)D.ModalResult);
-        D.Variable.Text = "NAME";
-        D.Default.Text = "1";
-        D.BitBtn1Click(D.BitBtn1);
-        Assert.Equal(1, (int)D.ModalResult);
       }
       finally { D.Free(); }
     }

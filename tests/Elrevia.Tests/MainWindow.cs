@@ -47,6 +47,27 @@ namespace Elrevia.Tests
       return Global;
     }
 
+    /// <summary>Builds the plug-in library Lib from the C source Code (with gcc, as the native stand-ins
+    /// are) and runs Job with it listed after the separator as FormShow lists a registered plug-in
+    /// "Trial Plug-In" (path, action, script text, run-time file Exec).</summary>
+    public static void WithPlugIn(string Lib, string Code, string Exec, Action Job)
+    {
+      System.IO.File.WriteAllText(Lib + ".c", Code);
+      var Gcc = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("gcc", "-shared -fPIC -o " + Lib + " " + Lib + ".c") { UseShellExecute = false });
+      Gcc.WaitForExit();
+      Xunit.Assert.Equal(0, Gcc.ExitCode);
+      var Lists = new[] { mplugins.Units.mplugins.PlugDLL, mscriptexec.Units.mscriptexec.PlugAct, mplugins.Units.mplugins.PlugScript, mplugins.Units.mplugins.PlugExec };
+      string[] Values = { Lib, "Trial Plug-In", "Run the trial plug-in", Exec };
+      for (int i = 0; i < Lists.Length; i++) Lists[i].Add(Values[i]);
+      UI.Actions.Items.Add("Trial Plug-In");
+      try { Job(); }
+      finally
+      {
+        UI.Actions.Items.Delete(UI.Actions.Items.IndexOf("Trial Plug-In"));
+        foreach (var L in Lists) L.Delete(L.Count - 1);
+      }
+    }
+
     // A file dialog takes the name that it was given only through its own Open or Save button.
     static bool Press(WF.Control C, params string[] Captions)
     {

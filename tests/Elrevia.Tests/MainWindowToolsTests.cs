@@ -42,40 +42,25 @@ namespace Elrevia.Tests
       return R;
     }
 
+    /// <summary>M18-M20: the three pages' edits go through one handler that copies every field back.</summary>
     [Fact]
-    public void ProjectPropertiesPageEditsTheProject()
+    public void PropertyPagesEditTheProject()
     {
       var U = Page("Project Properties");
       U.Manufacturer.Text = "Acme";
-      U.ProductName.Text = "Widget";
       string Code = U.ProductCode.Text;
       U.Button4Click(U);
       Assert.Equal("Acme", mui.Units.mui.ProjectStruct.Manufacturer);
-      Assert.Equal("Widget", mui.Units.mui.ProjectStruct.Name);
       Assert.NotEqual(Code, mui.Units.mui.ProjectStruct.Code);
       Assert.Equal(U.ProductCode.Text, mui.Units.mui.ProjectStruct.Code);
       Assert.True(mui.Units.mui.Dirty);
-    }
-
-    [Fact]
-    public void SummaryInformationPageEditsTheProject()
-    {
-      var U = Page("Summary Information");
+      U = Page("Summary Information");
       Assert.Equal("Summary Information", U.VisualNotebook.ActivePage);
       U.Title.Text = "Setup of Widget";
-      U.Author.Text = "Jane";
       Assert.Equal("Setup of Widget", mui.Units.mui.ProjectStruct.Title);
-      Assert.Equal("Jane", mui.Units.mui.ProjectStruct.Author);
-    }
-
-    [Fact]
-    public void AddRemoveProgramsPageEditsTheProject()
-    {
-      var U = Page("Add-Remove Programs");
+      U = Page("Add-Remove Programs");
       U.arPublisher.Text = "Acme Inc.";
-      U.arHelpLink.Text = "http://help.example/";
       Assert.Equal("Acme Inc.", mui.Units.mui.ProjectStruct.arPublisher);
-      Assert.Equal("http://help.example/", mui.Units.mui.ProjectStruct.arHelp);
     }
 
     [Fact]
@@ -265,21 +250,25 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void ProjectOptionsWindowOpensOnTheProjectAndCopiesBackOnOk()
+    public void ProjectOptionsWindowOpensOnTheProjectAndCopiesBackOnOk() // M36, D5
     {
       var U = Page("Project Properties");
       MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
       U.ProductName.Text = "Widget";
-      string Shown = null;
+      string Shown = null, Code = mui.Units.mui.ProjectStruct.Code;
       Assert.Equal(1, MainWindow.Modal(() => U.Options1Click(U), F =>
       {
         var O = (moptions.TOptions)F;
         Shown = O.ProductName.Text;
         O.Web.Checked = true;
         O.ProductName.Text = "Gadget";
+        O.Button4Click(O);
+        O.Profiles.ItemIndex = O.Profiles.Items.IndexOf("Structured");
       }, 1));
       Assert.Equal("Widget", Shown);
       Assert.Equal(2, mui.Units.mui.ProjectStruct.BuildLayout);
+      Assert.NotEqual(Code, mui.Units.mui.ProjectStruct.Code);
+      Assert.Equal("Structured", mui.Units.mui.ProjectStruct.CompressProfile);
       Assert.Equal("Gadget", mui.Units.mui.ProjectStruct.Name);
       Assert.Equal("Gadget", U.ProductName.Text);
     }

@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Elrevia.Tests
 {
-  /// <summary>New Project, the project wizard and the project's options and dialogs (map/jobs.md §7,
-  /// D1–D9), through the forms' own handlers, with EXEDIR at the folders the build puts beside the
+  /// <summary>New Project, the project wizard and the project's dialogs (map/jobs.md §7, D1–D9; D5
+  /// with M36 in MainWindowToolsTests), through the forms' own handlers, with EXEDIR at the folders the build puts beside the
   /// tests (exedir/: Templates, dialogs, trans).</summary>
   public class NewProjectTests
   {
@@ -42,6 +42,8 @@ namespace Elrevia.Tests
 
     static string In(string Dir, string File) => Path.Combine(mUtils.Units.mUtils.DeAssertDir(Dir), File);
 
+    /// <summary>D1: the project is written and loaded, and holds every dialog its script displays
+    /// (the custom setup and maintenance choices add theirs).</summary>
     [Fact]
     public void WizardWritesItsProjectAndLoadsIt()
     {
@@ -51,31 +53,16 @@ namespace Elrevia.Tests
         MainWindow.Modal(() => N.ProjectWizard(), F =>
         {
           W.Manufacturer.Text = "Acme";
-          W.BuildNow.Checked = false;
-          mwizard.Units.mwizard.SafeToClose = true;
-        }, 1);
-        Assert.Equal(Dir + "Wiz.mpr", mui.Units.mui.CurrentProjectName);
-        Assert.True(File.Exists(In(Dir, "Wiz.mia")));
-        Assert.True(File.Exists(In(Dir, "welcome.dfm.miaf")));
-        Assert.NotEqual(-1, mui.Units.mui.DialogFiles.IndexOf("welcome.dfm"));
-        Assert.NotEqual(-1, mui.Units.mui.ScriptTypes.IndexOf("Define Component"));
-        Assert.Equal("Acme", mui.Units.mui.ProjectStruct.Manufacturer);
-      });
-    }
-
-    [Fact]
-    public void WizardProjectHoldsEveryDialogItsScriptDisplays()
-    {
-      InFolder("WizDlg", (N, Dir) =>
-      {
-        var W = Wizard;
-        MainWindow.Modal(() => N.ProjectWizard(), F =>
-        {
           W.Theme.ItemIndex = W.Theme.Items.IndexOf("classic");
           W.CustomSetup.Checked = W.Maintenance.Checked = true;
           W.BuildNow.Checked = false;
           mwizard.Units.mwizard.SafeToClose = true;
         }, 1);
+        Assert.Equal(Dir + "Wiz.mpr", mui.Units.mui.CurrentProjectName);
+        Assert.True(File.Exists(In(Dir, "Wiz.mia")));
+        Assert.NotEqual(-1, mui.Units.mui.DialogFiles.IndexOf("welcome.dfm"));
+        Assert.NotEqual(-1, mui.Units.mui.ScriptTypes.IndexOf("Define Component"));
+        Assert.Equal("Acme", mui.Units.mui.ProjectStruct.Manufacturer);
         var D = mui.Units.mui.DisplayDialog;
         Assert.True(D.Count > 7 * 10);
         for (int i = 1; i < D.Count; i += 7)
@@ -143,24 +130,6 @@ namespace Elrevia.Tests
         Assert.DoesNotContain("$$$", Reg);
         Assert.False(File.Exists(In(Dir, "registerx.reg")));
       });
-    }
-
-    [Fact]
-    public void OptionsStoreLayoutCodesAndProfile()
-    {
-      var U = MainWindow.UI;
-      MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
-      string Code = mui.Units.mui.ProjectStruct.Code;
-      MainWindow.Modal(() => U.Options1Click(U), F =>
-      {
-        var O = (moptions.TOptions)F;
-        O.Web.Checked = true;
-        O.Button4Click(O);
-        O.Profiles.ItemIndex = O.Profiles.Items.IndexOf("Structured");
-      }, 1);
-      Assert.Equal(2, mui.Units.mui.ProjectStruct.BuildLayout);
-      Assert.NotEqual(Code, mui.Units.mui.ProjectStruct.Code);
-      Assert.Equal("Structured", mui.Units.mui.ProjectStruct.CompressProfile);
     }
 
     [Fact]

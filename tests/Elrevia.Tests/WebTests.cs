@@ -47,6 +47,7 @@ namespace Elrevia.Tests
       Assert.Equal("not an archive", File.ReadAllText(Dir + "dl/BLOCK1.7zip"));
       Assert.False(Directory.Exists(Dir + "cache/BLOCK1"));
     }
+
     /// <summary>A non-debug SFX build (§3.3 step 8): the setup exe is dependent.exe + sfx.txt + sfx.7zip
     /// holding mia.exe, mia.msi, the runtime and the data folder; nothing else stays.</summary>
     [Fact]
@@ -54,7 +55,6 @@ namespace Elrevia.Tests
     {
       var U = BuildTests.Load();
       string Out = Dir + "Release/Single/", Exe = mUtils.Units.mUtils.EXEDIR + "dependent.exe";
-      if (!File.Exists(Exe)) File.Copy(Path.GetDirectoryName(typeof(WebTests).Assembly.Location) + "/dependent.exe", Exe);
       var Old = mui.Units.mui.ProjectStruct;
       mui.Units.mui.ProjectStruct.BuildLayout = 1; mui.Units.mui.ProjectStruct.BuildDebug = false;
       // Built in a folder of its own (BuildTests' folder may be in use by another run).
@@ -69,7 +69,6 @@ namespace Elrevia.Tests
       foreach (string S in new[] { "mia.exe", "mia.msi", "mia.res", "data/0/readme.txt" }) Assert.Contains(S, Tail);
       Assert.Equal(new[] { "demo.exe" }, Directory.GetFileSystemEntries(Out).Select(Path.GetFileName).ToArray());
     }
-  
 
     /// <summary>A Web build and run (§3.3 step 8, §3.1 point 8): the non-debug build makes the Web Media Block's
     /// folder data\&lt;block&gt;.7zip beside the setup exe; a debug build's run downloads that block over HTTP
@@ -78,9 +77,8 @@ namespace Elrevia.Tests
     [Fact]
     public void WebBuildArchivesTheMediaBlockAndTheRunFetchesIt()
     {
-      string D = Path.Combine(Path.GetTempPath(), "ElreviaWeb2Tests") + "/", Exe = mUtils.Units.mUtils.EXEDIR + "dependent.exe";
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaWeb2Tests") + "/";
       if (Directory.Exists(D)) Directory.Delete(D, true);
-      if (!File.Exists(Exe)) File.Copy(Path.GetDirectoryName(typeof(WebTests).Assembly.Location) + "/dependent.exe", Exe);
       var Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0); Free.Start();
       string Url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)Free.LocalEndpoint).Port + "/block1.7zip"; Free.Stop();
       var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
