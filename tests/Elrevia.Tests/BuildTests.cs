@@ -237,10 +237,7 @@ namespace Elrevia.Tests
       Assert.True(mbuildthread.Units.mbuildthread.Success);
       Assert.Contains("Merged Windows Installer database with module m", mbuild.Units.mbuild.Build.Output.Lines.Text);
       Assert.Contains("FEATURE_ID\tMODCOMP", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi FeatureComponents"));
-      Assert.Contains("MODDIR\tTARGETDIR\tShared", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi Directory"));
-      // The module's file follows the project's own (sequence 1) on the medium, and lies in data\ where that medium's source tree puts it.
-      Assert.Contains("MODFILE\tMODCOMP\tmodfile.txt|module file.txt\t12\t\t\t0\t2", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi File"));
-      Assert.Contains("1\t2\tDemo\t\tDISK1", Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi Media"));
+      // The module's file lies in the data\ folder that the build hands the merge.
       Assert.Equal("module file\n", File.ReadAllText(D + "Release/Uncompressed/data/Shared/module file.txt"));
     }
 

@@ -302,6 +302,17 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void ValidateCompilesThePackageAndHandsItToTheChecker() // M27
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaValidateTests") + "/";
+      var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
+      if (Directory.Exists(D + "Release")) Directory.Delete(D + "Release", true);
+      string Args = Started(Unix(EXEDIR) + "/cub/miaCUB.exe", () => U.ValidatePackage1Click(U));
+      Assert.True(File.Exists(D + "Release/Uncompressed/demo.msi"));
+      Assert.EndsWith("|" + D + "\\Release\\Uncompressed\\demo.msi", Args);
+    }
+
+    [Fact]
     public void OpenBuildFolderOpensTheLayoutsReleaseFolder()
     {
       var U = Page("Project Properties");
