@@ -67,18 +67,12 @@ namespace Elrevia.Vcl
     /// <summary>The rest of NMDATETIMECHANGE after the NMHDR: dwFlags (GDT_VALID 0, GDT_NONE 1) and the time.</summary>
     static byte[] DateChange(WF.DateTimePicker W)
     {
-      _SYSTEMTIME ST = ToSystemTime(W.Value);
+      _SYSTEMTIME ST = Elrevia.Vcl.Windows.Unit.SystemTimeOf(W.Value);
       byte[] E = new byte[4 + Marshal.SizeOf(typeof(_SYSTEMTIME))];
       BitConverter.GetBytes(W.ShowCheckBox && !W.Checked ? 1 : 0).CopyTo(E, 0);
       GCHandle H = GCHandle.Alloc(E, GCHandleType.Pinned);
       try { Marshal.StructureToPtr(ST, H.AddrOfPinnedObject() + 4, false); } finally { H.Free(); }
       return E;
-    }
-
-    static _SYSTEMTIME ToSystemTime(DateTime D)
-    {
-      return new _SYSTEMTIME { wYear = (ushort)D.Year, wMonth = (ushort)D.Month, wDayOfWeek = (ushort)D.DayOfWeek, wDay = (ushort)D.Day,
-        wHour = (ushort)D.Hour, wMinute = (ushort)D.Minute, wSecond = (ushort)D.Second, wMilliseconds = (ushort)D.Millisecond };
     }
 
     static DateTime FromSystemTime(_SYSTEMTIME S)
@@ -94,7 +88,7 @@ namespace Elrevia.Vcl
       switch (Msg)
       {
         case 0x1001:                                                               // DTM_GETSYSTEMTIME
-          Marshal.StructureToPtr(ToSystemTime(W.Value), (IntPtr)LParam, false);
+          Marshal.StructureToPtr(Elrevia.Vcl.Windows.Unit.SystemTimeOf(W.Value), (IntPtr)LParam, false);
           return W.ShowCheckBox && !W.Checked ? 1 : 0;
         case 0x1002:                                                               // DTM_SETSYSTEMTIME
           DateSetting = true;
@@ -183,7 +177,7 @@ namespace Elrevia.Vcl
         {
           int Wd = K == J - 1 ? Math.Max(W.ClientSize.Width - X, (int)L[K].Info.cxMinChild + Gripper) : Math.Max((int)L[K].Info.cx, (int)L[K].Info.cxMinChild + Gripper);
           L[K].Bounds = new SD.Rectangle(X, Y, Wd, H + 4);
-          TWinControl C = L[K].Info.hwndChild == 0 ? null : TWinControl.FindWindowControl(L[K].Info.hwndChild);
+          TWinControl C = Child(L[K]);
           if (C != null) C.SetBounds(X + Gripper, Y + 2, Wd - Gripper - 2, Math.Max(H, 1));
           X += Wd;
         }

@@ -26,22 +26,6 @@ namespace Elrevia.Vcl
 
   public partial class TControl
   {
-    /// <summary>Perform with a record passed by reference as a boxed value (the copy's cool bar
-    /// sends RB_ records so): the record travels in memory the LParam points to and comes back.</summary>
-    public int Perform(uint Msg, int WParam, ref object LParam)
-    {
-      if (LParam == null || !LParam.GetType().IsValueType) return Perform(Msg, WParam, 0);
-      System.IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(System.Runtime.InteropServices.Marshal.SizeOf(LParam.GetType()));
-      try
-      {
-        System.Runtime.InteropServices.Marshal.StructureToPtr(LParam, P, false);
-        int R = Perform(Msg, WParam, (int)P);
-        LParam = System.Runtime.InteropServices.Marshal.PtrToStructure(P, LParam.GetType());
-        return R;
-      }
-      finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }
-    }
-
     /// <summary>TComponent.ExecuteAction: runs Action on this control when the action handles it.</summary>
     public virtual bool ExecuteAction(TBasicAction Action)
     {

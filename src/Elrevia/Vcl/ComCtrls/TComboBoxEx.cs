@@ -1,6 +1,6 @@
 // ComCtrls' extended combo box (TCustomComboBoxEx, TComboBoxEx, TComboExItems, TComboExItem), which
 // the copy lacks (003 ComboBoxEx1.cs holds only its helpers). Written on the Windows Forms ComboBox
-// directly: an owner-drawn list whose items show their image (from Images) and indent.
+// directly: an owner-drawn list whose items show their indent (the members the program calls).
 using System;
 using System.ComponentModel;
 using WF = System.Windows.Forms;
@@ -11,20 +11,12 @@ namespace Elrevia.Vcl
   [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ComCtrls")]
   public class TComboExItem : TListControlItem
   {
-    internal int FIndent, FSelectedImageIndex = -1, FOverlayImageIndex = -1;
+    internal int FIndent, FSelectedImageIndex = -1;
 
     public TComboExItem(TCollection Collection) : base(Collection) { }
 
     public int Indent { get { return FIndent; } set { if (FIndent != value) { FIndent = value; Changed(false); } } }
     public int SelectedImageIndex { get { return FSelectedImageIndex; } set { if (FSelectedImageIndex != value) { FSelectedImageIndex = value; Changed(false); } } }
-    public int OverlayImageIndex { get { return FOverlayImageIndex; } set { if (FOverlayImageIndex != value) { FOverlayImageIndex = value; Changed(false); } } }
-
-    public override void Assign(MarshalByRefObject Source)
-    {
-      base.Assign(Source);
-      TComboExItem S = Source as TComboExItem;
-      if (S != null) { FIndent = S.FIndent; FSelectedImageIndex = S.FSelectedImageIndex; FOverlayImageIndex = S.FOverlayImageIndex; Changed(false); }
-    }
 
     public override string ToString() { return Caption; }
 
@@ -45,14 +37,6 @@ namespace Elrevia.Vcl
     public new TComboExItem Add() { return (TComboExItem)base.Add(); }
     public new TComboExItem this[int Index] { get { return (TComboExItem)get_Items(Index); } }
 
-    public TComboExItem AddItem(string Caption, int ImageIndex, int SelectedImageIndex, int OverlayImageIndex, int Indent, object Data)
-    {
-      TComboExItem I = Add();
-      I.Caption = Caption; I.ImageIndex = ImageIndex; I.SelectedImageIndex = SelectedImageIndex;
-      I.OverlayImageIndex = OverlayImageIndex; I.Indent = Indent; I.Data = Data;
-      return I;
-    }
-
     /// <summary>The combo box shows the items again after any change.</summary>
     protected internal override void Update(TCollectionItem Item)
     {
@@ -65,12 +49,8 @@ namespace Elrevia.Vcl
   public class TCustomComboBoxEx : TWinControl
   {
     internal TComboExItems FItemsEx;
-    internal TCustomImageList FImages;
-    internal TChangeLink FImageChangeLink;
-    internal TComboBoxExStyle FStyle = TComboBoxExStyle.csExDropDown;
-    internal TComboBoxExStyles FStyleEx;
-    internal int FItemIndex = -1, FDropDownCount = 8;
-    internal TNotifyEvent FOnChange, FOnSelect, FOnDropDown, FOnCloseUp;
+    internal int FItemIndex = -1;
+    internal TNotifyEvent FOnChange;
 
     public TCustomComboBoxEx(Component AOwner) : base(AOwner)
     {
@@ -81,8 +61,6 @@ namespace Elrevia.Vcl
       ParentColor = false;
       Color = TColor.clWindow;
       FItemsEx = new TComboExItems(this);
-      FImageChangeLink = new TChangeLink();
-      FImageChangeLink.set_OnChange(Sender => { if (FWindow != null) FWindow.Invalidate(); });
     }
 
     protected internal override void CreateParams(ref TCreateParams Params)
@@ -96,20 +74,18 @@ namespace Elrevia.Vcl
       WF.ComboBox W = new WF.ComboBox
       {
         DrawMode = WF.DrawMode.OwnerDrawFixed,
-        DropDownStyle = FStyle == TComboBoxExStyle.csExDropDownList ? WF.ComboBoxStyle.DropDownList : FStyle == TComboBoxExStyle.csExSimple ? WF.ComboBoxStyle.Simple : WF.ComboBoxStyle.DropDown,
-        MaxDropDownItems = Math.Max(1, FDropDownCount),
-        ItemHeight = FImages != null ? Math.Max(16, FImages.Height) : 16
+        DropDownStyle = WF.ComboBoxStyle.DropDown,
+        MaxDropDownItems = 8,
+        ItemHeight = 16
       };
       W.DrawItem += (s, e) => DrawItem(W, e);
       W.SelectedIndexChanged += (s, e) =>
       {
         if (FUpdating) return;
         FItemIndex = W.SelectedIndex;
-        Guard(() => { if (FOnSelect != null) FOnSelect(this); if (FOnChange != null) FOnChange(this); });
+        Guard(() => { if (FOnChange != null) FOnChange(this); });
       };
       W.TextUpdate += (s, e) => Guard(() => { if (FOnChange != null) FOnChange(this); });
-      W.DropDown += (s, e) => Guard(() => { if (FOnDropDown != null) FOnDropDown(this); });
-      W.DropDownClosed += (s, e) => Guard(() => { if (FOnCloseUp != null) FOnCloseUp(this); });
       return W;
     }
 
@@ -117,16 +93,6 @@ namespace Elrevia.Vcl
     {
       base.CreateWnd();
       UpdateItems();
-    }
-
-    internal void Guard(Action A)
-    {
-      try { A(); }
-      catch (Exception E)
-      {
-        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
-        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-      }
     }
 
     bool FUpdating;
@@ -149,46 +115,20 @@ namespace Elrevia.Vcl
       finally { FUpdating = false; }
     }
 
-    /// <summary>An item: its image (SelectedImageIndex while selected), moved right by Indent
-    /// steps of 10 pixels in the list, then its caption.</summary>
+    /// <summary>An item: its caption, moved right by Indent steps of 10 pixels in the list.</summary>
     void DrawItem(WF.ComboBox W, WF.DrawItemEventArgs e)
     {
       e.DrawBackground();
       if (e.Index < 0 || e.Index >= FItemsEx.Count) return;
       TComboExItem It = FItemsEx[e.Index];
       bool InEdit = (e.State & WF.DrawItemState.ComboBoxEdit) != 0;
-      int X = e.Bounds.Left + 2 + (InEdit || (FStyleEx & TComboBoxExStyles.csExNoEditImageIndent) != 0 && InEdit ? 0 : It.Indent * 10);
-      int Img = (e.State & WF.DrawItemState.Selected) != 0 && It.SelectedImageIndex >= 0 ? It.SelectedImageIndex : It.ImageIndex;
-      if (FImages != null && Img >= 0 && Img < FImages.Count && !(InEdit && (FStyleEx & TComboBoxExStyles.csExNoEditImage) != 0))
-      {
-        SD.Image I = FImages.GetImage(Img);
-        if (I != null) e.Graphics.DrawImage(I, X, e.Bounds.Top + (e.Bounds.Height - FImages.Height) / 2, FImages.Width, FImages.Height);
-        X += FImages.Width + 3;
-      }
+      int X = e.Bounds.Left + 2 + (InEdit ? 0 : It.Indent * 10);
       SD.Color C = (e.State & WF.DrawItemState.Selected) != 0 ? SD.SystemColors.HighlightText : W.ForeColor;
       WF.TextRenderer.DrawText(e.Graphics, It.Caption, W.Font, new SD.Rectangle(X, e.Bounds.Top, e.Bounds.Right - X, e.Bounds.Height), C, WF.TextFormatFlags.VerticalCenter | WF.TextFormatFlags.Left | WF.TextFormatFlags.NoPrefix);
       e.DrawFocusRectangle();
     }
 
-    protected internal override void Notification(Component AComponent, TOperation Operation)
-    {
-      base.Notification(AComponent, Operation);
-      if (Operation == TOperation.opRemove && AComponent == FImages) Images = null;
-    }
-
-    public TComboExItems ItemsEx { get { return FItemsEx; } set { FItemsEx.Assign(value); } }
-
-    public TCustomImageList Images
-    {
-      get { return FImages; }
-      set
-      {
-        if (FImages != null) FImages.UnRegisterChanges(FImageChangeLink);
-        FImages = value;
-        if (value != null) { value.RegisterChanges(FImageChangeLink); TComponentHelper.FreeNotification(value, this); }
-        if (FWindow is WF.ComboBox) { ((WF.ComboBox)FWindow).ItemHeight = value != null ? Math.Max(16, value.Height) : 16; FWindow.Invalidate(); }
-      }
-    }
+    public TComboExItems ItemsEx { get { return FItemsEx; } }
 
     [Browsable(false)]
     public int ItemIndex
@@ -206,27 +146,9 @@ namespace Elrevia.Vcl
 
     public void Clear() { FItemIndex = -1; FItemsEx.Clear(); Text = ""; }
 
-    public TComboBoxExStyle Style { get { return FStyle; } set { if (FStyle != value) { FStyle = value; RecreateWnd(); } } }
-    public TComboBoxExStyles StyleEx { get { return FStyleEx; } set { FStyleEx = value; if (FWindow != null) FWindow.Invalidate(); } }
-    public int DropDownCount { get { return FDropDownCount; } set { FDropDownCount = value; if (FWindow is WF.ComboBox) ((WF.ComboBox)FWindow).MaxDropDownItems = Math.Max(1, value); } }
-    public bool DroppedDown
-    {
-      get { return FWindow is WF.ComboBox && ((WF.ComboBox)FWindow).DroppedDown; }
-      set { if (FWindow is WF.ComboBox) ((WF.ComboBox)FWindow).DroppedDown = value; }
-    }
-
     public TNotifyEvent get_OnChange() { return FOnChange; }
     public void set_OnChange(TNotifyEvent Value) { FOnChange = Value; }
     public event TNotifyEvent OnChange { add { FOnChange += value; } remove { FOnChange -= value; } }
-    public TNotifyEvent get_OnSelect() { return FOnSelect; }
-    public void set_OnSelect(TNotifyEvent Value) { FOnSelect = Value; }
-    public event TNotifyEvent OnSelect { add { FOnSelect += value; } remove { FOnSelect -= value; } }
-    public TNotifyEvent get_OnDropDown() { return FOnDropDown; }
-    public void set_OnDropDown(TNotifyEvent Value) { FOnDropDown = Value; }
-    public event TNotifyEvent OnDropDown { add { FOnDropDown += value; } remove { FOnDropDown -= value; } }
-    public TNotifyEvent get_OnCloseUp() { return FOnCloseUp; }
-    public void set_OnCloseUp(TNotifyEvent Value) { FOnCloseUp = Value; }
-    public event TNotifyEvent OnCloseUp { add { FOnCloseUp += value; } remove { FOnCloseUp -= value; } }
   }
 
   [Elrevia.Delphi.TUnitName("Elrevia.Vcl.ComCtrls")]

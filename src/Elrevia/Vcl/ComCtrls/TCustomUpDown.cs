@@ -50,7 +50,7 @@ namespace Elrevia.Vcl.ComCtrls
     /// <summary>One click of an arrow button.</summary>
     internal void Step(TUDBtnType Button)
     {
-      try
+      Guard(() =>
       {
         int New = FPosition + (Button == TUDBtnType.btNext ? FIncrement : -FIncrement);
         if (New > FMax) New = FWrap ? FMin : FMax;
@@ -58,12 +58,7 @@ namespace Elrevia.Vcl.ComCtrls
         if (!CanChange((short)New, Button == TUDBtnType.btNext ? TUpDownDirection.updUp : TUpDownDirection.updDown)) return;
         Position = (short)New;
         if (FOnClick != null) FOnClick(this, Button);
-      }
-      catch (Exception E)
-      {
-        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
-        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-      }
+      });
     }
 
     protected internal virtual bool CanChange(short NewValue, TUpDownDirection Direction)

@@ -405,16 +405,6 @@ namespace Elrevia.Vcl
       return R != null && R.Tag is int ? FListItems.FItemHashTable[(int)R.Tag] as TListItem : null;
     }
 
-    internal void Guard(Action A)
-    {
-      try { A(); }
-      catch (Exception E)
-      {
-        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
-        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-      }
-    }
-
     /// <summary>OnChanging before an item's text, image or state changes (LVN_ITEMCHANGING); false refuses it.</summary>
     protected internal virtual bool CanChange(TListItem Item, TItemChange Change)
     {

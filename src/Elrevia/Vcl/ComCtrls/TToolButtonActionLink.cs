@@ -8,11 +8,8 @@ namespace Elrevia.Vcl.ComCtrls
     public TToolButtonActionLink(object AClient) : base(AClient) { }
 
     TToolButton Button { get { return FClient as TToolButton; } }
-    TCustomAction CA { get { return Action as TCustomAction; } }
 
-    protected internal override bool IsCheckedLinked() { return base.IsCheckedLinked() && Button != null && CA != null && Button.Down == CA.Checked; }
-    protected internal override bool IsImageIndexLinked() { return base.IsImageIndexLinked() && Button != null && CA != null && Button.ImageIndex == CA.ImageIndex; }
-    protected internal override void SetChecked(bool Value) { if (IsCheckedLinked() || Button != null) Button.Down = Value; }
+    protected internal override void SetChecked(bool Value) { if (Button != null) Button.Down = Value; }
     protected internal override void SetImageIndex(int Value) { if (Button != null) Button.ImageIndex = Value; }
 
     [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]

@@ -332,12 +332,11 @@ namespace Elrevia.Vcl
     // ---- the nodes in a form layout: Items.Data = {...} (Delphi's binary node stream: Int32 count
     // of top nodes, then per node Int32 size, Int32 ImageIndex, SelectedIndex, StateIndex,
     // OverlayIndex, Data, child Count, ShortString Text; children follow their parent)
-    void Elrevia.Vcl.Classes.IPersistent.DefineProperties(TFiler Filer) { Filer.DefineBinaryProperty("Data", ReadData, WriteData, GetFirstNode() != null); }
+    void Elrevia.Vcl.Classes.IPersistent.DefineProperties(TFiler Filer) { Filer.DefineBinaryProperty("Data", ReadData, null, false); } // read only: no form is written
     void Elrevia.Vcl.Classes.IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
     MarshalByRefObject Elrevia.Vcl.Classes.IPersistent.GetOwner() { return FOwner; }
 
     static int ReadInt(TStream S) { byte[] B = new byte[4]; S.ReadBuffer(B, 4); return BitConverter.ToInt32(B, 0); }
-    static void WriteInt(TStream S, int V) { S.WriteBuffer(BitConverter.GetBytes(V), 4); }
 
     internal void ReadData(TStream Stream)
     {
@@ -365,23 +364,6 @@ namespace Elrevia.Vcl
       if (Data != 0) N.Data = Data;
       int Count = BitConverter.ToInt32(B, 20);
       for (int I = 0; I < Count; I++) ReadNode(Stream, N);
-    }
-
-    internal void WriteData(TStream Stream)
-    {
-      WriteInt(Stream, FRoots.Count);
-      for (TTreeNode N = GetFirstNode(); N != null; N = N.GetNextSibling()) WriteNode(Stream, N);
-    }
-
-    void WriteNode(TStream Stream, TTreeNode N)
-    {
-      byte[] T = System.Text.Encoding.Default.GetBytes(N.Text);
-      int L = Math.Min(T.Length, 255);
-      WriteInt(Stream, 25 + L);
-      foreach (int V in new int[] { N.ImageIndex, N.SelectedIndex, N.StateIndex, N.OverlayIndex, N.Data is int ? (int)N.Data : 0, N.Count }) WriteInt(Stream, V);
-      Stream.WriteBuffer(new byte[] { (byte)L }, 1);
-      Stream.WriteBuffer(T, L);
-      for (TTreeNode C = N.getFirstChild(); C != null; C = C.GetNextSibling()) WriteNode(Stream, C);
     }
   }
 
@@ -503,18 +485,6 @@ namespace Elrevia.Vcl
         FTreeNodes.FRootHolder.Nodes.AddRange(Roots.ToArray());
       }
       base.DestroyWnd();
-    }
-
-    /// <summary>Runs an event handler as the VCL's message loop would: an exception goes to
-    /// Application.HandleException.</summary>
-    internal void Guard(Action A)
-    {
-      try { A(); }
-      catch (Exception E)
-      {
-        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
-        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-      }
     }
 
     internal static WF.ImageList ToImageList(TCustomImageList L)

@@ -206,6 +206,18 @@ namespace Elrevia.Vcl
       }
     }
 
+    /// <summary>Runs an event handler as the VCL's message loop would: an exception goes to
+    /// Application.HandleException.</summary>
+    internal void Guard(Action A)
+    {
+      try { A(); }
+      catch (Exception E)
+      {
+        Elrevia.Delphi.Units.System.CurrentDelphiException = E;
+        Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
+      }
+    }
+
     public bool DoDockOver(TDragDockObject Source, int X, int Y, TDragState State)
     {
       bool Accept = true;

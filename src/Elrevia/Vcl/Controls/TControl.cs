@@ -499,15 +499,17 @@ namespace Elrevia.Vcl
     public int Perform(int Msg, int WParam, int LParam) { return Perform((uint)Msg, WParam, LParam); }
 
     /// <summary>Perform with a record in LParam: the record is copied to unmanaged memory for the
-    /// message and copied back after it, as Delphi.NET's Perform overloads do.</summary>
-    public int Perform<T>(uint Msg, int WParam, ref T LParam) where T : struct
+    /// message and copied back after it, as Delphi.NET's Perform overloads do (T may be object,
+    /// for a record passed boxed, as the copy's cool bar sends its RB_ records).</summary>
+    public int Perform<T>(uint Msg, int WParam, ref T LParam)
     {
-      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(typeof(T)));
+      object Boxed = LParam;
+      IntPtr P = Elrevia.Vcl.Windows.Unit.LowAlloc(Marshal.SizeOf(Boxed));
       try
       {
-        Marshal.StructureToPtr(LParam, P, false);
+        Marshal.StructureToPtr(Boxed, P, false);
         int Result = Perform(Msg, WParam, (int)P);
-        LParam = (T)Marshal.PtrToStructure(P, typeof(T));
+        LParam = (T)Marshal.PtrToStructure(P, Boxed.GetType());
         return Result;
       }
       finally { Elrevia.Vcl.Windows.Unit.LowFree(P); }

@@ -353,8 +353,7 @@ namespace Elrevia.Vcl
     internal void IdleUpdate(object Sender, EventArgs E)
     {
       if (Disposed_ || !(FWindow is WF.ToolStrip S) || !S.Visible) return;
-      try { foreach (WF.ToolStripItem It in S.Items) RefreshItem(It); }
-      catch (Exception Ex) { Elrevia.Delphi.Units.System.CurrentDelphiException = Ex; Elrevia.Vcl.Forms.Unit.Application.HandleException(this); }
+      Guard(() => { foreach (WF.ToolStripItem It in S.Items) RefreshItem(It); });
     }
 
     public override void Dispose()
