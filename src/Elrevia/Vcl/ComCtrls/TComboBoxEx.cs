@@ -49,6 +49,7 @@ namespace Elrevia.Vcl
   public class TCustomComboBoxEx : TWinControl
   {
     internal TComboExItems FItemsEx;
+    internal TComboBoxExStyle FStyle = TComboBoxExStyle.csExDropDown;
     internal int FItemIndex = -1;
     internal TNotifyEvent FOnChange;
 
@@ -74,7 +75,7 @@ namespace Elrevia.Vcl
       WF.ComboBox W = new WF.ComboBox
       {
         DrawMode = WF.DrawMode.OwnerDrawFixed,
-        DropDownStyle = WF.ComboBoxStyle.DropDown,
+        DropDownStyle = FStyle == TComboBoxExStyle.csExDropDownList ? WF.ComboBoxStyle.DropDownList : FStyle == TComboBoxExStyle.csExSimple ? WF.ComboBoxStyle.Simple : WF.ComboBoxStyle.DropDown,
         MaxDropDownItems = 8,
         ItemHeight = 16
       };
@@ -145,6 +146,8 @@ namespace Elrevia.Vcl
     }
 
     public void Clear() { FItemIndex = -1; FItemsEx.Clear(); Text = ""; }
+
+    public TComboBoxExStyle Style { get { return FStyle; } set { if (FStyle != value) { FStyle = value; RecreateWnd(); } } }
 
     public TNotifyEvent get_OnChange() { return FOnChange; }
     public void set_OnChange(TNotifyEvent Value) { FOnChange = Value; }
