@@ -293,7 +293,7 @@ namespace mscriptexec.Units
         internal static IntPtr AttributeBlockMSI(string Flat)
         {
             string block = "";
-            foreach (string line in (Flat ?? "").Replace("$NEWLINE$", "\n").Split('\n'))
+            foreach (string line in SingleLineToMultiLine(Flat ?? "").Split('\n'))
                 if (line.Trim() != "")
                     block += line.Trim() + "\0";
             return Marshal.StringToHGlobalAnsi(block + "\0");
