@@ -725,11 +725,6 @@ namespace Elrevia.Vcl.Windows
     public static uint GetTickCount() { return (uint)Environment.TickCount; }
     public static void Sleep(uint dwMilliseconds) { Thread.Sleep(dwMilliseconds == 0xFFFFFFFF ? Timeout.Infinite : (int)Math.Min(dwMilliseconds, int.MaxValue)); }
     public static void Sleep(int dwMilliseconds) { Thread.Sleep(dwMilliseconds); }
-    internal static _SYSTEMTIME SystemTimeOf(DateTime T)
-    {
-      return new _SYSTEMTIME { wYear = (ushort)T.Year, wMonth = (ushort)T.Month, wDayOfWeek = (ushort)T.DayOfWeek, wDay = (ushort)T.Day,
-        wHour = (ushort)T.Hour, wMinute = (ushort)T.Minute, wSecond = (ushort)T.Second, wMilliseconds = (ushort)T.Millisecond };
-    }
 
     // ---- Operating system version ----
     /// <summary>The Windows version; elsewhere NT 5.1 Service Pack 3 (as libmiainfo answers too).</summary>
