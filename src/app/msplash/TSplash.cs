@@ -3,7 +3,6 @@ using Elrevia.Vcl;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace msplash
 {
@@ -27,43 +26,6 @@ namespace msplash
 
 		public TSplash(Component AOwner) : base(AOwner)
 		{
-		}
-
-		[TIdentifier("CreateNew")]
-		public TSplash(Component AOwner, [Optional] [DefaultParameterValue(0)] int Dummy, [Optional] [DefaultParameterValue(default(apq))] [In] apq d) : base(AOwner, Dummy, d)
-		{
-		}
-
-		/// <summary>
-		/// Class record of TSplash.
-		/// </summary>
-		[ComVisible(false)]
-		[CLSCompliant(false)]
-		public class MetaClass : TForm.po
-		{
-			public static MetaClass Instance;
-
-			public MetaClass()
-			{
-				FInstanceTypeHandle = typeof(TSplash).TypeHandle;
-				FClassParent = TForm.po.bqa;
-			}
-
-			static MetaClass()
-			{
-				Instance = new MetaClass();
-				RuntimeHelpers.RunClassConstructor(typeof(TSplash).TypeHandle);
-			}
-
-			public override object __n44d8890f883820620ec58307(Component AOwner)
-			{
-				return new TSplash(AOwner);
-			}
-
-			public override object __n031d950c2947446590b0e203(Component AOwner, [Optional] [DefaultParameterValue(0)] int Dummy, [Optional] [DefaultParameterValue(default(apq))] [In] apq d)
-			{
-				return new TSplash(AOwner, Dummy, d);
-			}
 		}
 	}
 }
