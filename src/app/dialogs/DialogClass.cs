@@ -6,9 +6,9 @@ using Elrevia.Vcl;
 namespace Elrevia.App.Dialogs
 {
     /// <summary>
-    /// Class record of a script-command dialog whose copy has none: the program's CreateForm list
-    /// names each as <c>TX.MetaClass.Instance</c>. Create builds the dialog through its (AOwner)
-    /// constructor, which reads the dialog's layout.
+    /// Class record of a form whose copy has none, or that the project wrote: the program's
+    /// CreateForm list names each as <c>TX.MetaClass.Instance</c>. Create builds the form through
+    /// its (AOwner) constructor, which reads the form's layout.
     /// </summary>
     public class DialogClass<T> : TForm.po where T : TForm
     {

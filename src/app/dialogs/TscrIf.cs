@@ -3,7 +3,6 @@ using Elrevia.Vcl;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace mscrif
 {
@@ -45,41 +44,7 @@ namespace mscrif
 		{
 		}
 
-		[TIdentifier("CreateNew")]
-		public TscrIf(Component AOwner, [Optional] [DefaultParameterValue(0)] int Dummy, [Optional] [DefaultParameterValue(default(apq))] [In] apq d) : base(AOwner, Dummy, d)
-		{
-		}
-
-		/// <summary>
-		/// Class record of TscrIf, as the program's CreateForm list names it.
-		/// </summary>
-		[ComVisible(false)]
-		[CLSCompliant(false)]
-		public class MetaClass : TForm.po
-		{
-			public static MetaClass Instance;
-
-			public MetaClass()
-			{
-				FInstanceTypeHandle = typeof(TscrIf).TypeHandle;
-				FClassParent = TForm.po.bqa;
-			}
-
-			static MetaClass()
-			{
-				Instance = new MetaClass();
-				RuntimeHelpers.RunClassConstructor(typeof(TscrIf).TypeHandle);
-			}
-
-			public override object __n44d8890f883820620ec58307(Component AOwner)
-			{
-				return new TscrIf(AOwner);
-			}
-
-			public override object __n031d950c2947446590b0e203(Component AOwner, [Optional] [DefaultParameterValue(0)] int Dummy, [Optional] [DefaultParameterValue(default(apq))] [In] apq d)
-			{
-				return new TscrIf(AOwner, Dummy, d);
-			}
-		}
+		/// <summary>Class record of TscrIf, as the program's CreateForm list names it.</summary>
+		public class MetaClass : Elrevia.App.Dialogs.DialogClass<TscrIf> { public static new MetaClass Instance = new MetaClass(); }
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 
@@ -38,38 +37,6 @@ namespace uRetryExtract
         public TmiaExtract(Component AOwner)
             : base(AOwner)
         {
-        }
-        [TIdentifier("CreateNew")]
-        public TmiaExtract(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
-            : base(AOwner, Dummy, Reserved)
-        {
-        }
-
-        [ComVisible(false)]
-        [CLSCompliant(false)]
-        public class MetaClass : TForm.po
-        {
-            public static TmiaExtract.MetaClass Instance;
-            public MetaClass()
-            {
-                this.FInstanceTypeHandle = typeof(TmiaExtract).TypeHandle;
-                this.FClassParent = TForm.po.bqa;
-            }
-            static MetaClass()
-            {
-                TmiaExtract.MetaClass.Instance = new TmiaExtract.MetaClass();
-                RuntimeHelpers.RunClassConstructor(typeof(TmiaExtract).TypeHandle);
-            }
-            public override object __n44d8890f883820620ec58307(Component AOwner)
-            {
-                object obj = new TmiaExtract(AOwner);
-                return obj;
-            }
-            public override object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(Elrevia.Vcl.apq))] Elrevia.Vcl.apq Reserved)
-            {
-                object obj = new TmiaExtract(AOwner, Dummy, Reserved);
-                return obj;
-            }
         }
     }
 }
