@@ -20,6 +20,19 @@ namespace Elrevia.Tests
     /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
     internal static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
+    /// <summary>The build reads the stub, the runtime and the signer from beside ParamStr(0), the test runner here:
+    /// they are copied there from the program's build, once.</summary>
+    internal static void ProgramFiles()
+    {
+      string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
+      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe", "dependent.exe" })
+        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
+        {
+          Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
+          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F);
+        }
+    }
+
     /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
     internal static mui.TUI LoadIn(string Dir, string Tail, params string[] Breaks)
     {
@@ -30,13 +43,7 @@ namespace Elrevia.Tests
       if (mbuild.Units.mbuild.Build != null && mbuild.Units.mbuild.Build.Output == null) mbuild.Units.mbuild.Build = null;
       MainWindow.Form(ref mbuild.Units.mbuild.Build, mbuild.TBuild.MetaClass.Instance);
       MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
-      string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
-      foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe", "dependent.exe" })
-        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
-        {
-          Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
-          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F);
-        }
+      ProgramFiles();
       Directory.CreateDirectory(Dir + "files");
       File.WriteAllText(Dir + "files/readme.txt", "hello readme\n");
       string[] G = { "{11111111-1111-1111-1111-111111111111}", "{22222222-2222-2222-2222-222222222222}", "{33333333-3333-3333-3333-333333333333}", "{44444444-4444-4444-4444-444444444444}" };

@@ -61,6 +61,7 @@ namespace Elrevia.Tests
     public void AlrelorMakesAProjectAndBuildsIt()
     {
       string Dir = Path.Combine(Path.GetTempPath(), "CommandLineTests.X2") + "/", Exedir = mUtils.Units.mUtils.EXEDIR;
+      BuildTests.ProgramFiles();
       mUtils.Units.mUtils.EXEDIR = Bin;
       // The build form closes itself when the build ends; this closes it if the build stalls.
       var T = new System.Windows.Forms.Timer { Interval = 60000 };
