@@ -1,3 +1,4 @@
+// The declarations under FLAT_REPEATS repeat those of 003 Elrevia.Delphi.cs, which is built; they stay out.
 using System.Runtime.InteropServices;
 
 namespace Elrevia.Delphi
@@ -20,6 +21,7 @@ namespace Elrevia.Delphi
         public double LResult;
     }
 
+#if FLAT_REPEATS
     /// <summary>
     /// MinValue 0 represents false and MaxValue -1, with all bits set, represents true.
     /// </summary>
@@ -34,4 +36,5 @@ namespace Elrevia.Delphi
     {
         void BeforeFree();
     }
+#endif
 }

@@ -1,9 +1,11 @@
+// The declarations under FLAT_REPEATS repeat those of 003 Elrevia._C.Vcl.StdCtrls.cs, which is built; they stay out.
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl.Classes;
 namespace Elrevia.Vcl.StdCtrls
 {
+#if FLAT_REPEATS
 	/// <summary>
 	/// TStrings view over a native list box. In virtual styles, reads and searches go to ListBox
 	/// callbacks, and Add, Insert, Move, Exchange and PutObject do nothing.
@@ -223,6 +225,7 @@ namespace Elrevia.Vcl.StdCtrls
 			}
 		} // TListBoxStringsMeta
 	} // TListBoxStrings
+#endif
 	internal sealed class TGCHandleList : System.Collections.Hashtable
 	{
 		static TGCHandleList() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
@@ -280,7 +283,7 @@ namespace Elrevia.Vcl.StdCtrls
 		}
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliantAttribute(false)]
-		protected internal class TGCHandleListMeta : Elrevia.Delphi.System.e
+		protected internal class TGCHandleListMeta : Elrevia.Delphi.ClassReference
 		{
 			public static Elrevia.Vcl.StdCtrls.TGCHandleList.TGCHandleListMeta GCHandleListMeta; // a reference to a singleton of TGCHandleList
 			/// <summary>
