@@ -1,3 +1,6 @@
+// The mui.Unit under UNIT_REPEATS repeats the built mui.Units.mui (001 Units/mui.cs); the runtime types under
+// FLAT_REPEATS repeat those of 003 Elrevia/Delphi/Elrevia.Delphi.cs and src/Elrevia/Delphi/Types.cs, which are built.
+// They stay out.
 using System;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.Classes;
@@ -8,6 +11,7 @@ using Elrevia.Vcl.Types;
 
 namespace mui
 {
+#if UNIT_REPEATS
     public class Unit
     {
         public static int IndentDepth;
@@ -240,10 +244,12 @@ namespace mui
         public static void mui() {
         }
     }
+#endif
 }
 
 namespace Elrevia.Delphi.System
 {
+#if FLAT_REPEATS
     /// <summary>
     /// The range runs from 0 up to -1 because a true value is stored with all bits set.
     /// </summary>
@@ -263,12 +269,13 @@ namespace Elrevia.Delphi.System
         int Open(Text t, ushort Mode);
         int Close(Text t);
     }
+#endif
     /// <summary>
     /// MaxValue is -1L on the signed base type, which has the same bit pattern as the unsigned
     /// maximum given in the attribute.
     /// </summary>
     [TSubrange]
-    [TUnsignedSubrange(0UL, 18446744073709551615UL, typeof(ulong))]
+    [TUInt64Subrange(0UL, 18446744073709551615UL, typeof(ulong))]
     public enum NativeUInt : long
     {
         MinValue = 0L,
@@ -281,6 +288,7 @@ namespace Elrevia.Delphi.System
         pf_RunOnly = 2,
         pfDuplicateEnable = 3,
     }
+#if FLAT_REPEATS
     /// <summary>
     /// Flags form of TPackageFlag: each member is 1 shifted left by that member's ordinal, so
     /// values can be combined.
@@ -310,4 +318,5 @@ namespace Elrevia.Delphi.System
         MaxValue = -1,
     }
     public delegate void _FinalizeHandler();
+#endif
 }
