@@ -1,4 +1,7 @@
+// The unit classes under UNIT_REPEATS repeat the built X.Units.X (and Elrevia.Vcl.ExtDlgs.Unit); they stay out.
+// muix.Unit and maboutexp.Unit, which stand only here, are built.
 #pragma warning disable 109
+#if UNIT_REPEATS
 namespace mscrlocalfiles {
     using System;
     using System.Drawing;
@@ -270,6 +273,7 @@ namespace mwizardedit {
     }
     
 }
+#endif
 namespace maboutexp {
     using System;
     using System.Drawing;
@@ -317,7 +321,7 @@ namespace maboutexp {
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Buttons.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.MMSystem.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mUtils.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mUtils.Units.mUtils).TypeHandle);
             maboutexp();
         }
         
@@ -346,13 +350,11 @@ namespace muix {
     using Elrevia.Vcl.ExtDlgs;
     using Elrevia.Vcl.FileCtrl;
     using Elrevia.Vcl.ImgList;
-    using Elrevia.Vcl.ListActns;
     using Elrevia.Vcl.Menus;
     using Elrevia.Vcl.StdCtrls;
     using Elrevia.Vcl.ShellAPI;
     using Elrevia.Vcl.ExtCtrls;
     using Elrevia.Vcl.Buttons;
-    using Elrevia.Vcl.ToolWin;
     using Elrevia.Vcl.Variants;
     using mscrlocalfiles;
     using mscrwebmediablock;
@@ -377,9 +379,9 @@ namespace muix {
         public static bool Dirty;
         public static bool AlreadyIn;
         public static string EditCache;
-        public static Elrevia.Vcl.Classes.TStringList slFiles;
-        public static Elrevia.Vcl.Classes.TStringList slShortcuts;
-        public static Elrevia.Vcl.Classes.TStringList slReg;
+        public static Elrevia.Vcl.TStringList slFiles;
+        public static Elrevia.Vcl.TStringList slShortcuts;
+        public static Elrevia.Vcl.TStringList slReg;
         static Unit() {
             // Each RunClassConstructor call forces the static constructor of a unit this one uses
             // to run first, so those units are set up before this unit's own initialisation
@@ -400,24 +402,24 @@ namespace muix {
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Buttons.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mUtils.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mUtils.Units.mUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.CheckLst.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ShellAPI.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.FileCtrl.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mwizardbrowse.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mbuild.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mwizardbrowse.Units.mwizardbrowse).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mbuild.Units.mbuild).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Menus.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ToolWin.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ToolWin).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtDlgs.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mautomate.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mscriptexec.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mwizardedit.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mautomate.Units.mautomate).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mscriptexec.Units.mscriptexec).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mwizardedit.Units.mwizardedit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(maboutexp.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mplugins.Unit).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ListActns.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mplugins.Units.mplugins).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ListActns).TypeHandle);
             // Registers Finalization before the lists are created in muix(), so the clean-up is in
             // place for the whole life of the unit.
-            Elrevia.Delphi.System.Unit.cdc((Elrevia.Delphi.System._FinalizeHandler) (Finalization));
+            Elrevia.Delphi.System.Unit.cdc((Elrevia.Delphi._FinalizeHandler) (Finalization));
             muix();
         }
         
@@ -428,7 +430,7 @@ namespace muix {
         /// gives "Core\Docs". Passing a root node gives an empty string. Node must not be null,
         /// because Node.Parent is read before any check.
         /// </summary>
-        internal static string GetComponentNodePath(Elrevia.Vcl.ComCtrls.TTreeNode Node) {
+        internal static string GetComponentNodePath(Elrevia.Vcl.TTreeNode Node) {
             string Result = "";
             while ((Node.Parent != null)) {
                 // The separator goes in only once Result already holds text, so the path never
@@ -450,7 +452,7 @@ namespace muix {
         /// index k is Tree.Items[k]), and callers can rely on that to map a selection back to a
         /// node. An empty tree leaves the combo box empty.
         /// </summary>
-        public static void MigrateFeatures(Elrevia.Vcl.ComCtrls.TTreeView Tree, Elrevia.Vcl.ComCtrls.TComboBoxEx Combo) {
+        public static void MigrateFeatures(Elrevia.Vcl.TTreeView Tree, Elrevia.Vcl.TComboBoxEx Combo) {
             Combo.Clear();
             int i = 1;
             // This is a 1-based loop up to Tree.Items.Count, inclusive. Every tree access uses i -
@@ -466,7 +468,7 @@ namespace muix {
             if (i_0_4 >= i_1_4) {
                 i_0_4++;
                 do {
-                    Elrevia.Vcl.ComCtrls.TComboExItem item = Combo.ItemsEx.Add();
+                    Elrevia.Vcl.TComboExItem item = Combo.ItemsEx.Add();
                     // The first tree item always gets the fixed caption "Feature Independent"
                     // instead of its own text. Its indent uses the item's Level as it stands, so a
                     // level-0 first item gets indent 0.
@@ -496,9 +498,9 @@ namespace muix {
         /// anything, so the caption always shows the text that was passed in, even when it contains
         /// a wildcard.
         /// </summary>
-        public static unsafe Elrevia.Vcl.ComCtrls.TListItem AddListItem(string FileName, Elrevia.Vcl.ComCtrls.TListView List) {
+        public static unsafe Elrevia.Vcl.TListItem AddListItem(string FileName, Elrevia.Vcl.TListView List) {
             uint Flags;
-            Elrevia.Vcl.ComCtrls.TListItem NewItem = List.Items.Add();
+            Elrevia.Vcl.TListItem NewItem = List.Items.Add();
             // A name containing "*.*" stands for a whole folder rather than one file. It is looked
             // up with the directory attribute (16) instead of the normal-file attribute (128), so
             // it gets a folder icon. Pos returns 0 when the text is absent, and a nonzero position
@@ -546,13 +548,14 @@ namespace muix {
         /// triggers.
         /// </summary>
         public static void muix() {
-            slFiles = new Elrevia.Vcl.Classes.TStringList();
-            slShortcuts = new Elrevia.Vcl.Classes.TStringList();
-            slReg = new Elrevia.Vcl.Classes.TStringList();
+            slFiles = new Elrevia.Vcl.TStringList();
+            slShortcuts = new Elrevia.Vcl.TStringList();
+            slReg = new Elrevia.Vcl.TStringList();
         }
     }
     
 }
+#if UNIT_REPEATS
 namespace mwizardbrowse {
     using System;
     using System.Drawing;
@@ -760,3 +763,4 @@ namespace mwizard {
     }
     
 }
+#endif

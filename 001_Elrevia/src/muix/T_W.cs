@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using Elrevia.Vcl;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.ExtCtrls;
@@ -22,12 +23,12 @@ using Windows = Elrevia.Vcl.Windows.Unit;
 using VclForms = Elrevia.Vcl.Forms.Unit;
 using Utils = mUtils.Units.mUtils;
 using automate = mautomate.Units.mautomate;
-using ScriptExec = mscriptexec.Unit;
-using PlugInsUnit = mplugins.Unit;
-using WizardBrowseUnit = mwizardbrowse.Unit;
-using WizardEditUnit = mwizardedit.Unit;
+using ScriptExec = mscriptexec.Units.mscriptexec;
+using PlugInsUnit = mplugins.Units.mplugins;
+using WizardBrowseUnit = mwizardbrowse.Units.mwizardbrowse;
+using WizardEditUnit = mwizardedit.Units.mwizardedit;
 using AboutUnit = maboutexp.Unit;
-using BuildUnit = mbuild.Unit;
+using BuildUnit = mbuild.Units.mbuild;
 
 namespace muix
 {
@@ -892,7 +893,7 @@ public class T_W : TForm
 			// Deletes the selected entries, walking backwards so that indices stay valid.
 			for (int Loop = HTML.Items.Count; Loop >= 1; Loop--)
 			{
-				if (HTML[Loop - 1]) HTML.Items.Delete(Loop - 1);
+				if (HTML.get_Selected(Loop - 1)) HTML.Items.Delete(Loop - 1);
 			}
 		}
 		/// <summary>
@@ -1651,7 +1652,7 @@ public class T_W : TForm
 		/// </summary>
 		public void PaintShortcuts()
 		{
-			Shortcuts.Clear();
+			Shortcuts.Items.Clear();
 			int ShortcutCount = Unit.slShortcuts.Count;
 			for (int Loop = 1; Loop <= ShortcutCount; Loop += 6)
 			{

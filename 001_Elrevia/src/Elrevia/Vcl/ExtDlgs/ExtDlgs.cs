@@ -1,5 +1,8 @@
+// The declarations under FLAT_REPEATS repeat those of flat Elrevia.Vcl (001 ExtDlgs.cs), which is built; they stay out.
+// The about box maboutexp.T_ZX is built here.
 using System;
 
+#if FLAT_REPEATS
 namespace Elrevia.Vcl.ExtDlgs
 {
 using Messages;
@@ -325,6 +328,7 @@ using ExtCtrls;
 		} //_Class
 	}
 } //ExtDlgs
+#endif
 
 namespace maboutexp {
 
@@ -336,22 +340,22 @@ namespace maboutexp {
     /// </summary>
     public class T_ZX : TForm
 	{
-		public Elrevia.Vcl.StdCtrls.TLabel Label1;
-		public Elrevia.Vcl.StdCtrls.TLabel Label2;
+		public Elrevia.Vcl.TLabel Label1;
+		public Elrevia.Vcl.TLabel Label2;
 		public Elrevia.Vcl.Buttons.TBitBtn BitBtn1;
-		public Elrevia.Vcl.StdCtrls.TLabel Label3;
-		public Elrevia.Vcl.ExtCtrls.TBevel Bevel1;
-		public Elrevia.Vcl.StdCtrls.TLabel Label4;
-		public Elrevia.Vcl.ExtCtrls.TImage Image1;
-		public Elrevia.Vcl.StdCtrls.TLabel Label5;
-		public Elrevia.Vcl.ExtCtrls.TImage Image;
-		public Elrevia.Vcl.ExtCtrls.TPanel Panel;
-		public Elrevia.Vcl.StdCtrls.TLabel Label14;
-		public Elrevia.Vcl.StdCtrls.TLabel Label6;
-		public Elrevia.Vcl.StdCtrls.TLabel Label7;
-		public Elrevia.Vcl.StdCtrls.TLabel Label8;
-		public Elrevia.Vcl.StdCtrls.TLabel Label9;
-		public Elrevia.Vcl.StdCtrls.TLabel Label13;
+		public Elrevia.Vcl.TLabel Label3;
+		public Elrevia.Vcl.TBevel Bevel1;
+		public Elrevia.Vcl.TLabel Label4;
+		public Elrevia.Vcl.TImage Image1;
+		public Elrevia.Vcl.TLabel Label5;
+		public Elrevia.Vcl.TImage Image;
+		public Elrevia.Vcl.TPanel Panel;
+		public Elrevia.Vcl.TLabel Label14;
+		public Elrevia.Vcl.TLabel Label6;
+		public Elrevia.Vcl.TLabel Label7;
+		public Elrevia.Vcl.TLabel Label8;
+		public Elrevia.Vcl.TLabel Label9;
+		public Elrevia.Vcl.TLabel Label13;
 	    public void FormShow(object Sender)
 		{
 			System.Text.StringBuilder _USound = new System.Text.StringBuilder(260);
@@ -359,7 +363,7 @@ namespace maboutexp {
 			// string, where spaces would split it; the buffer holds 260 characters.
 			Elrevia.Vcl.Windows.Unit.GetShortPathName(mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Elrevia.Delphi.System.Unit.ParamStr(0))) + "The ZalnoZa Sound.mid", _USound, ((uint)260));
 			maboutexp.Unit.Sound = _USound.ToString();
-			Elrevia.Delphi.System.TObjectHelper.Free(_USound);
+			Elrevia.Delphi.TObjectHelper.Free(_USound);
 			// Plays asynchronously since no wait flag is given; FormClose stops it using the same
 			// stored path.
 			Elrevia.Vcl.MMSystem.Unit.mciSendString("play " + maboutexp.Unit.Sound, null, (uint)0, (uint)0);
@@ -417,7 +421,7 @@ namespace maboutexp {
 			else
 				ModalResult = Elrevia.Vcl.Controls.Unit.mrOk;
 		}
-		public void FormClose(object Sender, ref Elrevia.Vcl.Forms.TCloseAction Action)
+		public void FormClose(object Sender, ref Elrevia.Vcl.TCloseAction Action)
 		{
 			Elrevia.Vcl.MMSystem.Unit.mciSendString("stop " + maboutexp.Unit.Sound, null, (uint)0, (uint)0);
 		}
@@ -458,6 +462,7 @@ namespace maboutexp {
 	}
 } //maboutexp
 
+#if FLAT_REPEATS
 namespace Elrevia.Vcl.ExtDlgs
 {
     /// <summary>
@@ -500,3 +505,4 @@ namespace Elrevia.Vcl.ExtDlgs
         }
     }
 } //ExtDlgs
+#endif
