@@ -30,8 +30,9 @@ namespace Elrevia.Vcl.Windows
       catch (ArgumentException) { LastError = ERROR_PATH_NOT_FOUND; }
       return false;
     }
-    /// <summary>A path of the program (backslashes) as the file system takes it.</summary>
-    private static string Native(string Path)
+    /// <summary>A path of the program (backslashes) as the file system takes it; the VCL's streams
+    /// and SysUtils' file routines take theirs through it too.</summary>
+    internal static string Native(string Path)
     {
       if (Path == null || OnWindows) return Path;
       // Off Windows the drive C: is this machine's root, as GetDriveType answers for it.
@@ -211,6 +212,12 @@ namespace Elrevia.Vcl.Windows
       return PathOut(S, lpBuffer, uSize);
     }
     public static uint GetWindowsDirectory(StringBuilder lpBuffer, int uSize) { return GetWindowsDirectory(lpBuffer, (uint)uSize); }
+    /// <summary>The full path of a file name as Windows names it: off Windows on the drive C:, this machine's root.</summary>
+    public static uint GetFullPathName(string lpFileName, uint nBufferLength, StringBuilder lpBuffer, IntPtr lpFilePart)
+    {
+      string P = Path.GetFullPath(Native(lpFileName));
+      return PathOut(OnWindows ? P : "C:" + P.Replace(Path.DirectorySeparatorChar, '\\'), lpBuffer, nBufferLength);
+    }
     public static uint GetCurrentDirectory(uint nBufferLength, StringBuilder lpBuffer) { return PathOut(Environment.CurrentDirectory, lpBuffer, nBufferLength); }
     public static BOOL SetCurrentDirectory(string lpPathName) { string P = Native(lpPathName); return FileOp(() => Environment.CurrentDirectory = P); }
     /// <summary>Short (8.3) names exist only on Windows file systems: the long path is returned as it is.</summary>

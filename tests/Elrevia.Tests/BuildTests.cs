@@ -17,7 +17,8 @@ namespace Elrevia.Tests
     static readonly string Out = Dir + "Release/Uncompressed/";
 
     /// <summary>Writes and loads a project whose script sets GREETING, shows it in a MessageBox,
-    /// installs readme.txt and applies the changes into RESULT; Breaks holds one "B" or "" per line.</summary>
+    /// installs readme.txt (named on the drive C:, as the Files page names it) and applies the changes
+    /// into RESULT; Breaks holds one "B" or "" per line.</summary>
     internal static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
     /// <summary>The same project in folder Dir, its .mpr ending with Tail (signing, conditionals, merge modules).</summary>
@@ -42,7 +43,7 @@ namespace Elrevia.Tests
       string[] G = { "{11111111-1111-1111-1111-111111111111}", "{22222222-2222-2222-2222-222222222222}", "{33333333-3333-3333-3333-333333333333}", "{44444444-4444-4444-4444-444444444444}" };
       File.WriteAllText(Dir + "demo.mia", "Set Variable\nMessageBox\nInstall Files\nApply Changes\n$\n" + string.Join("\n", G) + "\n$\n"
         + G[0] + "\nGREETING\nHello $TITLE$\n" + G[1] + "\nDemo\n$GREETING$\n0\n1\n\n"
-        + G[2] + "\n" + Dir + "files/readme.txt\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n"
+        + G[2] + "\nC:" + (Dir + "files/readme.txt").Replace('/', '\\') + "\nFALSE\n$TARGETDIR$\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\nFALSE\n"
         + G[3] + "\n\nRESULT\nFALSE\nFALSE\n$\n\n\n\n\n$\n\n\n\n\n$\n");
       string B = "";
       for (int i = 0; i < 4; i++) B += (i < Breaks.Length ? Breaks[i] : "") + "\n";

@@ -95,6 +95,25 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void FileRoutinesTakePathsOnDriveC()
+    {
+      // Off Windows the drive C: is this machine's root.
+      string Dir = Path.Combine(Path.GetTempPath(), "rtl-drivec"), C = "C:" + Dir.Replace('/', '\\');
+      Assert.True(SysUtils.ForceDirectories(C + "\\sub"));
+      Assert.True(SysUtils.DirectoryExists(C + "\\sub"));
+      TStringList L = new TStringList();
+      L.Add("one");
+      L.SaveToFile(C + "\\sub\\a.txt");
+      Assert.True(SysUtils.FileExists(C + "\\sub\\a.txt"));
+      Assert.True(SysUtils.RenameFile(C + "\\sub\\a.txt", C + "\\sub\\b.txt"));
+      Assert.Equal("one", File.ReadAllText(Dir + "/sub/b.txt").Trim());
+      Assert.Equal(C + "\\sub\\b.txt", SysUtils.ExpandFileName(Dir + "/sub/b.txt"));
+      Assert.True(SysUtils.DeleteFile(C + "\\sub\\b.txt"));
+      Assert.True(SysUtils.RemoveDir(C + "\\sub"));
+      Directory.Delete(Dir);
+    }
+
+    [Fact]
     public void FormatTakesWidthPrecisionAndIndex()
     {
       Assert.Equal("[   42|42   |007]", SysUtils.Format("[%5d|%-5d|%.3d]", 42, 42, 7));

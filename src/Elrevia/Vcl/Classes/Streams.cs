@@ -210,14 +210,14 @@ namespace Elrevia.Vcl
       try
       {
         if (Mode == fmCreate)
-          FHandle = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+          FHandle = new FileStream(Elrevia.Vcl.Windows.Unit.Native(FileName), FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
         else
         {
           FileAccess Access = (Mode & 3) == fmOpenWrite ? FileAccess.Write : (Mode & 3) == fmOpenReadWrite ? FileAccess.ReadWrite : FileAccess.Read;
           int Share = Mode & 0xF0;
           FileShare S = Share == fmShareExclusive ? FileShare.None : Share == fmShareDenyWrite ? FileShare.Read
             : Share == fmShareDenyRead ? FileShare.Write : FileShare.ReadWrite;
-          FHandle = new FileStream(FileName, FileMode.Open, Access, S);
+          FHandle = new FileStream(Elrevia.Vcl.Windows.Unit.Native(FileName), FileMode.Open, Access, S);
         }
       }
       catch (Exception E)

@@ -2873,12 +2873,12 @@ namespace Elrevia.Vcl.SysUtils
       // The low two bits select the access mode and bits 4-7 select the share mode; values outside
       // the tables make the function return null instead of opening.
       if ((Mode & 3) <= 2 && (Mode & 0xf0) >> 4 <= 64)
-        Result = File.Open (FileName, FileMode.Open,
+        Result = File.Open (Elrevia.Vcl.Windows.Unit.Native(FileName), FileMode.Open,
           AccessMode[Mode & 3], ShareMode[(Mode & 0xf0) >> 4]);
       return Result;
     }
 
-    public static FileStream FileCreate([In] string FileName) => File.Open (FileName, FileMode.Create);
+    public static FileStream FileCreate([In] string FileName) => File.Open (Elrevia.Vcl.Windows.Unit.Native(FileName), FileMode.Create);
 
     public static FileStream FileCreate([In] string FileName, int Rights) => Elrevia.Vcl.SysUtils.Unit.FileCreate (FileName);
 
@@ -3138,7 +3138,7 @@ namespace Elrevia.Vcl.SysUtils
       int Result = 0;
       try
       {
-        File.SetLastWriteTime (FileName, DateTime.FromOADate (ATimeStamp));
+        File.SetLastWriteTime (Elrevia.Vcl.Windows.Unit.Native(FileName), DateTime.FromOADate (ATimeStamp));
       }
       catch (Exception E)
       {
@@ -3217,7 +3217,7 @@ namespace Elrevia.Vcl.SysUtils
       }
     }
 
-    public static bool FileExists([In] string FileName) => File.Exists (FileName);
+    public static bool FileExists([In] string FileName) => File.Exists (Elrevia.Vcl.Windows.Unit.Native(FileName));
 
     public static TDateTime FileDateToDateTime(int FileDate)
     {
@@ -3254,17 +3254,17 @@ namespace Elrevia.Vcl.SysUtils
       if (!Elrevia.Vcl.SysUtils.Unit.FileExists(FileName))
         return -1;
       else
-        return Elrevia.Vcl.SysUtils.Unit.DateTimeToFileDate((TDateTime)System.IO.File.GetLastWriteTime(FileName).ToOADate());
+        return Elrevia.Vcl.SysUtils.Unit.DateTimeToFileDate((TDateTime)System.IO.File.GetLastWriteTime(Elrevia.Vcl.Windows.Unit.Native(FileName)).ToOADate());
     }
 
-    public static int FileGetAttr([In] string FileName) => (int)File.GetAttributes (FileName);
+    public static int FileGetAttr([In] string FileName) => (int)File.GetAttributes (Elrevia.Vcl.Windows.Unit.Native(FileName));
 
     public static int FileSetAttr([In] string FileName, int Attr)
     {
       int Result;
       try
       {
-        File.SetAttributes (FileName, (FileAttributes)Attr);
+        File.SetAttributes (Elrevia.Vcl.Windows.Unit.Native(FileName), (FileAttributes)Attr);
         Result = 0;
       }
       catch (Exception E)
@@ -3294,7 +3294,7 @@ namespace Elrevia.Vcl.SysUtils
       bool Result = true;
       try
       {
-        File.Delete (FileName);
+        File.Delete (Elrevia.Vcl.Windows.Unit.Native(FileName));
       }
       catch (Exception)
       {
@@ -3311,7 +3311,7 @@ namespace Elrevia.Vcl.SysUtils
       bool Result = Elrevia.Vcl.SysUtils.Unit.FileExists(OldName);
       if (Result)
       {
-        File.Move (OldName, NewName);
+        File.Move (Elrevia.Vcl.Windows.Unit.Native(OldName), Elrevia.Vcl.Windows.Unit.Native(NewName));
         Result = Elrevia.Vcl.SysUtils.Unit.FileExists(NewName);
       }
       return Result;
@@ -3367,7 +3367,13 @@ namespace Elrevia.Vcl.SysUtils
       return I > 0 && FileName[I - 1] == '.' ? StringOperators.CutWideString (FileName, I, int.MaxValue) : "";
     }
 
-    public static string ExpandFileName([In] string FileName) => Path.GetFullPath (FileName);
+    public static string ExpandFileName([In] string FileName)
+    {
+      // As Windows names it (GetFullPathName): off Windows on the drive C:, this machine's root.
+      StringBuilder Buffer = new StringBuilder(Elrevia.Vcl.Windows.Unit.MAX_PATH);
+      Elrevia.Vcl.Windows.Unit.GetFullPathName(FileName, Elrevia.Vcl.Windows.Unit.MAX_PATH, Buffer, IntPtr.Zero);
+      return Buffer.ToString();
+    }
 
     public static string ExpandFileNameCase([In] string FileName, out TFilenameCaseMatch MatchFound)
     {
@@ -3380,7 +3386,7 @@ namespace Elrevia.Vcl.SysUtils
       Name = Elrevia.Vcl.SysUtils.Unit.ExtractFileName(Result);
       MatchFound = TFilenameCaseMatch.mkNone;
       // An exact match on disk is returned as is without searching.
-      if (File.Exists(Result) || Directory.Exists(Result)) // Exact match
+      if (File.Exists(Elrevia.Vcl.Windows.Unit.Native(Result)) || Directory.Exists(Elrevia.Vcl.Windows.Unit.Native(Result))) // Exact match
       {
         MatchFound = TFilenameCaseMatch.mkExactMatch;
         return Result;
@@ -3402,7 +3408,7 @@ namespace Elrevia.Vcl.SysUtils
       // The search uses the first letter of the name in its case as written; the other case is
       // tried afterwards.
       UpperCaseMask = Convert.ToString(Name[0]) + "*";
-      Files = Directory.GetFileSystemEntries(Path, UpperCaseMask);
+      Files = Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask);
       for (int P = 0; P < (Files == null ? 0 : Files.Length); P++)
       {
         if (Elrevia.Vcl.SysUtils.Unit.SameStr (Name, Files[P]))
@@ -3435,7 +3441,7 @@ namespace Elrevia.Vcl.SysUtils
         UpperCaseMask = char.ToUpper (UpperCaseMask[0]) + UpperCaseMask.Substring (1);
       else
         return Result;
-      Files = Directory.GetFileSystemEntries(Path, UpperCaseMask);
+      Files = Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask);
       for (int P = 0; P < (Files == null ? 0 : Files.Length); P++)
         if (Elrevia.Vcl.SysUtils.Unit.WideSameText (Name, Files[P]))
         {
@@ -3571,11 +3577,11 @@ namespace Elrevia.Vcl.SysUtils
       return Result;
     }
 
-    public static bool DirectoryExists([In] string Directory) => System.IO.Directory.Exists (Directory);
+    public static bool DirectoryExists([In] string Directory) => System.IO.Directory.Exists (Elrevia.Vcl.Windows.Unit.Native(Directory));
 
     public static bool ForceDirectories(string Dir)
     {
-      DirectoryInfo Info = Directory.CreateDirectory(Dir);
+      DirectoryInfo Info = Directory.CreateDirectory(Elrevia.Vcl.Windows.Unit.Native(Dir));
       return Info != null && Info.Exists;
     }
 
@@ -3583,20 +3589,20 @@ namespace Elrevia.Vcl.SysUtils
 
     public static bool SetCurrentDir([In] string Dir)
     {
-      bool Result = Directory.Exists (Dir);
+      bool Result = Directory.Exists (Elrevia.Vcl.Windows.Unit.Native(Dir));
       if (Result)
-        Directory.SetCurrentDirectory (Dir);
+        Directory.SetCurrentDirectory (Elrevia.Vcl.Windows.Unit.Native(Dir));
       return Result;
     }
 
     public static bool CreateDir([In] string Dir)
     {
       // Only the last level is created; a missing parent makes the function return false.
-      DirectoryInfo Info = Directory.GetParent(Dir);
+      DirectoryInfo Info = Directory.GetParent(Elrevia.Vcl.Windows.Unit.Native(Dir));
       bool Result = Info != null && Info.Exists;
       if (Result)
       {
-        Info = Directory.CreateDirectory(Dir);
+        Info = Directory.CreateDirectory(Elrevia.Vcl.Windows.Unit.Native(Dir));
         Result = Info != null && Info.Exists;
       }
       return Result;
@@ -3604,11 +3610,11 @@ namespace Elrevia.Vcl.SysUtils
 
     public static bool RemoveDir([In] string Dir, bool Recursive = false)
     {
-      bool Result = Directory.Exists (Dir);
+      bool Result = Directory.Exists (Elrevia.Vcl.Windows.Unit.Native(Dir));
       if (Result)
       {
-        Directory.Delete (Dir, Recursive);
-        Result = !Directory.Exists(Dir);
+        Directory.Delete (Elrevia.Vcl.Windows.Unit.Native(Dir), Recursive);
+        Result = !Directory.Exists(Elrevia.Vcl.Windows.Unit.Native(Dir));
       }
       return Result;
     }
