@@ -19,6 +19,7 @@
 #include <string.h>
 #include <limits.h>
 #include <unistd.h>
+#include "winpath.h"
 
 typedef struct { int hDB; const char *lpFeature, *lpCondition; unsigned dwAttributes; } Ctx;
 typedef struct { const char *lpFileVersion; long long uiFileSize; } FileInfo;
@@ -193,7 +194,7 @@ static int setprop(struct H *d, const char *p, const char *v) {
 
 static unsigned opendb(const char *name, int *h, int create) {
   GError *e = NULL; int i = 0; char p[1024];
-  snprintf(p, sizeof p, "%s", name ? name : ""); for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+  snprintf(p, sizeof p, "%s", name ? name : ""); native_path(p);
   while (i < 64 && hs[i].db) i++;
   if (i == 64 || !*p || !h) return 100;
   if (create) unlink(p); else if (access(p, R_OK | W_OK)) return 100;
@@ -332,7 +333,7 @@ unsigned MSIDBWrap_CreateShortcut(Ctx *c, const char *lnk, const char *target, c
   if ((r = comp(d, c, id, NULL, cp))) return r;
   snprintf(nm, sizeof nm, "%s", base(lnk)); char *e = strrchr(nm, '.'); if (e && !strcasecmp(e, ".lnk")) *e = 0;
   snprintf(tg, sizeof tg, "[%s]%s", tid, base(target));
-  if (icon && *icon) { snprintf(ip, sizeof ip, "%s", icon); for (e = ip; *e; e++) if (*e == '\\') *e = '/';
+  if (icon && *icon) { snprintf(ip, sizeof ip, "%s", icon); native_path(ip);
     if (!access(ip, R_OK)) { char n[80]; key(d, "Icon", "Name", "ICON", n); e = strrchr(ip, '.');
       snprintf(ik, sizeof ik, "%s%s", n, e && !strchr(e, '/') ? e : ".exe");
       if ((r = row(d, "Icon", "sf", ik, ip))) return r; } }

@@ -15,8 +15,7 @@
 #include <string.h>
 #include <sys/stat.h>
 #include <zlib.h>
-
-static void slashes(char *p) { for (; *p; p++) if (*p == '\\') *p = '/'; }
+#include "winpath.h"
 
 static FILE *profiles(const char *mode) {
   char p[1024]; const char *h = getenv("HOME");
@@ -110,19 +109,19 @@ static char *item(const char **s) {
 void CreateMergedArchive(const char *archive, const char *recurseFiles, const char *normalFiles, const char *profile) {
   char a[1024], *it; const char *s; int lvl = level(profile);
   if (lvl == -2) lvl = 9;
-  snprintf(a, sizeof a, "%s", archive ? archive : ""); slashes(a);
+  snprintf(a, sizeof a, "%s", archive ? archive : ""); native_path(a);
   char *tmp = malloc(strlen(a) + 6); sprintf(tmp, "%s.part", a);
   FILE *out = fopen(tmp, "wb");
   if (!out) { free(tmp); return; }
   fputs("MIAZ1\n", out);
   for (s = recurseFiles ? recurseFiles : ""; (it = item(&s)); free(it)) {
-    slashes(it); char *sl = strrchr(it, '/'); if (!sl) continue;
+    native_path(it); char *sl = strrchr(it, '/'); if (!sl) continue;
     const char *mask = sl[1] && strcmp(sl + 1, "*.*") ? sl + 1 : "*";
     *sl = 0; while (sl > it && sl[-1] == '/') *--sl = 0;
     char *b = strrchr(it, '/'); addtree(out, it, b ? b + 1 : it, mask, lvl);
   }
   for (s = normalFiles ? normalFiles : ""; (it = item(&s)); free(it)) {
-    slashes(it); char *b = strrchr(it, '/'); add(out, it, b ? b + 1 : it, lvl);
+    native_path(it); char *b = strrchr(it, '/'); add(out, it, b ? b + 1 : it, lvl);
   }
   if (fclose(out) == 0) rename(tmp, a); else remove(tmp);
   free(tmp);

@@ -10,12 +10,13 @@
 #include <dlfcn.h>
 #include <stdio.h>
 #include <string.h>
+#include "winpath.h"
 
 typedef int (*Progress)(int position, const char *text);
 
 static void *plug(const char *dll, const char *fn, void **lib) {
   char p[1024], q[1100]; *lib = NULL;
-  snprintf(p, sizeof p, "%s", dll ? dll : ""); for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+  snprintf(p, sizeof p, "%s", dll ? dll : ""); native_path(p);
   if (!(*lib = dlopen(p, RTLD_NOW))) {
     char *e = strrchr(p, '.'), *b = strrchr(p, '/');
     if (e && !strcasecmp(e, ".dll")) {

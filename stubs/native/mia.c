@@ -12,6 +12,7 @@
 #include <sys/stat.h>
 #include <unistd.h>
 #include <zlib.h>
+#include "winpath.h"
 
 typedef int (*FileCb)(const char *name, int dir);
 typedef int (*ProgressCb)(const char *name, long long done, long long total);
@@ -35,7 +36,7 @@ static void mkdirs(char *p) { for (char *c = p + 1; *c; c++) if (*c == '/') { *c
 int ExtractArchive(const char *archive, unsigned recurse, const char *dest, void *targets, unsigned flags, const char *password,
                    void *pwcb, FileCb filecb, ProgressCb progress, ErrorCb errcb, void *askcb) {
   char a[1024], magic[6], *name; uint64_t size, packed; long long total = 0, done = 0; int ok = 1;
-  snprintf(a, sizeof a, "%s", archive ? archive : ""); for (char *c = a; *c; c++) if (*c == '\\') *c = '/';
+  snprintf(a, sizeof a, "%s", archive ? archive : ""); native_path(a);
   FILE *f = fopen(a, "rb");
   if (!f || fread(magic, 1, 6, f) != 6 || memcmp(magic, "MIAZ1\n", 6)) { if (f) fclose(f); if (errcb) errcb(archive, f ? 0x3eb : 0x3e9); return 0; }
   while ((name = header(f, &size, &packed))) { total += size; free(name); fseek(f, packed, SEEK_CUR); }
@@ -43,7 +44,7 @@ int ExtractArchive(const char *archive, unsigned recurse, const char *dest, void
   while (ok && (name = header(f, &size, &packed))) {
     const char *rel = name; if (flags & 1) { char *b = strrchr(name, '/'); if (b) rel = b + 1; }
     char *out = malloc(strlen(dest ? dest : "") + strlen(rel) + 2);
-    sprintf(out, "%s/%s", dest ? dest : ".", rel); for (char *c = out; *c; c++) if (*c == '\\') *c = '/';
+    sprintf(out, "%s/%s", dest ? dest : ".", rel); native_path(out);
     long next = ftell(f) + packed;
     if (filecb) filecb(name, 0);
     if ((flags & 4) && !access(out, F_OK)) { done += size; if (progress && !progress(name, done, total)) ok = 0; }

@@ -16,6 +16,7 @@
 #include <string.h>
 #include <sys/stat.h>
 #include <unistd.h>
+#include "winpath.h"
 
 static char *structs[5], *root;
 static const char *kinds[5] = {"Variables", "Components", "Selections", "Hints", "Sizes"};
@@ -114,8 +115,7 @@ unsigned miaQueryProductState(const char *product) { return installed(product, N
 unsigned miaQueryRevisionState(const char *product, const char *revision) { return revision && installed(product, revision) ? 5 : 0; }
 
 static LibmsiDatabase *open_msi(const char *msi) {
-  GError *e = NULL; char *p = g_strdup(msi ? msi : "");
-  for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+  GError *e = NULL; char *p = native_path(g_strdup(msi ? msi : ""));
   LibmsiDatabase *db = access(p, R_OK | W_OK) ? NULL : libmsi_database_new(p, LIBMSI_DB_FLAGS_TRANSACT, NULL, &e);
   g_clear_error(&e); g_free(p); return db;
 }

@@ -16,6 +16,7 @@
 #include <string.h>
 #include <sys/stat.h>
 #include <unistd.h>
+#include "winpath.h"
 
 #define MAXP 260
 static void put(char *buf, const char *s) { snprintf(buf, MAXP, "%s", s ? s : ""); }
@@ -116,21 +117,46 @@ void miaGetLanguage(char *text, int *id) {
   put(text, langs[i].name);
 }
 
-/* Scans the file for the VS_FIXEDFILEINFO signature 0xFEEF04BD and reads the file version
-   (four parts) and the product version's major and minor after it. */
+/* A little-endian number of n bytes at the file's offset at (0 when the file is shorter). */
+static unsigned le(FILE *f, long at, int n) {
+  unsigned char b[4] = {0};
+  if (fseek(f, at, SEEK_SET) || fread(b, 1, n, f) != (size_t)n) return 0;
+  return b[0] | b[1] << 8 | b[2] << 16 | (unsigned)b[3] << 24;
+}
+
+/* The file offset of a relative virtual address, through the section holding it (0 when none). */
+static long offset(FILE *f, long sec, int nsec, unsigned rva) {
+  for (int i = 0; i < nsec; i++, sec += 40) {
+    unsigned va = le(f, sec + 12, 4), size = le(f, sec + 8, 4), raw = le(f, sec + 16, 4);
+    if (rva >= va && rva < va + (size > raw ? size : raw)) return le(f, sec + 20, 4) + rva - va;
+  }
+  return 0;
+}
+
+/* What the entry of id (the first entry when id is 0) of the resource directory at dir points to. */
+static unsigned entry(FILE *f, long res, unsigned dir, unsigned id) {
+  int n = le(f, res + dir + 12, 2) + le(f, res + dir + 14, 2);
+  for (int i = 0; i < n; i++) if (!id || le(f, res + dir + 16 + 8 * i, 4) == id) return le(f, res + dir + 20 + 8 * i, 4);
+  return 0;
+}
+
+/* The VS_FIXEDFILEINFO of the executable's version resource (RT_VERSION, its first name and
+   language): the file version (four parts) and the product version's major and minor. */
 void miaGetFileVersion(const char *name, int *a, int *b, int *c, int *d, int *pa, int *pb) {
-  char p[1024]; unsigned char buf[65536 + 20]; size_t n, keep = 0; FILE *f;
+  char p[1024]; FILE *f; unsigned pe, node = 0x80000000;
   *a = *b = *c = *d = *pa = *pb = 0;
-  snprintf(p, sizeof p, "%s", name ? name : ""); for (char *s = p; *s; s++) if (*s == '\\') *s = '/';
+  snprintf(p, sizeof p, "%s", name ? name : ""); native_path(p);
   if (!(f = fopen(p, "rb"))) return;
-  while ((n = fread(buf + keep, 1, 65536, f)) > 0) {
-    n += keep;
-    for (size_t i = 0; i + 20 <= n; i++) if (buf[i] == 0xBD && buf[i + 1] == 0x04 && buf[i + 2] == 0xEF && buf[i + 3] == 0xFE) {
-      unsigned v[5]; memcpy(v, buf + i, 20);
-      *a = v[2] >> 16; *b = v[2] & 0xffff; *c = v[3] >> 16; *d = v[3] & 0xffff; *pa = v[4] >> 16; *pb = v[4] & 0xffff;
-      fclose(f); return;
+  pe = le(f, 0x3c, 4);
+  if (le(f, 0, 2) == 0x5a4d && le(f, pe, 4) == 0x4550) {
+    int nsec = le(f, pe + 6, 2); long opt = pe + 24, sec = opt + le(f, pe + 20, 2);
+    long res = offset(f, sec, nsec, le(f, opt + (le(f, opt, 2) == 0x20b ? 112 : 96) + 16, 4)), v;
+    for (int level = 0; level < 3; level++) node = res && node >> 31 ? entry(f, res, node & 0x7fffffff, level ? 0 : 16) : 0;
+    /* The data entry's block: VS_VERSIONINFO's header and key, then the fixed part at 40. */
+    if (node && !(node >> 31) && (v = offset(f, sec, nsec, le(f, res + node, 4))) && le(f, v + 40, 4) == 0xFEEF04BD) {
+      unsigned ms = le(f, v + 48, 4), ls = le(f, v + 52, 4), pm = le(f, v + 56, 4);
+      *a = ms >> 16; *b = ms & 0xffff; *c = ls >> 16; *d = ls & 0xffff; *pa = pm >> 16; *pb = pm & 0xffff;
     }
-    keep = n < 19 ? n : 19; memmove(buf, buf + n - keep, keep);
   }
   fclose(f);
 }
@@ -138,7 +164,7 @@ void miaGetFileVersion(const char *name, int *a, int *b, int *c, int *d, int *pa
 /* Version "0.0.0.0" (a file without a version resource) becomes null in the File table. */
 void miaRemoveNullFileTableVersions(const char *msi) {
   char p[1024]; GError *e = NULL;
-  snprintf(p, sizeof p, "%s", msi ? msi : ""); for (char *s = p; *s; s++) if (*s == '\\') *s = '/';
+  snprintf(p, sizeof p, "%s", msi ? msi : ""); native_path(p);
   LibmsiDatabase *db = access(p, R_OK | W_OK) ? NULL : libmsi_database_new(p, LIBMSI_DB_FLAGS_TRANSACT, NULL, &e);
   if (!db) { g_clear_error(&e); return; }
   LibmsiQuery *q = libmsi_query_new(db, "UPDATE `File` SET `Version` = ? WHERE `Version` = '0.0.0.0'", &e);

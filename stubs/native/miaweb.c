@@ -13,6 +13,7 @@
 #include <sys/socket.h>
 #include <sys/stat.h>
 #include <unistd.h>
+#include "winpath.h"
 
 typedef int (*Progress)(int position, const char *text);
 
@@ -56,10 +57,10 @@ int miaDownloadFile(const char *url, const char *local, const char *server, cons
                     const char *pass, int resume, Progress cb) {
   char lp[1024], host[256], prt[16] = "80", req[4096], hdr[16384], *path; struct stat st; long long have = 0;
   if (!url || !local) return 0;
-  snprintf(lp, sizeof lp, "%s", local); for (char *c = lp; *c; c++) if (*c == '\\') *c = '/';
+  snprintf(lp, sizeof lp, "%s", local); native_path(lp);
   if (strncasecmp(url, "http://", 7)) { /* a local file */
     char src[1024]; snprintf(src, sizeof src, "%s", strncasecmp(url, "file://", 7) ? url : url + 7);
-    for (char *c = src; *c; c++) if (*c == '\\') *c = '/';
+    native_path(src);
     FILE *out; int fd = open(src, 0), ok;
     if (fd < 0 || fstat(fd, &st) || !(out = fopen(lp, "wb"))) { if (fd >= 0) close(fd); return 0; }
     ok = pump(fd, out, NULL, 0, 0, st.st_size, url, cb); close(fd);

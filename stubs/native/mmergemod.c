@@ -11,11 +11,12 @@
 #include <libgcab.h>
 #include <stdio.h>
 #include <string.h>
+#include "winpath.h"
 
 static FILE *logf;
 static int say(int ok, const char *what, const char *arg) { if (logf) fprintf(logf, "%s %s%s\n", ok ? "Merged" : "Failed:", what, arg ? arg : ""); return ok; }
 
-static char *unix_path(const char *p) { char *s = g_strdup(p ? p : ""); for (char *c = s; *c; c++) if (*c == '\\') *c = '/'; return s; }
+static char *unix_path(const char *p) { return native_path(g_strdup(p ? p : "")); }
 
 /* The first column (and the second, as integers, when ints is given) of a query's rows. */
 static GPtrArray *rows(LibmsiDatabase *db, const char *sql, GArray *ints) {

@@ -56,6 +56,17 @@ namespace Elrevia.Tests
             Directory.Delete(Root);
         }
 
+        [Fact]
+        public void FileVersionIsReadFromTheVersionResource()
+        {
+            // mscorlib's code holds the version block's signature ahead of its version resource.
+            string Lib = typeof(object).Assembly.Location;
+            var V = System.Diagnostics.FileVersionInfo.GetVersionInfo(Lib);
+            int A = 0, B = 0, C = 0, D = 0, PA = 0, PB = 0;
+            uMIASysInfo.Units.uMIASysInfo.GetFileVersion("C:" + Lib.Replace('/', '\\'), ref A, ref B, ref C, ref D, ref PA, ref PB);
+            Assert.Equal(new[] { V.FileMajorPart, V.FileMinorPart, V.FileBuildPart, V.FilePrivatePart, V.ProductMajorPart, V.ProductMinorPart }, new[] { A, B, C, D, PA, PB });
+        }
+
         static string[] Names(TStringList L)
         {
             string[] R = new string[L.Count];
