@@ -563,6 +563,8 @@ namespace mui
 
                 for (A = 1; A <= NewFiles.Count; A += 1)
                 {
+                    // Named on the drive C: as the source pane names them (the open dialog names them as the file system does).
+                    NewFiles.set_Strings(A - 1, SysUtils.ExpandFileName(NewFiles.get_Strings(A - 1)));
                     Temp.Clear();
                     // The fields are the source, a "FALSE" flag, the target folder, then nine
                     // "FALSE" flags, twelve in all to match the thirteen-string record width.
@@ -608,6 +610,7 @@ namespace mui
             }
             else
             {
+                NewFolder = SysUtils.ExpandFileName(NewFolder);
                 TargetPath = GetFolderPathFromTree(Folders.Selected);
                 if (TargetPath != "")
                     TargetPath = mUtils.Units.mUtils.AssertDir(TargetPath);
