@@ -347,6 +347,9 @@ namespace Elrevia.Vcl
       protected override void WndProc(ref WF.Message m)
       {
         if (m.Msg == 0x0F && Quiet) { Unpainted = true; return; }
+        // A drag from the list takes the mouse from it (as from Windows' list box, which then stops
+        // moving its selection): the moves go to the drag alone.
+        if (m.Msg == 0x200 && Owner.Dragging()) { TWinControlWindows.Send(Owner, 0x200, m.WParam.ToInt32(), m.LParam.ToInt32()); return; }
         base.WndProc(ref m);
       }
     }
