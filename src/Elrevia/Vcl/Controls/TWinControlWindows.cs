@@ -105,17 +105,23 @@ namespace Elrevia.Vcl
       if (C.FCursor != TCursor.crDefault) W.Cursor = ToCursor(C.FCursor);
 
       W.HandleCreated += (s, e) => { if (C.FWindow == W) C.FHandle = (uint)W.Handle.ToInt32(); C.RegisterHandle(); };
+      // WinForms counts a click on from the one before until the button comes up on the window; when
+      // a double-click ran a modal dialog, the release went to that dialog and the next press is a
+      // single click, as Windows has it.
+      bool Released = true;
       W.MouseDown += (s, e) =>
       {
         if (C.FWindow != W) return;
         int Msg = e.Button == WF.MouseButtons.Right ? MU.WM_RBUTTONDOWN : e.Button == WF.MouseButtons.Middle ? MU.WM_MBUTTONDOWN : MU.WM_LBUTTONDOWN;
-        if (e.Clicks > 1) Msg += 2;
+        if (e.Clicks > 1 && Released) Msg += 2;
+        Released = false;
         // As Windows gives a clicked control the focus (also when no window manager has activated the form).
         if (e.Button == WF.MouseButtons.Left && !W.Focused && C.FTabStop && W.CanSelect) W.Focus();
         Send(C, Msg, MouseKeys(WF.Control.MouseButtons), Pt(e.X, e.Y));
       };
       W.MouseUp += (s, e) =>
       {
+        Released = true;
         if (C.FWindow != W) return;
         int Msg = e.Button == WF.MouseButtons.Right ? MU.WM_RBUTTONUP : e.Button == WF.MouseButtons.Middle ? MU.WM_MBUTTONUP : MU.WM_LBUTTONUP;
         Send(C, Msg, MouseKeys(WF.Control.MouseButtons), Pt(e.X, e.Y));
