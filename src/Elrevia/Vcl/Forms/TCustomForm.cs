@@ -160,6 +160,13 @@ namespace Elrevia.Vcl
         }));
       }
       protected override void OnActivated(EventArgs e) { base.OnActivated(e); TWinControlWindows.Send(Owner, CU.CM_ACTIVATE, 0, 0); }
+      // As the VCL's SetWindowFocus on WM_ACTIVATE: when its active control cannot take the focus
+      // (disabled), the form has it, so that its shortcuts still come.
+      protected override void WndProc(ref WF.Message m)
+      {
+        base.WndProc(ref m);
+        if (m.Msg == 6 && (m.WParam.ToInt32() & 0xFFFF) != 0 && !ContainsFocus) Focus();
+      }
       protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); TWinControlWindows.Send(Owner, CU.CM_DEACTIVATE, 0, 0); }
     }
 
