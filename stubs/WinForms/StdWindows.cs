@@ -145,6 +145,13 @@ namespace Elrevia.Vcl
     internal sealed class StdEdit : WF.TextBox
     {
       internal TWinControl Owner;
+      // A Return typed in a multi-line edit breaks the line with CR LF, as the native EDIT does
+      // (Mono's TextBox breaks it with the platform's LF).
+      protected override void OnKeyPress(WF.KeyPressEventArgs e)
+      {
+        base.OnKeyPress(e);
+        if (!e.Handled && e.KeyChar == '\r' && Multiline && AcceptsReturn) { SelectedText = "\r\n"; e.Handled = true; }
+      }
     }
 
     static WF.Control CreateEdit(TWinControl Owner, ref TCreateParams Params)
