@@ -280,9 +280,11 @@ namespace Elrevia.Vcl.CommDlg
       tagOFN O = (tagOFN)Marshal.PtrToStructure(DialogData, typeof(tagOFN));
       using (D)
       {
-        // The filter is description/pattern pairs, zero-separated.
-        string[] F = (O.lpstrFilter ?? "").Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
-        if (F.Length >= 2) { StringBuilder S = new StringBuilder(); for (int I = 0; I + 1 < F.Length; I += 2) S.Append(S.Length > 0 ? "|" : "").Append(F[I]).Append('|').Append(F[I + 1]); D.Filter = S.ToString(); }
+        // The filter is description/pattern pairs, each ended by a zero, up to an empty one.
+        var F = new System.Collections.Generic.List<string>();
+        for (IntPtr P = O.lpstrFilter; P != IntPtr.Zero && Marshal.PtrToStringAuto(P) != ""; P += StdWindows.Bytes(F[F.Count - 1]).Length + Marshal.SystemDefaultCharSize)
+          F.Add(Marshal.PtrToStringAuto(P));
+        if (F.Count >= 2) { StringBuilder S = new StringBuilder(); for (int I = 0; I + 1 < F.Count; I += 2) S.Append(S.Length > 0 ? "|" : "").Append(F[I]).Append('|').Append(F[I + 1]); D.Filter = S.ToString(); }
         D.FilterIndex = (int)Math.Max(1, O.nFilterIndex);
         if (!string.IsNullOrEmpty(O.lpstrInitialDir)) D.InitialDirectory = O.lpstrInitialDir.Replace('\\', Path.DirectorySeparatorChar);
         if (!string.IsNullOrEmpty(O.lpstrTitle)) D.Title = O.lpstrTitle;

@@ -196,7 +196,10 @@ namespace Elrevia.Vcl.Dialogs
       var OFN = new Elrevia.Vcl.CommDlg.tagOFN();
       OFN.lStructSize = (uint)Marshal.SizeOf(typeof(Elrevia.Vcl.CommDlg.tagOFN));
       OFN.hInstance = Elrevia.Vcl.WinUtils.Unit.HInstance();
-      OFN.lpstrFilter = string.IsNullOrEmpty(FFilter) ? null : FFilter.Replace('|', '\0') + "\0\0";
+      // The pairs zero-separated, a second zero after the last (as bytes: a marshalled string ends at its first zero).
+      byte[] Filter = TControl.AutoBytes(string.IsNullOrEmpty(FFilter) ? "" : FFilter.Replace('|', '\0') + "\0");
+      OFN.lpstrFilter = Elrevia.Vcl.Windows.Unit.LowAlloc(Filter.Length);
+      Marshal.Copy(Filter, 0, OFN.lpstrFilter, Filter.Length);
       OFN.nFilterIndex = (uint)FFilterIndex;
       FCurrentFilterIndex = FFilterIndex;
       OFN.nMaxFile = (FOptions & TOpenOptions.ofAllowMultiSelect) != 0 ? 65519u : 260u;
@@ -239,6 +242,7 @@ namespace Elrevia.Vcl.Dialogs
       {
         if (Data != IntPtr.Zero) { Marshal.DestroyStructure(Data, typeof(Elrevia.Vcl.CommDlg.tagOFN)); Elrevia.Vcl.Windows.Unit.LowFree(Data); }
         Elrevia.Vcl.Windows.Unit.LowFree(Buffer);
+        Elrevia.Vcl.Windows.Unit.LowFree(OFN.lpstrFilter);
       }
     }
   }

@@ -32,7 +32,8 @@ namespace Elrevia.Vcl.CommDlg
     public const string FINDMSGSTRING = "commdlg_FindReplace";
   }
 
-  /// <summary>The open/save dialog record. lpstrFile is a buffer of nMaxFile characters that
+  /// <summary>The open/save dialog record. lpstrFilter points to the description/pattern pairs, each
+  /// ended by a zero, with a zero after the last; lpstrFile is a buffer of nMaxFile characters that
   /// receives the chosen name (or, with multiple selection, the folder and the names, zero-separated).</summary>
   [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
   public struct tagOFN
@@ -40,7 +41,7 @@ namespace Elrevia.Vcl.CommDlg
     public uint lStructSize;
     [HWND] public uint hWndOwner;
     [HINST] public uint hInstance;
-    [MarshalAs(UnmanagedType.LPTStr)] public string lpstrFilter;
+    public IntPtr lpstrFilter;
     public IntPtr lpstrCustomFilter;
     public uint nMaxCustFilter, nFilterIndex;
     public IntPtr lpstrFile;
