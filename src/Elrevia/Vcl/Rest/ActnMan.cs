@@ -425,7 +425,7 @@ namespace Elrevia.Vcl
       if (It is WF.ToolStripMenuItem M)
       {
         M.Checked = A != null && A.Checked;
-        if (Client.ShortCut != 0) M.ShortcutKeyDisplayString = Elrevia.Vcl.Units.Menus.ShortCutToText(Client.ShortCut);
+        M.ShortcutKeyDisplayString = Client.ShortCut != 0 ? Elrevia.Vcl.Units.Menus.ShortCutToText(Client.ShortCut) : null;
       }
       TCustomImageList Images = FActionManager?.Images;
       int Index = Images != null && Client.ImageIndex < Images.Count ? Client.ImageIndex : -1;
