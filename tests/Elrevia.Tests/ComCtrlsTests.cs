@@ -96,6 +96,32 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
+    /// <summary>M23, M25: after a double-click whose release went to the modal dialog it opened, the
+    /// next press is a single click.</summary>
+    [Fact]
+    public void ClickAfterADoubleClickThatRanADialogIsSingle()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var LV = new TListView(F) { Parent = F, Align = TAlign.alClient };
+        int DblClicks = 0;
+        LV.OnDblClick += Sender => DblClicks++;
+        F.Show();
+        WaitFor(() => LV.HandleAllocated());
+        int At = (10 << 16) | 10;
+        MainWindow.Deliver(LV.Window, 0x0201 /*WM_LBUTTONDOWN*/, 1, At);
+        MainWindow.Deliver(LV.Window, 0x0202 /*WM_LBUTTONUP*/, 0, At);
+        MainWindow.Deliver(LV.Window, 0x0203 /*WM_LBUTTONDBLCLK*/, 1, At);
+        Assert.Equal(1, DblClicks);
+        // The dialog had the release; the next click comes.
+        MainWindow.Deliver(LV.Window, 0x0201 /*WM_LBUTTONDOWN*/, 1, At);
+        MainWindow.Deliver(LV.Window, 0x0202 /*WM_LBUTTONUP*/, 0, At);
+        Assert.Equal(1, DblClicks);
+      }
+      finally { F.Free(); }
+    }
+
     [Fact]
     public void StatusPanelTextShowsInTheStatusBar()
     {

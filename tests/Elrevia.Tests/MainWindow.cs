@@ -68,6 +68,14 @@ namespace Elrevia.Tests
       }
     }
 
+    /// <summary>The window message Msg given to the WinForms window W as the system gives it (its
+    /// WndProc): the mouse and keys of a user, e.g. MainWindow.Deliver(L.Window, 0x201, 1, Y << 16 | X).</summary>
+    public static void Deliver(WF.Control W, int Msg, int WParam, int LParam)
+    {
+      var M = WF.Message.Create(W.Handle, Msg, (IntPtr)WParam, (IntPtr)LParam);
+      typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(W, new object[] { M });
+    }
+
     // A file dialog takes the name that it was given only through its own Open or Save button.
     static bool Press(WF.Control C, params string[] Captions)
     {

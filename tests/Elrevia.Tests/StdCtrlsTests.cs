@@ -87,6 +87,104 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
+    /// <summary>M9: a drag from a list (DragMode dmAutomatic) moves the list's selection no more.</summary>
+    [Fact]
+    public void DragFromAListKeepsThePressedItem()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var L = new TListBox(F) { Parent = F, DragMode = TDragMode.dmAutomatic };
+        L.SetBounds(8, 8, 200, 120);
+        foreach (string S in new[] { "Comment", "If", "Else", "Label" }) L.Items.Add(S);
+        F.Show();
+        var Pressed = L.ItemRect(3); var Over = L.ItemRect(0);
+        MainWindow.Deliver(L.Window, 0x0201 /*WM_LBUTTONDOWN*/, 1, ((Pressed.Top + 2) << 16) | 10);
+        MainWindow.Deliver(L.Window, 0x0200 /*WM_MOUSEMOVE*/, 1, ((Over.Top + 2) << 16) | 10);
+        Assert.True(L.Dragging());
+        Assert.Equal(3, L.ItemIndex);
+        MainWindow.Deliver(L.Window, 0x0202 /*WM_LBUTTONUP*/, 0, ((Over.Top + 2) << 16) | 10);
+        Assert.False(L.Dragging());
+      }
+      finally { F.Free(); }
+    }
+
+    /// <summary>M30, M32, M33: the form active again after a message box, with its active control
+    /// disabled (as a run disables the script), has the focus and its shortcuts run.</summary>
+    [Fact]
+    public void FormShortCutRunsWhenItsActiveControlIsDisabled()
+    {
+      TForm F = NewForm(), Box = NewForm();
+      try
+      {
+        var A = new TAction(F) { ActionList = new TActionList(F), ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(0x78, 0) };
+        int Runs = 0;
+        A.OnExecute += Sender => Runs++;
+        var E = new TEdit(F) { Parent = F };
+        F.Show();
+        E.SetFocus();
+        E.Enabled = false;
+        // A message box takes the focus and closes; the form is activated again.
+        Box.Show();
+        Box.Window.Focus();
+        Box.Free();
+        MainWindow.Deliver(F.Window, 0x0006 /*WM_ACTIVATE*/, 1, 0);
+        Assert.True(F.Window.ContainsFocus);
+        var Key = WF.Message.Create(F.Window.Handle, 0x100 /*WM_KEYDOWN*/, (IntPtr)0x78, IntPtr.Zero);
+        Assert.True(F.Window.PreProcessMessage(ref Key));
+        Assert.Equal(1, Runs);
+      }
+      finally { F.Free(); }
+    }
+
+    /// <summary>C39, C40: a line typed in a memo is a line of Lines, and Text joins them with CR LF.</summary>
+    [Fact]
+    public void LineTypedInAMemoBreaksWithCrLf()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var M = new TMemo(F) { Parent = F };
+        F.Show();
+        M.Text = "Database=one";
+        M.SelStart = M.Text.Length;
+        MainWindow.Deliver(M.Window, 0x0102 /*WM_CHAR*/, '\r', 0);
+        M.SelText = "Server=db85";
+        Assert.Equal("Database=one\r\nServer=db85", M.Text);
+        Assert.Equal(2, M.Lines.Count);
+        Assert.Equal("Server=db85", M.Lines[1]);
+      }
+      finally { F.Free(); }
+    }
+
+    /// <summary>M3, M5: an open dialog offers its filter's file types.</summary>
+    [Fact]
+    public void OpenDialogOffersTheFilterTypes()
+    {
+      var D = new Elrevia.Vcl.Dialogs.TOpenDialog(null) { Filter = "Projects (*.mpr)|*.mpr|All Files (*.*)|*.*" };
+      var Types = new System.Collections.Generic.List<string>();
+      var T = new WF.Timer { Interval = 150 };
+      T.Tick += (s, e) =>
+      {
+        foreach (WF.Form M in WF.Application.OpenForms)
+          if (M.Modal) { T.Stop(); Types.AddRange(ComboItems(M)); M.DialogResult = WF.DialogResult.Cancel; return; }
+      };
+      T.Start();
+      try { Assert.False(D.Execute()); }
+      finally { T.Stop(); T.Dispose(); D.Free(); }
+      Assert.Equal(new[] { "Projects (*.mpr)", "All Files (*.*)" }, Types);
+    }
+
+    static System.Collections.Generic.IEnumerable<string> ComboItems(WF.Control C)
+    {
+      foreach (WF.Control B in C.Controls)
+      {
+        if (B is WF.ComboBox && ((WF.ComboBox)B).Items.Count > 0 && ((WF.ComboBox)B).Items[0].ToString().Contains("(*."))
+          foreach (object I in ((WF.ComboBox)B).Items) yield return I.ToString();
+        foreach (string S in ComboItems(B)) yield return S;
+      }
+    }
+
     static void CheckStrings(TStrings S)
     {
       S.Add("b");
