@@ -145,6 +145,13 @@ namespace Elrevia.Vcl
     internal sealed class StdEdit : WF.TextBox
     {
       internal TWinControl Owner;
+      // A Return typed in a multi-line edit breaks the line with CR LF, as the native EDIT does
+      // (Mono's TextBox breaks it with the platform's LF).
+      protected override void OnKeyPress(WF.KeyPressEventArgs e)
+      {
+        base.OnKeyPress(e);
+        if (!e.Handled && e.KeyChar == '\r' && Multiline && AcceptsReturn) { SelectedText = "\r\n"; e.Handled = true; }
+      }
     }
 
     static WF.Control CreateEdit(TWinControl Owner, ref TCreateParams Params)
@@ -347,6 +354,9 @@ namespace Elrevia.Vcl
       protected override void WndProc(ref WF.Message m)
       {
         if (m.Msg == 0x0F && Quiet) { Unpainted = true; return; }
+        // A drag from the list takes the mouse from it (as from Windows' list box, which then stops
+        // moving its selection): the moves go to the drag alone.
+        if (m.Msg == 0x200 && Owner.Dragging()) { TWinControlWindows.Send(Owner, 0x200, m.WParam.ToInt32(), m.LParam.ToInt32()); return; }
         base.WndProc(ref m);
       }
     }
