@@ -61,6 +61,12 @@ namespace Elrevia.Tests
       U = Page("Add-Remove Programs");
       U.arPublisher.Text = "Acme Inc.";
       Assert.Equal("Acme Inc.", mui.Units.mui.ProjectStruct.arPublisher);
+      // Every page's boxes hold the project opened next, so an edit on one page keeps the others' values.
+      Page("Project Properties");
+      BuildTests.Load();
+      U.Manufacturer.Text = "Other";
+      Assert.Equal("Demo Title", mui.Units.mui.ProjectStruct.Title);
+      Assert.Equal("Acme Inc", mui.Units.mui.ProjectStruct.arPublisher);
     }
 
     [Fact]

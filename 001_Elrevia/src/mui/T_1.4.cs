@@ -313,7 +313,8 @@ namespace mui
 					GetFoldersTree(Folders, RootKeys);
 					RootKeys.Free();
 				}
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Project Properties") == 0)
+				// The three property pages' boxes all take the open project's values, whichever page
+				// is shown, since StaticPropertyChange copies every one of them back.
 				{
 					ProductName.Text = mui.Units.mui.ProjectStruct.Name;
 					ProductVersion.Text = mui.Units.mui.ProjectStruct.Version;
@@ -335,16 +336,10 @@ namespace mui
 					}
 					ProductCode.Text = mui.Units.mui.ProjectStruct.Code;
 					Revision.Text = mui.Units.mui.ProjectStruct.Revision;
-				}
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Summary Information") == 0)
-				{
 					Title.Text = mui.Units.mui.ProjectStruct.Title;
 					Subject.Text = mui.Units.mui.ProjectStruct.Subject;
 					Author.Text = mui.Units.mui.ProjectStruct.Author;
 					zComments.Text = mui.Units.mui.ProjectStruct.Comments;
-				}
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Add-Remove Programs") == 0)
-				{
 					arPublisher.Text = mui.Units.mui.ProjectStruct.arPublisher;
 					arContact.Text = mui.Units.mui.ProjectStruct.arContact;
 					arHelpLink.Text = mui.Units.mui.ProjectStruct.arHelp;
