@@ -136,6 +136,22 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void SortByNameAndByTypeOrderTheSourceFiles()
+    {
+      string Dir;
+      var U = FilesPage(out Dir);
+      try
+      {
+        File.WriteAllText(Path.Combine(Dir, "b.doc"), "b");
+        U.SortbyName1Click(U);
+        Assert.Equal(new[] { "a.txt", "b.doc" }, new[] { U.SourceFiles.Items[0].Caption, U.SourceFiles.Items[1].Caption });
+        U.SortbyType1Click(U);
+        Assert.Equal(new[] { "b.doc", "a.txt" }, new[] { U.SourceFiles.Items[0].Caption, U.SourceFiles.Items[1].Caption });
+      }
+      finally { Directory.Delete(Dir, true); }
+    }
+
+    [Fact]
     public void FilesPageEditsAndDeletesItsInstallFilesLines()
     {
       string Dir;

@@ -918,6 +918,7 @@ object UI: TUI
                       MultiSelect = True
                       ReadOnly = True
                       RowSelect = True
+                      SortType = stText
                       TabOrder = 1
                       ViewStyle = vsReport
                       SmallImages = FileImages
