@@ -208,6 +208,12 @@ namespace Elrevia.Tests
       Select(U, 0);
       U.Cut1Click(U);
       Assert.Equal(2, U.Script.Items.Count);
+      // Lines pasted with no current line keep their order.
+      Select(U, 0, 1);
+      U.Copy1Click(U);
+      Fresh();
+      U.Paste1Click(U);
+      Assert.Equal(new[] { "x", "y" }, new[] { Line(0), Line(1) });
     }
 
     [Fact]

@@ -422,7 +422,8 @@ namespace mui
 						}
 						I = 0;
 						K = 0;
-						J = this.Script.ItemIndex;
+						// With no current line J is the end of the script, so the items keep their order there too.
+						J = this.Script.ItemIndex != -1 ? this.Script.ItemIndex : mui.Units.mui.ScriptTypes.Count;
 						RowID = this.Script.ItemIndex;
 						while (I < mui.Units.mui.OpaqueClipboard.Count)
 						{
@@ -430,35 +431,17 @@ namespace mui
 							// the reverse of their clipboard order. Copy1Click walks the selection
 							// from the bottom up, which makes a copy and paste round trip come out
 							// in the original order.
-							if (J != -1)
-							{
-								mui.Units.mui.ScriptTypes.Insert(J, mui.Units.mui.OpaqueClipboard[I]);
-								mui.Units.mui.RenderCache.Insert(J, "");
-								mui.Units.mui.ScriptComments.Insert(J, "");
-								mui.Units.mui.ScriptFetches.Insert(J, "");
-								mui.Units.mui.Breakpoints.Insert(J, "");
-							}
-							else
-							{
-								mui.Units.mui.ScriptTypes.Add(mui.Units.mui.OpaqueClipboard[I]);
-								mui.Units.mui.ScriptComments.Add("");
-								mui.Units.mui.ScriptFetches.Add("");
-								mui.Units.mui.Breakpoints.Add("");
-								mui.Units.mui.RenderCache.Add("");
-							}
+							mui.Units.mui.ScriptTypes.Insert(J, mui.Units.mui.OpaqueClipboard[I]);
+							mui.Units.mui.RenderCache.Insert(J, "");
+							mui.Units.mui.ScriptComments.Insert(J, "");
+							mui.Units.mui.ScriptFetches.Insert(J, "");
+							mui.Units.mui.Breakpoints.Insert(J, "");
 							I = I + 1;
 							// Each pasted item starts as a type/reference pair; the copied
 							// reference is overwritten with a fresh GUID, so pasted lines never
 							// share a reference ID with the lines they were copied from.
 							mui.Units.mui.OpaqueClipboard[I] = mUtils.Units.mUtils.CreateGUID();
-							if (J != -1)
-							{
-								mui.Units.mui.ScriptReferences.Insert(J, mui.Units.mui.OpaqueClipboard[I]);
-							}
-							else
-							{
-								mui.Units.mui.ScriptReferences.Add(mui.Units.mui.OpaqueClipboard[I]);
-							}
+							mui.Units.mui.ScriptReferences.Insert(J, mui.Units.mui.OpaqueClipboard[I]);
 							I = I + 1;
 							// Stops when the clipboard ends right after a type/reference pair, so
 							// the final item is never handed to RenderFunctionFromClipboard with
