@@ -149,6 +149,20 @@ namespace Elrevia.Tests
     }
 
     [Fact]
+    public void SecondRunOfAnInstallFindsItsSetupSourcesInTheBuild()
+    {
+      var U = Load();
+      // Apply Changes installs (field 3), so the second run is a maintenance run, which looks for its setup sources.
+      File.WriteAllText(Dir + "demo.mia", File.ReadAllText(Dir + "demo.mia").Replace("\nRESULT\nFALSE\n", "\nRESULT\nTRUE\n"));
+      U.LoadProject(Dir + "demo.mpr");
+      Build(U);
+      for (int i = 0; i < 2; i++)
+        WithTimer(() => MainWindow.Modal(() => U.RunwithoutDebugging1Click(U)), null);
+      Assert.Equal("TRUE", Var("MAINTENANCE"));
+      Assert.Equal("COMPLETE", Var("RESULT"));
+    }
+
+    [Fact]
     public void RunStopsAtBreakpointShowsWatchAndContinues()
     {
       var U = Load("", "", "B", "");

@@ -72,6 +72,13 @@ namespace mscriptexec.Units
                 string WebStore = Web ? "OFFLINE\\" : "";
                 if (DB.CreateMedia(h, disk, Naming.thProjectStruct.Name, "DISK1") != 0)
                     throw new Exception("Unable to create media");
+                // Beside the media lies the file named after the product code, by which a run of the
+                // installed product (Apply Changes in maintenance) knows its original setup sources.
+                if (Build != null)
+                {
+                    SysUtils.ForceDirectories(Naming.thBuildToFolder + "data\\");
+                    SysUtils.FileClose(SysUtils.FileCreate(Naming.thBuildToFolder + "data\\" + Naming.thProjectStruct.Code));
+                }
                 for (int i = 1; i <= Types.Count; i++)
                 {
                     string t = Types[i - 1];
