@@ -19,7 +19,6 @@ object scrGoToLabel: TscrGoToLabel
     Top = 12
     Width = 250
     Height = 21
-    Style = csDropDownList
     ItemHeight = 13
     TabOrder = 0
   end
