@@ -93,8 +93,10 @@ object Project: TProject
   end
   object OpenDialogSupport: TOpenDialog
     Filter = 'All files (*.*)|*.*'
+    Options = [ofHideReadOnly, ofAllowMultiSelect, ofEnableSizing]
   end
   object OpenDialogMergeModule: TOpenDialog
     Filter = 'Merge modules (*.msm)|*.msm'
+    Options = [ofHideReadOnly, ofAllowMultiSelect, ofEnableSizing]
   end
 end
