@@ -34,7 +34,7 @@ namespace Elrevia.Vcl
     internal WF.Control FWindow;
     internal uint FHandle;
     internal string FWinClassName;
-    internal bool FTabStop, FCreatingWindow, FFromWindow, FAligning;
+    internal bool FTabStop, FCreatingWindow, FFromWindow, FAligning, FEmptyWindow;
     internal int FTabOrder = -1, FAlignLevel;
     internal TBorderWidth FBorderWidth;
     internal uint FParentWindow;
@@ -330,6 +330,10 @@ namespace Elrevia.Vcl
     internal virtual void SetWindowBounds()
     {
       FWindow.SetBounds(FLeft, FTop, FWidth, FHeight);
+      // X has no empty windows: Mono unmaps one and, when a late configure event has sized it again
+      // meanwhile, never maps it back; shown anew, it is mapped.
+      if (FEmptyWindow && FWidth > 0 && FHeight > 0 && FVisible) { FWindow.Visible = false; FWindow.Visible = true; }
+      FEmptyWindow = FWidth < 1 || FHeight < 1;
     }
 
     protected internal override TRect GetClientRect()
