@@ -61,6 +61,12 @@ namespace Elrevia.Tests
       U = Page("Add-Remove Programs");
       U.arPublisher.Text = "Acme Inc.";
       Assert.Equal("Acme Inc.", mui.Units.mui.ProjectStruct.arPublisher);
+      // Every page's boxes hold the project opened next, so an edit on one page keeps the others' values.
+      Page("Project Properties");
+      BuildTests.Load();
+      U.Manufacturer.Text = "Other";
+      Assert.Equal("Demo Title", mui.Units.mui.ProjectStruct.Title);
+      Assert.Equal("Acme Inc", mui.Units.mui.ProjectStruct.arPublisher);
     }
 
     [Fact]
@@ -125,6 +131,22 @@ namespace Elrevia.Tests
         Assert.Equal("C:" + Dir.Replace('/', '\\') + "\\*.*", mui.Units.mui.InstallFiles.get_Strings(14));
         Assert.Equal("TRUE", mui.Units.mui.InstallFiles.get_Strings(15));
         Assert.Equal(Path.GetFileName(Dir), U.Folders.Selected.Text);
+      }
+      finally { Directory.Delete(Dir, true); }
+    }
+
+    [Fact]
+    public void SortByNameAndByTypeOrderTheSourceFiles()
+    {
+      string Dir;
+      var U = FilesPage(out Dir);
+      try
+      {
+        File.WriteAllText(Path.Combine(Dir, "b.doc"), "b");
+        U.SortbyName1Click(U);
+        Assert.Equal(new[] { "a.txt", "b.doc" }, new[] { U.SourceFiles.Items[0].Caption, U.SourceFiles.Items[1].Caption });
+        U.SortbyType1Click(U);
+        Assert.Equal(new[] { "b.doc", "a.txt" }, new[] { U.SourceFiles.Items[0].Caption, U.SourceFiles.Items[1].Caption });
       }
       finally { Directory.Delete(Dir, true); }
     }
