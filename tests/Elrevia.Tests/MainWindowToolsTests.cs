@@ -423,6 +423,70 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); }
     }
 
+    static void Send(TWinControl C, int Msg, int WParam)
+    {
+      var F = WF.Control.FromHandle((IntPtr)C.Handle);
+      typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+        .Invoke(F, new object[] { WF.Message.Create(F.Handle, Msg, (IntPtr)WParam, IntPtr.Zero) });
+    }
+
+    /// <summary>A floating tool window moved by its title bar (as a window manager does it) with the mouse at At.</summary>
+    static void MoveByTitleBar(TCustomForm F, Elrevia.Vcl.Types.TPoint At)
+    {
+      WF.Cursor.Position = new System.Drawing.Point(At.X, At.Y);
+      Send(F, 0x231, 0);
+      WF.Control.FromHandle((IntPtr)F.Handle).Location = new System.Drawing.Point(At.X - 20, At.Y - 10);
+      Send(F, 0x232, 0);
+      WF.Application.DoEvents();
+    }
+
+    /// <summary>A docked tool window dragged by its grabber (its caption) to At.</summary>
+    static void DragByGrabber(TCustomForm F, Elrevia.Vcl.Types.TPoint At)
+    {
+      var G = F.ClientToScreen(new Elrevia.Vcl.Types.TPoint(10, -5));
+      WF.Cursor.Position = new System.Drawing.Point(G.X, G.Y);
+      Send(F, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN, Elrevia.Vcl.Windows.Unit.HTCAPTION);
+      WF.Cursor.Position = new System.Drawing.Point(At.X, At.Y);
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 0, 0);
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, 0);
+      WF.Application.DoEvents();
+    }
+
+    /// <summary>M43: the tool windows dock into the panels by dragging, share a panel, and are dragged
+    /// out by their grabbers; an emptied panel collapses.</summary>
+    [Fact]
+    public void ToolWindowsDockAndUndockByDragging()
+    {
+      var U = Page("Project Properties");
+      var P = mproject.Units.mproject.Project;
+      var W = mwatches.Units.mwatches.Watches;
+      try
+      {
+        P.Show(); W.Show();
+        MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
+        Assert.Same(U.LeftDockPanel, P.HostDockSite);
+        Assert.True(U.LeftDockPanel.Width > 0 && U.SplitterLeft.Visible);
+        MoveByTitleBar(W, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(U.LeftDockPanel.Width / 2, U.LeftDockPanel.Height - 20)));
+        Assert.Same(U.LeftDockPanel, W.HostDockSite);
+        Assert.Equal(TAlign.alBottom, W.Align);
+        DragByGrabber(P, new Elrevia.Vcl.Types.TPoint(600, 300));
+        Assert.Null(P.HostDockSite);
+        Assert.Equal(TAlign.alClient, W.Align);
+        DragByGrabber(W, U.BottomDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(300, 0)));
+        Assert.Same(U.BottomDockPanel, W.HostDockSite);
+        Assert.Equal(0, U.LeftDockPanel.Width);
+        Assert.False(U.SplitterLeft.Visible);
+        DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
+        Assert.Null(W.HostDockSite);
+        Assert.Equal(0, U.BottomDockPanel.Height);
+      }
+      finally
+      {
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+      }
+    }
+
     [Fact]
     public void PlugInManagerListsTheRegisteredPlugIns()
     {

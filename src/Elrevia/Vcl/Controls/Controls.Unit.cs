@@ -117,6 +117,37 @@ namespace Elrevia.Vcl.Controls
       return Result;
     }
 
+    /// <summary>The dock site for Client at a screen point: a showing site (in a form other than
+    /// Client) whose influence rectangle (GetSiteInfo) holds the point and that lets Client dock.</summary>
+    internal static TWinControl FindDockSite(Elrevia.Vcl.Types.TPoint Pos, TControl Client)
+    {
+      Elrevia.Vcl.TScreen S = Elrevia.Vcl.Forms.Unit.Screen;
+      for (int I = 0; I < S.FormCount; I++)
+      {
+        TWinControl Site = FindDockSite(S.get_Forms(I), Pos, Client);
+        if (Site != null)
+          return Site;
+      }
+      return null;
+    }
+
+    static TWinControl FindDockSite(TWinControl Parent, Elrevia.Vcl.Types.TPoint Pos, TControl Client)
+    {
+      if (Parent == Client || !Parent.Showing)
+        return null;
+      for (int I = 0; I < Parent.ControlCount; I++)
+      {
+        TWinControl Site = Parent.get_Controls(I) is TWinControl ? FindDockSite((TWinControl)Parent.get_Controls(I), Pos, Client) : null;
+        if (Site != null)
+          return Site;
+      }
+      Elrevia.Vcl.Types.TRect R = new Elrevia.Vcl.Types.TRect();
+      bool CanDock = Parent.FDockSite;
+      if (CanDock)
+        Parent.GetSiteInfo(Client, ref R, Pos, ref CanDock);
+      return CanDock && R.Contains(Pos) ? Parent : null;
+    }
+
     /// <summary>The VCL windowed control under a screen point.</summary>
     public static TWinControl FindVCLWindow(Elrevia.Vcl.Types.TPoint Pos)
     {

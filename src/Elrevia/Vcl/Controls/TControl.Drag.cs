@@ -1,6 +1,7 @@
 // Dragging and docking: the drag objects, BeginDrag/EndDrag with the drag followed through the
-// source's mouse messages (OnStartDrag, OnDragOver, OnDragDrop, OnEndDrag), and ManualDock /
-// ManualFloat for dockable windows (HostDockSite, Floating, OnDockDrop, OnUnDock).
+// source's mouse messages (OnStartDrag, OnDragOver, OnDragDrop, OnEndDrag; a dockable control's drag
+// docks or floats it), and ManualDock / ManualFloat for dockable windows (HostDockSite, Floating,
+// OnDockDrop, OnUnDock).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -124,6 +125,7 @@ namespace Elrevia.Vcl
     internal void DockInto(TWinControl Site, TDragDockObject Source)
     {
       if (FHostDockSite == null) { FUndockWidth = FWidth; FUndockHeight = FHeight; }
+      TWinControl Old = FParent;
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
       bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this;
@@ -132,8 +134,19 @@ namespace Elrevia.Vcl
       FDockOrientation = Source.FDropAlign == TAlign.alLeft || Source.FDropAlign == TAlign.alRight ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
       // The first client fills the site; the next ones share it on the side they were dropped.
       Align = First || Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
+      // Dropped on a client, the two share its place, as a dock tree splits a zone.
+      if (!First && Source.FDropOnControl != null && FDockOrientation == TDockOrientation.doHorizontal) Width = Source.FDropOnControl.FWidth / 2;
+      else if (!First && Source.FDropOnControl != null) Height = Source.FDropOnControl.FHeight / 2;
       Visible = true;
       if (Site.FAutoSize) Site.AdjustSize();
+      if (Old != null && Old != Site && Old.FAutoSize) Old.AdjustSize();
+    }
+
+    /// <summary>The edge of the control nearest a point on it: the side a control dropped there docks on.</summary>
+    public TAlign GetDockEdge(TPoint MousePos)
+    {
+      int L = MousePos.X, R = FWidth - MousePos.X, T = MousePos.Y, B = FHeight - MousePos.Y, M = Math.Min(Math.Min(L, R), Math.Min(T, B));
+      return M == L ? TAlign.alLeft : M == R ? TAlign.alRight : M == T ? TAlign.alTop : TAlign.alBottom;
     }
 
     protected internal virtual void DoEndDock(object Target, int X, int Y) { if (FOnEndDock != null) FOnEndDock(this, Target, X, Y); }
@@ -145,7 +158,9 @@ namespace Elrevia.Vcl
     {
       if (CU.DragControl != null) return;
       TDragObject Obj = null;
-      DoStartDrag(ref Obj);
+      // A dockable control (DragKind = dkDock) is dragged as a dock object, to dock or to float.
+      if (FDragKind == TDragKind.dkDock) Obj = new TDragDockObject(this);
+      else DoStartDrag(ref Obj);
       if (Obj == null) { Obj = new TDragControlObject(this); Obj.FAutoCreated = true; }
       CU.DragObject = Obj;
       CU.DragControl = this;
@@ -201,7 +216,9 @@ namespace Elrevia.Vcl
             return false;
           FDragActive = true;
         }
-        TControl Target = CU.FindDragTarget(Screen, false);
+        TDragDockObject Dock = CU.DragObject as TDragDockObject;
+        if (Dock != null) Dock.FDockRect = new TRect(Screen.X - 20, Screen.Y - 10, Screen.X - 20 + UndockWidth, Screen.Y - 10 + UndockHeight);
+        TControl Target = Dock != null ? CU.FindDockSite(Screen, this) : CU.FindDragTarget(Screen, false);
         if (Target != FDragOverTarget && FDragOverTarget != null)
           SendDragOver(FDragOverTarget, Screen, TDragState.dsDragLeave);
         TDragState State = Target != FDragOverTarget ? TDragState.dsDragEnter : TDragState.dsDragMove;
@@ -224,6 +241,7 @@ namespace Elrevia.Vcl
     bool SendDragOver(TControl Target, TPoint Screen, TDragState State)
     {
       TPoint P = Target.ScreenToClient(Screen);
+      if (CU.DragObject is TDragDockObject) return ((TWinControl)Target).DoDockOver((TDragDockObject)CU.DragObject, P.X, P.Y, State);
       bool Accept = false;
       Target.DragOver(DragSourceArg, P.X, P.Y, State, ref Accept);
       return Accept;
@@ -244,12 +262,27 @@ namespace Elrevia.Vcl
       if (Drop && Target != null)
       {
         Obj.FDropped = true;
-        Target.DragDrop(Source, P.X, P.Y);
+        if (Obj is TDragDockObject) DockDragDone((TDragDockObject)Obj, (TWinControl)Target, P);
+        else Target.DragDrop(Source, P.X, P.Y);
       }
       else if (Target != null && FDragActive)
         SendDragOver(Target, Screen, TDragState.dsDragLeave);
+      if (!Drop && FDragActive && Obj is TDragDockObject && !Obj.FCancelling) DockDragDone((TDragDockObject)Obj, null, P);
       FDragActive = false;
       Obj.Finished(Drop ? (object)Target : null, P.X, P.Y, Drop);
+    }
+
+    /// <summary>A dock drag has ended: the control docks into Site, or, dropped where no site takes
+    /// it, floats at the dock rectangle; after the mouse message, as docking remakes its window.</summary>
+    void DockDragDone(TDragDockObject D, TWinControl Site, TPoint P)
+    {
+      if (Site != null && Site == FHostDockSite) return;
+      TWinControl W = this as TWinControl ?? FParent;
+      W.FWindow.BeginInvoke(new Action(() => W.Guard(() =>
+      {
+        if (Site == null) ManualFloat(D.FDockRect);
+        else if (FHostDockSite == null || FHostDockSite.DoUnDock(Site, this)) Site.DockDrop(D, P.X, P.Y);
+      })));
     }
   }
 

@@ -221,6 +221,16 @@ namespace Elrevia.Vcl
     public bool DoDockOver(TDragDockObject Source, int X, int Y, TDragState State)
     {
       bool Accept = true;
+      // The client under the mouse and its nearest edge: where the dragged control would dock.
+      Source.FDropOnControl = null;
+      Source.FDropAlign = TAlign.alNone;
+      if (FDockClients != null)
+        foreach (TControl C in FDockClients)
+          if (C != Source.FControl && C.FVisible && C.BoundsRect.Contains(new TPoint(X, Y)))
+          {
+            Source.FDropOnControl = C;
+            Source.FDropAlign = C.GetDockEdge(new TPoint(X - C.FLeft, Y - C.FTop));
+          }
       DockOver(Source, X, Y, State, ref Accept);
       return Accept;
     }

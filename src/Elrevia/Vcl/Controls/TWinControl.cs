@@ -542,7 +542,7 @@ namespace Elrevia.Vcl
       int X = (short)(Message.LParam & 0xFFFF), Y = (short)(Message.LParam >> 16);
       if (Cap != null && Cap.FParent == this && !(Cap is TWinControl))
         Control = Cap;
-      else if (Cap != null && Cap != this)
+      else if (Cap != null)
         Control = null;
       else
         Control = ControlAtPos(new TPoint(X, Y), false);
@@ -1066,11 +1066,17 @@ namespace Elrevia.Vcl
       bool Allow = true;
       if (FOnUnDock != null) FOnUnDock(this, Client, NewTarget, ref Allow);
       if (Allow && FDockClients != null) FDockClients.Remove(Client);
+      // The client left alone takes the whole site again.
+      if (Allow && FDockClients != null && FDockClients.Count == 1) FDockClients[0].Align = TAlign.alClient;
       return Allow;
     }
 
+    /// <summary>The site's influence rectangle (where a dragged client docks): its window widened by 10
+    /// on every side, so that an empty, collapsed site can be hit; OnGetSiteInfo may change it.</summary>
     protected internal virtual void GetSiteInfo(TControl Client, ref TRect InfluenceRect, TPoint MousePos, ref bool CanDock)
     {
+      TPoint O = ClientToScreen(new TPoint(0, 0));
+      InfluenceRect = new TRect(O.X - 10, O.Y - 10, O.X + FWidth + 10, O.Y + FHeight + 10);
       if (FOnGetSiteInfo != null) FOnGetSiteInfo(this, Client, ref InfluenceRect, MousePos, ref CanDock);
     }
 

@@ -92,33 +92,20 @@ namespace Elrevia.Vcl
       bool FMoving;
       TWinControl FDockTarget;
       TDragDockObject FDockObject;
-      bool FUndock;
       protected override void OnResizeBegin(EventArgs e)
       {
         base.OnResizeBegin(e);
-        FMoving = Owner.FDragKind == TDragKind.dkDock && (Owner.FParent == null || Owner.FHostDockSite != null);
-        FDockTarget = null; FUndock = false;
+        FMoving = Owner.FDragKind == TDragKind.dkDock && Owner.FParent == null;
+        FDockTarget = null;
       }
       protected override void OnMove(EventArgs e)
       {
         base.OnMove(e);
         if (!FMoving || Owner.FWindow != this) return;
-        if (Owner.FHostDockSite != null)
-        {
-          // Docked: the caption dragged out of the site undocks the form when the move ends.
-          TPoint Q = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
-          TWinControl H = Owner.FHostDockSite;
-          TPoint O = H.ClientToScreen(new TPoint(0, 0));
-          FUndock = Q.X < O.X || Q.Y < O.Y || Q.X >= O.X + H.Width || Q.Y >= O.Y + H.Height;
-          return;
-        }
         try
         {
           TPoint P = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
-          TControl C = Elrevia.Vcl.Controls.Unit.FindDragTarget(P, false);
-          TWinControl Site = C as TWinControl ?? (C != null ? C.Parent : null);
-          while (Site != null && (!Site.FDockSite || Site == Owner)) Site = Site.FParent;
-          if (Site != null && Site.GetParentForm() == Owner) Site = null;
+          TWinControl Site = Elrevia.Vcl.Controls.Unit.FindDockSite(P, Owner);
           if (Site != FDockTarget && FDockTarget != null) FDockTarget.DoDockOver(FDockObject, 0, 0, TDragState.dsDragLeave);
           if (Site == null) { FDockTarget = null; return; }
           TDragState State = Site == FDockTarget ? TDragState.dsDragMove : TDragState.dsDragEnter;
@@ -133,25 +120,11 @@ namespace Elrevia.Vcl
       {
         base.OnResizeEnd(e);
         TWinControl Site = FMoving ? FDockTarget : null;
-        bool Undock = FMoving && FUndock && Owner.FHostDockSite != null;
-        FMoving = false; FUndock = false;
+        FMoving = false;
         FDockTarget = null;
-        if (Undock)
-        {
-          TPoint Q = Elrevia.Vcl.Controls.Unit.Mouse.CursorPos;
-          TRect R = new TRect(Q.X - 20, Q.Y - 10, Q.X - 20 + Owner.UndockWidth, Q.Y - 10 + Owner.UndockHeight);
-          BeginInvoke(new Action(() =>
-          {
-            try { Owner.ManualFloat(R); }
-            catch (Exception E) { Owner.HandleError(E); }
-          }));
-          return;
-        }
-        if (Owner.FHostDockSite != null) { Owner.RequestAlign(); return; }
         if (Site == null) return;
         TPoint L = Site.ScreenToClient(Elrevia.Vcl.Controls.Unit.Mouse.CursorPos);
         TDragDockObject D = FDockObject;
-        D.FDropAlign = TAlign.alNone;
         // Docking remakes this window as a child: done after this event, not inside it.
         BeginInvoke(new Action(() =>
         {
@@ -161,9 +134,15 @@ namespace Elrevia.Vcl
       }
       protected override void OnActivated(EventArgs e) { base.OnActivated(e); TWinControlWindows.Send(Owner, CU.CM_ACTIVATE, 0, 0); }
       // As the VCL's SetWindowFocus on WM_ACTIVATE: when its active control cannot take the focus
-      // (disabled), the form has it, so that its shortcuts still come.
+      // (disabled), the form has it, so that its shortcuts still come. A docked form's caption is
+      // its dock grabber: pressed, it starts the form's dock drag.
       protected override void WndProc(ref WF.Message m)
       {
+        if (m.Msg == MU.WM_NCLBUTTONDOWN && (int)m.WParam == Elrevia.Vcl.Windows.Unit.HTCAPTION && Owner.FWindow == this && Owner.FHostDockSite != null && Owner.FDragKind == TDragKind.dkDock)
+        {
+          Owner.BeginDrag(false);
+          return;
+        }
         base.WndProc(ref m);
         if (m.Msg == 6 && (m.WParam.ToInt32() & 0xFFFF) != 0 && !ContainsFocus) Focus();
       }
@@ -280,9 +259,9 @@ namespace Elrevia.Vcl
     {
       if (FParent != null)
       {
-        // A docked form shows a small caption (Delphi's dock grabber): dragging it out undocks.
-        F.FormBorderStyle = FHostDockSite != null && FDragKind == TDragKind.dkDock ? WF.FormBorderStyle.FixedToolWindow : WF.FormBorderStyle.None;
-        F.ControlBox = FHostDockSite != null;
+        // A form in a dock site shows a small caption (Delphi's dock grabber): dragging it out undocks.
+        F.FormBorderStyle = FParent.FDockSite && FDragKind == TDragKind.dkDock ? WF.FormBorderStyle.FixedToolWindow : WF.FormBorderStyle.None;
+        F.ControlBox = FParent.FDockSite;
         F.MinimizeBox = F.MaximizeBox = false;
         return;
       }

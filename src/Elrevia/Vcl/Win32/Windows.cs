@@ -149,7 +149,7 @@ namespace Elrevia.Vcl.Windows
     public const int HWND_TOP = 0, HWND_BOTTOM = 1;
     public const int HWND_TOPMOST = -1, HWND_NOTOPMOST = -2;
     public const int RDW_INVALIDATE = 1, RDW_ERASE = 4, RDW_ALLCHILDREN = 0x80, RDW_UPDATENOW = 0x100, RDW_FRAME = 0x400;
-    public const int HTTRANSPARENT = -1, HTCLIENT = 1;
+    public const int HTTRANSPARENT = -1, HTCLIENT = 1, HTCAPTION = 2;
     public const int SB_HORZ = 0, SB_VERT = 1, SB_CTL = 2, SB_BOTH = 3;
     public const int SB_LINEUP = 0, SB_LINELEFT = 0, SB_LINEDOWN = 1, SB_LINERIGHT = 1, SB_PAGEUP = 2, SB_PAGELEFT = 2,
       SB_PAGEDOWN = 3, SB_PAGERIGHT = 3, SB_THUMBPOSITION = 4, SB_THUMBTRACK = 5, SB_TOP = 6, SB_LEFT = 6, SB_BOTTOM = 7,
