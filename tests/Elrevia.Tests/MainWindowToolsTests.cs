@@ -423,6 +423,30 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); }
     }
 
+    /// <summary>M42: with Watches docked at the bottom (its panel resized by the splitter), switching to a
+    /// layout with it floating leaves the bottom panel collapsed.</summary>
+    [Fact]
+    public void SwitchingToAFloatingLayoutCollapsesTheBottomPanel()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref msavelayout.Units.msavelayout.SaveLayout, msavelayout.TSaveLayout.MetaClass.Instance);
+      var W = mwatches.Units.mwatches.Watches;
+      string Name = "ElreviaFloating" + Guid.NewGuid().ToString("N").Substring(0, 8);
+      try
+      {
+        MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name, 1);
+        W.ManualDock(U.BottomDockPanel);
+        U.BottomDockPanel.Height = 250;
+        WF.Application.DoEvents();
+        U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name);
+        U.LayoutsChange(U.Layouts);
+        WF.Application.DoEvents();
+        Assert.Null(W.HostDockSite);
+        Assert.True(U.BottomDockPanel.Height <= 1);
+      }
+      finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); File.Delete(EXEDIR + Name + ".mil"); }
+    }
+
     static void Send(TWinControl C, int Msg, int WParam)
     {
       var F = WF.Control.FromHandle((IntPtr)C.Handle);
@@ -474,11 +498,11 @@ namespace Elrevia.Tests
         Assert.Equal(TAlign.alClient, W.Align);
         DragByGrabber(W, U.BottomDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(300, 0)));
         Assert.Same(U.BottomDockPanel, W.HostDockSite);
-        Assert.Equal(0, U.LeftDockPanel.Width);
+        Assert.True(U.LeftDockPanel.Width <= 1);
         Assert.False(U.SplitterLeft.Visible);
         DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         Assert.Null(W.HostDockSite);
-        Assert.Equal(0, U.BottomDockPanel.Height);
+        Assert.True(U.BottomDockPanel.Height <= 1);
       }
       finally
       {

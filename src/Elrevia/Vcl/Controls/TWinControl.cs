@@ -329,7 +329,9 @@ namespace Elrevia.Vcl
 
     internal virtual void SetWindowBounds()
     {
-      FWindow.SetBounds(FLeft, FTop, FWidth, FHeight);
+      // Mono keeps no X window at a zero size, and such a window can report its last size later
+      // (an emptied dock panel would open again): a window keeps at least one pixel.
+      FWindow.SetBounds(FLeft, FTop, Math.Max(FWidth, 1), Math.Max(FHeight, 1));
     }
 
     protected internal override TRect GetClientRect()
