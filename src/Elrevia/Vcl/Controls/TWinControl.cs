@@ -329,9 +329,10 @@ namespace Elrevia.Vcl
 
     internal virtual void SetWindowBounds()
     {
-      FWindow.SetBounds(FLeft, FTop, FWidth, FHeight);
-      // X has no empty windows: Mono unmaps one and, when a late configure event has sized it again
-      // meanwhile, never maps it back; shown anew, it is mapped.
+      // Mono keeps no X window at a zero size, and such a window can report its last size later
+      // (an emptied dock panel would open again): a window keeps at least one pixel. One that was
+      // empty and is sized again is shown anew, as Mono may have left it unmapped.
+      FWindow.SetBounds(FLeft, FTop, Math.Max(FWidth, 1), Math.Max(FHeight, 1));
       if (FEmptyWindow && FWidth > 0 && FHeight > 0 && FVisible) { FWindow.Visible = false; FWindow.Visible = true; }
       FEmptyWindow = FWidth < 1 || FHeight < 1;
     }
@@ -546,7 +547,7 @@ namespace Elrevia.Vcl
       int X = (short)(Message.LParam & 0xFFFF), Y = (short)(Message.LParam >> 16);
       if (Cap != null && Cap.FParent == this && !(Cap is TWinControl))
         Control = Cap;
-      else if (Cap != null && Cap != this)
+      else if (Cap != null)
         Control = null;
       else
         Control = ControlAtPos(new TPoint(X, Y), false);
@@ -1070,11 +1071,17 @@ namespace Elrevia.Vcl
       bool Allow = true;
       if (FOnUnDock != null) FOnUnDock(this, Client, NewTarget, ref Allow);
       if (Allow && FDockClients != null) FDockClients.Remove(Client);
+      // The client left alone takes the whole site again.
+      if (Allow && FDockClients != null && FDockClients.Count == 1) FDockClients[0].Align = TAlign.alClient;
       return Allow;
     }
 
+    /// <summary>The site's influence rectangle (where a dragged client docks): its window widened by 10
+    /// on every side, so that an empty, collapsed site can be hit; OnGetSiteInfo may change it.</summary>
     protected internal virtual void GetSiteInfo(TControl Client, ref TRect InfluenceRect, TPoint MousePos, ref bool CanDock)
     {
+      TPoint O = ClientToScreen(new TPoint(0, 0));
+      InfluenceRect = new TRect(O.X - 10, O.Y - 10, O.X + FWidth + 10, O.Y + FHeight + 10);
       if (FOnGetSiteInfo != null) FOnGetSiteInfo(this, Client, ref InfluenceRect, MousePos, ref CanDock);
     }
 
