@@ -6,7 +6,9 @@
      int Plug_RunTime(int Window, const char *Variables, const char *State,
                       int (*Progress)(int Position, const char *Text), int *Return, char *NewVariables);
      int Plug_CompileTime(int MSIHandle, const char *State, const char *BuildPath, int Build, int *Fetch);
-   A plug-in that cannot be loaded, or lacks the export, answers -1 (for design time: cancelled). */
+     void Plug_AboutPlug(int Window);
+   A plug-in that cannot be loaded, or lacks the export, answers -1 (for design time: cancelled;
+   for About: nothing is shown). */
 #include <dlfcn.h>
 #include <stdio.h>
 #include <string.h>
@@ -44,4 +46,10 @@ int ext_Plug_CompileTime(const char *dll, int msi, const char *state, const char
   void *lib; int (*f)(int, const char *, const char *, int, int *) = plug(dll, "Plug_CompileTime", &lib);
   int r = f ? f(msi, state, buildPath, build, fetch) : -1;
   if (lib) dlclose(lib); return r;
+}
+
+void ext_Plug_AboutPlug(const char *dll, int window) {
+  void *lib; void (*f)(int) = plug(dll, "Plug_AboutPlug", &lib);
+  if (f) f(window);
+  if (lib) dlclose(lib);
 }

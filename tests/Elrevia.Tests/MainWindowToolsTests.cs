@@ -423,28 +423,34 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); }
     }
 
+    /// <summary>M44: the registered plug-in listed with its path; About hands the window to the plug-in's own Plug_AboutPlug.</summary>
     [Fact]
-    public void PlugInManagerListsTheRegisteredPlugIns()
+    public void PlugInManagerListsTheRegisteredPlugInsAndShowsTheirAbout()
     {
       var U = Page("Project Properties");
       // The automation library's build (CommandLineTests) makes and frees a window of its own under this name.
       if (mplugins.Units.mplugins.PlugIns.List == null) mplugins.Units.mplugins.PlugIns = new mplugins.TPlugIns(null);
-      string Key = mplugins.TPlugIns.PlugInsKey + "\\ElreviaTestPlugIn";
+      string Key = mplugins.TPlugIns.PlugInsKey + "\\ElreviaTestPlugIn", Lib = Path.GetTempPath() + "ElreviaAboutPlug.so";
+      File.Delete(Lib + ".about");
       using (var K = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(Key))
-        K.SetValue("Path", "C:\\PlugIns\\test.dll");
+        K.SetValue("Path", Lib);
       try
       {
-        string Listed = null, Path_ = null;
-        Assert.Equal(1, MainWindow.Modal(() => U.PlugIns1Click(U), F =>
-        {
-          var P = (mplugins.TPlugIns)F;
-          P.List.ItemIndex = P.List.Items.IndexOf("ElreviaTestPlugIn");
-          P.ListClick(P);
-          Listed = P.List.Items.get_Strings(P.List.ItemIndex);
-          Path_ = P.Path.Caption;
-        }, 1));
+        string Listed = null, Path_ = null, Window = null;
+        MainWindow.WithPlugIn(Lib, "#include <stdio.h>\nvoid Plug_AboutPlug(int W) { FILE *F = fopen(\"" + Lib + ".about\", \"w\"); fprintf(F, \"%d\", W); fclose(F); }\n", "", () =>
+          Assert.Equal(1, MainWindow.Modal(() => U.PlugIns1Click(U), F =>
+          {
+            var P = (mplugins.TPlugIns)F;
+            P.List.ItemIndex = P.List.Items.IndexOf("ElreviaTestPlugIn");
+            P.ListClick(P);
+            Listed = P.List.Items.get_Strings(P.List.ItemIndex);
+            Path_ = P.Path.Caption;
+            P.AboutClick(P);
+            Window = ((int)P.Handle).ToString();
+          }, 1)));
         Assert.Equal("ElreviaTestPlugIn", Listed, true);
-        Assert.Equal("C:\\PlugIns\\test.dll", Path_);
+        Assert.Equal(Lib, Path_);
+        Assert.Equal(Window, File.ReadAllText(Lib + ".about"));
       }
       finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
     }
