@@ -1,9 +1,10 @@
 // Stand-in for cub\miaCUB.exe, the product's package validator (Validate Package, started by the
 // IDE after a build with the built .msi as argument: 001 mui/T_1.2.cs; the IDE does not wait).
 // Without Windows Installer's ICE validation it checks that the package exists and is an OLE
-// compound file, as every .msi is, prints the result and exits 0 if valid, otherwise 1.
+// compound file, as every .msi is, shows the verdict in a window and exits 0 if valid, otherwise 1.
 using System;
 using System.IO;
+using System.Windows.Forms;
 
 static class MiaCub
 {
@@ -17,7 +18,8 @@ static class MiaCub
             using (var f = File.OpenRead(path)) valid = f.Read(head, 0, 8) == 8;
             for (int i = 0; i < 8; i++) valid &= head[i] == sig[i];
         }
-        Console.WriteLine("miaCUB stand-in: " + msi + (valid ? ": valid Windows Installer package" : ": not a valid Windows Installer package"));
+        MessageBox.Show(msi + (valid ? ": valid Windows Installer package" : ": not a valid Windows Installer package"), "miaCUB",
+            MessageBoxButtons.OK, valid ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         return valid ? 0 : 1;
     }
 }
