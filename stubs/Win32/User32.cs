@@ -2,11 +2,17 @@
 // functions of the Win32 API), the functions part of Elrevia.Vcl.Windows.Unit. A window handle is
 // the Handle of a Windows Forms control; calls on it act on that control (Control.FromHandle).
 // SendMessage and PostMessage reach the VCL through MessageHook, which the VCL core sets.
+// The desktop's top-level windows are this X display's, read with libX11 (the clients that the
+// window manager lists, or the root window's children when none runs): this program's forms by
+// their handles, another program's windows by their X ids, whose title (WM_NAME) and class
+// (WM_CLASS) GetWindowText and GetClassName read, and which WM_CLOSE asks to close
+// (WM_DELETE_WINDOW).
 namespace Elrevia.Vcl.Windows
 {
   using System;
   using System.Collections.Generic;
   using System.Drawing;
+  using System.Runtime.InteropServices;
   using System.Text;
   using System.Threading;
   using System.Windows.Forms;
@@ -51,6 +57,7 @@ namespace Elrevia.Vcl.Windows
     public static BOOL PostMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam)
     {
       Control C = Ctl(hWnd);
+      if (C == null && hWnd != 0 && Msg == Elrevia.Vcl.Messages.Unit.WM_CLOSE) return XClose(hWnd);
       if (C == null || !C.IsHandleCreated) return false;
       C.BeginInvoke((MethodInvoker)delegate { SendMessage(hWnd, Msg, wParam, lParam); });
       return true;
@@ -149,7 +156,7 @@ namespace Elrevia.Vcl.Windows
     }
     public static BOOL IsIconic([HWND] uint hWnd) { Form F = Ctl(hWnd) as Form; return F != null && F.WindowState == FormWindowState.Minimized; }
 
-    public static uint GetDesktopWindow() { return 0; }
+    public static uint GetDesktopWindow() { return (uint)XDefaultRootWindow(XDisplay()); }
     public static uint GetParent([HWND] uint hWnd)
     {
       Control C = Ctl(hWnd);
@@ -158,20 +165,20 @@ namespace Elrevia.Vcl.Windows
     public static uint GetWindow([HWND] uint hWnd, uint uCmd)
     {
       Control C = Ctl(hWnd);
-      if (hWnd == 0 && uCmd == GW_CHILD) foreach (Form F in EnumForms()) return H(F);
-      if (C == null) return 0;
-      if (uCmd == GW_CHILD) return C.Controls.Count > 0 ? H(C.Controls[0]) : 0;
-      if (uCmd == GW_OWNER) return C is Form ? H(((Form)C).Owner) : 0;
-      IList<Control> Siblings = new List<Control>();
-      if (C.Parent != null) foreach (Control S in C.Parent.Controls) Siblings.Add(S);
-      else foreach (Form F in EnumForms()) Siblings.Add(F);
-      int I = Siblings.IndexOf(C);
+      if (hWnd == GetDesktopWindow() && uCmd == GW_CHILD) foreach (uint W in TopLevelWindows()) return W;
+      if (C != null && uCmd == GW_CHILD) return C.Controls.Count > 0 ? H(C.Controls[0]) : 0;
+      if (C != null && uCmd == GW_OWNER) return C is Form ? H(((Form)C).Owner) : 0;
+      IList<uint> Siblings = new List<uint>();
+      if (C != null && C.Parent != null) foreach (Control S in C.Parent.Controls) Siblings.Add(H(S));
+      else Siblings = TopLevelWindows();
+      int I = Siblings.IndexOf(hWnd);
+      if (I == -1) return 0;
       switch (uCmd)
       {
-        case GW_HWNDFIRST: return H(Siblings[0]);
-        case GW_HWNDLAST: return H(Siblings[Siblings.Count - 1]);
-        case GW_HWNDNEXT: return I + 1 < Siblings.Count ? H(Siblings[I + 1]) : 0;
-        case GW_HWNDPREV: return I > 0 ? H(Siblings[I - 1]) : 0;
+        case GW_HWNDFIRST: return Siblings[0];
+        case GW_HWNDLAST: return Siblings[Siblings.Count - 1];
+        case GW_HWNDNEXT: return I + 1 < Siblings.Count ? Siblings[I + 1] : 0;
+        case GW_HWNDPREV: return I > 0 ? Siblings[I - 1] : 0;
       }
       return 0;
     }
@@ -193,6 +200,63 @@ namespace Elrevia.Vcl.Windows
       }
       return 0;
     }
+    // ---- This display's top-level windows (libX11) ----
+    [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr Name);
+    [DllImport("libX11.so.6")] private static extern IntPtr XDefaultRootWindow(IntPtr Display);
+    [DllImport("libX11.so.6")] private static extern int XQueryTree(IntPtr Display, IntPtr W, out IntPtr Root, out IntPtr Parent, out IntPtr Children, out int Count);
+    [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr Display, string Name, bool OnlyIfExists);
+    [DllImport("libX11.so.6")] private static extern int XGetWindowProperty(IntPtr Display, IntPtr W, IntPtr Property, IntPtr Offset, IntPtr Length, bool Delete,
+      IntPtr Type, out IntPtr ActualType, out int Format, out IntPtr Items, out IntPtr BytesAfter, out IntPtr Data);
+    [DllImport("libX11.so.6")] private static extern int XFetchName(IntPtr Display, IntPtr W, out IntPtr Name);
+    [DllImport("libX11.so.6")] private static extern int XGetClassHint(IntPtr Display, IntPtr W, out XClassHint Hint);
+    [DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr Display, IntPtr W, bool Propagate, IntPtr Mask, ref XClientMessageEvent Event);
+    [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr Display);
+    [DllImport("libX11.so.6")] private static extern int XFree(IntPtr Data);
+    private struct XClassHint { public IntPtr res_name, res_class; }
+    [StructLayout(LayoutKind.Sequential, Size = 192)] // the size of an XEvent
+    private struct XClientMessageEvent { public int type; public IntPtr serial; public int send_event; public IntPtr display, window, message_type; public int format; public IntPtr data0, data1, data2, data3, data4; }
+    private static IntPtr Display;
+    /// <summary>This program's own connection to the X display (DISPLAY), opened on first use.</summary>
+    private static IntPtr XDisplay() { return Display != IntPtr.Zero ? Display : (Display = XOpenDisplay(IntPtr.Zero)); }
+
+    /// <summary>The display's top-level windows, bottom first: the clients that the window manager
+    /// lists (_NET_CLIENT_LIST), else the root window's children; this program's shown forms (an X
+    /// window holding the form's own) by their handles.</summary>
+    private static List<uint> TopLevelWindows()
+    {
+      IntPtr D = XDisplay(), Root, Parent, Data, Type, Items, After;
+      int N, Format;
+      var Own = new Dictionary<uint, uint>();
+      foreach (Form F in EnumForms())
+      {
+        XQueryTree(D, F.Handle, out Root, out Parent, out Data, out N);
+        XFree(Data);
+        Own[(uint)Parent] = H(F);
+      }
+      XGetWindowProperty(D, XDefaultRootWindow(D), XInternAtom(D, "_NET_CLIENT_LIST", false), IntPtr.Zero, (IntPtr)4096, false, (IntPtr)33 /* XA_WINDOW */,
+        out Type, out Format, out Items, out After, out Data);
+      N = (int)Items;
+      if (Type == IntPtr.Zero) XQueryTree(D, XDefaultRootWindow(D), out Root, out Parent, out Data, out N);
+      var L = new List<uint>();
+      for (int i = 0; i < N; i++)
+      {
+        uint W = (uint)Marshal.ReadIntPtr(Data, i * IntPtr.Size), O;
+        L.Add(Own.TryGetValue(W, out O) ? O : W);
+      }
+      XFree(Data);
+      return L;
+    }
+    /// <summary>WM_CLOSE to another program's window: asks it to close, as a window manager does
+    /// (WM_PROTOCOLS WM_DELETE_WINDOW).</summary>
+    private static BOOL XClose(uint hWnd)
+    {
+      IntPtr D = XDisplay();
+      var E = new XClientMessageEvent { type = 33 /* ClientMessage */, window = (IntPtr)hWnd, message_type = XInternAtom(D, "WM_PROTOCOLS", false), format = 32, data0 = XInternAtom(D, "WM_DELETE_WINDOW", false) };
+      bool Sent = XSendEvent(D, (IntPtr)hWnd, false, IntPtr.Zero, ref E) != 0;
+      XFlush(D);
+      return Sent;
+    }
+
     private static IEnumerable<Control> ControlsOf(Control P) { foreach (Control C in P.Controls) yield return C; }
 
     /// <summary>The Win32 class of a control: the one the VCL core registered for it through
@@ -206,13 +270,24 @@ namespace Elrevia.Vcl.Windows
     public static int GetClassName([HWND] uint hWnd, StringBuilder lpClassName, int nMaxCount)
     {
       Control C = Ctl(hWnd);
-      if (C == null) return 0;
-      return CopyOut(ClassNameOf(C), lpClassName, nMaxCount);
+      if (C != null) return CopyOut(ClassNameOf(C), lpClassName, nMaxCount);
+      if (hWnd == 0) return 0;
+      XClassHint Hint;
+      XGetClassHint(XDisplay(), (IntPtr)hWnd, out Hint);
+      string S = Marshal.PtrToStringAnsi(Hint.res_class);
+      XFree(Hint.res_name); XFree(Hint.res_class);
+      return CopyOut(S, lpClassName, nMaxCount);
     }
     public static int GetWindowText([HWND] uint hWnd, StringBuilder lpString, int nMaxCount)
     {
       Control C = Ctl(hWnd);
-      return C == null ? 0 : CopyOut(C.Text, lpString, nMaxCount);
+      if (C != null) return CopyOut(C.Text, lpString, nMaxCount);
+      if (hWnd == 0) return 0;
+      IntPtr Name;
+      XFetchName(XDisplay(), (IntPtr)hWnd, out Name);
+      string S = Marshal.PtrToStringAnsi(Name);
+      XFree(Name);
+      return CopyOut(S, lpString, nMaxCount);
     }
     /// <summary>Copies S into the buffer (at most MaxCount - 1 characters); returns the length copied.</summary>
     internal static int CopyOut(string S, StringBuilder Buffer, int MaxCount)

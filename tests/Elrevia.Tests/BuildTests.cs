@@ -270,6 +270,35 @@ namespace Elrevia.Tests
       finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
     }
 
+    /// <summary>C43: Terminate Program closes the window of this display with the title given, another
+    /// program's or this program's own (the floating Watches window).</summary>
+    [Fact]
+    public void RunTerminatesTheProgramsWithTheTitlesGiven()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaKillTests") + "/";
+      Directory.CreateDirectory(D);
+      File.WriteAllText(D + "other.cs", "class P { static void Main() { System.Windows.Forms.Application.Run(new System.Windows.Forms.Form { Text = \"Elrevia kill test\" }); } }");
+      Run("mcs", "-r:System.Windows.Forms -out:" + D + "other.exe " + D + "other.cs");
+      var Other = System.Diagnostics.Process.Start("mono", D + "other.exe");
+      var U = LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
+      // The first two lines terminate the programs titled so.
+      File.WriteAllText(D + "demo.mia", File.ReadAllText(D + "demo.mia").Replace("Set Variable\nMessageBox", "Terminate Program\nTerminate Program")
+        .Replace("\nGREETING\nHello $TITLE$\n", "\nElrevia kill test\n\n").Replace("\nDemo\n$GREETING$\n0\n1\n\n", "\nWatches\n\n"));
+      U.LoadProject(D + "demo.mpr");
+      var W = mwatches.Units.mwatches.Watches;
+      W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
+      W.Show();
+      try
+      {
+        Build(U);
+        WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+        Assert.True(Other.WaitForExit(10000));
+        Elrevia.Vcl.Units.Forms.Application.ProcessMessages();
+        Assert.False(W.Visible);
+      }
+      finally { if (!Other.HasExited) Other.Kill(); W.Hide(); }
+    }
+
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
     [Theory]
     [InlineData("Demo", "Set Variable,End", "{1},A,1,{2}", "Too many END statements", 1)]
