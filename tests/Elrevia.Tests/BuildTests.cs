@@ -32,10 +32,10 @@ namespace Elrevia.Tests
       MainWindow.Form(ref mplugins.Units.mplugins.PlugIns, mplugins.TPlugIns.MetaClass.Instance);
       string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
       foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe", "dependent.exe" })
-        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
+        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F) || File.GetLastWriteTimeUtc(Prog + F) > File.GetLastWriteTimeUtc(mUtils.Units.mUtils.EXEDIR + F))
         {
           Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
-          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F);
+          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F, true);
         }
       Directory.CreateDirectory(Dir + "files");
       File.WriteAllText(Dir + "files/readme.txt", "hello readme\n");
@@ -197,17 +197,37 @@ namespace Elrevia.Tests
       Assert.Null(Var("RESULT"));
     }
 
+    /// <summary>Code signing: the setup program signed with the certificate and key given (a test pair
+    /// made with makecert, its root trusted as the user's); a key that does not exist fails the build.</summary>
     [Fact]
-    public void SignedBuildRunsTheSignerOnTheSetupProgram()
+    public void SignedBuildSignsTheSetupProgramAndFailsWithoutTheKey()
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaSignTests") + "/";
       Directory.CreateDirectory(D);
-      File.WriteAllText(D + "my.spc", "certificate"); File.WriteAllText(D + "my.pvk", "key");
-      var U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
-      Build(U);
-      Assert.True(mbuildthread.Units.mbuildthread.Success);
-      Assert.Equal("-spc " + D + "my.spc -v " + D + "my.pvk -t http://timestamp.example/ts -i http://info.example/ -n Demo " + D + "\\Release\\Uncompressed\\demo.exe\n", File.ReadAllText(D + "Release/Uncompressed/signcode.log"));
-      Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
+      File.Delete(D + "my.pvk");
+      Run("makecert", "-r -n CN=ElreviaTest -sv " + D + "my.pvk " + D + "my.cer");
+      Run("cert2spc", D + "my.cer " + D + "my.spc");
+      var Root = new System.Security.Cryptography.X509Certificates.X509Certificate2(D + "my.cer");
+      var Store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.Root, System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+      Store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+      Store.Add(Root);
+      try
+      {
+        var U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "none.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+        // The failed build's form, left open with its Close button, is closed.
+        WithTimer(() => U.Build1Click(U), () => { if (mbuildthread.Units.mbuildthread.Finished) mbuild.Units.mbuild.Build.ModalResult = 2; });
+        Assert.False(mbuildthread.Units.mbuildthread.Success);
+        Assert.Contains("Unable to sign package", mbuild.Units.mbuild.Build.Output.Lines.Text);
+        U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+        Build(U);
+        Assert.True(mbuildthread.Units.mbuildthread.Success);
+        Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
+        string Signature = Run("osslsigncode", "verify -in " + D + "Release/Uncompressed/demo.exe");
+        Assert.Contains("Subject: /CN=ElreviaTest", Signature);
+        Assert.Contains("Text description: Demo", Signature);
+        Assert.Contains("URL description: http://info.example/", Signature);
+      }
+      finally { Store.Remove(Root); Store.Close(); }
     }
 
     static string Run(string Exe, string Args)
