@@ -205,7 +205,9 @@ namespace Elrevia.Tests
       string D = Path.Combine(Path.GetTempPath(), "ElreviaSignTests") + "/";
       Directory.CreateDirectory(D);
       File.Delete(D + "my.pvk");
-      Run("makecert", "-r -n CN=ElreviaTest -sv " + D + "my.pvk " + D + "my.cer");
+      // A name of its own: a root of the same name left trusted would be taken for its issuer.
+      string Name = "ElreviaTest" + DateTime.Now.Ticks;
+      Run("makecert", "-r -n CN=" + Name + " -sv " + D + "my.pvk " + D + "my.cer");
       Run("cert2spc", D + "my.cer " + D + "my.spc");
       var Root = new System.Security.Cryptography.X509Certificates.X509Certificate2(D + "my.cer");
       var Store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.Root, System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
@@ -223,7 +225,7 @@ namespace Elrevia.Tests
         Assert.True(mbuildthread.Units.mbuildthread.Success);
         Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
         string Signature = Run("osslsigncode", "verify -in " + D + "Release/Uncompressed/demo.exe");
-        Assert.Contains("Subject: /CN=ElreviaTest", Signature);
+        Assert.Contains("Subject: /CN=" + Name, Signature);
         Assert.Contains("Text description: Demo", Signature);
         Assert.Contains("URL description: http://info.example/", Signature);
       }
