@@ -7,8 +7,8 @@
                       int (*Progress)(int Position, const char *Text), int *Return, char *NewVariables);
      int Plug_CompileTime(int MSIHandle, const char *State, const char *BuildPath, int Build, int *Fetch);
      void Plug_AboutPlug(int Window);
-   A plug-in that cannot be loaded, or lacks the export, answers -1 (for design time: cancelled;
-   for About: nothing is shown). */
+   A plug-in that cannot be loaded, or lacks the export, answers -1 (for design time: cancelled)
+   and shows no About. */
 #include <dlfcn.h>
 #include <stdio.h>
 #include <string.h>

@@ -299,7 +299,10 @@ namespace Elrevia.Tests
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaKillTests") + "/";
       Directory.CreateDirectory(D);
-      File.WriteAllText(D + "other.cs", "class P { static void Main() { System.Windows.Forms.Application.Run(new System.Windows.Forms.Form { Text = \"Elrevia kill test\" }); } }");
+      // Another program: a window titled "Elrevia kill test", which writes the file "shown" once shown.
+      File.WriteAllText(D + "other.cs", "class P { static void Main() { var F = new System.Windows.Forms.Form { Text = \"Elrevia kill test\" };"
+        + " F.Shown += (s, e) => System.IO.File.WriteAllText(\"" + D + "shown\", \"\"); System.Windows.Forms.Application.Run(F); } }");
+      File.Delete(D + "shown");
       Run("mcs", "-r:System.Windows.Forms -out:" + D + "other.exe " + D + "other.cs");
       var Other = System.Diagnostics.Process.Start("mono", D + "other.exe");
       var U = LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
@@ -313,8 +316,9 @@ namespace Elrevia.Tests
       try
       {
         Build(U);
+        for (int i = 0; i < 200 && !File.Exists(D + "shown"); i++) System.Threading.Thread.Sleep(100);
         WithTimer(() => U.RunwithoutDebugging1Click(U), null);
-        Assert.True(Other.WaitForExit(10000));
+        Assert.True(Other.WaitForExit(20000));
         Elrevia.Vcl.Units.Forms.Application.ProcessMessages();
         Assert.False(W.Visible);
       }
