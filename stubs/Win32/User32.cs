@@ -165,12 +165,13 @@ namespace Elrevia.Vcl.Windows
     public static uint GetWindow([HWND] uint hWnd, uint uCmd)
     {
       Control C = Ctl(hWnd);
-      if (hWnd == GetDesktopWindow() && uCmd == GW_CHILD) foreach (uint W in TopLevelWindows()) return W;
+      // The desktop's first child takes the display's top-level windows afresh; the walk's next steps go along that list.
+      if (hWnd == GetDesktopWindow() && uCmd == GW_CHILD) foreach (uint W in TopLevels = TopLevelWindows()) return W;
       if (C != null && uCmd == GW_CHILD) return C.Controls.Count > 0 ? H(C.Controls[0]) : 0;
       if (C != null && uCmd == GW_OWNER) return C is Form ? H(((Form)C).Owner) : 0;
       IList<uint> Siblings = new List<uint>();
       if (C != null && C.Parent != null) foreach (Control S in C.Parent.Controls) Siblings.Add(H(S));
-      else Siblings = TopLevelWindows();
+      else Siblings = TopLevels.Contains(hWnd) ? TopLevels : TopLevelWindows();
       int I = Siblings.IndexOf(hWnd);
       if (I == -1) return 0;
       switch (uCmd)
@@ -216,6 +217,7 @@ namespace Elrevia.Vcl.Windows
     [StructLayout(LayoutKind.Sequential, Size = 192)] // the size of an XEvent
     private struct XClientMessageEvent { public int type; public IntPtr serial; public int send_event; public IntPtr display, window, message_type; public int format; public IntPtr data0, data1, data2, data3, data4; }
     private static IntPtr Display;
+    private static List<uint> TopLevels = new List<uint>();
     /// <summary>This program's own connection to the X display (DISPLAY), opened on first use.</summary>
     private static IntPtr XDisplay() { return Display != IntPtr.Zero ? Display : (Display = XOpenDisplay(IntPtr.Zero)); }
 
