@@ -22,15 +22,15 @@ namespace Elrevia.Tests
     internal static mui.TUI Load(params string[] Breaks) => LoadIn(Dir, "FALSE\n\n\n\n\n\n$\n", Breaks);
 
     /// <summary>The build reads the stub, the runtime and the signer from beside ParamStr(0), the test runner here:
-    /// they are copied there from the program's build, once.</summary>
+    /// they are copied there from the program's build, anew when it is newer.</summary>
     internal static void ProgramFiles()
     {
       string Prog = Path.GetDirectoryName(typeof(BuildTests).Assembly.Location) + "/";
       foreach (string F in new[] { "interop/miastub.exe", "interop/miamsi.exe", "interop/mia.dll", "authenticode/signcode.exe", "authenticode/chktrust.exe", "dependent.exe" })
-        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F))
+        if (!File.Exists(mUtils.Units.mUtils.EXEDIR + F) || File.GetLastWriteTimeUtc(Prog + F) > File.GetLastWriteTimeUtc(mUtils.Units.mUtils.EXEDIR + F))
         {
           Directory.CreateDirectory(Path.GetDirectoryName(mUtils.Units.mUtils.EXEDIR + F));
-          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F);
+          File.Copy(Prog + F, mUtils.Units.mUtils.EXEDIR + F, true);
         }
     }
 
@@ -219,17 +219,39 @@ namespace Elrevia.Tests
       Assert.Null(Var("RESULT"));
     }
 
+    /// <summary>Code signing: the setup program signed with the certificate and key given (a test pair
+    /// made with makecert, its root trusted as the user's); a key that does not exist fails the build.</summary>
     [Fact]
-    public void SignedBuildRunsTheSignerOnTheSetupProgram()
+    public void SignedBuildSignsTheSetupProgramAndFailsWithoutTheKey()
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaSignTests") + "/";
       Directory.CreateDirectory(D);
-      File.WriteAllText(D + "my.spc", "certificate"); File.WriteAllText(D + "my.pvk", "key");
-      var U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
-      Build(U);
-      Assert.True(mbuildthread.Units.mbuildthread.Success);
-      Assert.Equal("-spc " + D + "my.spc -v " + D + "my.pvk -t http://timestamp.example/ts -i http://info.example/ -n Demo " + D + "\\Release\\Uncompressed\\demo.exe\n", File.ReadAllText(D + "Release/Uncompressed/signcode.log"));
-      Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
+      File.Delete(D + "my.pvk");
+      // A name of its own: a root of the same name left trusted would be taken for its issuer.
+      string Name = "ElreviaTest" + DateTime.Now.Ticks;
+      Run("makecert", "-r -n CN=" + Name + " -sv " + D + "my.pvk " + D + "my.cer");
+      Run("cert2spc", D + "my.cer " + D + "my.spc");
+      var Root = new System.Security.Cryptography.X509Certificates.X509Certificate2(D + "my.cer");
+      var Store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.Root, System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+      Store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+      Store.Add(Root);
+      try
+      {
+        var U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "none.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+        // The failed build's form, left open with its Close button, is closed.
+        WithTimer(() => U.Build1Click(U), () => { if (mbuildthread.Units.mbuildthread.Finished) mbuild.Units.mbuild.Build.ModalResult = 2; });
+        Assert.False(mbuildthread.Units.mbuildthread.Success);
+        Assert.Contains("Unable to sign package", mbuild.Units.mbuild.Build.Output.Lines.Text);
+        U = LoadIn(D, "TRUE\n" + D + "my.spc\n" + D + "my.pvk\nhttp://timestamp.example/ts\nhttp://info.example/\n\n$\n");
+        Build(U);
+        Assert.True(mbuildthread.Units.mbuildthread.Success);
+        Assert.Contains("Signing installation", mbuild.Units.mbuild.Build.Output.Lines.Text);
+        string Signature = Run("osslsigncode", "verify -in " + D + "Release/Uncompressed/demo.exe");
+        Assert.Contains("Subject: /CN=" + Name, Signature);
+        Assert.Contains("Text description: Demo", Signature);
+        Assert.Contains("URL description: http://info.example/", Signature);
+      }
+      finally { Store.Remove(Root); Store.Close(); }
     }
 
     static string Run(string Exe, string Args)
@@ -290,6 +312,39 @@ namespace Elrevia.Tests
         });
       }
       finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
+    }
+
+    /// <summary>C43: Terminate Program closes the window of this display with the title given, another
+    /// program's or this program's own (the floating Watches window).</summary>
+    [Fact]
+    public void RunTerminatesTheProgramsWithTheTitlesGiven()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaKillTests") + "/";
+      Directory.CreateDirectory(D);
+      // Another program: a window titled "Elrevia kill test", which writes the file "shown" once shown.
+      File.WriteAllText(D + "other.cs", "class P { static void Main() { var F = new System.Windows.Forms.Form { Text = \"Elrevia kill test\" };"
+        + " F.Shown += (s, e) => System.IO.File.WriteAllText(\"" + D + "shown\", \"\"); System.Windows.Forms.Application.Run(F); } }");
+      File.Delete(D + "shown");
+      Run("mcs", "-r:System.Windows.Forms -out:" + D + "other.exe " + D + "other.cs");
+      var Other = System.Diagnostics.Process.Start("mono", D + "other.exe");
+      var U = LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
+      // The first two lines terminate the programs titled so.
+      File.WriteAllText(D + "demo.mia", File.ReadAllText(D + "demo.mia").Replace("Set Variable\nMessageBox", "Terminate Program\nTerminate Program")
+        .Replace("\nGREETING\nHello $TITLE$\n", "\nElrevia kill test\n\n").Replace("\nDemo\n$GREETING$\n0\n1\n\n", "\nWatches\n\n"));
+      U.LoadProject(D + "demo.mpr");
+      var W = mwatches.Units.mwatches.Watches;
+      W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
+      W.Show();
+      try
+      {
+        Build(U);
+        for (int i = 0; i < 200 && !File.Exists(D + "shown"); i++) System.Threading.Thread.Sleep(100);
+        WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+        Assert.True(Other.WaitForExit(20000));
+        Elrevia.Vcl.Units.Forms.Application.ProcessMessages();
+        Assert.False(W.Visible);
+      }
+      finally { if (!Other.HasExited) Other.Kill(); W.Hide(); }
     }
 
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
