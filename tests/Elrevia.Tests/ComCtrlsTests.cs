@@ -122,6 +122,37 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
+    /// <summary>M25: the rows that the popup acts on are the ones shown selected after a click, a key
+    /// and a right-click below the rows (which clears them, as under Windows).</summary>
+    [Fact]
+    public void RightClickBelowTheRowsKeepsNoOlderClickedRow()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var LV = new TListView(F) { Parent = F, Align = TAlign.alClient, ViewStyle = TViewStyle.vsReport, MultiSelect = true, RowSelect = true };
+        LV.Columns.Add();
+        foreach (string S in new[] { "A", "B" }) LV.Items.Add().Caption = S;
+        int Seen = -1;
+        LV.OnContextPopup += (object Sender, Elrevia.Vcl.Types.TPoint P, ref bool Handled) => Seen = LV.SelCount;
+        F.Show();
+        WaitFor(() => LV.HandleAllocated());
+        var W = (WF.ListView)LV.Window;
+        // Mono's list view takes the mouse in its inner item window; the release goes where the capture is.
+        var Items = (WF.Control)typeof(WF.ListView).GetField("item_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(W);
+        int At = ((W.Items[1].Bounds.Y + 3) << 16) | 10, Below = (200 << 16) | 10;
+        MainWindow.Deliver(Items, 0x0201 /*WM_LBUTTONDOWN*/, 1, At);
+        MainWindow.Deliver(W.Capture ? W : Items, 0x0202 /*WM_LBUTTONUP*/, 0, At);
+        var Up = WF.Message.Create(W.Handle, 0x0100 /*WM_KEYDOWN*/, (IntPtr)0x26 /*VK_UP*/, IntPtr.Zero);
+        W.PreProcessMessage(ref Up);
+        Assert.Equal("A", LV.Selected.Caption);
+        MainWindow.Deliver(Items, 0x0204 /*WM_RBUTTONDOWN*/, 2, Below);
+        MainWindow.Deliver(W.Capture ? W : Items, 0x0205 /*WM_RBUTTONUP*/, 0, Below);
+        Assert.Equal(0, Seen);
+      }
+      finally { F.Free(); }
+    }
+
     [Fact]
     public void StatusPanelTextShowsInTheStatusBar()
     {

@@ -290,7 +290,9 @@ namespace Elrevia.Vcl
 
     public TCustomListView(Component AOwner) : base(AOwner)
     {
-      ControlStyle = TControlStyle.csCaptureMouse | TControlStyle.csClickEvents | TControlStyle.csDoubleClicks;
+      // No csCaptureMouse, as in Delphi: the list view tracks its own mouse (a capture taken from it kept
+      // the last clicked row, which the next press below the rows selected again).
+      ControlStyle = TControlStyle.csClickEvents | TControlStyle.csDoubleClicks;
       Width = 250;
       Height = 150;
       TabStop = true;
