@@ -155,6 +155,9 @@ namespace Elrevia.Vcl
       TCustomTreeView TV = TreeView;
       if (TV != null) TV.Delete(this);
       FNode.Remove();
+      // Mono's tree moves its pixels when a removal scrolls it, also rows not yet painted anew: the
+      // whole window is painted again, or old rows stay on screen.
+      if (TV != null && TV.FWindow != null) TV.FWindow.Invalidate();
     }
 
     public void Dispose() { Delete(); }
