@@ -512,6 +512,8 @@ namespace Elrevia.Tests
         MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
         Assert.Same(U.LeftDockPanel, P.HostDockSite);
         Assert.True(U.LeftDockPanel.Width > 0 && U.SplitterLeft.Visible);
+        // The tree's window is made anew in its new place; its expanded nodes stay expanded.
+        Assert.True(P.Tree.Items[0].Expanded);
         MoveByTitleBar(W, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(U.LeftDockPanel.Width / 2, U.LeftDockPanel.Height - 20)));
         Assert.Same(U.LeftDockPanel, W.HostDockSite);
         Assert.Equal(TAlign.alBottom, W.Align);

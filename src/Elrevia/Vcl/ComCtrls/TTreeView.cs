@@ -390,6 +390,7 @@ namespace Elrevia.Vcl
     internal TTVCompareEvent FOnCompare;
     internal TTVCreateNodeClassEvent FOnCreateNodeClass;
     internal TTreeNode FLastSelected;
+    List<WF.TreeNode> FExpanded = new List<WF.TreeNode>();
 
     public TCustomTreeView(Component AOwner) : base(AOwner)
     {
@@ -436,6 +437,7 @@ namespace Elrevia.Vcl
       W.BorderStyle = FBorderStyle == TBorderStyle.bsSingle ? WF.BorderStyle.Fixed3D : WF.BorderStyle.None;
       W.ImageList = ToImageList(FImages);
       W.Nodes.AddRange(Roots.ToArray());
+      foreach (WF.TreeNode N in FExpanded) N.Expand();
       W.BeforeSelect += (s, e) =>
       {
         if (e.Action == WF.TreeViewAction.Unknown && e.Node == null) return;
@@ -475,13 +477,16 @@ namespace Elrevia.Vcl
       if (FLastSelected != null && FLastSelected.FNode.TreeView == W) W.SelectedNode = FLastSelected.FNode;
     }
 
-    /// <summary>Keeps the nodes (and the selection) while the window goes.</summary>
+    /// <summary>Keeps the nodes (the selection and the expanded ones too) while the window goes.</summary>
     protected internal override void DestroyWnd()
     {
       WF.TreeView W = FWindow as WF.TreeView;
       if (W != null)
       {
         FLastSelected = TTreeNode.Of(W.SelectedNode);
+        FExpanded.Clear();
+        void Keep(WF.TreeNodeCollection Nodes) { foreach (WF.TreeNode N in Nodes) if (N.IsExpanded) { FExpanded.Add(N); Keep(N.Nodes); } }
+        Keep(W.Nodes);
         List<WF.TreeNode> Roots = new List<WF.TreeNode>();
         foreach (WF.TreeNode N in W.Nodes) Roots.Add(N);
         W.Nodes.Clear();
