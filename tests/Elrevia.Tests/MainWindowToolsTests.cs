@@ -216,6 +216,11 @@ namespace Elrevia.Tests
         }, 1);
         Assert.Equal(4, mui.Units.mui.ScriptTypes.Count);
         Assert.Equal(new[] { "1", "", "Version", "1.0" }, new[] { 18, 19, 20, 21 }.Select(i => mui.Units.mui.WriteReg.get_Strings(i)));
+        // Deleted again from the list of that root key.
+        U.RegTargetTreeChange(U, U.RegTargetTree.Selected);
+        U.RegTargetList.Items[0].Selected = true;
+        U.MenuItem6Click(U);
+        Assert.Equal(3, mui.Units.mui.ScriptTypes.Count);
       }
       finally { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Name); }
     }

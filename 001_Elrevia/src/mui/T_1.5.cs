@@ -215,9 +215,16 @@ namespace mui
 						if (RegTargetList.Items[Z-1].Selected) {
 							string Remotefolder=GetFolderPathFromTree(RegTargetTree.Selected);
 							string temproot=null;
-							temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-							Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-							Remotefolder=mUtils.Units.mUtils.AssertDir(Remotefolder);
+							// A bare root like "HKEY_USERS" is the root with an empty subpath, as in MenuItem4Click.
+							if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)==0) {
+								temproot=Remotefolder+"\\";
+								Remotefolder="";
+							}
+							else {
+								temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+								Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+								Remotefolder=mUtils.Units.mUtils.AssertDir(Remotefolder);
+							}
 							string Writestatus2=LocateWriteRegItemInComponentAsGUID(temproot,Remotefolder,RegTargetList.Items[Z-1].Caption,RegTargetList.Items[Z-1].SubItems.get_Strings(0),(RegTargetList.Items[Z-1].ImageIndex==1)?"TRUE":"FALSE",GetComponentPathFromCombo(RegistryFeatures));
 							RenderDeleteScriptEx(mui.Units.mui.ScriptReferences.IndexOf(Writestatus2));
 							RegTargetList.Items[Z-1].Delete();
