@@ -474,20 +474,13 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); File.Delete(EXEDIR + Name + ".mil"); }
     }
 
-    static void Send(TWinControl C, int Msg, int WParam)
-    {
-      var F = WF.Control.FromHandle((IntPtr)C.Handle);
-      typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-        .Invoke(F, new object[] { WF.Message.Create(F.Handle, Msg, (IntPtr)WParam, IntPtr.Zero) });
-    }
-
     /// <summary>A floating tool window moved by its title bar (as a window manager does it) with the mouse at At.</summary>
     static void MoveByTitleBar(TCustomForm F, Elrevia.Vcl.Types.TPoint At)
     {
       WF.Cursor.Position = new System.Drawing.Point(At.X, At.Y);
-      Send(F, 0x231, 0);
+      MainWindow.Deliver(F.Window, 0x231 /*WM_ENTERSIZEMOVE*/, 0, 0);
       WF.Control.FromHandle((IntPtr)F.Handle).Location = new System.Drawing.Point(At.X - 20, At.Y - 10);
-      Send(F, 0x232, 0);
+      MainWindow.Deliver(F.Window, 0x232 /*WM_EXITSIZEMOVE*/, 0, 0);
       WF.Application.DoEvents();
     }
 
@@ -496,7 +489,7 @@ namespace Elrevia.Tests
     {
       var G = F.ClientToScreen(new Elrevia.Vcl.Types.TPoint(10, -5));
       WF.Cursor.Position = new System.Drawing.Point(G.X, G.Y);
-      Send(F, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN, Elrevia.Vcl.Windows.Unit.HTCAPTION);
+      MainWindow.Deliver(F.Window, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN, Elrevia.Vcl.Windows.Unit.HTCAPTION, 0);
       WF.Cursor.Position = new System.Drawing.Point(At.X, At.Y);
       F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 0, 0);
       F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, 0);

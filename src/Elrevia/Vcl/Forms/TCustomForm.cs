@@ -144,7 +144,7 @@ namespace Elrevia.Vcl
           return;
         }
         base.WndProc(ref m);
-        if (m.Msg == 6 && (m.WParam.ToInt32() & 0xFFFF) != 0 && !ContainsFocus) Focus();
+        if (m.Msg == MU.WM_ACTIVATE && (m.WParam.ToInt32() & 0xFFFF) != 0 && !ContainsFocus) Focus();
       }
       protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); TWinControlWindows.Send(Owner, CU.CM_DEACTIVATE, 0, 0); }
     }
