@@ -347,6 +347,21 @@ namespace Elrevia.Tests
       finally { if (!Other.HasExited) Other.Kill(); W.Hide(); }
     }
 
+    /// <summary>C40: every line of a data source's attributes becomes a row of the package's ODBCSourceAttribute.</summary>
+    [Fact]
+    public void CompileWritesEachAttributeOfTheDataSource()
+    {
+      string D = Path.Combine(Path.GetTempPath(), "ElreviaOdbcTests") + "/";
+      var U = LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
+      File.WriteAllText(D + "demo.mia", File.ReadAllText(D + "demo.mia").Replace("MessageBox", "Create ODBC DSN")
+        .Replace("\nDemo\n$GREETING$\n0\n1\n\n", "\nMy DSN\nSQL Server\nFALSE\nDatabase=r3db$NEWLINE$Server=db85\n"));
+      U.LoadProject(D + "demo.mpr");
+      U.Compile1Click(U);
+      string Rows = Run("msiinfo", "export " + D + "Release/Uncompressed/demo.msi ODBCSourceAttribute");
+      Assert.Contains("\tDatabase\tr3db", Rows);
+      Assert.Contains("\tServer\tdb85", Rows);
+    }
+
     /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
     [Theory]
     [InlineData("Demo", "Set Variable,End", "{1},A,1,{2}", "Too many END statements", 1)]

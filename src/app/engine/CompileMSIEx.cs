@@ -274,7 +274,7 @@ namespace mscriptexec.Units
             uMIASysInfo.Units.uMIASysInfo.GetFileVersion(Source, ref major, ref minor, ref release, ref revision, ref extraA, ref extraB);
             TMSIDBWrapFileInfo fi = new TMSIDBWrapFileInfo();
             fi.lpFileVersion = Convert.ToString(major) + "." + Convert.ToString(minor) + "." + Convert.ToString(release) + "." + Convert.ToString(revision);
-            fi.uiFileSize = new System.IO.FileInfo(Source).Length;
+            fi.uiFileSize = new System.IO.FileInfo(Windows.Native(Source)).Length;
             SizeCount += fi.uiFileSize;
             if (Build != null && Naming.thProhibitedScriptFetches.IndexOf(WebStore) == -1)
             {
@@ -303,7 +303,11 @@ namespace mscriptexec.Units
             foreach (string line in SingleLineToMultiLine(Flat ?? "").Split('\n'))
                 if (line.Trim() != "")
                     block += line.Trim() + "\0";
-            return Marshal.StringToHGlobalAnsi(block + "\0");
+            // Every byte of the block (Mono's StringToHGlobalAnsi ends it at the first zero).
+            byte[] bytes = System.Text.Encoding.Default.GetBytes(block + "\0");
+            IntPtr p = Marshal.AllocHGlobal(bytes.Length);
+            Marshal.Copy(bytes, 0, p, bytes.Length);
+            return p;
         }
     }
 }
