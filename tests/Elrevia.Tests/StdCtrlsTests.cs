@@ -246,5 +246,27 @@ namespace Elrevia.Tests
       }
       finally { T.Stop(); T.Dispose(); }
     }
+
+    /// <summary>M34: a key that the focused form does not take runs the main form's shortcut (the
+    /// application's IsShortCut), as Ctrl+F5 (Add Watch) from the floating Watches window.</summary>
+    [Fact]
+    public void MainFormShortCutRunsFromAnotherForm()
+    {
+      TForm F = NewForm();
+      var List = new TActionList(MainWindow.UI);
+      try
+      {
+        var A = new TAction(List) { ActionList = List, ShortCut = Elrevia.Vcl.Units.Menus.ShortCut(0x75, 0) };
+        int Runs = 0;
+        A.OnExecute += Sender => Runs++;
+        var E = new TEdit(F) { Parent = F };
+        F.Show();
+        E.SetFocus();
+        var Key = WF.Message.Create(E.Window.Handle, 0x100 /*WM_KEYDOWN*/, (IntPtr)0x75, IntPtr.Zero);
+        Assert.True(E.Window.PreProcessMessage(ref Key));
+        Assert.Equal(1, Runs);
+      }
+      finally { List.Free(); F.Free(); }
+    }
   }
 }

@@ -134,6 +134,12 @@ namespace Elrevia.Vcl
       System.Threading.Thread.Sleep(10);
     }
 
+    /// <summary>A key that no form took (CM_APPKEYDOWN): a shortcut of the main form, while it is enabled.</summary>
+    public bool IsShortCut(ref TWMKey Message)
+    {
+      return FMainForm != null && FMainForm.HandleAllocated() && FMainForm.Window.Enabled && FMainForm.IsShortCut(ref Message);
+    }
+
     public void HandleException(object Sender)
     {
       Exception E = Elrevia.Delphi.Units.System.CurrentDelphiException as Exception;

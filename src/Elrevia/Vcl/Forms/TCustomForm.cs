@@ -66,12 +66,13 @@ namespace Elrevia.Vcl
         base.OnPaint(e);
         TWinControlWindows.PaintVcl(Owner, this, e.Graphics);
       }
-      // As Delphi's CN_KEYDOWN: a shortcut of the form runs before the dialog keys (arrows, Tab) move the focus.
+      // As Delphi's CN_KEYDOWN: a shortcut of the form runs before the dialog keys (arrows, Tab) move the focus;
+      // a key the form does not take goes to the application (IsMenuKey's CM_APPKEYDOWN), so to the main form.
       protected override bool ProcessCmdKey(ref WF.Message msg, WF.Keys keyData)
       {
         WF.Keys K = keyData & WF.Keys.KeyCode;
         TWMKey M = new TWMKey(new TMessage(CU.CN_KEYDOWN, (int)K, (keyData & WF.Keys.Alt) != 0 ? 0x20000000 : 0));
-        if (K != WF.Keys.ShiftKey && K != WF.Keys.ControlKey && K != WF.Keys.Menu && Owner.IsShortCut(ref M)) return true;
+        if (K != WF.Keys.ShiftKey && K != WF.Keys.ControlKey && K != WF.Keys.Menu && (Owner.IsShortCut(ref M) || Elrevia.Vcl.Forms.Unit.Application.IsShortCut(ref M))) return true;
         return base.ProcessCmdKey(ref msg, keyData);
       }
       protected override void OnFormClosing(WF.FormClosingEventArgs e)
