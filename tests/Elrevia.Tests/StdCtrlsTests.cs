@@ -246,5 +246,26 @@ namespace Elrevia.Tests
       }
       finally { T.Stop(); T.Dispose(); }
     }
+
+    /// <summary>WM_CLOSE (Terminate Program, C43) closes a form while another form is modal.</summary>
+    [Fact]
+    public void WMCloseClosesAFormWhileAModalFormIsShown()
+    {
+      TForm F = NewForm(), M = NewForm();
+      try
+      {
+        F.Show();
+        var T = new TTimer(M) { Interval = 100 };
+        T.set_OnTimer(Sender =>
+        {
+          T.Enabled = false;
+          Elrevia.Vcl.Windows.Unit.PostMessage(F.Handle, Elrevia.Vcl.Messages.Unit.WM_CLOSE, 0, 0);
+          M.ModalResult = TModalResult.mrOk;
+        });
+        M.ShowModal();
+        Assert.False(F.Visible);
+      }
+      finally { F.Free(); M.Free(); }
+    }
   }
 }

@@ -528,6 +528,11 @@ namespace Elrevia.Vcl
     [MessageMethod(CU.CM_DEACTIVATE)]
     public virtual void CMDeactivate(ref TMessage Message) { Deactivate(); }
 
+    /// <summary>WM_CLOSE (a posted close, Terminate Program) runs the form's own Close, also while
+    /// another form or box is modal.</summary>
+    [MessageMethod(MU.WM_CLOSE)]
+    public virtual void WMClose(ref TMessage Message) { Close(); }
+
     /// <summary>Default and Cancel buttons: the key goes to the controls (CM_DIALOGKEY).</summary>
     public override void CMDialogKey(ref TWMKey Message)
     {
