@@ -592,5 +592,28 @@ namespace Elrevia.Tests
       }));
       Assert.True(Hidden);
     }
+
+    /// <summary>M43: a tool window dropped on the middle of a docked one shares its place, half each.</summary>
+    [Fact]
+    public void AToolWindowDroppedBesideADockedOneTakesHalfItsWidth()
+    {
+      var U = Page("Project Properties");
+      var P = mproject.Units.mproject.Project;
+      var W = mwatches.Units.mwatches.Watches;
+      try
+      {
+        P.Show(); W.Show();
+        MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
+        int Was = P.Width;
+        MoveByTitleBar(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(Was / 2, P.Height / 2)));
+        Assert.Equal(Was / 2, W.Width);
+        Assert.Equal(Was - Was / 2, P.Width);
+      }
+      finally
+      {
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+      }
+    }
   }
 }

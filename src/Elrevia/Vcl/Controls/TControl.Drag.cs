@@ -132,11 +132,12 @@ namespace Elrevia.Vcl
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
       FDockOrientation = Source.FDropAlign == TAlign.alLeft || Source.FDropAlign == TAlign.alRight ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
-      // The first client fills the site; the next ones share it on the side they were dropped.
-      Align = First || Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
-      // Dropped on a client, the two share its place, as a dock tree splits a zone.
+      // Dropped on a client, the two share its place, as a dock tree splits a zone (sized before it
+      // is aligned: aligned at its floating size, it would squeeze that client first).
       if (!First && Source.FDropOnControl != null && FDockOrientation == TDockOrientation.doHorizontal) Width = Source.FDropOnControl.FWidth / 2;
       else if (!First && Source.FDropOnControl != null) Height = Source.FDropOnControl.FHeight / 2;
+      // The first client fills the site; the next ones share it on the side they were dropped.
+      Align = First || Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
       Visible = true;
       if (Site.FAutoSize) Site.AdjustSize();
       if (Old != null && Old != Site && Old.FAutoSize) Old.AdjustSize();
