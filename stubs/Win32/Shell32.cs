@@ -394,7 +394,7 @@ namespace Elrevia.Vcl.CommDlg
       CheckBox Up = new CheckBox { Text = "Search &up", Left = 185, Top = Y + 24, Width = 90, Checked = (R.Flags & FR_DOWN) == 0,
         Visible = !Replace && (R.Flags & FR_HIDEUPDOWN) == 0, Enabled = (R.Flags & FR_NOUPDOWN) == 0 };
       F.Controls.AddRange(new Control[] { Whole, Case, Up });
-      uint Owner = R.hWndOwner;
+      uint Owner = R.hWndOwner, Focus = Elrevia.Vcl.Windows.Unit.GetFocus();
       Action<int> Notify = Command =>
       {
         tagFINDREPLACE Cur = (tagFINDREPLACE)Marshal.PtrToStructure(DialogData, typeof(tagFINDREPLACE));
@@ -424,6 +424,9 @@ namespace Elrevia.Vcl.CommDlg
           Elrevia.Vcl.Windows.Unit.CallWindowProc(Proc, H, (uint)Elrevia.Vcl.Messages.Unit.WM_DESTROY, 0, 0);
           Elrevia.Vcl.Windows.Unit.CallWindowProc(Proc, H, (uint)Elrevia.Vcl.Messages.Unit.WM_NCDESTROY, 0, 0);
         }
+        // As Windows activates the owner again when its active owned window closes (also with no
+        // window manager to do it): the focus is back where it was before the dialog.
+        if (F.ContainsFocus) Elrevia.Vcl.Windows.Unit.SetFocus(Focus);
       };
       Form Active = Form.ActiveForm;
       if (Active != null) F.Show(Active); else F.Show();

@@ -841,8 +841,12 @@ namespace Elrevia.Vcl.Windows
       MessageBoxDefaultButton D = (uType & 0xF00) == MB_DEFBUTTON2 ? MessageBoxDefaultButton.Button2
         : (uType & 0xF00) == MB_DEFBUTTON3 ? MessageBoxDefaultButton.Button3 : MessageBoxDefaultButton.Button1;
       Control Owner = Ctl(hWnd);
+      uint Focus = GetFocus();
       DialogResult R = Owner != null ? System.Windows.Forms.MessageBox.Show(Owner, lpText, lpCaption, B, I, D)
         : System.Windows.Forms.MessageBox.Show(lpText, lpCaption, B, I, D);
+      // As Windows activates again the window that was active before the box (also for a box with no
+      // owner, or with no window manager to do it), the focus is where it was.
+      SetFocus(Focus);
       switch (R)
       {
         case DialogResult.OK: return IDOK;
