@@ -347,6 +347,8 @@ namespace Elrevia.Vcl
       internal TWinControl Owner;
       internal bool Sort, Quiet, Unpainted;
       internal int Caret = -1;
+      static readonly System.Reflection.FieldInfo CtrlPressed = typeof(WF.ListBox).GetField("ctrl_pressed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+        ShiftPressed = typeof(WF.ListBox).GetField("shift_pressed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
       // Mono repaints a list box at once when its items change; Windows paints later, once the
       // owner (an owner-draw list's data beside it) is up to date. So a paint inside a message is
@@ -357,6 +359,10 @@ namespace Elrevia.Vcl
         // A drag from the list takes the mouse from it (as from Windows' list box, which then stops
         // moving its selection): the moves go to the drag alone.
         if (m.Msg == 0x200 && Owner.Dragging()) { TWinControlWindows.Send(Owner, 0x200, m.WParam.ToInt32(), m.LParam.ToInt32()); return; }
+        // Mono's list box holds Ctrl and Shift down from its own WM_KEYDOWN to its own WM_KEYUP: one let go in
+        // another window (Ctrl+F's Ctrl, in the Find dialog) stayed down for it, and the next arrow added to the
+        // selection. Windows' list box reads the keys' state as each key comes.
+        if (m.Msg == 0x100) { CtrlPressed.SetValue(this, (ModifierKeys & WF.Keys.Control) != 0); ShiftPressed.SetValue(this, (ModifierKeys & WF.Keys.Shift) != 0); }
         base.WndProc(ref m);
       }
     }

@@ -324,5 +324,27 @@ namespace Elrevia.Tests
       }
       finally { F.Free(); }
     }
+
+    /// <summary>M15: Down after the Find dialog (Ctrl+F's Ctrl let go in it) selects the script's next line alone.</summary>
+    [Fact]
+    public void DownAfterFindSelectsTheNextLineAlone()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var L = new TListBox(F) { Parent = F, MultiSelect = true };
+        L.SetBounds(8, 8, 200, 120);
+        foreach (string S in new[] { "Comment", "If", "Else", "Label" }) L.Items.Add(S);
+        F.Show();
+        // Ctrl goes down in the list, up in the Find dialog, which selects a line as the main form does.
+        MainWindow.Deliver(L.Window, 0x100 /*WM_KEYDOWN*/, 0x11 /*VK_CONTROL*/, 0);
+        L.ItemIndex = 1;
+        L.set_Selected(1, true);
+        MainWindow.Deliver(L.Window, 0x100 /*WM_KEYDOWN*/, 0x28 /*VK_DOWN*/, 0);
+        Assert.Equal(1, L.SelCount);
+        Assert.True(L.get_Selected(2));
+      }
+      finally { F.Free(); }
+    }
   }
 }
