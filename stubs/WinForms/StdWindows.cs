@@ -280,6 +280,14 @@ namespace Elrevia.Vcl
       protected override void OnMouseUp(WF.MouseEventArgs e) { Down = false; base.OnMouseUp(e); Invalidate(); }
     }
 
+    /// <summary>A radio button as Windows' BS_RADIOBUTTON: a click only tells its VCL control, which
+    /// checks it (BM_SETCHECK); Mono's flips itself on a click even without AutoCheck.</summary>
+    internal sealed class StdRadioButton : WF.RadioButton
+    {
+      internal TWinControl Owner;
+      protected override void OnClick(EventArgs e) => Notify(Owner, StdMsg.BN_CLICKED);
+    }
+
     static WF.Control CreateButton(TWinControl Owner, ref TCreateParams Params)
     {
       uint Style = Params.Style, Kind = Style & 0xF;
@@ -292,7 +300,7 @@ namespace Elrevia.Vcl
           C = CB;
           break;
         case Win.BS_RADIOBUTTON: case Win.BS_AUTORADIOBUTTON:
-          var RB = new WF.RadioButton { AutoCheck = false };
+          var RB = new StdRadioButton { Owner = Owner, AutoCheck = false };
           if ((Style & 0x20) != 0) RB.CheckAlign = SD.ContentAlignment.MiddleRight;
           C = RB;
           break;

@@ -246,5 +246,23 @@ namespace Elrevia.Tests
       }
       finally { T.Stop(); T.Dispose(); }
     }
+
+    /// <summary>Issue 29: the checked radio button clicked again stays checked, on screen as in the VCL.</summary>
+    [Fact]
+    public void CheckedRadioButtonClickedAgainStaysChecked()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var R = new TRadioButton(F) { Parent = F, Caption = "One" };
+        R.Checked = true;
+        F.Show();
+        MainWindow.Deliver(R.Window, 0x0201 /*WM_LBUTTONDOWN*/, 1, (8 << 16) | 8);
+        MainWindow.Deliver(R.Window, 0x0202 /*WM_LBUTTONUP*/, 0, (8 << 16) | 8);
+        Assert.True(R.Checked);
+        Assert.True(((WF.RadioButton)R.Window).Checked);
+      }
+      finally { F.Free(); }
+    }
   }
 }
