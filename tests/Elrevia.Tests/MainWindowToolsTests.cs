@@ -496,8 +496,8 @@ namespace Elrevia.Tests
       WF.Application.DoEvents();
     }
 
-    /// <summary>M43: the tool windows dock into the panels by dragging, share a panel, and are dragged
-    /// out by their grabbers; an emptied panel collapses.</summary>
+    /// <summary>M43: the tool windows dock into the panels by dragging, share a panel (on its edge, or
+    /// half each on a client's middle), and are dragged out by their grabbers; an emptied panel collapses.</summary>
     [Fact]
     public void ToolWindowsDockAndUndockByDragging()
     {
@@ -525,6 +525,12 @@ namespace Elrevia.Tests
         DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         Assert.Null(W.HostDockSite);
         Assert.True(U.BottomDockPanel.Height <= 1);
+        // Dropped on the middle of a docked one, the two share its place, half each.
+        MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
+        int Was = P.Width;
+        MoveByTitleBar(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(Was / 2, P.Height / 2)));
+        Assert.Equal(Was / 2, W.Width);
+        Assert.Equal(Was - Was / 2, P.Width);
       }
       finally
       {
@@ -591,29 +597,6 @@ namespace Elrevia.Tests
         A.BitBtn1Click(A);
       }));
       Assert.True(Hidden);
-    }
-
-    /// <summary>M43: a tool window dropped on the middle of a docked one shares its place, half each.</summary>
-    [Fact]
-    public void AToolWindowDroppedBesideADockedOneTakesHalfItsWidth()
-    {
-      var U = Page("Project Properties");
-      var P = mproject.Units.mproject.Project;
-      var W = mwatches.Units.mwatches.Watches;
-      try
-      {
-        P.Show(); W.Show();
-        MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
-        int Was = P.Width;
-        MoveByTitleBar(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(Was / 2, P.Height / 2)));
-        Assert.Equal(Was / 2, W.Width);
-        Assert.Equal(Was - Was / 2, P.Width);
-      }
-      finally
-      {
-        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
-        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
-      }
     }
   }
 }

@@ -290,10 +290,10 @@ namespace Elrevia.Tests
       finally { F.Free(); M.Free(); }
     }
 
-    /// <summary>M30, M32, M33: a message box with no owner (a script's) gives the focus back, when it is answered,
-    /// to the form that had it, so that the form's keys (F8, F9, Ctrl+F2) still come.</summary>
+    /// <summary>M30, M32, M33, M15: a message box with no owner (a script's) and the closed find dialog give the
+    /// focus back to the form that had it, so that the form's keys (F8, F9, Ctrl+F2, Ctrl+S) still come.</summary>
     [Fact]
-    public void MessageBoxGivesTheFocusBack()
+    public void MessageBoxAndFindDialogGiveTheFocusBack()
     {
       TForm F = NewForm();
       try
@@ -303,20 +303,6 @@ namespace Elrevia.Tests
         E.SetFocus();
         MainWindow.Modal(() => Elrevia.Vcl.Windows.Unit.MessageBox(0, "Hello Demo", "Demo", 0), Answer: WF.DialogResult.OK);
         Assert.True(E.Window.Focused);
-      }
-      finally { F.Free(); }
-    }
-
-    /// <summary>M15: the find dialog closed (Cancel) gives the focus back to its owner form, so that its keys still come.</summary>
-    [Fact]
-    public void FindDialogGivesTheFocusBack()
-    {
-      TForm F = NewForm();
-      try
-      {
-        var E = new TEdit(F) { Parent = F };
-        F.Show();
-        E.SetFocus();
         new Elrevia.Vcl.Dialogs.TFindDialog(F).Execute();
         foreach (WF.Form D in WF.Application.OpenForms)
           if (D.Text == "Find") { D.Close(); break; }
