@@ -373,6 +373,9 @@ namespace Elrevia.Vcl
         if (m.Msg == 0x100) { CtrlPressed.SetValue(this, (ModifierKeys & WF.Keys.Control) != 0); ShiftPressed.SetValue(this, (ModifierKeys & WF.Keys.Shift) != 0); }
         base.WndProc(ref m);
       }
+      // Windows' list box keeps its keys with Shift held (Shift+Down extends the selection); Mono's gave
+      // Shift+arrow to the form, which moved the focus to the next control.
+      protected override bool IsInputKey(WF.Keys keyData) => base.IsInputKey(keyData & ~WF.Keys.Shift);
     }
 
     static WF.Control CreateListBox(TWinControl Owner, ref TCreateParams Params)

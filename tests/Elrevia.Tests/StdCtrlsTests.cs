@@ -290,8 +290,8 @@ namespace Elrevia.Tests
       finally { F.Free(); M.Free(); }
     }
 
-    /// <summary>M30, M32, M33, M15: a message box with no owner (a script's) and the closed find dialog give the
-    /// focus back to the form that had it, so that the form's keys (F8, F9, Ctrl+F2, Ctrl+S) still come.</summary>
+    /// <summary>M30, M32, M33, M15: a message box with no owner (a script's), the application's and the closed find
+    /// dialog give the focus back to the form that had it, so that the form's keys (F8, F9, Ctrl+F2, Ctrl+S) still come.</summary>
     [Fact]
     public void MessageBoxAndFindDialogGiveTheFocusBack()
     {
@@ -302,6 +302,8 @@ namespace Elrevia.Tests
         F.Show();
         E.SetFocus();
         MainWindow.Modal(() => Elrevia.Vcl.Windows.Unit.MessageBox(0, "Hello Demo", "Demo", 0), Answer: WF.DialogResult.OK);
+        Assert.True(E.Window.Focused);
+        MainWindow.Modal(() => Elrevia.Vcl.Units.Forms.Application.MessageBox("Please make a debug build", "Demo"), Answer: WF.DialogResult.OK);
         Assert.True(E.Window.Focused);
         new Elrevia.Vcl.Dialogs.TFindDialog(F).Execute();
         foreach (WF.Form D in WF.Application.OpenForms)

@@ -152,42 +152,12 @@ namespace Elrevia.Vcl
       WF.MessageBox.Show(E.Message, FTitle, WF.MessageBoxButtons.OK, WF.MessageBoxIcon.Error);
     }
 
-    /// <summary>A Win32 MessageBox (MB_ flags), answering IDOK, IDCANCEL, IDYES … as it does.</summary>
+    /// <summary>A Win32 MessageBox (MB_ flags), answering IDOK, IDCANCEL, IDYES … as it does: Windows'
+    /// own, owned by the main form while it is shown, as Delphi's TApplication.MessageBox calls it.</summary>
     public int MessageBox(string Text, string Caption, int Flags = 0)
     {
-      WF.MessageBoxButtons B;
-      switch (Flags & 0xF)
-      {
-        case 1: B = WF.MessageBoxButtons.OKCancel; break;
-        case 2: B = WF.MessageBoxButtons.AbortRetryIgnore; break;
-        case 3: B = WF.MessageBoxButtons.YesNoCancel; break;
-        case 4: B = WF.MessageBoxButtons.YesNo; break;
-        case 5: B = WF.MessageBoxButtons.RetryCancel; break;
-        default: B = WF.MessageBoxButtons.OK; break;
-      }
-      WF.MessageBoxIcon I;
-      switch (Flags & 0xF0)
-      {
-        case 0x10: I = WF.MessageBoxIcon.Error; break;
-        case 0x20: I = WF.MessageBoxIcon.Question; break;
-        case 0x30: I = WF.MessageBoxIcon.Warning; break;
-        case 0x40: I = WF.MessageBoxIcon.Information; break;
-        default: I = WF.MessageBoxIcon.None; break;
-      }
-      WF.MessageBoxDefaultButton D = (Flags & 0x300) == 0x100 ? WF.MessageBoxDefaultButton.Button2 : (Flags & 0x300) == 0x200 ? WF.MessageBoxDefaultButton.Button3 : WF.MessageBoxDefaultButton.Button1;
-      WF.IWin32Window Owner = FMainForm != null && FMainForm.Window != null && FMainForm.Window.Visible ? FMainForm.Window : null;
-      WF.DialogResult R = WF.MessageBox.Show(Owner, Text ?? "", Caption ?? FTitle, B, I, D);
-      switch (R)
-      {
-        case WF.DialogResult.OK: return 1;
-        case WF.DialogResult.Cancel: return 2;
-        case WF.DialogResult.Abort: return 3;
-        case WF.DialogResult.Retry: return 4;
-        case WF.DialogResult.Ignore: return 5;
-        case WF.DialogResult.Yes: return 6;
-        case WF.DialogResult.No: return 7;
-        default: return 0;
-      }
+      uint Owner = FMainForm != null && FMainForm.Window != null && FMainForm.Window.Visible ? (uint)FMainForm.Window.Handle : 0;
+      return Elrevia.Vcl.Windows.Unit.MessageBox(Owner, Text ?? "", Caption ?? FTitle, Flags);
     }
 
     // ---------------------------------------------------------------- help
