@@ -574,7 +574,7 @@ namespace Elrevia.Vcl.Windows
         if (F.ContainsFocus)
         {
           Control C = F;
-          while (C is ContainerControl && ((ContainerControl)C).ActiveControl != null) C = ((ContainerControl)C).ActiveControl;
+          while (C is ContainerControl && ((ContainerControl)C).ActiveControl != null && ((ContainerControl)C).ActiveControl.ContainsFocus) C = ((ContainerControl)C).ActiveControl;
           return H(C);
         }
       return 0;

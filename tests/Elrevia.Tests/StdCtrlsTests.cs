@@ -352,5 +352,24 @@ namespace Elrevia.Tests
       }
       finally { F.Free(); }
     }
+
+    /// <summary>M30, M32, M33: a focused control disabled (the script view during a run) gives the focus to its form, as
+    /// Delphi's DefocusControl, so that the form's keys (F12, F9) still come after a message box.</summary>
+    [Fact]
+    public void DisabledFocusedControlGivesTheFocusToItsForm()
+    {
+      TForm F = NewForm();
+      try
+      {
+        var E = new TEdit(F) { Parent = F };
+        F.Show();
+        E.SetFocus();
+        E.Enabled = false;
+        MainWindow.Modal(() => Elrevia.Vcl.Units.Forms.Application.MessageBox("Please make a debug build", "Demo"), Answer: WF.DialogResult.OK);
+        Assert.Equal(F.Handle, Elrevia.Vcl.Windows.Unit.GetFocus());
+        Assert.True(F.Window.ContainsFocus);
+      }
+      finally { F.Free(); }
+    }
   }
 }

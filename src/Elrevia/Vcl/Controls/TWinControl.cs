@@ -763,7 +763,9 @@ namespace Elrevia.Vcl
     public override void CMEnabledChanged(ref TMessage Message)
     {
       if (FWindow != null) FWindow.Enabled = FEnabled;
-      if (!FEnabled && FWindow != null && FWindow.Focused && FParent != null) FParent.SelectNext(this, true, true);
+      // As Delphi's DefocusControl: a control disabled while it holds the focus gives the focus to its form.
+      TCustomForm F = GetParentForm();
+      if (!FEnabled && FWindow != null && FWindow.ContainsFocus && F != null && F != this) { F.FActiveControl = null; F.FWindow.Focus(); }
     }
 
     public override void CMFontChanged(ref TMessage Message)
