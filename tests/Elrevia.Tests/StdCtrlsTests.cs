@@ -309,6 +309,10 @@ namespace Elrevia.Tests
         foreach (WF.Form D in WF.Application.OpenForms)
           if (D.Text == "Find") { D.Close(); break; }
         Assert.True(E.Window.Focused);
+        // A focused control disabled (the script during a run) gives the focus to its form, as Delphi's DefocusControl.
+        E.Enabled = false;
+        MainWindow.Modal(() => Elrevia.Vcl.Units.Forms.Application.MessageBox("Please make a debug build", "Demo"), Answer: WF.DialogResult.OK);
+        Assert.Equal(F.Handle, Elrevia.Vcl.Windows.Unit.GetFocus());
       }
       finally { F.Free(); }
     }
@@ -349,25 +353,6 @@ namespace Elrevia.Tests
         MainWindow.Deliver(R.Window, 0x0202 /*WM_LBUTTONUP*/, 0, (8 << 16) | 8);
         Assert.True(R.Checked);
         Assert.True(((WF.RadioButton)R.Window).Checked);
-      }
-      finally { F.Free(); }
-    }
-
-    /// <summary>M30, M32, M33: a focused control disabled (the script view during a run) gives the focus to its form, as
-    /// Delphi's DefocusControl, so that the form's keys (F12, F9) still come after a message box.</summary>
-    [Fact]
-    public void DisabledFocusedControlGivesTheFocusToItsForm()
-    {
-      TForm F = NewForm();
-      try
-      {
-        var E = new TEdit(F) { Parent = F };
-        F.Show();
-        E.SetFocus();
-        E.Enabled = false;
-        MainWindow.Modal(() => Elrevia.Vcl.Units.Forms.Application.MessageBox("Please make a debug build", "Demo"), Answer: WF.DialogResult.OK);
-        Assert.Equal(F.Handle, Elrevia.Vcl.Windows.Unit.GetFocus());
-        Assert.True(F.Window.ContainsFocus);
       }
       finally { F.Free(); }
     }
