@@ -149,7 +149,7 @@ namespace Elrevia.Vcl
 
     public void ShowException(Exception E)
     {
-      WF.MessageBox.Show(E.Message, FTitle, WF.MessageBoxButtons.OK, WF.MessageBoxIcon.Error);
+      MessageBox(E.Message, FTitle, Elrevia.Vcl.Windows.Unit.MB_OK | Elrevia.Vcl.Windows.Unit.MB_ICONSTOP);
     }
 
     /// <summary>A Win32 MessageBox (MB_ flags), answering IDOK, IDCANCEL, IDYES … as it does: Windows'
