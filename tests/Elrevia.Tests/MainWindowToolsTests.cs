@@ -496,6 +496,52 @@ namespace Elrevia.Tests
       WF.Application.DoEvents();
     }
 
+    /// <summary>A splitter dragged by the mouse in two steps, by DX and DY in all.</summary>
+    static void DragSplitter(TSplitter S, int DX, int DY)
+    {
+      TWinControl F = S.Parent;
+      int X = S.Left + 1, Y = S.Top + 1;
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN, 1, Y << 16 | X);
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY / 2) << 16 | (X + DX / 2));
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY) << 16 | (X + DX));
+      F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, (Y + DY) << 16 | (X + DX));
+    }
+
+    /// <summary>M43: each dock panel grows and shrinks by the distance its splitter is dragged, the splitter
+    /// staying between panel and page, so the next drag acts on the same edge; so does the script's.</summary>
+    [Fact]
+    public void DockPanelSplittersResizeByTheDistanceDragged()
+    {
+      var U = Page("Project Properties");
+      var P = mproject.Units.mproject.Project;
+      var W = mwatches.Units.mwatches.Watches;
+      try
+      {
+        P.ManualDock(U.LeftDockPanel); W.ManualDock(U.RightDockPanel);
+        int Left = U.LeftDockPanel.Width, Right = U.RightDockPanel.Width;
+        Assert.Equal(Left, U.SplitterLeft.Left);
+        Assert.Equal(U.RightDockPanel.Left, U.SplitterRight.Left + U.SplitterRight.Width);
+        DragSplitter(U.SplitterLeft, 100, 0); DragSplitter(U.SplitterLeft, -40, 0);
+        DragSplitter(U.SplitterRight, -60, 0);
+        Assert.Equal(Left + 60, U.LeftDockPanel.Width);
+        Assert.Equal(Right + 60, U.RightDockPanel.Width);
+        W.ManualDock(U.BottomDockPanel);
+        int Bottom = U.BottomDockPanel.Height;
+        Assert.Equal(U.BottomDockPanel.Top, U.SplitterBottom.Top + U.SplitterBottom.Height);
+        DragSplitter(U.SplitterBottom, 0, -50);
+        Assert.Equal(Bottom + 50, U.BottomDockPanel.Height);
+        U.Code1Click(U);
+        int Actions = U.actions_panel.Width;
+        DragSplitter(U.EditSplitter, 60, 0);
+        Assert.Equal(Actions + 60, U.actions_panel.Width);
+      }
+      finally
+      {
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+      }
+    }
+
     /// <summary>M43: the tool windows dock into the panels by dragging, share a panel (on its edge, or
     /// half each on a client's middle), and are dragged out by their grabbers; an emptied panel collapses.</summary>
     [Fact]

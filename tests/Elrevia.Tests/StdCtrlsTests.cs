@@ -248,7 +248,8 @@ namespace Elrevia.Tests
     }
 
     /// <summary>M34: a key that the focused form does not take runs the main form's shortcut (the
-    /// application's IsShortCut), as Ctrl+F5 (Add Watch) from the floating Watches window.</summary>
+    /// application's IsShortCut), as Ctrl+F5 (Add Watch) from the floating Watches window, also in the
+    /// loop of a debugger pause (M30, M32, M33: F8, F9, Ctrl+F2).</summary>
     [Fact]
     public void MainFormShortCutRunsFromAnotherForm()
     {
@@ -265,6 +266,12 @@ namespace Elrevia.Tests
         var Key = WF.Message.Create(E.Window.Handle, 0x100 /*WM_KEYDOWN*/, (IntPtr)0x75, IntPtr.Zero);
         Assert.True(E.Window.PreProcessMessage(ref Key));
         Assert.Equal(1, Runs);
+        // A debugger pause spins on HandleMessage, whose DoEvents hands the key to the control alone.
+        var XplatUI = typeof(WF.Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+        var Msg = typeof(WF.Control).Assembly.GetType("System.Windows.Forms.Msg");
+        XplatUI.GetMethod("PostMessage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public, null, new[] { typeof(IntPtr), Msg, typeof(IntPtr), typeof(IntPtr) }, null).Invoke(null, new object[] { E.Window.Handle, Enum.ToObject(Msg, 0x100), (IntPtr)0x75, IntPtr.Zero });
+        for (int I = 0; I < 20 && Runs == 1; I++) Elrevia.Vcl.Forms.Unit.Application.HandleMessage();
+        Assert.Equal(2, Runs);
       }
       finally { List.Free(); F.Free(); }
     }

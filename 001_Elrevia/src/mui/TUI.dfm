@@ -260,24 +260,24 @@ object UI: TUI
     Height = 3
     Visible = False
   end
-  object TabSet: TTabSet
-    Align = alBottom
-    Height = 21
-    Font.Charset = DEFAULT_CHARSET
-    Font.Color = clWindowText
-    Font.Height = -11
-    Font.Name = 'Tahoma'
-    Font.Style = []
-    Tabs.Strings = (
-      'Visual'
-      'Code')
-    TabIndex = 0
-    OnChange = TabSetChange
-  end
   object MasterPanel: TPanel
     Align = alClient
     BevelOuter = bvNone
     TabOrder = 0
+    object TabSet: TTabSet
+      Align = alBottom
+      Height = 21
+      Font.Charset = DEFAULT_CHARSET
+      Font.Color = clWindowText
+      Font.Height = -11
+      Font.Name = 'Tahoma'
+      Font.Style = []
+      Tabs.Strings = (
+        'Visual'
+        'Code')
+      TabIndex = 0
+      OnChange = TabSetChange
+    end
     object Notebook: TNotebook
       Align = alClient
       TabOrder = 0
@@ -328,6 +328,7 @@ object UI: TUI
             end
           end
           object VisualSplitter: TSplitter
+            Left = 170
             Align = alLeft
             Width = 3
           end
@@ -837,6 +838,7 @@ object UI: TUI
                         1344657374696E6174696F6E20466F6C64657273}
                     end
                     object Splitter1: TSplitter
+                      Left = 200
                       Align = alLeft
                       Width = 3
                     end
@@ -864,6 +866,7 @@ object UI: TUI
                     end
                   end
                   object Panel1: TPanel
+                    Top = 236
                     Align = alTop
                     BevelOuter = bvNone
                     TabOrder = 0
@@ -880,6 +883,7 @@ object UI: TUI
                     end
                   end
                   object Splitter2: TSplitter
+                    Top = 233
                     Align = alTop
                     Height = 3
                   end
@@ -900,6 +904,7 @@ object UI: TUI
                       OnExpanding = SourceFoldersExpanding
                     end
                     object Splitter3: TSplitter
+                      Left = 200
                       Align = alLeft
                       Width = 3
                     end
@@ -1010,6 +1015,7 @@ object UI: TUI
                         1444657374696E6174696F6E205265676973747279}
                     end
                     object Splitter5: TSplitter
+                      Left = 200
                       Align = alLeft
                       Width = 3
                     end
@@ -1038,6 +1044,7 @@ object UI: TUI
                   end
                 end
                 object Panel8: TPanel
+                  Top = 236
                   Align = alTop
                   BevelOuter = bvNone
                   TabOrder = 0
@@ -1054,6 +1061,7 @@ object UI: TUI
                   end
                 end
                 object Splitter4: TSplitter
+                  Top = 233
                   Align = alTop
                   Height = 3
                 end
@@ -1079,6 +1087,7 @@ object UI: TUI
                     end
                   end
                   object Splitter6: TSplitter
+                    Left = 200
                     Align = alLeft
                     Width = 3
                   end
@@ -1224,6 +1233,7 @@ object UI: TUI
           end
         end
         object EditSplitter: TSplitter
+          Left = 180
           Align = alLeft
           Width = 3
         end

@@ -266,7 +266,12 @@ namespace Elrevia.Vcl
         if (A == TAlign.alCustom && FOnAlignInsertBefore != null)
           L.Sort((C1, C2) => C1 == C2 ? 0 : FOnAlignInsertBefore(this, C1, C2) ? -1 : FOnAlignInsertBefore(this, C2, C1) ? 1 : All.IndexOf(C1) - All.IndexOf(C2));
         else
-          L.Sort((C1, C2) => InsertBefore(C1, C2, A, AControl) ? -1 : InsertBefore(C2, C1, A, AControl) ? 1 : All.IndexOf(C1) - All.IndexOf(C2));
+        {
+          // The others keep the order of their places on the edge; the moved one goes where it now lies.
+          bool Moved = L.Remove(AControl);
+          L.Sort((C1, C2) => EdgeOrder(C1, A) != EdgeOrder(C2, A) ? EdgeOrder(C1, A) - EdgeOrder(C2, A) : All.IndexOf(C1) - All.IndexOf(C2));
+          if (Moved) { int J = L.FindIndex(C => InsertBefore(AControl, C, A, AControl)); L.Insert(J < 0 ? L.Count : J, AControl); }
+        }
         foreach (TControl C in L)
         {
           int W = Math.Max(Rect.Right - Rect.Left, 0), H = Math.Max(Rect.Bottom - Rect.Top, 0);
@@ -290,6 +295,19 @@ namespace Elrevia.Vcl
           }
         }
       }
+    }
+
+    /// <summary>How far from its edge a control lies: controls of one alignment are laid out in this order.</summary>
+    static int EdgeOrder(TControl C, TAlign A)
+    {
+      switch (A)
+      {
+        case TAlign.alTop: return C.FTop;
+        case TAlign.alBottom: return -(C.FTop + C.FHeight);
+        case TAlign.alLeft: return C.FLeft;
+        case TAlign.alRight: return -(C.FLeft + C.FWidth);
+      }
+      return 0;
     }
 
     /// <summary>The control being moved goes before the one it now overlaps on the aligned edge.</summary>

@@ -147,7 +147,7 @@ namespace Elrevia.Vcl
         if (SF != null && e.KeyCode != WF.Keys.ShiftKey && e.KeyCode != WF.Keys.ControlKey && e.KeyCode != WF.Keys.Menu)
         {
           TWMKey K = new TWMKey(new TMessage(CU.CN_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0));
-          if (SF.IsShortCut(ref K)) { e.Handled = true; e.SuppressKeyPress = true; return; }
+          if (SF.IsShortCut(ref K) || Elrevia.Vcl.Forms.Unit.Application.IsShortCut(ref K)) { e.Handled = true; e.SuppressKeyPress = true; return; }
         }
         // The key first comes back to the control as CN_KEYDOWN (as Delphi reflects it), then WM_KEYDOWN.
         TMessage CN = Send(C, CU.CN_KEYDOWN, (int)e.KeyCode, e.Alt ? 0x20000000 : 0);

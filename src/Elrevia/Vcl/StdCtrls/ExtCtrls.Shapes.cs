@@ -186,6 +186,7 @@ namespace Elrevia.Vcl
       if (FControl == null) return;
       if (Horizontal) FControl.Height = FNewSize; else FControl.Width = FNewSize;
       Parent.Realign();
+      FOldSize = FNewSize; // the splitter moved with the edge, so the mouse is measured from here on
     }
 
     public bool AutoSnap { get => FAutoSnap; set => FAutoSnap = value; }
