@@ -270,7 +270,7 @@ namespace Elrevia.Vcl
           // The others keep the order of their places on the edge; the moved one goes where it now lies.
           bool Moved = L.Remove(AControl);
           L.Sort((C1, C2) => EdgeOrder(C1, A) != EdgeOrder(C2, A) ? EdgeOrder(C1, A) - EdgeOrder(C2, A) : All.IndexOf(C1) - All.IndexOf(C2));
-          if (Moved) { int J = L.FindIndex(C => InsertBefore(AControl, C, A, AControl)); L.Insert(J < 0 ? L.Count : J, AControl); }
+          if (Moved) { int J = L.FindIndex(C => InsertBefore(AControl, C, A)); L.Insert(J < 0 ? L.Count : J, AControl); }
         }
         foreach (TControl C in L)
         {
@@ -311,9 +311,8 @@ namespace Elrevia.Vcl
     }
 
     /// <summary>The control being moved goes before the one it now overlaps on the aligned edge.</summary>
-    static bool InsertBefore(TControl C1, TControl C2, TAlign A, TControl Moved)
+    static bool InsertBefore(TControl C1, TControl C2, TAlign A)
     {
-      if (C1 != Moved) return false;
       switch (A)
       {
         case TAlign.alTop: return C1.FTop < C2.FTop + C2.FHeight / 2;
