@@ -543,7 +543,7 @@ namespace Elrevia.Tests
     }
 
     /// <summary>M43: the tool windows dock into the panels by dragging, share a panel (on its edge, or
-    /// half each on a client's middle), and are dragged out by their grabbers; an emptied panel collapses.</summary>
+    /// half each on a client's middle), and are dragged out by their grabbers; an emptied panel collapses on its edge.</summary>
     [Fact]
     public void ToolWindowsDockAndUndockByDragging()
     {
@@ -571,6 +571,10 @@ namespace Elrevia.Tests
         DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         Assert.Null(W.HostDockSite);
         Assert.True(U.BottomDockPanel.Height <= 1);
+        // The emptied panel lies on the main window's edge: dropped there again, it docks again.
+        MoveByTitleBar(W, U.ClientToScreen(new Elrevia.Vcl.Types.TPoint(300, U.ClientHeight - 2)));
+        Assert.Same(U.BottomDockPanel, W.HostDockSite);
+        DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         // Dropped on the middle of a docked one, the two share its place, half each.
         MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
         int Was = P.Width;
@@ -582,6 +586,51 @@ namespace Elrevia.Tests
       {
         P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
         W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+      }
+    }
+
+    /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, come back as
+    /// saved, from other panels and from each other.</summary>
+    [Fact]
+    public void LayoutsWithTwoWindowsInOnePanelComeBackAsSaved()
+    {
+      var U = Page("Project Properties");
+      MainWindow.Form(ref msavelayout.Units.msavelayout.SaveLayout, msavelayout.TSaveLayout.MetaClass.Instance);
+      var P = mproject.Units.mproject.Project;
+      var W = mwatches.Units.mwatches.Watches;
+      string Name = "ElreviaTwo" + Guid.NewGuid().ToString("N").Substring(0, 8);
+      var Saved = new System.Collections.Generic.Dictionary<string, Elrevia.Vcl.Types.TRect[]>();
+      try
+      {
+        P.Show(); W.Show();
+        MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
+        // Dropped on the right of the docked one's middle (the panel then widened), then near its bottom edge.
+        foreach (string Side in new[] { "Side", "Stacked" })
+        {
+          MoveByTitleBar(W, P.ClientToScreen(Side == "Side" ? new Elrevia.Vcl.Types.TPoint(P.Width * 2 / 3, P.Height / 2) : new Elrevia.Vcl.Types.TPoint(P.Width / 2, P.ClientHeight - 5)));
+          if (Side == "Side") DragSplitter(U.SplitterLeft, 60, 0);
+          Saved[Name + Side] = new[] { P.BoundsRect, W.BoundsRect };
+          MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name + Side, 1);
+          W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
+        }
+        // From the Project manager floating and Watches docked at the bottom, then from each other.
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
+        W.ManualDock(U.BottomDockPanel);
+        foreach (string Side in new[] { "Side", "Stacked", "Side" })
+        {
+          U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + Side);
+          U.LayoutsChange(U.Layouts);
+          WF.Application.DoEvents();
+          Assert.Same(U.LeftDockPanel, W.HostDockSite);
+          Assert.True(U.BottomDockPanel.Height <= 1);
+          Assert.Equal(Saved[Name + Side], new[] { P.BoundsRect, W.BoundsRect });
+        }
+      }
+      finally
+      {
+        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+        foreach (string L in Saved.Keys) File.Delete(EXEDIR + L + ".mil");
       }
     }
 

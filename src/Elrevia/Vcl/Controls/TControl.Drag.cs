@@ -125,21 +125,30 @@ namespace Elrevia.Vcl
     internal void DockInto(TWinControl Site, TDragDockObject Source)
     {
       if (FHostDockSite == null) { FUndockWidth = FWidth; FUndockHeight = FHeight; }
-      TWinControl Old = FParent;
+      bool Again = FHostDockSite == Site;
+      // The site it leaves (a layout may have moved it to the new one already).
+      TWinControl Old = FHostDockSite ?? FParent;
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
       bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this;
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
-      FDockOrientation = Source.FDropAlign == TAlign.alLeft || Source.FDropAlign == TAlign.alRight ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
+      FDockOrientation = Source.FDropAlign == TAlign.alTop || Source.FDropAlign == TAlign.alBottom ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
       // Dropped on a client, the two share its place, as a dock tree splits a zone (sized before it
       // is aligned: aligned at its floating size, it would squeeze that client first).
-      if (!First && Source.FDropOnControl != null && FDockOrientation == TDockOrientation.doHorizontal) Width = Source.FDropOnControl.FWidth / 2;
+      if (!First && Source.FDropOnControl != null && FDockOrientation == TDockOrientation.doVertical) Width = Source.FDropOnControl.FWidth / 2;
       else if (!First && Source.FDropOnControl != null) Height = Source.FDropOnControl.FHeight / 2;
+      // Put on a side of the site (ManualDock), it keeps its size, and so do the others: the site grows by it.
+      bool Side = !First && Source.FDropOnControl == null && Source.FDropAlign != TAlign.alNone;
+      if (Side && !Again && FDockOrientation == TDockOrientation.doVertical) Site.Width = Site.FWidth + FWidth;
+      else if (Side && !Again) Site.Height = Site.FHeight + FHeight;
+      Visible = true;
+      // An auto-sized site takes the room of its clients before a new one is aligned.
+      if (Site.FAutoSize) Site.AdjustSize();
       // The first client fills the site; the next ones share it on the side they were dropped.
       Align = First || Source.FDropAlign == TAlign.alNone ? TAlign.alClient : Source.FDropAlign;
-      Visible = true;
-      if (Site.FAutoSize) Site.AdjustSize();
+      // Put on a side again (a layout given anew), the site takes the room its clients now take.
+      if (Side && Again) Site.AdjustSize();
       if (Old != null && Old != Site && Old.FAutoSize) Old.AdjustSize();
     }
 

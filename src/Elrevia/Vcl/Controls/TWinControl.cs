@@ -34,7 +34,7 @@ namespace Elrevia.Vcl
     internal WF.Control FWindow;
     internal uint FHandle;
     internal string FWinClassName;
-    internal bool FTabStop, FCreatingWindow, FFromWindow, FAligning, FEmptyWindow;
+    internal bool FTabStop, FCreatingWindow, FFromWindow, FAligning, FEmptyWindow, FWindowBehind;
     internal int FTabOrder = -1, FAlignLevel;
     internal TBorderWidth FBorderWidth;
     internal uint FParentWindow;
@@ -150,6 +150,8 @@ namespace Elrevia.Vcl
         FControls.Remove(AControl);
       }
       AControl.FParent = null;
+      // A dock client taken out of its site leaves the site's alignment, which placed it.
+      if (AControl.FHostDockSite == this) AControl.Align = TAlign.alNone;
       ControlListChange(false, AControl);
       Perform(CU.CM_CONTROLLISTCHANGE, 0, 0);
       AlignControl(null);
@@ -328,9 +330,11 @@ namespace Elrevia.Vcl
       if (FWindow != null && !FFromWindow)
       {
         FFromWindow = true;
-        try { SetWindowBounds(); }
+        // A realign run by the window's own size change moves the control, not its window: the window follows.
+        try { do { FWindowBehind = false; SetWindowBounds(); } while (FWindowBehind); }
         finally { FFromWindow = false; }
       }
+      else if (FWindow != null) FWindowBehind = true;
       if (FWindow == null || FFromWindow)
       {
         RequestAlign();
@@ -1054,19 +1058,27 @@ namespace Elrevia.Vcl
       if (FOnDockOver != null) FOnDockOver(this, Source, X, Y, State, ref Accept);
     }
 
-    /// <summary>An auto-sized window takes the size of its content: its dock clients' undocked
-    /// sizes, or the extent of its visible children (nothing: it collapses).</summary>
+    /// <summary>An auto-sized window takes the size of its content: the room its dock clients take
+    /// together, or the extent of its visible children (nothing: it collapses).</summary>
     protected internal override bool CanAutoSize(ref int NewWidth, ref int NewHeight)
     {
       int W = 0, H = 0;
       bool Any = false;
       if (FDockClients != null && FDockClients.Count > 0)
+      {
+        // Clients on the top and bottom span the site (their width is the site's); the others stand
+        // side by side between them.
+        int Row = 0, Tall = 0;
         foreach (TControl C in FDockClients)
         {
           if (!C.FVisible) continue;
           Any = true;
-          W = Math.Max(W, C.UndockWidth); H = Math.Max(H, C.UndockHeight);
+          if (C.FAlign == TAlign.alTop || C.FAlign == TAlign.alBottom) { W = Math.Max(W, C.FWidth); H += C.FHeight; }
+          else { Row += C.FWidth; Tall = Math.Max(Tall, C.FHeight); }
         }
+        if (Row > 0) W = Row;
+        H += Tall;
+      }
       else
         for (int I = 0; I < ControlCount; I++)
         {
