@@ -474,6 +474,13 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); File.Delete(EXEDIR + Name + ".mil"); }
     }
 
+    /// <summary>The Project manager and Watches floating and hidden again, as a test found them.</summary>
+    static void FloatAndHideToolWindows()
+    {
+      mproject.Units.mproject.Project.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); mproject.Units.mproject.Project.Hide();
+      mwatches.Units.mwatches.Watches.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); mwatches.Units.mwatches.Watches.Hide();
+    }
+
     /// <summary>A floating tool window moved by its title bar (as a window manager does it) with the mouse at At.</summary>
     static void MoveByTitleBar(TCustomForm F, Elrevia.Vcl.Types.TPoint At)
     {
@@ -535,11 +542,7 @@ namespace Elrevia.Tests
         DragSplitter(U.EditSplitter, 60, 0);
         Assert.Equal(Actions + 60, U.actions_panel.Width);
       }
-      finally
-      {
-        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
-        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
-      }
+      finally { FloatAndHideToolWindows(); }
     }
 
     /// <summary>M43: the tool windows dock into the panels by dragging, share a panel (on its edge, or
@@ -582,11 +585,7 @@ namespace Elrevia.Tests
         Assert.Equal(Was / 2, W.Width);
         Assert.Equal(Was - Was / 2, P.Width);
       }
-      finally
-      {
-        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
-        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
-      }
+      finally { FloatAndHideToolWindows(); }
     }
 
     /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, come back as
@@ -628,8 +627,7 @@ namespace Elrevia.Tests
       }
       finally
       {
-        P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400)); P.Hide();
-        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide();
+        FloatAndHideToolWindows();
         foreach (string L in Saved.Keys) File.Delete(EXEDIR + L + ".mil");
       }
     }
