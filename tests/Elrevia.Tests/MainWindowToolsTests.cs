@@ -558,25 +558,32 @@ namespace Elrevia.Tests
         P.Show(); W.Show();
         MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
         Assert.Same(U.LeftDockPanel, P.HostDockSite);
+        int Docked = P.Width;
         Assert.True(U.LeftDockPanel.Width > 0 && U.SplitterLeft.Visible);
         // The tree's window is made anew in its new place; its expanded nodes stay expanded.
         Assert.True(P.Tree.Items[0].Expanded);
         MoveByTitleBar(W, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(U.LeftDockPanel.Width / 2, U.LeftDockPanel.Height - 20)));
         Assert.Same(U.LeftDockPanel, W.HostDockSite);
         Assert.Equal(TAlign.alBottom, W.Align);
-        DragByGrabber(P, new Elrevia.Vcl.Types.TPoint(600, 300));
-        Assert.Null(P.HostDockSite);
-        Assert.Equal(TAlign.alClient, W.Align);
+        // Dragged straight to another edge, a docked window comes at the size it has docked from floating; the other keeps the panel.
         DragByGrabber(W, U.BottomDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(300, 0)));
         Assert.Same(U.BottomDockPanel, W.HostDockSite);
+        int Direct = W.Height;
+        Assert.Equal(TAlign.alClient, P.Align);
+        DragByGrabber(P, U.RightDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));
+        Assert.Same(U.RightDockPanel, P.HostDockSite);
+        Assert.Equal(Docked, P.Width);
         Assert.True(U.LeftDockPanel.Width <= 1);
         Assert.False(U.SplitterLeft.Visible);
+        DragByGrabber(P, new Elrevia.Vcl.Types.TPoint(600, 300));
+        Assert.Null(P.HostDockSite);
         DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         Assert.Null(W.HostDockSite);
         Assert.True(U.BottomDockPanel.Height <= 1);
         // The emptied panel lies on the main window's edge: dropped there again, it docks again.
         MoveByTitleBar(W, U.ClientToScreen(new Elrevia.Vcl.Types.TPoint(300, U.ClientHeight - 2)));
         Assert.Same(U.BottomDockPanel, W.HostDockSite);
+        Assert.Equal(Direct, W.Height);
         DragByGrabber(W, new Elrevia.Vcl.Types.TPoint(600, 300));
         // Dropped on the middle of a docked one, the two share its place, half each.
         MoveByTitleBar(P, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(0, 100)));

@@ -125,6 +125,9 @@ namespace Elrevia.Vcl
     internal void DockInto(TWinControl Site, TDragDockObject Source)
     {
       if (FHostDockSite == null) { FUndockWidth = FWidth; FUndockHeight = FHeight; }
+      // Dragged straight out of another site, it leaves that site's alignment and comes at its own
+      // (floating) size, as it does from floating.
+      else if (FHostDockSite != Site && FParent == FHostDockSite) { Align = TAlign.alNone; SetBounds(FLeft, FTop, UndockWidth, UndockHeight); }
       bool Again = FHostDockSite == Site;
       // The site it leaves (a layout may have moved it to the new one already).
       TWinControl Old = FHostDockSite ?? FParent;
