@@ -591,12 +591,17 @@ namespace Elrevia.Tests
         MoveByTitleBar(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(Was / 2, P.Height / 2)));
         Assert.Equal(Was / 2, W.Width);
         Assert.Equal(Was - Was / 2, P.Width);
+        // Dropped on the other one's lower part in its own panel, it goes below it, the two stacked.
+        int Tall = P.Height;
+        DragByGrabber(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(P.Width / 2, P.ClientHeight - 5)));
+        Assert.Equal(TAlign.alBottom, W.Align);
+        Assert.Equal(new[] { U.LeftDockPanel.ClientWidth, Tall / 2, Tall - Tall / 2 }, new[] { W.Width, W.Height, P.Height });
       }
       finally { FloatAndHideToolWindows(); }
     }
 
-    /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, come back as
-    /// saved, from other panels and from each other.</summary>
+    /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, and with one,
+    /// come back as saved, from other panels and from each other, whatever was shown before.</summary>
     [Fact]
     public void LayoutsWithTwoWindowsInOnePanelComeBackAsSaved()
     {
@@ -606,6 +611,12 @@ namespace Elrevia.Tests
       var W = mwatches.Units.mwatches.Watches;
       string Name = "ElreviaTwo" + Guid.NewGuid().ToString("N").Substring(0, 8);
       var Saved = new System.Collections.Generic.Dictionary<string, Elrevia.Vcl.Types.TRect[]>();
+      Func<Elrevia.Vcl.Types.TRect[]> Bounds = () => new[] { P.BoundsRect, W.BoundsRect, U.LeftDockPanel.BoundsRect, U.BottomDockPanel.BoundsRect, U.RightDockPanel.BoundsRect };
+      Action<string> Save = L =>
+      {
+        Saved[Name + L] = Bounds();
+        MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name + L, 1);
+      };
       try
       {
         P.Show(); W.Show();
@@ -615,22 +626,34 @@ namespace Elrevia.Tests
         {
           MoveByTitleBar(W, P.ClientToScreen(Side == "Side" ? new Elrevia.Vcl.Types.TPoint(P.Width * 2 / 3, P.Height / 2) : new Elrevia.Vcl.Types.TPoint(P.Width / 2, P.ClientHeight - 5)));
           if (Side == "Side") DragSplitter(U.SplitterLeft, 60, 0);
-          Saved[Name + Side] = new[] { P.BoundsRect, W.BoundsRect };
-          MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name + Side, 1);
+          Save(Side);
           W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
         }
-        // From the Project manager floating and Watches docked at the bottom, then from each other.
+        // The Project manager alone on the left, wider with Watches at the bottom, narrower with it floating;
+        // Watches alone on the left with the Project manager on the right.
+        W.ManualDock(U.BottomDockPanel);
+        DragSplitter(U.SplitterLeft, 40, 0);
+        Save("Bottom");
+        W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
+        DragSplitter(U.SplitterLeft, -80, 0);
+        Save("Alone");
+        W.ManualDock(U.LeftDockPanel); P.ManualDock(U.RightDockPanel);
+        Save("WatchesLeft");
+        // From the Project manager floating and Watches docked at the bottom, then from each other: the
+        // windows and panels as saved, whatever was shown before.
         P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
         W.ManualDock(U.BottomDockPanel);
-        foreach (string Side in new[] { "Side", "Stacked", "Side" })
+        foreach (string L in new[] { "Side", "Stacked", "Side", "Bottom", "Side", "Bottom", "Side", "Alone", "Bottom", "Side", "Alone", "Bottom", "Stacked", "WatchesLeft", "Side", "WatchesLeft", "Stacked", "Bottom", "Side" })
         {
-          U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + Side);
+          U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + L);
           U.LayoutsChange(U.Layouts);
           WF.Application.DoEvents();
-          Assert.Same(U.LeftDockPanel, W.HostDockSite);
-          Assert.True(U.BottomDockPanel.Height <= 1);
-          Assert.Equal(Saved[Name + Side], new[] { P.BoundsRect, W.BoundsRect });
+          Assert.Equal(Saved[Name + L], Bounds());
         }
+        // The window that fills the panel still takes what the splitter gives.
+        DragSplitter(U.SplitterLeft, 40, 0);
+        var R = Saved[Name + "Side"][0];
+        Assert.Equal(new Elrevia.Vcl.Types.TRect(R.Left, R.Top, R.Right + 40, R.Bottom), P.BoundsRect);
       }
       finally
       {

@@ -125,15 +125,17 @@ namespace Elrevia.Vcl
     internal void DockInto(TWinControl Site, TDragDockObject Source)
     {
       if (FHostDockSite == null) { FUndockWidth = FWidth; FUndockHeight = FHeight; }
-      // Dragged straight out of another site, it leaves that site's alignment and comes at its own
-      // (floating) size, as it does from floating.
-      else if (FHostDockSite != Site && FParent == FHostDockSite) { Align = TAlign.alNone; SetBounds(FLeft, FTop, UndockWidth, UndockHeight); }
+      // Dragged straight out of another site, or onto another client in its own, it leaves that site's
+      // alignment and comes at its own (floating) size, as it does from floating.
+      else if ((FHostDockSite != Site || Source.FDropOnControl != null) && FParent == FHostDockSite) { Align = TAlign.alNone; SetBounds(FLeft, FTop, UndockWidth, UndockHeight); }
       bool Again = FHostDockSite == Site;
       // The site it leaves (a layout may have moved it to the new one already).
       TWinControl Old = FHostDockSite ?? FParent;
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
-      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this;
+      // The first client fills the site, and so does one docked again while the site sizes itself to its
+      // clients (a layout given anew docks its first window so).
+      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this || Again && Site.FAutoSize;
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
       FDockOrientation = Source.FDropAlign == TAlign.alTop || Source.FDropAlign == TAlign.alBottom ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
@@ -286,10 +288,11 @@ namespace Elrevia.Vcl
     }
 
     /// <summary>A dock drag has ended: the control docks into Site, or, dropped where no site takes
-    /// it, floats at the dock rectangle; after the mouse message, as docking remakes its window.</summary>
+    /// it, floats at the dock rectangle; after the mouse message, as docking remakes its window. Dropped
+    /// in its own site, it moves only when dropped on another client there.</summary>
     void DockDragDone(TDragDockObject D, TWinControl Site, TPoint P)
     {
-      if (Site != null && Site == FHostDockSite) return;
+      if (Site != null && Site == FHostDockSite && D.FDropOnControl == null) return;
       TWinControl W = this as TWinControl ?? FParent;
       W.FWindow.BeginInvoke(new Action(() => W.Guard(() =>
       {

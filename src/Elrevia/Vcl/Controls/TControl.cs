@@ -210,8 +210,17 @@ namespace Elrevia.Vcl
       if (CheckNewSize(ref AWidth, ref AHeight) && (ALeft != FLeft || ATop != FTop || AWidth != FWidth || AHeight != FHeight))
       {
         bool Sized = AWidth != FWidth || AHeight != FHeight;
+        int DW = AWidth - FWidth, DH = AHeight - FHeight;
         InvalidateControl(FVisible, false);
         FLeft = ALeft; FTop = ATop; FWidth = AWidth; FHeight = AHeight;
+        // A docked client resized in its place (a layout sizes it) keeps its size, and so do the others:
+        // the site grows or shrinks by the change, as it grows by a client put on its side.
+        TWinControl Site = FHostDockSite;
+        if (Sized && Site != null && Site == FParent && !Site.FAligning && FAlign != TAlign.alNone)
+        {
+          if (FAlign != TAlign.alTop && FAlign != TAlign.alBottom) Site.Width = Site.FWidth + DW;
+          if (FAlign != TAlign.alLeft && FAlign != TAlign.alRight) Site.Height = Site.FHeight + DH;
+        }
         UpdateAnchorRules();
         BoundsChanged(Sized);
       }
