@@ -630,7 +630,8 @@ namespace Elrevia.Tests
           W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
         }
         // The Project manager alone on the left, wider with Watches at the bottom, narrower with it floating;
-        // Watches alone on the left with the Project manager on the right.
+        // Watches alone on the left with the Project manager on the right; both at the bottom, the Project
+        // manager dropped on Watches' lower half.
         W.ManualDock(U.BottomDockPanel);
         DragSplitter(U.SplitterLeft, 40, 0);
         Save("Bottom");
@@ -639,11 +640,13 @@ namespace Elrevia.Tests
         Save("Alone");
         W.ManualDock(U.LeftDockPanel); P.ManualDock(U.RightDockPanel);
         Save("WatchesLeft");
+        W.ManualDock(U.BottomDockPanel); P.ManualDock(U.BottomDockPanel, W, TAlign.alBottom);
+        Save("BottomShared");
         // From the Project manager floating and Watches docked at the bottom, then from each other: the
         // windows and panels as saved, whatever was shown before.
         P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
         W.ManualDock(U.BottomDockPanel);
-        foreach (string L in new[] { "Side", "Stacked", "Side", "Bottom", "Side", "Bottom", "Side", "Alone", "Bottom", "Side", "Alone", "Bottom", "Stacked", "WatchesLeft", "Side", "WatchesLeft", "Stacked", "Bottom", "Side" })
+        foreach (string L in new[] { "Side", "Stacked", "Side", "Bottom", "Side", "Bottom", "Side", "Alone", "Bottom", "Stacked", "WatchesLeft", "Side", "WatchesLeft", "Stacked", "BottomShared", "Side", "BottomShared", "Bottom", "Side" })
         {
           U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + L);
           U.LayoutsChange(U.Layouts);

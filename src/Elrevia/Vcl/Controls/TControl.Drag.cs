@@ -133,12 +133,12 @@ namespace Elrevia.Vcl
       TWinControl Old = FHostDockSite ?? FParent;
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
-      // The first client fills the site, and so does one docked again while the site sizes itself to its
-      // clients (a layout given anew docks its first window so).
-      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this || Again && Site.FAutoSize;
+      // The first client fills the site, and so does one put on a side (by a layout) that filled its site
+      // when the layout was saved: a client that fills its site has no orientation, one on a side its side's.
+      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this || Source.FDropOnControl == null && FDockOrientation == TDockOrientation.doNoOrient;
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
-      FDockOrientation = Source.FDropAlign == TAlign.alTop || Source.FDropAlign == TAlign.alBottom ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
+      FDockOrientation = First || Source.FDropAlign == TAlign.alNone ? TDockOrientation.doNoOrient : Source.FDropAlign == TAlign.alTop || Source.FDropAlign == TAlign.alBottom ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;
       // Dropped on a client, the two share its place, as a dock tree splits a zone (sized before it
       // is aligned: aligned at its floating size, it would squeeze that client first).
       if (!First && Source.FDropOnControl != null && FDockOrientation == TDockOrientation.doVertical) Width = Source.FDropOnControl.FWidth / 2;
