@@ -503,19 +503,23 @@ namespace Elrevia.Tests
       WF.Application.DoEvents();
     }
 
-    /// <summary>A splitter dragged by the mouse in two steps, by DX and DY in all.</summary>
-    static void DragSplitter(TSplitter S, int DX, int DY)
+    /// <summary>A splitter dragged by the mouse in two steps, by DX and DY in all; with both 0, pressed
+    /// (Down times, a double-click for 2) and released with no move.</summary>
+    static void DragSplitter(TSplitter S, int DX, int DY, int Down = 1)
     {
       TWinControl F = S.Parent;
       int X = S.Left + 1, Y = S.Top + 1;
-      F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN, 1, Y << 16 | X);
-      F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY / 2) << 16 | (X + DX / 2));
-      F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY) << 16 | (X + DX));
-      F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, (Y + DY) << 16 | (X + DX));
+      for (int I = 0; I < Down; I++)
+      {
+        F.Perform(I == 0 ? Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN : Elrevia.Vcl.Messages.Unit.WM_LBUTTONDBLCLK, 1, Y << 16 | X);
+        if (DX != 0 || DY != 0) F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY / 2) << 16 | (X + DX / 2));
+        if (DX != 0 || DY != 0) F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY) << 16 | (X + DX));
+        F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, (Y + DY) << 16 | (X + DX));
+      }
     }
 
     /// <summary>M43: each dock panel grows and shrinks by the distance its splitter is dragged, the splitter
-    /// staying between panel and page, so the next drag acts on the same edge; so does the script's.</summary>
+    /// staying between panel and page, so the next drag acts on the same edge; so does the script's; a click leaves them.</summary>
     [Fact]
     public void DockPanelSplittersResizeByTheDistanceDragged()
     {
@@ -541,6 +545,14 @@ namespace Elrevia.Tests
         int Actions = U.actions_panel.Width;
         DragSplitter(U.EditSplitter, 60, 0);
         Assert.Equal(Actions + 60, U.actions_panel.Width);
+        // A click or a double-click on a splitter, with no move, changes nothing.
+        int[] Sizes = { U.LeftDockPanel.Width, U.RightDockPanel.Width, U.BottomDockPanel.Height, U.actions_panel.Width, U.VisualLeftPanel.Width };
+        foreach (TSplitter S in new[] { U.SplitterLeft, U.SplitterRight, U.SplitterBottom, U.EditSplitter, U.VisualSplitter })
+        {
+          DragSplitter(S, 0, 0);
+          DragSplitter(S, 0, 0, 2);
+        }
+        Assert.Equal(Sizes, new[] { U.LeftDockPanel.Width, U.RightDockPanel.Width, U.BottomDockPanel.Height, U.actions_panel.Width, U.VisualLeftPanel.Width });
       }
       finally { FloatAndHideToolWindows(); }
     }
@@ -601,7 +613,7 @@ namespace Elrevia.Tests
     }
 
     /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, and with one,
-    /// come back as saved, from other panels and from each other, whatever was shown before.</summary>
+    /// come back as saved, from other panels and from each other, whatever was shown before, also once moved about in their panel.</summary>
     [Fact]
     public void LayoutsWithTwoWindowsInOnePanelComeBackAsSaved()
     {
@@ -617,6 +629,14 @@ namespace Elrevia.Tests
         Saved[Name + L] = Bounds();
         MainWindow.Modal(() => U.SaveCurrentLayout1Click(U), F => ((msavelayout.TSaveLayout)F).Layout.Text = Name + L, 1);
       };
+      Action<string> Pick = L =>
+      {
+        U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + L);
+        U.LayoutsChange(U.Layouts);
+        WF.Application.DoEvents();
+      };
+      // Points on a window's lower, right, left and top parts.
+      Func<TCustomForm, int, Elrevia.Vcl.Types.TPoint> Part = (F, I) => F.ClientToScreen(new[] { new Elrevia.Vcl.Types.TPoint(F.Width / 2, F.ClientHeight - 5), new Elrevia.Vcl.Types.TPoint(F.Width - 5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(F.Width / 2, 5) }[I]);
       try
       {
         P.Show(); W.Show();
@@ -642,16 +662,30 @@ namespace Elrevia.Tests
         Save("WatchesLeft");
         W.ManualDock(U.BottomDockPanel); P.ManualDock(U.BottomDockPanel, W, TAlign.alBottom);
         Save("BottomShared");
+        // Moved about in their panel and saved: on the left, the Project manager dragged from beside Watches
+        // to under it; at the bottom, Watches dragged round the Project manager to end under it; on the right,
+        // stacked as on the left.
+        Pick("Side");
+        DragByGrabber(P, Part(W, 0));
+        Save("LeftStacked");
+        Pick("Bottom");
+        DragByGrabber(P, Part(W, 1));
+        for (int I = 3; I >= 0; I--) DragByGrabber(W, Part(P, I));
+        DragSplitter(U.SplitterBottom, 0, -60);
+        Save("BottomTwo");
+        Pick("WatchesLeft");
+        DragByGrabber(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(P.Width * 2 / 3, P.Height / 2)));
+        DragByGrabber(P, Part(W, 0));
+        Save("RightStacked");
         // From the Project manager floating and Watches docked at the bottom, then from each other: the
         // windows and panels as saved, whatever was shown before.
         P.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 340, 400));
         W.ManualDock(U.BottomDockPanel);
-        foreach (string L in new[] { "Side", "Stacked", "Side", "Bottom", "Side", "Bottom", "Side", "Alone", "Bottom", "Stacked", "WatchesLeft", "Side", "WatchesLeft", "Stacked", "BottomShared", "Side", "BottomShared", "Bottom", "Side" })
+        foreach (string L in new[] { "Side", "Stacked", "Side", "Bottom", "Side", "Bottom", "Side", "Alone", "Bottom", "Stacked", "WatchesLeft", "Side", "WatchesLeft", "Stacked", "BottomShared", "Side", "BottomShared", "Bottom",
+          "BottomTwo", "Alone", "LeftStacked", "Bottom", "LeftStacked", "Side", "LeftStacked", "Stacked", "BottomTwo", "BottomShared", "BottomTwo", "WatchesLeft", "RightStacked", "Alone", "RightStacked", "LeftStacked", "RightStacked", "Side" })
         {
-          U.Layouts.ItemIndex = U.Layouts.Items.IndexOf(Name + L);
-          U.LayoutsChange(U.Layouts);
-          WF.Application.DoEvents();
-          Assert.Equal(Saved[Name + L], Bounds());
+          Pick(L);
+          Assert.True(Saved[Name + L].SequenceEqual(Bounds()), L + ": " + string.Join(" ", Bounds()) + " for " + string.Join(" ", Saved[Name + L]));
         }
         // The window that fills the panel still takes what the splitter gives.
         DragSplitter(U.SplitterLeft, 40, 0);

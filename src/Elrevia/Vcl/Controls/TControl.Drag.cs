@@ -133,9 +133,10 @@ namespace Elrevia.Vcl
       TWinControl Old = FHostDockSite ?? FParent;
       FHostDockSite = Site;
       if (Site.FDockClients == null) Site.FDockClients = new List<TControl>();
-      // The first client fills the site, and so does one put on a side (by a layout) that filled its site
-      // when the layout was saved: a client that fills its site has no orientation, one on a side its side's.
-      bool First = Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this || Source.FDropOnControl == null && FDockOrientation == TDockOrientation.doNoOrient;
+      // The first client fills the site. One put on a side (by a layout) fills it if it filled its site when
+      // the layout was saved, and else goes to its side, first or not: a client that fills its site has no
+      // orientation, one on a side its side's.
+      bool First = Source.FDropOnControl == null && Source.FDropAlign != TAlign.alNone ? FDockOrientation == TDockOrientation.doNoOrient : Site.FDockClients.Count == 0 || Site.FDockClients.Count == 1 && Site.FDockClients[0] == this;
       if (!Site.FDockClients.Contains(this)) Site.FDockClients.Add(this);
       Parent = Site;
       FDockOrientation = First || Source.FDropAlign == TAlign.alNone ? TDockOrientation.doNoOrient : Source.FDropAlign == TAlign.alTop || Source.FDropAlign == TAlign.alBottom ? TDockOrientation.doHorizontal : TDockOrientation.doVertical;

@@ -1102,8 +1102,8 @@ namespace Elrevia.Vcl
       bool Allow = true;
       if (FOnUnDock != null) FOnUnDock(this, Client, NewTarget, ref Allow);
       if (Allow && FDockClients != null) FDockClients.Remove(Client);
-      // The client left alone takes the whole site again.
-      if (Allow && FDockClients != null && FDockClients.Count == 1) FDockClients[0].Align = TAlign.alClient;
+      // The client left alone takes the whole site again, and so has no orientation.
+      if (Allow && FDockClients != null && FDockClients.Count == 1) { FDockClients[0].Align = TAlign.alClient; FDockClients[0].FDockOrientation = TDockOrientation.doNoOrient; }
       return Allow;
     }
 

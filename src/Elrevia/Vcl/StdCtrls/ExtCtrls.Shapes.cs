@@ -143,7 +143,7 @@ namespace Elrevia.Vcl
       FControl = FindControl();
       FDownPos = Horizontal ? Y : X;
       if (FControl == null) return;
-      FOldSize = Horizontal ? FControl.Height : FControl.Width;
+      FNewSize = FOldSize = Horizontal ? FControl.Height : FControl.Width;
       int Room = 0;
       for (int I = 0; I < Parent.ControlCount; I++)
       {
