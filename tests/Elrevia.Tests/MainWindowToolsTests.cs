@@ -503,6 +503,12 @@ namespace Elrevia.Tests
       WF.Application.DoEvents();
     }
 
+    /// <summary>A point on the screen on a window's lower (0), right (1), left (2) or top (3) part.</summary>
+    static Elrevia.Vcl.Types.TPoint Part(TCustomForm F, int I)
+    {
+      return F.ClientToScreen(new[] { new Elrevia.Vcl.Types.TPoint(F.Width / 2, F.ClientHeight - 5), new Elrevia.Vcl.Types.TPoint(F.Width - 5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(F.Width / 2, 5) }[I]);
+    }
+
     /// <summary>A splitter dragged by the mouse in two steps, by DX and DY in all; with both 0, pressed
     /// (Down times, a double-click for 2) and released with no move.</summary>
     static void DragSplitter(TSplitter S, int DX, int DY, int Down = 1)
@@ -605,7 +611,7 @@ namespace Elrevia.Tests
         Assert.Equal(Was - Was / 2, P.Width);
         // Dropped on the other one's lower part in its own panel, it goes below it, the two stacked.
         int Tall = P.Height;
-        DragByGrabber(W, P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(P.Width / 2, P.ClientHeight - 5)));
+        DragByGrabber(W, Part(P, 0));
         Assert.Equal(TAlign.alBottom, W.Align);
         Assert.Equal(new[] { U.LeftDockPanel.ClientWidth, Tall / 2, Tall - Tall / 2 }, new[] { W.Width, W.Height, P.Height });
       }
@@ -635,8 +641,6 @@ namespace Elrevia.Tests
         U.LayoutsChange(U.Layouts);
         WF.Application.DoEvents();
       };
-      // Points on a window's lower, right, left and top parts.
-      Func<TCustomForm, int, Elrevia.Vcl.Types.TPoint> Part = (F, I) => F.ClientToScreen(new[] { new Elrevia.Vcl.Types.TPoint(F.Width / 2, F.ClientHeight - 5), new Elrevia.Vcl.Types.TPoint(F.Width - 5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(5, F.ClientHeight / 2), new Elrevia.Vcl.Types.TPoint(F.Width / 2, 5) }[I]);
       try
       {
         P.Show(); W.Show();
@@ -644,7 +648,7 @@ namespace Elrevia.Tests
         // Dropped on the right of the docked one's middle (the panel then widened), then near its bottom edge.
         foreach (string Side in new[] { "Side", "Stacked" })
         {
-          MoveByTitleBar(W, P.ClientToScreen(Side == "Side" ? new Elrevia.Vcl.Types.TPoint(P.Width * 2 / 3, P.Height / 2) : new Elrevia.Vcl.Types.TPoint(P.Width / 2, P.ClientHeight - 5)));
+          MoveByTitleBar(W, Side == "Side" ? P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(P.Width * 2 / 3, P.Height / 2)) : Part(P, 0));
           if (Side == "Side") DragSplitter(U.SplitterLeft, 60, 0);
           Save(Side);
           W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260));
