@@ -580,6 +580,13 @@ namespace Elrevia.Tests
         Assert.True(U.LeftDockPanel.Width > 0 && U.SplitterLeft.Visible);
         // The tree's window is made anew in its new place; its expanded nodes stay expanded.
         Assert.True(P.Tree.Items[0].Expanded);
+        // A click and a double-click on the grabber with no move (the release comes on the caption) leave it docked
+        // as it was, not maximized, and the drags below still go.
+        var G = P.ClientToScreen(new Elrevia.Vcl.Types.TPoint(10, -5));
+        foreach (int M in new[] { Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONUP, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDBLCLK, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONUP })
+          MainWindow.Deliver(P.Window, M, Elrevia.Vcl.Windows.Unit.HTCAPTION, G.Y << 16 | G.X);
+        WF.Application.DoEvents();
+        Assert.Equal(new[] { Docked, U.LeftDockPanel.ClientHeight }, new[] { WF.Control.FromHandle((IntPtr)P.Handle).Width, P.Height });
         MoveByTitleBar(W, U.LeftDockPanel.ClientToScreen(new Elrevia.Vcl.Types.TPoint(U.LeftDockPanel.Width / 2, U.LeftDockPanel.Height - 20)));
         Assert.Same(U.LeftDockPanel, W.HostDockSite);
         Assert.Equal(TAlign.alBottom, W.Align);

@@ -136,14 +136,16 @@ namespace Elrevia.Vcl
       protected override void OnActivated(EventArgs e) { base.OnActivated(e); TWinControlWindows.Send(Owner, CU.CM_ACTIVATE, 0, 0); }
       // As the VCL's SetWindowFocus on WM_ACTIVATE: when its active control cannot take the focus
       // (disabled), the form has it, so that its shortcuts still come. A docked form's caption is
-      // its dock grabber: pressed, it starts the form's dock drag.
+      // its dock grabber: pressed or double-clicked, it starts the form's dock drag (a docked form is
+      // not maximized), and a release there with no move, which comes as a caption release, ends it.
       protected override void WndProc(ref WF.Message m)
       {
-        if (m.Msg == MU.WM_NCLBUTTONDOWN && (int)m.WParam == Elrevia.Vcl.Windows.Unit.HTCAPTION && Owner.FWindow == this && Owner.FHostDockSite != null && Owner.FDragKind == TDragKind.dkDock)
+        if ((m.Msg == MU.WM_NCLBUTTONDOWN || m.Msg == MU.WM_NCLBUTTONDBLCLK) && (int)m.WParam == Elrevia.Vcl.Windows.Unit.HTCAPTION && Owner.FWindow == this && Owner.FHostDockSite != null && Owner.FDragKind == TDragKind.dkDock)
         {
           Owner.BeginDrag(false);
           return;
         }
+        if (m.Msg == MU.WM_NCLBUTTONUP) Owner.DragMouseMessage(new TMessage(MU.WM_LBUTTONUP, 0, 0));
         base.WndProc(ref m);
         if (m.Msg == MU.WM_ACTIVATE && (m.WParam.ToInt32() & 0xFFFF) != 0 && !ContainsFocus) Focus();
       }
