@@ -518,8 +518,8 @@ namespace Elrevia.Tests
       for (int I = 0; I < Down; I++)
       {
         F.Perform(I == 0 ? Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN : Elrevia.Vcl.Messages.Unit.WM_LBUTTONDBLCLK, 1, Y << 16 | X);
-        if (DX != 0 || DY != 0) F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY / 2) << 16 | (X + DX / 2));
-        if (DX != 0 || DY != 0) F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY) << 16 | (X + DX));
+        for (int Step = 1; Step <= 2 && (DX != 0 || DY != 0); Step++)
+          F.Perform(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE, 1, (Y + DY * Step / 2) << 16 | (X + DX * Step / 2));
         F.Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, (Y + DY) << 16 | (X + DX));
       }
     }
