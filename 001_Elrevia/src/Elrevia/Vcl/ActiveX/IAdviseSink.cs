@@ -20,7 +20,7 @@ namespace Elrevia.Vcl.ActiveX
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void OnViewChange(int dwAspect, int lindex);
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        void OnRename([In] ref UCOMIMoniker mk);
+        void OnRename([In, MarshalAs(UnmanagedType.Interface)] UCOMIMoniker mk);
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void OnSave();
         [MethodImpl(MethodImplOptions.PreserveSig)]
