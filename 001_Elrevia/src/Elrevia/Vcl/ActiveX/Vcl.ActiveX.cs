@@ -38,7 +38,7 @@ namespace Elrevia.Vcl.ActiveX
     [MethodImpl(MethodImplOptions.PreserveSig)]
     int Load(
                            [In]
-                           ref System.Runtime.InteropServices.UCOMIStream
+                           System.Runtime.InteropServices.UCOMIStream
                            stm);
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.ActiveX
     [MethodImpl(MethodImplOptions.PreserveSig)]
     int Save(
                            [In]
-                           ref System.Runtime.InteropServices.UCOMIStream
+                           System.Runtime.InteropServices.UCOMIStream
                            stm,
                            Elrevia.Delphi.System.LongBool
                            fClearDirty);
