@@ -438,9 +438,13 @@ namespace Elrevia.Vcl
 		{
 			THeaderSection Result;
 			THeaderSections _this = this;
-			// With no item given, the header control creates the section, and the Index argument
-			// is ignored on this path.
-			if (Item == null) Result = FHeaderControl.CreateSection();
+			// With no item given, the header control creates the section, and it is moved to
+			// Index when Index is in range.
+			if (Item == null)
+		{
+			Result = FHeaderControl.CreateSection();
+			if (Index >= 0 && Index < Count) Result.Index = Index;
+			}
 			else
 		{
 			Result = Item;
