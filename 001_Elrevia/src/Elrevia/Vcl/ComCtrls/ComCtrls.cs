@@ -624,6 +624,7 @@ namespace Elrevia.Vcl.ComCtrls {
             if (PlainText) Flags = 2;
             else Flags = 0x11;
             Info.PlainText = !PlainText;
+            h.Target = Info;
             Boxed = es;
             Size = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(RichEdit.Handle, 1097, Flags, ref Boxed, true);
             es = (Elrevia.Vcl.RichEdit._editstream)Boxed;
