@@ -656,6 +656,7 @@ namespace Elrevia.Vcl.ComCtrls
     {
       int Width;
       bool Clamped;
+      int Overshoot;
       TWMMouse MouseMessage;
       // During a full-window drag, mouse moves are turned into track events here, worked out from
       // the width and cursor X recorded at track begin.
@@ -664,21 +665,24 @@ namespace Elrevia.Vcl.ComCtrls
         MouseMessage = new TWMMouse(Message);
         Width = @FTrackWidth + MouseMessage.XPos - @FTrackPos.X;
         Clamped = false;
+        Overshoot = 0;
         if (Width < @FTrackSection.FMinWidth)
         {
-          Width -= @FTrackSection.FMinWidth;
+          Overshoot = Width - @FTrackSection.FMinWidth;
+          Width = @FTrackSection.FMinWidth;
           Clamped = true;
         }
 
         if (Width > @FTrackSection.FMaxWidth)
         {
-          Width -= @FTrackSection.FMaxWidth;
+          Overshoot = Width - @FTrackSection.FMaxWidth;
+          Width = @FTrackSection.FMaxWidth;
           Clamped = true;
         }
 
         this.SectionTrack(@FTrackSection, Width, TSectionTrackState.tsTrackMove);
         if (Clamped)
-          MouseMessage.XPos = (short)(MouseMessage.XPos - Width); 
+          MouseMessage.XPos = (short)(MouseMessage.XPos - Overshoot); 
       }
 
       base.WndProc(ref Message);
