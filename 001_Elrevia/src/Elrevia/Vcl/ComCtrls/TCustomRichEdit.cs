@@ -781,7 +781,7 @@ namespace Elrevia.Vcl.ComCtrls
             wParam.cpMax = wParam.cpMin + Value;
             Elrevia.Vcl.Messages.Unit.SendStructMessage(this.Handle, 0x437, 0, wParam);
             // EM_SCROLLCARET brings the new selection into view.
-            Unit.SendMessage(this.Handle, 0x431, 0, 0);
+            Unit.SendMessage(this.Handle, 0xb7, 0, 0);
         }
 
         protected internal override void SetSelStart(int Value)
