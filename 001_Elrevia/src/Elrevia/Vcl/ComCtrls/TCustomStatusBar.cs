@@ -815,10 +815,10 @@ namespace Elrevia.Vcl.ComCtrls
                 FSizeGrip = Value;
 
             #line 1277 "ComCtrls.pas"
-                // Grip style is fixed at window creation. ValidateSizeGrip recreates the window
-                // only if validity actually changes, so a change with no effect on validity keeps
-                // the old window.
-                ValidateSizeGrip(true);
+                // Grip style is fixed at window creation, so validity is refreshed and the window
+                // is recreated for the new grip style to take effect.
+                ValidateSizeGrip(false);
+                RecreateWnd();
             }
         }
 
@@ -1144,7 +1144,8 @@ namespace Elrevia.Vcl.ComCtrls
 #line 1017 "ComCtrls.pas"
             // The simple text is always treated as left-aligned, so it gets a prefix only when
             // right-to-left alignment flips it to right.
-            DoRightToLeftAlignment(ref FSimpleText, TAlignment.taLeftJustify, UseRightToLeftAlignment());
+            string Temp = FSimpleText;
+            DoRightToLeftAlignment(ref Temp, TAlignment.taLeftJustify, UseRightToLeftAlignment());
 
 #line 1026 "ComCtrls.pas"
             if(HandleAllocated())
@@ -1153,7 +1154,7 @@ namespace Elrevia.Vcl.ComCtrls
             // Index 255 addresses the simple-mode text. The right-to-left reading bit is combined
             // into the same argument.
             global::Elrevia.Vcl.Messages.Unit.SendTextMessage(Handle, (uint)Unit._SB_SETTEXT, 255 | Unit.SBRTLReading[UseRightToLeftReading() ? 1 : 0], 
-                            FSimpleText);
+                            Temp);
             }
         }
 
