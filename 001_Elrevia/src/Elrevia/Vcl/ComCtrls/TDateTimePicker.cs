@@ -224,15 +224,21 @@ public class TDateTimePicker : Elrevia.Vcl.ComCtrls.TCommonCalendar {
       case DTN_USERSTRINGW:
         NMDTString = Message.NMDateTimeString;
         S = Marshal.PtrToStringAuto(NMDTString.pszUserString);
-        // Parsed before the handler runs, so text StrToDateTime cannot read raises here and the
-        // handler never sees it.
-        DateTemp = Elrevia.Vcl.SysUtils.Unit.StrToDateTime(S);
+        // Parsed before the handler runs; text StrToDateTime cannot read leaves the current value
+        // in DateTemp and is rejected unless the handler accepts it.
+        DateTemp = FDateTime;
+        bool Parsed = true;
+        try {
+          DateTemp = Elrevia.Vcl.SysUtils.Unit.StrToDateTime(S);
+        } catch (Exception) {
+          Parsed = false;
+        }
         if (FOnUserInput != null) {
           CanModify = true;
           FOnUserInput(this, S, ref DateTemp, ref CanModify);
           // A nonzero flag tells the control to reject the typed text.
           NMDTString.dwFlags = CanModify ? 0u : 1u;
-        } else NMDTString.dwFlags = 0;
+        } else NMDTString.dwFlags = Parsed ? 0u : 1u;
         Elrevia.Vcl.SysUtils.Unit.DateTimeToSystemTime(DateTemp, ref NMDTString.st);
         // Writing the record back is what hands the flags and the time to the control.
         Message.NMDateTimeString = NMDTString;
