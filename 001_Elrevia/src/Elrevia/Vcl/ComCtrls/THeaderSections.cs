@@ -76,13 +76,11 @@ namespace Elrevia.Vcl.ComCtrls
 		public THeaderSection AddItem(global::Elrevia.Vcl.ComCtrls.THeaderSection Item, int Index)
 		{
 			global::Elrevia.Vcl.ComCtrls.THeaderSection Result;
-			// With no item given, the header control creates the section itself and the index is
-			// ignored. A supplied item is moved into this collection, and an index below zero
-			// places it last.
-			if (Item == null) Result = this.FHeaderControl.CreateSection(); else
+			// With no item given, the header control creates the section itself. The section is
+			// moved into this collection, and an index below zero places it last.
+			if (Item == null) Result = this.FHeaderControl.CreateSection(); else Result = Item;
 			{
-				Result = Item;
-				if (Item != null)
+				if (Result != null)
 				{
 					Result.Collection = this;
 					// Count already includes the item just attached, so Count - 1 is its own slot
