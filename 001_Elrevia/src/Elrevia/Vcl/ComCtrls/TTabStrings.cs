@@ -30,9 +30,9 @@ using Elrevia.Vcl.ComStrs;
       int R;
       Elrevia.Vcl.CommCtrl.tagTCITEM TI = new Elrevia.Vcl.CommCtrl.tagTCITEM();
       TI.mask = (uint)((int)Elrevia.Vcl.CommCtrl.Unit.TCIF_TEXT | Unit.TabStrRTL[FTabControl.UseRightToLeftReading() ? 1 : 0]);
-      // Fixed 4096-byte buffer; cchTextMax is set to the same value, and the buffer is freed in
+      // Fixed buffer of 4096 characters; cchTextMax is set to the same count, and the buffer is freed in
       // finally even when TabControlError throws.
-      IntPtr Buffer = Marshal.AllocHGlobal(4096);
+      IntPtr Buffer = Marshal.AllocHGlobal(4096 * Marshal.SystemDefaultCharSize);
       try {
         TI.pszText = Buffer;
         TI.cchTextMax = 4096;
