@@ -304,9 +304,9 @@ namespace Elrevia.Vcl.Contnrs {
 
 			if (!FindItem(AItem, out LBucket, out LIndex))
 			{
-				// As in Add, the message casts AItem to int, so only boxed int items yield the
-				// intended list error.
-				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, (int)AItem });
+				// A boxed int item is shown as its value; any other item is shown by its identity
+				// hash code.
+				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 			}
 			else {
 				return Buckets[LBucket].Items[LIndex].Data;
@@ -323,7 +323,7 @@ namespace Elrevia.Vcl.Contnrs {
 
 			if (!FindItem(AItem, out LBucket, out LIndex))
 			{
-				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, (int)AItem });
+				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 			}
 			else
 			{
