@@ -543,7 +543,7 @@ namespace Elrevia.Vcl.Dialogs
 					Info.Separator = (char)((int)' ');
 			if ((FOptions & TOpenOptions.ofAllowMultiSelect) != 0)
 			{
-				ExtractFileNames(this, ref Info, OpenFileName.lpstrFile, (int)OpenFileName.nMaxFile);
+				ExtractFileNames(this, ref Info, OpenFileName.lpstrFile, (int)OpenFileName.nMaxFile * Marshal.SystemDefaultCharSize);
 				FFileName = FFiles.get_Strings(0);
 			}
 			else
