@@ -186,10 +186,10 @@ public class Unit
       Buffer = new byte[L];
 
       // Offset counts bytes into Buffer, while Size counts characters, because DEVNAMES stores its
-      // offsets in characters. With 2-byte characters and driver "abc\0", Offset becomes 8 and the
-      // device offset becomes 4.
+      // offsets in characters from the start of the block, header included. With 2-byte characters
+      // and driver "abc\0", Offset becomes 8 and the device offset becomes 4 past the header.
       Offset = 0;
-      Size = 0;
+      Size = (ushort)(Marshal.SizeOf(typeof(tagDEVNAMES)) / Marshal.SystemDefaultCharSize);
       DevNamesRec.wDriverOffset = Size;
       B = Elrevia.Delphi.System.Unit.PlatformBytesOf(DriverName);
       DriverSize = B != null ? B.Length : 0;
