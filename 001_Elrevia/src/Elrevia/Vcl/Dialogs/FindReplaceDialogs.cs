@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.Dialogs
 					// SendMessage is used rather than PostMessage so the window is destroyed, and
 					// its WM_NCDESTROY handling done, before the buffers below are freed.
 					Elrevia.Vcl.Windows.Unit.SendMessage(FResources.FFindHandle, Elrevia.Vcl.Messages.Unit.WM_CLOSE, 0, 0);
-					FResources.FFindHandle = 0u;
+					if (FResources != null) FResources.FFindHandle = 0u;
 				}
 				var FR = FResources;
 				if ((FR != null))
