@@ -240,7 +240,7 @@ namespace Elrevia.Vcl
           d.Separator = ' ';
       if ((FOptions & TOpenOptions.ofAllowMultiSelect) != 0)
       {
-        GetFileNames1(this, ref d, OpenFileName.lpstrFile, ((int)(OpenFileName.nMaxFile)));
+        GetFileNames1(this, ref d, OpenFileName.lpstrFile, ((int)(OpenFileName.nMaxFile)) * Marshal.SystemDefaultCharSize);
         // The first collected entry becomes FileName. With several files, that entry is the first
         // full path.
         FFileName = FFiles[0];
