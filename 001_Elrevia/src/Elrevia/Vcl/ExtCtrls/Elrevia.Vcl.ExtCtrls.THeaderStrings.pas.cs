@@ -146,15 +146,15 @@ namespace Elrevia.Vcl.ExtCtrls
                                 Section = Unit.NewSection( Get( i ), (FList[i] as THeaderSection).Width, GetObject( i )
                                              ) ;
                                 i ++;
-                            } else Section = Unit.NewSection( AParts.get_Strings(j), FHeader.Canvas.TextWidth(
-                                            AParts.get_Strings(j) ) + 8, AParts.get_Objects(j) ) ;
+                            } else Section = Unit.NewSection( AParts.get_Strings(j), FHeader != null ? FHeader.Canvas.TextWidth(
+                                            AParts.get_Strings(j) ) + 8 : 75, AParts.get_Objects(j) ) ;
                             List.Add( Section );
                         }
                         // Frees the old sections before the new list takes their place.
                         Clear();
                         FList.Free();
                         FList = List;
-                        FHeader.Invalidate();
+                        if( FHeader != null ) FHeader.Invalidate();
                     } catch (Exception) {
                         for( i = 0; i <= List.Count - 1; i++ )
                             Unit.FreeSection( List[i] as THeaderSection );
