@@ -98,6 +98,8 @@ namespace Elrevia.Vcl.ExtCtrls
 				Canvas.Brush.Style = TBrushStyle.bsSolid;
 				Canvas.FillRect(ClientRect);
 				// With no picture, the bar fills itself with Color before the base handler runs.
+				if(Message.DC != 0)
+					Canvas.Handle = 0;
 				base.WMEraseBkgnd(ref Message);
 			}
 		}
@@ -311,9 +313,7 @@ namespace Elrevia.Vcl.ExtCtrls
 			base.MouseDown(Button, Shift, X, Y);
 			if(MouseCapture)
 			{
-				// Every press frees all dock entries and rebuilds them through DoAlignControl, so
-				// FindPos and HitTest2 below look at fresh positions.
-				ClearItems(this);
+				// FindPos and HitTest2 below look at the current dock entries.
 				if(FDragControl != null)
 				{
 					DockPos = FindPos(FDragControl);
@@ -323,7 +323,7 @@ namespace Elrevia.Vcl.ExtCtrls
 					DockPos = HitTest2(X, Y) as TDockPos;
 				}
 				if(DockPos != null)
-					if(((Shift & TShiftState.ssDouble) == 0) || (!AutoDrag && ((Shift & TShiftState.ssDouble) == 0) || ((_componentState & TComponentState.csDesigning) != 0 || !DragControl(DockPos.Control, X, Y, false))))
+					if(((Shift & TShiftState.ssDouble) == 0) || (!AutoDrag || ((_componentState & TComponentState.csDesigning) != 0 || !DragControl(DockPos.Control, X, Y, false))))
 						if(DoBeginBandMove(DockPos.Control))
 						{
 							FDragControl = DockPos.Control;
