@@ -59,16 +59,16 @@ namespace Elrevia.Vcl.MMSystem
 	}
 
 	/// <summary>
-	/// Carries no StructLayout attribute, so CharSet stays at the default and LPTStr strings
+	/// Carries no StructLayout attribute, so CharSet stays at the default; LPStr makes the strings
 	/// marshal as ANSI text.
 	/// </summary>
 	public struct tagMCI_ANIM_OPEN_PARMSA
 	{
 		public uint dwCallback;
 		public uint wDeviceID;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrDeviceType;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrElementName;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrAlias;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrDeviceType;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrElementName;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrAlias;
 		public uint dwStyle;
 		public uint hWndParent;
 
