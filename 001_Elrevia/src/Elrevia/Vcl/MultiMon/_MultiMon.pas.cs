@@ -396,8 +396,8 @@ namespace Elrevia.Vcl.MultiMon
                             // The screen rectangle is shifted into the DC's coordinates. With
                             // origin (100,50) it becomes (-100,-50,cx-100,cy-50) before being
                             // clipped. The second intersection runs only when the clip-box test
-                            // finds no overlap.
-                            if ( Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref rcScreen) != 0 || Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref lprcIntersect) != 0 )
+                            // finds an overlap.
+                            if ( Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref rcScreen) != 0 && Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref lprcIntersect) != 0 )
                             {// BOOL is a 1 or 0 == != StdCall types
                                 // The callback's return value becomes the result, so a false from
                                 // it ends the enumeration as false.
@@ -461,10 +461,9 @@ namespace Elrevia.Vcl.MultiMon
                         if ( Elrevia.Vcl.Windows.Unit.GetDCOrgEx(hdc, out ptOrg) != 0 ) // BOOL is a 1 or 0 == != StdCall types
                         {
                             Elrevia.Vcl.Windows.Unit.OffsetRect(ref rcVirtual, -ptOrg.X, -ptOrg.Y);
-                            // && binds tighter than ||, so the clip box alone decides only when no
-                            // rectangle pointer is given. Otherwise the pointed-to rectangle is
-                            // tried.
-                            if ( Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref rcScreen) != 0 && lprcIntersect == IntPtr.Zero || Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, lprcIntersect) != 0 ) // BOOL is a 1 or 0 == != StdCall types
+                            // The clip box alone decides only when no rectangle pointer is given.
+                            // Otherwise the pointed-to rectangle is also tried.
+                            if ( Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, ref rcScreen) != 0 && ( lprcIntersect == IntPtr.Zero || Elrevia.Vcl.Windows.Unit.IntersectRect(out rcVirtual, ref rcVirtual, lprcIntersect) != 0 ) ) // BOOL is a 1 or 0 == != StdCall types
                             {
                                 Result = lpfnEnumProc(HMONITOR_PRIMARY, hdc, rcVirtual, lData);
                             }
