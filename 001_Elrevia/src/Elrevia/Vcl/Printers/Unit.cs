@@ -136,7 +136,10 @@ namespace Elrevia.Vcl.Printers
        internal static void OutCount([In] ref PrnRec Prn, [In] ref dk State)
         {
             if (State.L!=0)
-                PrnOutStr(ref Prn, ref State.Text, State.L);
+            {
+                string Run=State.Text;
+                PrnOutStr(ref Prn, ref Run, State.L);
+            }
             // Drops the pending run and the control character after it, which is why the offset is
             // L+2 and Len loses L+1.
             State.Text=Elrevia.Delphi.System.Unit.Copy(State.Text, State.L+2, State.Len);
