@@ -172,7 +172,7 @@ namespace Elrevia.Vcl
                             // The OR with the previous result makes one visible-state mismatch
                             // stick across the loop, so the final Invalidate runs if any band
                             // changed visibility.
-                            VisibleChanged = (VisibleChanged || ItemPos.Visible) != NewVisible;
+                            VisibleChanged = VisibleChanged || (ItemPos.Visible != NewVisible);
                             ItemPos.Visible = NewVisible;
                             Found = true;
                             break;
@@ -647,7 +647,7 @@ namespace Elrevia.Vcl
                     // Only a double-click with AutoDrag outside design mode tries to drag the
                     // control. Any other press, or a drag refused by the event, starts a band move
                     // instead.
-                    if ((Shift & TShiftState.ssDouble) == 0 || (!AutoDrag && (Shift & TShiftState.ssDouble) == 0) || (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0 || !DragControl(DockPos.Control, X, Y, false))
+                    if ((Shift & TShiftState.ssDouble) == 0 || !AutoDrag || (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0 || !DragControl(DockPos.Control, X, Y, false))
                     {
                         if (DoBeginBandMove(DockPos.Control))
                         {
