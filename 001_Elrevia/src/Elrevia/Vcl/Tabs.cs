@@ -541,11 +541,11 @@ namespace Elrevia.Vcl
 
             OldIndex = Tabs.TabIndex;
             base.Delete(Index);
-            // If the old selection index is still in range it is kept, so the next caption now
-            // takes that slot. Otherwise it moves to the last item, or -1 once the list is empty.
+            // If the old selection index is still in range it is kept, or lowered by one when an
+            // earlier tab was removed. Otherwise it moves to the last item, or -1 once the list is empty.
             if (OldIndex < Count)
             {
-                Tabs.FTabIndex = OldIndex;
+                Tabs.FTabIndex = (Index < OldIndex) ? (OldIndex - 1) : OldIndex;
             }
             else
             {
