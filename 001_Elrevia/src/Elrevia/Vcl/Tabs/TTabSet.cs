@@ -1766,8 +1766,8 @@ namespace Elrevia.Vcl.Tabs
 
 		/// <summary>
 		/// Smallest client rectangle that holds the first TabCount tabs, the margins and optionally
-		/// the scroller. For side positions Left and Right are swapped, so the length ends up in
-		/// Left.
+		/// the scroller. For side positions Right and Bottom are swapped, so the length ends up in
+		/// Bottom.
 		/// </summary>
 		public TRect MinClientRect(int TabCount, [DefaultParameterValue(false)] bool IncludeScroller)
 		{
@@ -1782,8 +1782,8 @@ namespace Elrevia.Vcl.Tabs
 			if (FTabPosition >= TTabPosition.tpLeft && FTabPosition <= TTabPosition.tpRight)
 			{
 				Count = R.Right;
-				R.Right = R.Left;
-				R.Left = Count;
+				R.Right = R.Bottom;
+				R.Bottom = Count;
 			}
 			return R;
 		}
