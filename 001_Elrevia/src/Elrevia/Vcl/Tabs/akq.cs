@@ -455,9 +455,12 @@ namespace Elrevia.Vcl.Tabs
 		{
 			int SaveIndex = Tabs.TabIndex;
 			base.Delete(Index);
-			// Keeps the old index when it is still in range. Otherwise it picks the new last tab,
+			// Shifts the index down one when an earlier tab is deleted, and otherwise keeps the
+			// old index when it is still in range. Otherwise it picks the new last tab,
 			// or -1 when the list is now empty.
-			if (SaveIndex < Count)
+			if (Index < SaveIndex)
+				Tabs.FTabIndex = SaveIndex - 1;
+			else if (SaveIndex < Count)
 				Tabs.FTabIndex = SaveIndex;
 			else
 				Tabs.FTabIndex = Count - 1;
