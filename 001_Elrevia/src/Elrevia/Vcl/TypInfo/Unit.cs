@@ -1018,7 +1018,7 @@ static Unit() {
     if (Result != null && AKinds_ != 0)
     {
       TTypeKind LKind = KindOf(Result);
-      if ((int) LKind < 32 && ((int)(AKinds_) & 1 << (int) LKind) != 0)
+      if ((int) LKind >= 32 || ((int)(AKinds_) & 1 << (int) LKind) == 0)
       {
         Result = null;
         Excluded = true;
