@@ -1307,13 +1307,14 @@ namespace Elrevia.Vcl.Units
                         nint sourceRow = sourceRows[sourceY];
                         for (int l = 0; l < 2; l++)
                         {
-                            // Past the right edge, left is moved to the last column. This also
-                            // changes left for the rest of the pixel.
-                            if (left + l >= SourceBitmap.Width)
+                            // Past the right edge, the neighbour column is clamped to the last
+                            // column.
+                            int column = left + l;
+                            if (column >= SourceBitmap.Width)
                             {
-                                left = SourceBitmap.Width - 1;
+                                column = SourceBitmap.Width - 1;
                             }
-                            int offset = (left + l) * 3;
+                            int offset = column * 3;
                             // The weights of the four neighbours sum to 1, so the result stays in
                             // 0..255.
                             double weight = xWeights[l] * yWeights[k];
@@ -1418,13 +1419,13 @@ namespace Elrevia.Vcl.Units
         /// </summary>
         public static string RGBToWebColorName(int RGB)
         {
-            // Emits the bytes high to low, which is the reverse of RGBToWebColorStr. The fallback
-            // string therefore shows the channels in the opposite order from that method.
+            // Emits the bytes low to high, the same as RGBToWebColorStr, so the fallback string
+            // shows red first.
             object[] args = new object[3]
             {
-                (byte)((uint)RGB >> 16),
+                (byte)((uint)RGB),
                 (byte)((uint)RGB >> 8),
-                (byte)((uint)RGB)
+                (byte)((uint)RGB >> 16)
             };
             string text = SysUtils.Format("#%.2x%.2x%.2x", args);
             string result = ((Elrevia.Delphi.Units.System.csz(text, null) != 0) ? text.ToUpper() : "");
