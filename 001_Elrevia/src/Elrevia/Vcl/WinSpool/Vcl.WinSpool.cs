@@ -22,15 +22,15 @@ namespace Elrevia.Vcl.WinSpool {
 	
 	/// <summary>
 	/// No StructLayout attribute, so the default Sequential layout and ANSI character set apply and
-	/// the LPTStr fields marshal as ANSI strings, matching the A suffix.
+	/// the LPStr fields marshal as ANSI strings, matching the A suffix.
 	/// </summary>
 	public struct _MONITOR_INFO_2A
 	{
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pName;
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pEnvironment;
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pDLLName;
 	}
 	
@@ -51,13 +51,13 @@ namespace Elrevia.Vcl.WinSpool {
 	
 	public struct _DATATYPES_INFO_1A
 	{
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pName;
 	}
 	
 	public struct _PRINTER_DEFAULTSA
 	{
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pDatatype;
 		public IntPtr pDevMode;
 		public uint DesiredAccess;
@@ -130,11 +130,11 @@ namespace Elrevia.Vcl.WinSpool {
 	
 	public struct _PROVIDOR_INFO_1A
 	{
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pName;
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pEnvironment;
-		[MarshalAs(UnmanagedType.LPTStr)]
+		[MarshalAs(UnmanagedType.LPStr)]
 		public string pDLLName;
 	}
 	
