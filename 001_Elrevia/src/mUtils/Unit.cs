@@ -141,7 +141,7 @@ namespace mUtils
             Process myProcess = Process.Start(pInfo);
             if (Wait)
             {
-                myProcess.WaitForInputIdle();
+                try { myProcess.WaitForInputIdle(); } catch (InvalidOperationException) { }
                 myProcess.WaitForExit();
                 result = myProcess.ExitCode;
             };
