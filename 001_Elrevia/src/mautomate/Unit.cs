@@ -194,7 +194,7 @@ namespace mautomate
                 Elrevia.Vcl.Windows.Unit.CopyFile(DialogFiles[i - 1], tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(DialogFiles[i - 1])), false);
                 // A dialog's .baggage file names one extra file. That file is copied and added to
                 // the support files, so the support loop copies it again. The .baggage file is
-                // then rewritten with the bare name so that it resolves in the output folder.
+                // then written to the output folder with the bare name so that it resolves there.
                 if (Elrevia.Vcl.SysUtils.Unit.FileExists(DialogFiles[i - 1] + (".baggage")))
                 {
                     StreamReader pf;
@@ -204,9 +204,9 @@ namespace mautomate
                     // A baggage target with no folder is taken relative to the dialog's folder.
                     if (Elrevia.Delphi.System.Unit.caz(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Target), "") == 0) Target = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(DialogFiles[i - 1])) + Target;
                     Elrevia.Vcl.Windows.Unit.CopyFile(Target, tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(Target)), false);
-                    Elrevia.Vcl.SysUtils.Unit.DeleteFile(DialogFiles[i - 1] + (".baggage"));
+                    Elrevia.Vcl.SysUtils.Unit.DeleteFile(tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(DialogFiles[i - 1])) + (".baggage"));
                     StreamWriter pf2;
-                    pf2 = new StreamWriter(DialogFiles[i - 1] + (".baggage"));
+                    pf2 = new StreamWriter(tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(DialogFiles[i - 1])) + (".baggage"));
                     pf2.WriteLine(Elrevia.Vcl.SysUtils.Unit.ExtractFileName(Target));
                     SupportFiles.Add(Target);
                     pf2.Close();
