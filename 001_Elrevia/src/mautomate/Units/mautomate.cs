@@ -294,8 +294,8 @@ namespace mautomate.Units
                 string fileName = System.IO.Path.GetFileName(DialogFiles[index - 1]);
                 Elrevia.Vcl.Units.Windows.CopyFile(DialogFiles[index - 1], text + fileName, LongBool.MinValue);
                 // A ".baggage" companion names one extra file. That file is copied, its path is
-                // appended to SupportFiles so the later loop lists it too, and the companion is
-                // rewritten to hold only the bare file name.
+                // appended to SupportFiles so the later loop lists it too, and a companion beside
+                // the copied dialog is written to hold only the bare file name.
                 if (System.IO.File.Exists(DialogFiles[index - 1] + ".baggage"))
                 {
                     System.IO.StreamReader streamReader = new System.IO.StreamReader(DialogFiles[index - 1] + ".baggage");
@@ -308,8 +308,8 @@ namespace mautomate.Units
                     }
 
                     Elrevia.Vcl.Units.Windows.CopyFile(path, text + System.IO.Path.GetFileName(path), LongBool.MinValue);
-                    SysUtils.DeleteFile(DialogFiles[index - 1] + ".baggage");
-                    System.IO.StreamWriter streamWriter2 = new System.IO.StreamWriter(DialogFiles[index - 1] + ".baggage");
+                    SysUtils.DeleteFile(text + fileName + ".baggage");
+                    System.IO.StreamWriter streamWriter2 = new System.IO.StreamWriter(text + fileName + ".baggage");
                     streamWriter2.WriteLine(System.IO.Path.GetFileName(path));
                     SupportFiles.Add(path);
                     streamWriter2.Close();
