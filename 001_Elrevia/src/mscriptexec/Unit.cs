@@ -1101,8 +1101,8 @@ mscriptexec();
 							// A NEEDSUPGRADE other than "FALSE" forces a fresh install. Errors
 							// from the query count as not installed.
 							try {
-								if (IsVarDefined("NEEDSUPGRADE")) {
-									if (GetVariable("NEEDSUPGRADE") == "FALSE") Variables.Add(BoolToStr(uDlgAPIIntfOp.Unit.QueryProductState(ProductGUID) == INSTALLSTATE_DEFAULT));
+								if (OverrideVars.IndexOf("NEEDSUPGRADE") != -1 && OverrideVars.IndexOf("NEEDSUPGRADE") % 2 == 0) {
+									if (OverrideVars.get_Strings(OverrideVars.IndexOf("NEEDSUPGRADE") + 1) == "FALSE") Variables.Add(BoolToStr(uDlgAPIIntfOp.Unit.QueryProductState(ProductGUID) == INSTALLSTATE_DEFAULT));
 									else Variables.Add("FALSE");
 								}
 								else Variables.Add(BoolToStr(uDlgAPIIntfOp.Unit.QueryProductState(ProductGUID) == INSTALLSTATE_DEFAULT));
@@ -1205,6 +1205,7 @@ mscriptexec();
 										if (!SkipToEnd) {
 											CounterA--;
 											IfDepth--;
+											WizardExit = true;
 										}
 									}
 									else
@@ -1336,6 +1337,7 @@ mscriptexec();
 													// folder then moves two levels up from the library.
 													do {
 														Show = !Elrevia.Vcl.FileCtrl.Unit.SelectDirectory(uTrans.Unit.msg16, "", ref CustomKey, Elrevia.Vcl.FileCtrl.TSelectDirExtOpts.sdNewUI);
+														if (!Show) mscriptexecthread.Unit.thPlugDLL = mUtils.Unit.AssertDir(CustomKey) + ReadOffset(Derefs, References.get_Strings(CounterA - 1), 2);
 													}
 													while (!Show && !Elrevia.Vcl.SysUtils.Unit.FileExists(mscriptexecthread.Unit.thPlugDLL));
 													if (!Elrevia.Vcl.SysUtils.Unit.FileExists(mscriptexecthread.Unit.thPlugDLL)) throw new Exception(uTrans.Unit.msg17);
@@ -2598,12 +2600,12 @@ mscriptexec();
 																if (ReadOffset(Derefs, References.get_Strings(CounterA - 1), 2) == "1") Matched = Elrevia.Delphi.System.Unit.Pos(ScriptName, CustomKey) != 0;
 																if (ReadOffset(Derefs, References.get_Strings(CounterA - 1), 2) == "2") Matched = string.CompareOrdinal(CustomKey, ScriptName) > 0;
 															}
-															// Parameter 4 negates the result. A true result
-															// enters the branch (IfDepth + 1), and a false one
+															// Parameter 4 negates the result. Either result
+															// opens a level (IfDepth + 1), and a false one
 															// starts a skip.
 															Matched ^= Truth;
 															if (!Matched) SkipBranch = true;
-															else IfDepth++;
+															IfDepth++;
 														}
 														else if (Types.get_Strings(CounterA - 1) == "Wizard Loop") {
 															InWizard = true;
@@ -2615,7 +2617,7 @@ mscriptexec();
 															// pages numbered 1..n, and keeps their handles so
 															// Back and Next can show them again. The loop must
 															// be closed by an End, which CompileScript checks.
-															for (; Types.get_Strings(ProcessExitCode) != "End" || (Comments != null && Comments.get_Strings(ProcessExitCode) == "C"); ProcessExitCode++) if (Comments == null || Comments.get_Strings(ProcessExitCode) != "C") {
+															for (; Types.get_Strings(ProcessExitCode) != "End" || (Comments != null && Comments.get_Strings(ProcessExitCode) == "C"); ProcessExitCode++) if ((Comments == null || Comments.get_Strings(ProcessExitCode) != "C") && Types.get_Strings(ProcessExitCode) == "Display Dialog") {
 																ProcessArguments = uDlgAPIIntfOp.Unit.LoadDesign(Elrevia.Vcl.SysUtils.Unit.IntToStr(WizPage), GetDialogResourcePath(ReadOffset(Derefs, References.get_Strings(ProcessExitCode), 1)));
 																WizPage++;
 																localstructa.WizardHandles.Add(Elrevia.Vcl.SysUtils.Unit.IntToStr(ProcessArguments));
