@@ -449,7 +449,9 @@ namespace mscriptexec.Units
                                 Skip = false;
                                 // On an Else If, the line is stepped back so the normal advance
                                 // re-reads it and the Else If is evaluated as a fresh condition.
-                                // nest is lowered first because a match will raise it again.
+                                // nest is lowered first because its evaluation will raise it
+                                // again, and skipStandardCheck keeps an enclosing branch's nest
+                                // from taking it for the end of a taken branch.
                                 if (System.csz(Types[i - 1], "Else If") == 0)
                                 {
                                     // they've arrived at ElseIf instead of Else, so trace back a little.
@@ -457,6 +459,7 @@ namespace mscriptexec.Units
                                     {
                                         i--;
                                         nest--;
+                                        skipStandardCheck = true;
                                     }
                                 }
                                 else if (System.csz(Types[i - 1], "End") == 0)
@@ -677,6 +680,10 @@ namespace mscriptexec.Units
                                                 do
                                                 {
                                                     a = !FileCtrl.SelectDirectory(msg16, "", ref Buffer, (TSelectDirExtOpts)(1 << (int)TSelectDirExtOpt.sdNewUI), null);
+                                                    if (!a)
+                                                    {
+                                                        thPlugDLL = AssertDir(Buffer) + ReadOffset(Derefs, References[i - 1], 2);
+                                                    }
                                                 }
                                                 while (!a && !SysUtils.FileExists(thPlugDLL));
                                                 if (SysUtils.FileExists(thPlugDLL))
@@ -2555,12 +2562,13 @@ namespace mscriptexec.Units
                                                                 }
                                                             }
                                                             // The invert flag negates the result. A false result
-                                                            // skips to the next Else, Else If or End, and a true
-                                                            // one opens a nest level.
+                                                            // skips to the next Else, Else If or End. Either
+                                                            // result opens a nest level.
                                                             matched = matched ^ invert;
                                                             if (!matched)
                                                             {
                                                                 Skip = true;
+                                                                nest++;
                                                             }
                                                             else
                                                             {
