@@ -315,10 +315,9 @@ namespace mscriptexec.Units
                 int NestCount = Types.Count;
                 for (int NestLine = NestFirst; NestLine <= NestCount; NestLine++)
                 {
-                    // Lines flagged "C" in Comments are skipped here; when Comments is null this
-                    // whole loop is skipped, so nesting and label placement are checked only when
-                    // Comments is given.
-                    if ((Comments != null) && (Elrevia.Delphi.Units.System.csz(Comments[(NestLine) - 1], @"C") != 0))
+                    // Lines flagged "C" in Comments are skipped here; when Comments is null every
+                    // line is checked for nesting and label placement.
+                    if ((Comments == null) || (Elrevia.Delphi.Units.System.csz(Comments[(NestLine) - 1], @"C") != 0))
                     {
                         if (Elrevia.Delphi.Units.System.csz(Types[(NestLine) - 1], @"If") == 0)
                         {
