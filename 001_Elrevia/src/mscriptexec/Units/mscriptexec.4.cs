@@ -198,13 +198,13 @@ namespace mscriptexec.Units
                                     if (ReadOffset(OutDerefs, References[i - 1], 2) == "2") cond = string.CompareOrdinal(leftterm, rightterm) > 0;
                                 }
                                 cond = cond ^ notequal;
-                                // A false condition skips to the Else or End. A true condition
+                                // A false condition skips to the Else or End. Either way the If
                                 // opens a block, counted in r, whose End is later consumed without
                                 // being marked active.
                                 if (!cond){
                                     dest = true;
-                                } else
-                                    r = r + 1;
+                                }
+                                r = r + 1;
                             } else if (escape && Types[i - 1] == "Compiler Variable End") {
                                 r--;
                                 escape = false;
@@ -321,10 +321,13 @@ namespace mscriptexec.Units
         public static void CompileMSI(string MSIFile, TBuildThread Build, bool Web, TList Derefs, TStrings Types, TStrings References, TStrings Comments, string Conditionals, int BuildMode) {
             TList OutDerefs = default;
             string ErrorMsg = default;
+            // A failed make context hands back no lists for SetEditContext, so its error is
+            // raised before the try, as CompileScript leaves it too.
+            if (SetMakeContext(Derefs, Types, References, Comments, Conditionals, ref OutDerefs, ref ErrorMsg, BuildMode) != -1)
+                throw new Exception(ErrorMsg);
             try {
                 // Conditionals are applied only for the duration of the build. SetEditContext runs
                 // even if the compile throws, so the script types can be reset afterwards.
-                SetMakeContext(Derefs, Types, References, Comments, Conditionals, ref OutDerefs, ref ErrorMsg, BuildMode);
                 CompileMSIEx(MSIFile, Build, Web);
             } finally {
                 SetEditContext(OutDerefs, Types);
@@ -410,7 +413,8 @@ namespace mscriptexec.Units
                 // folder, recovered from the index, and prohibited stores are only reported.
                 if (WebStore == "OFFLINE\\" || string.IsNullOrEmpty(WebStore)) {
                     SysUtils.ForceDirectories(SysUtils.ExtractFilePath(Naming.thBuildToFolder + "data\\" + WebStore + mapped));
-                    Windows.CopyFile(S, Naming.thBuildToFolder + "data\\" + WebStore + mapped, false);
+                    if (!Windows.CopyFile(S, Naming.thBuildToFolder + "data\\" + WebStore + mapped, false))
+                        throw new Exception("Unable to copy file " + S);
                     proceed = Build.DisplayUpdateEx("Copied file " + S);
                 } else if (Naming.thProhibitedScriptFetches.IndexOf(WebStore) == -1) {
                     string targetPath = SysUtils.ExtractFilePath(Naming.thBuildToFolder + "data\\" + WebStore + mUtils.Units.mUtils.AssertDir(NewSourceListSource[SysUtils.StrToInt(mUtils.Units.mUtils.DeAssertDir(SysUtils.ExtractFilePath(mapped)))]));
