@@ -740,7 +740,7 @@ namespace mscriptexec.Units
             limit++;
             do
             {
-              if (index % 2 == 1 && String.CompareOrdinal(Target[Target.IndexOf(Received[index - 1]) + 1], Received[index]) != 0)
+              if (index % 2 == 1 && Target.IndexOf(Received[index - 1]) != -1 && String.CompareOrdinal(Target[Target.IndexOf(Received[index - 1]) + 1], Received[index]) != 0)
                 Target[Target.IndexOf(Received[index - 1]) + 1] = Received[index];
               index++;
             } while (index != limit);
