@@ -304,6 +304,10 @@ namespace mui
 				RehashIndents();
 				if (this.Script.Items.Count != 0)
 				{
+					if (I >= this.Script.Items.Count)
+					{
+						I = this.Script.Items.Count - 1;
+					}
 					this.Script.ItemIndex = I;
 					Script.set_Selected(Script.ItemIndex, true);
 				}
