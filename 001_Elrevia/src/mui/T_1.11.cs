@@ -218,9 +218,9 @@ namespace mui
                 int KeyCount = Keys.Count;
                 for (A = 1; A <= KeyCount; A += 1)
                 {
-                    Subs = GetKeys(Root, Keys.get_Strings(A - 1), true, Peek);
+                    Subs = GetKeys(Root, mUtils.Units.mUtils.AssertDir(Path) + Keys.get_Strings(A - 1), true, Peek);
                     for (B = 1; B <= Subs.Count; B += 1)
-                        Keys.Add(Subs.get_Strings(B - 1));
+                        Keys.Add(mUtils.Units.mUtils.AssertDir(Keys.get_Strings(A - 1)) + Subs.get_Strings(B - 1));
                     Subs.Free();
                 }
             }
@@ -805,14 +805,14 @@ namespace mui
                 string AFileExt_ = AFileExt;
                 if (AFileExt_ == "")
                 {
-                    ShellAPI.SHGetFileInfo(AFile, Attrs, out SFI, (uint)sizeof(_SHFILEINFO), ShellAPI.SHGFI_ICON | ShellAPI.SHGFI_USEFILEATTRIBUTES | I);
+                    ShellAPI.SHGetFileInfo(AFile, Attrs, out SFI, (uint)sizeof(_SHFILEINFO), ShellAPI.SHGFI_SYSICONINDEX | ShellAPI.SHGFI_USEFILEATTRIBUTES | I);
                     result = SFI.iIcon;
                 }
                 else if (IconCache.IndexOf(AFileExt_) == -1)
                 {
                     // A failed lookup returns -1 and is not cached, so it is retried on the next
                     // call.
-                    if (ShellAPI.SHGetFileInfo(AFileExt_, Attrs, out SFI, (uint)sizeof(_SHFILEINFO), ShellAPI.SHGFI_ICON | ShellAPI.SHGFI_USEFILEATTRIBUTES | I) != 0)
+                    if (ShellAPI.SHGetFileInfo(AFileExt_, Attrs, out SFI, (uint)sizeof(_SHFILEINFO), ShellAPI.SHGFI_SYSICONINDEX | ShellAPI.SHGFI_USEFILEATTRIBUTES | I) != 0)
                     {
                         IconCache.Add(AFileExt_);
                         {
