@@ -165,10 +165,10 @@ namespace mui
                     {
                         sr_temp = sr.ReadLine();
                     }
-                    while (!((mui.Units.mui.ScriptReferences.IndexOf(sr_temp) != -1) || (sr_temp == "$")));
+                    while (!((mui.Units.mui.ScriptReferences.IndexOf(sr_temp) != -1) || (sr_temp == "$") || (sr_temp == null)));
                     LastScript = sr_temp;
                     p = p + 1;
-                    if (sr_temp != "$")
+                    if (sr_temp != "$" && sr_temp != null)
                     {
                         // The default is a plug-in command: its block goes to PlugIn with 2
                         // parameter lines. Any built-in type below overrides both values.
