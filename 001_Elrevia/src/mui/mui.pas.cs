@@ -361,10 +361,10 @@ namespace mui
                 FileName = "Bogus";
 
             _SHFILEINFO info;
-            // 0x110 is SHGFI_ICON | SHGFI_USEFILEATTRIBUTES. With those flags the shell picks the
+            // 0x4010 is SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES. With those flags the shell picks the
             // icon from the name and attributes alone, so the file need not exist and "Bogus"
             // works for folders.
-            Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint) attributes, out info, (uint) sizeof(_SHFILEINFO), 0x110);
+            Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint) attributes, out info, (uint) sizeof(_SHFILEINFO), 0x4010);
             item.ImageIndex = info.iIcon;
 
             return item;
@@ -481,6 +481,7 @@ namespace mui
                         node = found;
                     }
 
+                    if (Elrevia.Delphi.Units.System.csz(Components.get_Strings(index - 1), "") != 0)
                     if (Elrevia.Delphi.Units.System.csz(Selections.get_Strings(index - 1), "TRUE") == 0)
                     {
                         found.ImageIndex = 1;
