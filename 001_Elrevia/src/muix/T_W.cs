@@ -347,8 +347,19 @@ public class T_W : TForm
 		/// </summary>
 		public void DeleteFeatureClick(object Sender)
 		{
-			RemoveComponent(Features.Selected.AbsoluteIndex);
+			// The node and its descendants occupy consecutive absolute indices. They are removed
+			// from the highest down, so each removal leaves the lower indices in place.
+			int First = Features.Selected.AbsoluteIndex;
+			for (int Index = First + CountSubtreeNodes(Features.Selected) - 1; Index >= First; Index--)
+				RemoveComponent(Index);
 			Features.Selected.Delete();
+		}
+		private int CountSubtreeNodes(TTreeNode Node)
+		{
+			int Result = 1;
+			int ChildCount = Node.Count;
+			for (int Loop = 1; Loop <= ChildCount; Loop++) Result += CountSubtreeNodes(Node[Loop - 1]);
+			return Result;
 		}
 		/// <summary>
 		/// Adds a child under the selected feature and shifts the stored component indices so
