@@ -79,7 +79,7 @@ namespace Elrevia.Delphi.System
         ((global::System.IO.StreamReader)t.Reader).BaseStream.Close();
       
       if (t.Writer != null)
-        ((global::System.IO.StreamWriter)t.Writer).BaseStream.Close();
+        ((global::System.IO.StreamWriter)t.Writer).Close();
       t.Reader = null;
       t.Writer = null;
       t.Mode = fmClosed;
