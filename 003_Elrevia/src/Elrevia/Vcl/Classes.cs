@@ -186,7 +186,7 @@ namespace Elrevia.Vcl
       string text1;
       text1 = TObjectHelper.ClassName(AClass);
       // Registering the same name again reuses the existing entry. SetClassRef raises EFilerError
-      // with SDuplicateClass if that entry still holds a class.
+      // with SDuplicateClass if that entry still holds a different class.
       obj1 = this.FClassList[text1] as TRegClassEntry;
       if (obj1 == null)
       {
@@ -476,9 +476,9 @@ namespace Elrevia.Vcl
 
     public void SetClassRef([TAliasType(typeof(ClassReference))] ClassReference Value)
     {
-      // A non-null class can be set only while the slot is empty. Setting null is always allowed
-      // and is how an entry is cleared.
-      if ((Value != null) && (this.FClassRef != null))
+      // A non-null class can be set only while the slot is empty or already holds that class.
+      // Setting null is always allowed and is how an entry is cleared.
+      if ((Value != null) && (this.FClassRef != null) && !object.Equals(Value, this.FClassRef))
       {
         throw EStreamError.CreateFmt(EFilerError.FilerErrorMetaclass.Instance2, Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), new object[]{TObjectHelper.ClassName(Value)});
       }
