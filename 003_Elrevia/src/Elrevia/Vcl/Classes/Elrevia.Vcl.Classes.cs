@@ -201,8 +201,8 @@ namespace Elrevia.Vcl.Classes
         
         // An exception raised by the method on the main thread is rethrown here in the calling
         // thread; queued calls have no caller to receive it.
-        if (!QueueEvent && ASyncRec.FSynchronizeException != null)
-          throw (Exception) ASyncRec.FSynchronizeException;
+        if (!QueueEvent && SyncProc.SyncRec.FSynchronizeException != null)
+          throw (Exception) SyncProc.SyncRec.FSynchronizeException;
       }
     }
 
@@ -323,9 +323,9 @@ namespace Elrevia.Vcl.Classes
         {
           Terminate();
           
-          // A thread that is not alive here is taken to be suspended and is resumed so WaitFor can
+          // A suspended thread is resumed until its suspend count reaches zero so WaitFor can
           // return.
-          if (!FHandle.IsAlive)
+          while (FSuspendCount > 0)
             Resume();
           WaitFor();
         }
@@ -360,6 +360,7 @@ namespace Elrevia.Vcl.Classes
               FHandle.Start();
             else
               FHandle.Resume();
+            FStarted = true;
             FSuspended = false;
           }
         }
