@@ -77,15 +77,15 @@ namespace Elrevia.Vcl
 		int result;
 		int C;
 		C = GetCount();
-		// Skipping to or past the end wraps the position back to 0 and returns S_FALSE instead of
-		// leaving it out of range. Example: 3 items, position 1, Skip(2) resets to 0 and returns
+		// Skipping past the end stops the position at the end and returns S_FALSE instead of
+		// leaving it out of range. Example: 3 items, position 1, Skip(3) stops at 3 and returns
 		// 1.
 		FCurrentIndex += celt;
-		if (FCurrentIndex < C)
+		if (FCurrentIndex <= C)
 		  result = 0;
 		else
 		{
-			FCurrentIndex = 0;
+			FCurrentIndex = C;
 			result = 1;
 		}
 		return result;
