@@ -375,10 +375,12 @@ namespace Elrevia.Vcl
 		{
 			uint LResult;
 			TIconImage Img;
+			this.HandleNeeded();
 			Img = this.FImage;
 			if (Img.FRefCount > 1)
 			{
 				this.NewImage(Img.FIcon.Clone() as System.Drawing.Icon, null);
+				Img = this.FImage;
 			}
 			// The caller owns the returned copy; the original is freed just below.
 			LResult = Elrevia.Vcl.Units.Windows.CopyIcon(Elrevia.Vcl.Units.Graphics.IconToHandle(Img.FIcon));
