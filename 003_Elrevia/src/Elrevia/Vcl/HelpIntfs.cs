@@ -261,6 +261,7 @@ namespace Elrevia.Vcl
 
     public void ShowContextHelp([In] Int32 ContextID, [In] String HelpFileName)
     {
+      Int32 matchIndex = 0;
       Int32 matchCount = 0;
       if (Elrevia.Delphi.Units.System.bft(HelpFileName, "") != 0)
         this.HelpFile = HelpFileName;
@@ -276,16 +277,19 @@ namespace Elrevia.Vcl
         {
           ICustomHelpViewer viewer = (this.FExtendedViewerList[index] as THelpViewerNode).Viewer;
           if ((viewer as IExtendedHelpViewer).UnderstandsContext(ContextID, HelpFileName))
+          {
+            matchIndex = index;
             ++matchCount;
+          }
           ++index;
         }
         while (index <= last);
       if (matchCount == 0)
         throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoContextFound"));
-      // One match, and every fallback below, displays in the first extended viewer in registration
-      // order.
+      // One match displays in the matching viewer. Every fallback below displays in the first
+      // extended viewer in registration order.
       if (matchCount == 1)
-        THelpManager.ShowContextInFirstViewer(this, ContextID, HelpFileName);
+        ((this.FExtendedViewerList[matchIndex] as THelpViewerNode).Viewer as IExtendedHelpViewer).DisplayHelpByContext(ContextID, HelpFileName);
       else if (this.FHelpSelector != null)
       {
         // Choosing among viewers needs the selector to also implement IHelpSelector2. A plain
