@@ -937,7 +937,7 @@ namespace Elrevia.Vcl
             int Last;
             string Result = "";
             int Counter1 = 0;
-            Last = ActionList.ActionCount - 1;
+            Last = ActionList != null ? ActionList.ActionCount - 1 : -1;
             for (Counter1 = 0; Counter1 <= Last; Counter1++)
                 Result = Self.AddAction(ActionList[Counter1]);
             return Result;
