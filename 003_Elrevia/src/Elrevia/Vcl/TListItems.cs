@@ -140,7 +140,7 @@ namespace Elrevia.Vcl
                     for (subIndex = 0; subIndex <= (item.SubItems.Count - 1); subIndex++)
                     {
                         Stream.ReadBuffer(ref length, 2);
-                        item[subIndex] = length;
+                        item[subIndex] = (short)length;
                     }
                 }
             }
