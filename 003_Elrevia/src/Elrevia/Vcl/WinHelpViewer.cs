@@ -86,15 +86,15 @@ namespace Elrevia.Vcl
 		internal bool CouldBeUnstableWindow(TWinHelpFinder WndInfo)
 		{
 			bool Result;
-			// Help counts as possibly unstable whenever no dialog window was recorded. That
+			// Help counts as possibly unstable only when its main window has a dialog open. That
 			// triggers a restart.
-			Result = ! WndInfo.FoundDialog;
+			Result = WndInfo.FoundMainWindow && WndInfo.FoundDialog;
 			return Result;
 		}
 
 		/// <summary>
 		/// Quits help, waits at least a second, then reopens the current help file. Only reached
-		/// from MakeWinHelpHappy when no dialog was found.
+		/// from MakeWinHelpHappy when a dialog was found.
 		/// </summary>
 		internal void RestartWinHelp()
 		{
