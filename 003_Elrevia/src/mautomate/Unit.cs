@@ -73,23 +73,23 @@ namespace mautomate
 			ManifestReader = new StreamReader(thCurrentProjectName);
 			ManifestLocation = ManifestReader.ReadLine();
 			Str = ManifestReader.ReadLine();
-			// If the file ends before a "$" line, ReadLine returns null and this loop never ends.
-			while (Str !=  "$" )
+			// If the file ends before a "$" line, ReadLine returns null and the section ends there.
+			while (Str != null && Str !=  "$" )
 			{
 				thDialogFiles.Add(Str);
 				Str = ManifestReader.ReadLine();
 			}
 			Str = ManifestReader.ReadLine();
-			while (Str !=  "$" )
+			while (Str != null && Str !=  "$" )
 			{
 				thSupportFiles.Add(Str);
 				Str = ManifestReader.ReadLine();
 			}
 			Str = ManifestReader.ReadLine();
-			while (Str !=  "$" )
+			while (Str != null && Str !=  "$" )
 				Str = ManifestReader.ReadLine();
 			Str = ManifestReader.ReadLine();
-			while (Str !=  "$" )
+			while (Str != null && Str !=  "$" )
 				Str = ManifestReader.ReadLine();
 			// StrToInt throws when the line is not a number. StrToBool falls back to false.
 			thProjectStruct.BuildLayout = Elrevia.Vcl.SysUtils.Unit.StrToInt( ManifestReader.ReadLine());
@@ -121,7 +121,7 @@ namespace mautomate
 				ManifestLocation = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath( thCurrentProjectName)) + ManifestLocation;
 			Str = "";
 			ManifestReader = new StreamReader(ManifestLocation);
-			// Unlike the project file, these manifest loops also stop at end of file, so a missing
+			// Like the project file loops, these manifest loops also stop at end of file, so a missing
 			// "$" just ends the section.
 			while ((ManifestReader.Peek() != -1) && (Str !=  "$" ))
 			{
