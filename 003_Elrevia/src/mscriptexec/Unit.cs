@@ -185,7 +185,7 @@ namespace mscriptexec
                 // thBuildToFolder is joined directly to "data\", so it must end with a separator.
                 Elrevia.Vcl.SysUtils.Unit.ForceDirectories(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(mautomate.Unit.thBuildToFolder + "data\\" + WebStore + DriveLetter));
                 // Passing false lets CopyFile overwrite a file already at the target.
-                Elrevia.Vcl.Windows.Unit.CopyFile(SourceDrive, mautomate.Unit.thBuildToFolder + "data\\" + WebStore + DriveLetter, false);
+                if (!Elrevia.Vcl.Windows.Unit.CopyFile(SourceDrive, mautomate.Unit.thBuildToFolder + "data\\" + WebStore + DriveLetter, false)) throw new System.Exception("Unable to copy file " + SourceDrive);
                 Result = Build.DisplayUpdateEx("Copied file "+SourceDrive);
             }
             return Result;
