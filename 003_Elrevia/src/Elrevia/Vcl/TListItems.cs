@@ -75,7 +75,7 @@ namespace Elrevia.Vcl
                 {
                     // Each value is 2 bytes and is stored through the item's sub-item indexer.
                     Stream.ReadBuffer(ref length, 2);
-                    item[subIndex] = length;
+                    item[subIndex] = (short)length;
                 }
             }
         }
