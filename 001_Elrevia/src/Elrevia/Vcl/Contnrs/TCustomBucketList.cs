@@ -228,7 +228,7 @@ namespace Elrevia.Vcl.Contnrs {
 			// FindItem also yields the target bucket, so the duplicate check and the insert share
 			// one hash computation.
 			if (FindItem(AItem, out LBucket, out LIndex))
-			throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), new object[] { (int)AItem });
+			throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), new object[] { AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 
 			return AddItem(LBucket, AItem, AData);
 		}
