@@ -150,7 +150,7 @@ namespace Elrevia.Vcl.Dialogs
 					// is the last message this window gets; the texts typed by the user are read
 					// back here so FindText and ReplaceText keep them for the next Execute.
 					var Result = Elrevia.Vcl.Windows.Unit.CallWindowProc(FOldWindowLong, Wnd, Msg, WParam, LParam);
-					FResources.FFindHandle = 0u;
+					if (FResources != null) FResources.FFindHandle = 0u;
 					FOldWindowLong = (IntPtr)0;
 					var FR = FResources;
 					if ((FR != null))
