@@ -154,9 +154,9 @@ namespace Elrevia.Vcl.MMSystem
 	{
 		public uint dwCallback;
 		public uint wDeviceID;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrDeviceType;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrElementName;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrAlias;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrDeviceType;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrElementName;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrAlias;
 		public uint dwStyle;
 		public uint hWndParent;
 
@@ -206,7 +206,7 @@ namespace Elrevia.Vcl.MMSystem
 		public uint dwCallback;
 		public uint WHandle;
 		public uint nCmdShow;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpstrText;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpstrText;
 
 		static tagMCI_OVLY_WINDOW_PARMSA()
 		{
@@ -261,7 +261,7 @@ namespace Elrevia.Vcl.MMSystem
 	public struct tagMCI_OVLY_SAVE_PARMSA
 	{
 		public uint dwCallback;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpfilename;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpfilename;
 		public TRect rc;
 
 		static tagMCI_OVLY_SAVE_PARMSA()
@@ -302,7 +302,7 @@ namespace Elrevia.Vcl.MMSystem
 	public struct tagMCI_OVLY_LOAD_PARMSA
 	{
 		public uint dwCallback;
-		[MarshalAs(UnmanagedType.LPTStr)] public string lpfilename;
+		[MarshalAs(UnmanagedType.LPStr)] public string lpfilename;
 		public TRect rc;
 
 		static tagMCI_OVLY_LOAD_PARMSA()
