@@ -361,6 +361,10 @@ namespace Elrevia.Vcl
                 Canvas.Brush.Color = Color;
                 Canvas.Brush.Style = TBrushStyle.bsSolid;
                 Canvas.FillRect(ClientRect);
+                if (Message.DC != 0u)
+                {
+                    Canvas.Handle = 0u;
+                }
                 base.WMEraseBkgnd(ref Message);
             }
         }
@@ -630,9 +634,6 @@ namespace Elrevia.Vcl
             base.MouseDown(Button, Shift, X, Y);
             if (MouseCapture)
             {
-                // Each mouse press rebuilds all dock positions from the controls' actual bounds
-                // before a move starts.
-                ClearItems(this);
                 TDockPos DockPos;
                 if ((object)FDragControl != null)
                 {
