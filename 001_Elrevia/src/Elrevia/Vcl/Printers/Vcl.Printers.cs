@@ -30,8 +30,10 @@ namespace Elrevia.Vcl.Printers {
 		}
 		public int Close(Text t)
 		{
-			// Closing resets the mode to 55216 and drops the writer; the print job is ended by the
-			// writer's own Close, not here.
+			// Closing ends the print job through the writer's own Close, then resets the mode to
+			// 55216 and drops the writer.
+			if (t.Writer != null)
+				t.Writer.Close();
 			t.Reader = null;
 			t.Writer = null;
 			t.Mode = 55216;
