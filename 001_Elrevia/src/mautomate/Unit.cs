@@ -74,22 +74,22 @@ namespace mautomate
             tLine = tf.ReadLine();
             Line = tf.ReadLine();
 
-            while (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
             {
                 thDialogFiles.Add(Line);
                 Line = tf.ReadLine();
             };
             Line = tf.ReadLine();
-            while (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
             {
                 thSupportFiles.Add(Line);
                 Line = tf.ReadLine();
             };
             Line = tf.ReadLine();
-            while (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
+            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
             Line = tf.ReadLine();
 
-            while (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
+            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
             thProjectStruct.BuildLayout = Elrevia.Vcl.SysUtils.Unit.StrToInt(tf.ReadLine());
             thProjectStruct.CompressProfile = tf.ReadLine();
             thProjectStruct.BuildInFolder = Elrevia.Vcl.SysUtils.Unit.StrToBool(tf.ReadLine(), false);

@@ -409,9 +409,8 @@ namespace mui
 				fileIn = t.ReadWideString();
 				t.ReadLn();
 				// Each list block ends at a line holding only "$", so a list entry can never be
-				// exactly "$". If the terminator is missing, this loop keeps reading past the
-				// block.
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0)
+				// exactly "$". If the file ends before the terminator, the block ends there.
+				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.DialogFiles.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -419,7 +418,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0)
+				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.SupportFiles.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -427,7 +426,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0)
+				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.Breakpoints.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -435,7 +434,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0)
+				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.VarWatches.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -532,7 +531,7 @@ namespace mui
 				{
 					fileIn = t.ReadWideString();
 					t.ReadLn();
-					while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0)
+					while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
 					{
 						mui.Units.mui.MergeFiles.Add(fileIn);
 						fileIn = t.ReadWideString();

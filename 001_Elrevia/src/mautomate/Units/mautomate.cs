@@ -80,23 +80,23 @@ namespace mautomate.Units
             string text = streamReader.ReadLine();
             // The project file's first line names the script file; dialog files follow up to the
             // first "$" line.
-            for (value = streamReader.ReadLine(); Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
             {
                 thDialogFiles.Add(value);
             }
 
-            for (value = streamReader.ReadLine(); Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
             {
                 thSupportFiles.Add(value);
             }
 
             // The third and fourth "$"-terminated sections are read and discarded, so the reader
             // stays aligned with the fixed-order fields that follow.
-            for (value = streamReader.ReadLine(); Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
             {
             }
 
-            for (value = streamReader.ReadLine(); Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
             {
             }
 
@@ -156,7 +156,7 @@ namespace mautomate.Units
 
             if (streamReader.Peek() != -1)
             {
-                for (value = streamReader.ReadLine(); Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+                for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
                 {
                     thMergeFiles.Add(value);
                 }
