@@ -2582,17 +2582,17 @@ namespace mscriptexec.Units
                                                             Counter = 1;
                                                             wizardIndex = 1;
                                                             frame.WizardHandles.Clear();
-                                                            // Every non-commented line between this Wizard Loop
-                                                            // and its End is taken to be a Display Dialog. Each
-                                                            // one is loaded up front, so back and next can move
-                                                            // between dialogs that already exist. Types is
+                                                            // Every Display Dialog that is not commented out
+                                                            // between this Wizard Loop and its End is loaded up
+                                                            // front, so back and next can move between dialogs
+                                                            // that already exist. Types is
                                                             // indexed 0-based here, so starting at RetVal = i
                                                             // begins on the line after the Wizard Loop. Handles
                                                             // are stored in order, so handle n belongs to the
                                                             // nth dialog in the loop.
                                                             for (RetVal = i; System.csz(Types[RetVal], "End") != 0 || ((object)Comments != null && System.csz(Comments[RetVal], "C") == 0); RetVal++)
                                                             {
-                                                                if ((object)Comments == null || System.csz(Comments[RetVal], "C") != 0)
+                                                                if (((object)Comments == null || System.csz(Comments[RetVal], "C") != 0) && System.csz(Types[RetVal], "Display Dialog") == 0)
                                                                 {
                                                                     i2 = uDlgAPIIntfOp.Units.uDlgAPIIntfOp.LoadDesign(Convert.ToString(wizardIndex), GetDialogResourcePath(ReadOffset(Derefs, References[RetVal], 1)));
                                                                     wizardIndex++;
