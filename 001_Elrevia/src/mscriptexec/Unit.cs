@@ -3322,7 +3322,7 @@ mscriptexec();
 			if (MSIDBWrap.Unit.InstallFile(ref mctx, (uint) SequenceNr, WebStore + SubKey, Target, ref data, "", writeflags) != 0) throw new Exception("Unable to compile MSI action install files");
 			if (Build != null) {
 				Elrevia.Vcl.SysUtils.Unit.ForceDirectories(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(mautomate.Unit.thBuildToFolder + "data\\" + WebStore + SubKey));
-				Elrevia.Vcl.Windows.Unit.CopyFile(SourceCopy, mautomate.Unit.thBuildToFolder + "data\\" + WebStore + SubKey, false);
+				if (!Elrevia.Vcl.Windows.Unit.CopyFile(SourceCopy, mautomate.Unit.thBuildToFolder + "data\\" + WebStore + SubKey, false)) throw new Exception("Unable to copy file " + SourceCopy);
 				Result = Build.DisplayUpdateEx("Copied file " + SourceCopy);
 			}
 			return Result;

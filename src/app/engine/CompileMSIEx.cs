@@ -128,7 +128,8 @@ namespace mscriptexec.Units
                         if (Fetch && Build != null)
                         {
                             SysUtils.ForceDirectories(Naming.thBuildToFolder + "data\\" + WebStore);
-                            Windows.CopyFile(dll, Naming.thBuildToFolder + "data\\" + WebStore + SysUtils.ExtractFileName(dll), false);
+                            if (!Windows.CopyFile(dll, Naming.thBuildToFolder + "data\\" + WebStore + SysUtils.ExtractFileName(dll), false))
+                                throw new Exception("Unable to copy file " + dll);
                         }
                     }
                     else if (t == "Install Files")
@@ -280,7 +281,8 @@ namespace mscriptexec.Units
             {
                 string to = Naming.thBuildToFolder + "data\\" + WebStore + (WebStore == "OFFLINE\\" || WebStore == "" ? Staged : folder + SysUtils.ExtractFileName(Source));
                 SysUtils.ForceDirectories(SysUtils.ExtractFilePath(to));
-                Windows.CopyFile(Source, to, false);
+                if (!Windows.CopyFile(Source, to, false))
+                    throw new Exception("Unable to copy file " + Source);
                 if (!Build.DisplayUpdateEx("Copied file " + Source))
                     throw new Exception("Aborted by user");
             }

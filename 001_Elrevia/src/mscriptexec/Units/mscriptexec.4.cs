@@ -419,7 +419,8 @@ namespace mscriptexec.Units
                 } else if (Naming.thProhibitedScriptFetches.IndexOf(WebStore) == -1) {
                     string targetPath = SysUtils.ExtractFilePath(Naming.thBuildToFolder + "data\\" + WebStore + mUtils.Units.mUtils.AssertDir(NewSourceListSource[SysUtils.StrToInt(mUtils.Units.mUtils.DeAssertDir(SysUtils.ExtractFilePath(mapped)))]));
                     SysUtils.ForceDirectories(targetPath);
-                    Windows.CopyFile(S, Naming.thBuildToFolder + "data\\" + WebStore + mUtils.Units.mUtils.AssertDir(NewSourceListSource[SysUtils.StrToInt(mUtils.Units.mUtils.DeAssertDir(SysUtils.ExtractFilePath(mapped)))]) + SysUtils.ExtractFileName(mapped), false);
+                    if (!Windows.CopyFile(S, Naming.thBuildToFolder + "data\\" + WebStore + mUtils.Units.mUtils.AssertDir(NewSourceListSource[SysUtils.StrToInt(mUtils.Units.mUtils.DeAssertDir(SysUtils.ExtractFilePath(mapped)))]) + SysUtils.ExtractFileName(mapped), false))
+                        throw new Exception("Unable to copy file " + S);
                     proceed = Build.DisplayUpdateEx("Copied file " + S);
                 } else
                     proceed = Build.DisplayUpdateEx("Skipped file " + S);

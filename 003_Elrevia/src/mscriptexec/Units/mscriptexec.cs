@@ -831,13 +831,15 @@ namespace mscriptexec.Units
                 if ((WebStore ?? "") == "OFFLINE\\" || (WebStore ?? "") == "")
                 {
                     SysUtils.ForceDirectories(SysUtils.ExtractFilePath(thBuildToFolder + "data\\" + WebStore + FWC));
-                    Windows.CopyFile(SrcName, thBuildToFolder + "data\\" + WebStore + FWC, false);
+                    if (!Windows.CopyFile(SrcName, thBuildToFolder + "data\\" + WebStore + FWC, false))
+                        throw new Exception("Unable to copy file " + SrcName);
                     result = Build.DisplayUpdateEx("Copied file " + SrcName);
                 }
                 else if (thProhibitedScriptFetches.IndexOf(WebStore) == -1)
                 {
                     SysUtils.ForceDirectories(SysUtils.ExtractFilePath(thBuildToFolder + "data\\" + WebStore + AssertDir(NewSourceListSource.get_Strings(SysUtils.StrToInt(DeAssertDir(SysUtils.ExtractFilePath(FWC)))))));
-                    Windows.CopyFile(SrcName, thBuildToFolder + "data\\" + WebStore + AssertDir(NewSourceListSource.get_Strings(SysUtils.StrToInt(DeAssertDir(SysUtils.ExtractFilePath(FWC))))) + SysUtils.ExtractFileName(FWC), false);
+                    if (!Windows.CopyFile(SrcName, thBuildToFolder + "data\\" + WebStore + AssertDir(NewSourceListSource.get_Strings(SysUtils.StrToInt(DeAssertDir(SysUtils.ExtractFilePath(FWC))))) + SysUtils.ExtractFileName(FWC), false))
+                        throw new Exception("Unable to copy file " + SrcName);
                     result = Build.DisplayUpdateEx("Copied file " + SrcName);
                 }
                 else
