@@ -727,7 +727,7 @@ mscriptexec();
 						do {
 							// Odd 1-based positions in Temp are names. The value stored after the
 							// matching name in Variables is overwritten only when it differs.
-							if ((int) CounterA % 2 == 1 && (string) Comp.get_Strings(Comp.IndexOf(Temp.get_Strings(CounterA - 1)) + 1) != (string) Temp.get_Strings(CounterA)) Comp.set_Strings(Comp.IndexOf(Temp.get_Strings(CounterA - 1)) + 1, Temp.get_Strings(CounterA));
+							if ((int) CounterA % 2 == 1 && Comp.IndexOf(Temp.get_Strings(CounterA - 1)) != -1 && (string) Comp.get_Strings(Comp.IndexOf(Temp.get_Strings(CounterA - 1)) + 1) != (string) Temp.get_Strings(CounterA)) Comp.set_Strings(Comp.IndexOf(Temp.get_Strings(CounterA - 1)) + 1, Temp.get_Strings(CounterA));
 							CounterA++;
 						}
 						while (!((int) CounterA == (int) CounterB));
@@ -2984,7 +2984,7 @@ mscriptexec();
 				EndCount = 0;
 				// If and Wizard Loop each need one End. WizCounted is the current nesting depth,
 				// and a label found while it is above 0 is an error.
-				for (I = 1; I <= Types.Count; I++) if (Comments != null && Comments.get_Strings(I - 1) != "C") {
+				for (I = 1; I <= Types.Count; I++) if (Comments == null || Comments.get_Strings(I - 1) != "C") {
 					if (Types.get_Strings(I - 1) == "If") {
 						WizCount++;
 						WizCounted++;

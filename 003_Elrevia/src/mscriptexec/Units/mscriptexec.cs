@@ -386,8 +386,8 @@ namespace mscriptexec.Units
                     }
                     Skipping = false;
                     // If the skip stopped on an end, the index steps back one so the end is read
-                    // again below. IfFound makes that pass close the block without changing Level,
-                    // because a false if never added to it.
+                    // again below. IfFound makes that pass close the block, lowering Level once for
+                    // the if, which added to it whether or not it held.
                     if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable End")
                     {
                         I -= 1;
@@ -514,10 +514,7 @@ namespace mscriptexec.Units
                         {
                             Skipping = true;
                         }
-                        else
-                        {
-                            Level += 1;
-                        }
+                        Level += 1;
                         continue;
                     }
                     if (IfFound && (Types.get_Strings(I - 1) ?? "") == "Compiler Variable End")
@@ -713,12 +710,15 @@ namespace mscriptexec.Units
         {
             TList OutDerefs = null;
             string Error = "";
+            // A failed make context hands back no lists for SetEditContext, so its error is raised
+            // before the try.
+            if (SetMakeContext(Derefs, Types, References, Comments, Conditionals, ref OutDerefs, ref Error, BuildMode) != -1)
+                throw new Exception(Error);
             try
             {
                 // The finally block runs SetEditContext even when the build fails. This puts back
                 // the Types that SetMakeContext overwrote, and keeps BackCounter balanced for the
                 // next compile.
-                SetMakeContext(Derefs, Types, References, Comments, Conditionals, ref OutDerefs, ref Error, BuildMode);
                 CompileMSIEx(MSIFile, Build, Web);
             }
             finally
