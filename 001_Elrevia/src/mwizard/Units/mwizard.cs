@@ -76,9 +76,9 @@ namespace mwizard.Units
 			Result.Caption = FileName;
 			if (Flags == 16)
 				FileName = "Bogus";
-			// Flags 272 requests only the small icon index, taken from the attributes rather than
-			// from the disk, so the path need not exist.
-			Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint)Flags, out FileInfo, (uint)sizeof(_SHFILEINFO), 272U);
+			// Flags 16400 (SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES) request only the icon index,
+			// taken from the attributes rather than from the disk, so the path need not exist.
+			Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint)Flags, out FileInfo, (uint)sizeof(_SHFILEINFO), 16400U);
 			Result.ImageIndex = FileInfo.iIcon;
 			return Result;
 		} /* AddListItem */
