@@ -298,8 +298,21 @@ namespace mwizard {
     public void DeleteFeatureClick(object Sender) {
       // Records are removed and later feature indexes shifted while the node still exists, because
       // its AbsoluteIndex is needed.
-      RemoveComponent(Features.Selected.AbsoluteIndex);
+      // The node and its descendants occupy consecutive absolute indexes. They are removed from
+      // the highest down, so each removal leaves the lower indexes in place.
+      int First = Features.Selected.AbsoluteIndex;
+      for (int Index = First + CountSubtreeNodes(Features.Selected) - 1; Index >= First; Index--) {
+        RemoveComponent(Index);
+      }
       Features.Selected.Delete();
+    }
+
+    private int CountSubtreeNodes(TTreeNode Node) {
+      int Result = 1;
+      for (int Loop = 0; Loop < Node.Count; Loop++) {
+        Result += CountSubtreeNodes(Node[Loop]);
+      }
+      return Result;
     }
 
     public void NewFeatureClick(object Sender) {
