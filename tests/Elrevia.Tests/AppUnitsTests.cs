@@ -115,6 +115,21 @@ namespace Elrevia.Tests
             Assert.Equal(2, mautomate.Units.mautomate.thScriptReferences.Count);
             Assert.Equal(mautomate.Units.mautomate.thScriptReferences[0] + ",APPDIR,C:\\App", mautomate.Units.mautomate.thGlobal.CommaText);
             mautomate.Units.mautomate.FinalizeBuildContext();
+            // A dialog whose .baggage names a file in another folder: each save gets the file and a
+            // .baggage with its bare name, and the source .baggage is left as it was.
+            string Dialog = Path.Combine(Src, "welcome.dfm"), Logo = Path.Combine(Root, "logo.bmp");
+            File.WriteAllText(Dialog, "d"); File.WriteAllText(Logo, "l"); File.WriteAllText(Dialog + ".baggage", Logo + "\n");
+            foreach (string Again in new[] { Path.Combine(Root, "out1"), Path.Combine(Root, "out2") })
+            {
+                Directory.CreateDirectory(Again);
+                mautomate.Units.mautomate.InitializeProject(P);
+                mautomate.Units.mautomate.SetScriptFile(Script);
+                mautomate.Units.mautomate.AddProjectDialog(Dialog);
+                mautomate.Units.mautomate.FinalizeProject(Path.Combine(Again, "tool.mpr"), 2);
+                Assert.True(File.Exists(Path.Combine(Again, "logo.bmp")), Again);
+                Assert.Equal("logo.bmp", File.ReadAllLines(Path.Combine(Again, "welcome.dfm.baggage"))[0]);
+            }
+            Assert.Equal(Logo, File.ReadAllLines(Dialog + ".baggage")[0]);
             Directory.Delete(Root, true);
         }
     }

@@ -154,6 +154,23 @@ namespace Elrevia.Tests
       string Log = File.ReadAllText(mUtils.Units.mUtils.EXEDIR + "interop/miamsi.log");
       Assert.Contains("demo.msi", Log);
       Assert.Contains("GREETING=Hello Demo", Log);
+      // X is 1; each letter is set when its branch runs: B of the first chain, E of the one inside a taken If.
+      WriteScript("Set Variable|X|1",
+        "If|X|0|2|FALSE", "Set Variable|A|1", "Else If|X|0|1|FALSE", "Set Variable|B|1", "Else If|X|0|1|FALSE", "Set Variable|C|1", "End",
+        "If|X|0|1|FALSE", "If|X|0|2|FALSE", "Set Variable|D|1", "Else If|X|0|1|FALSE", "Set Variable|E|1", "End",
+        "Else If|X|0|1|FALSE", "Set Variable|F|1", "End");
+      U.LoadProject(Dir + "demo.mpr");
+      Build(U);
+      WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+      Assert.Equal("BE", string.Concat("ABCDEF".Where(c => Var(c.ToString()) != null)));
+      // Each dialog of a Wizard Loop shows in turn; the comment in the loop, which the compile allows, is no page.
+      foreach (string N in new[] { "one", "two" }) File.WriteAllText(Dir + N + ".dfm", "object F: TForm\n  Caption = '" + N + "'\nend\n");
+      WriteScript("Wizard Loop", "Comment|pages", "Display Dialog|one||TRUE|||FALSE", "Display Dialog|two||TRUE|||FALSE", "End");
+      U.LoadProject(Dir + "demo.mpr");
+      Build(U);
+      var Shown = new System.Collections.Generic.List<string>();
+      MainWindow.Modal(() => U.RunwithoutDebugging1Click(U), F => Shown.Add(F.Caption), 6);
+      Assert.Equal(new[] { "one", "two" }, Shown);
     }
 
     [Fact]
@@ -168,6 +185,20 @@ namespace Elrevia.Tests
         WithTimer(() => MainWindow.Modal(() => U.RunwithoutDebugging1Click(U)), null);
       Assert.Equal("TRUE", Var("MAINTENANCE"));
       Assert.Equal("COMPLETE", Var("RESULT"));
+    }
+
+    /// <summary>Writes the script of Lines as demo.mia: each line its type, then its fields, split by "|".</summary>
+    static void WriteScript(params string[] Lines)
+    {
+      string T = "", R = "", D = "", N = "";
+      for (int i = 0; i < Lines.Length; i++)
+      {
+        string[] P = Lines[i].Split('|');
+        string G = "{" + (i + 1).ToString("X8") + "-0000-0000-0000-000000000000}";
+        T += P[0] + "\n"; R += G + "\n"; N += "\n";
+        if (P.Length > 1) D += G + "\n" + string.Join("\n", P.Skip(1)) + "\n";
+      }
+      File.WriteAllText(Dir + "demo.mia", T + "$\n" + R + "$\n" + D + "$\n" + N + "$\n" + N + "$\n");
     }
 
     [Fact]

@@ -49,6 +49,9 @@ namespace Elrevia.Tests
         File.WriteAllText(Dir + "bad.mpr", "hello.mia\n$\n$\n$\n$\nabc\n");
         Assert.Equal(2, Quatarel(Dir, "hello.mpr /b=5"));
         Assert.Equal(3, Quatarel(Dir, "bad.mpr"));
+        // A project cut short before its sections end is refused, not read forever.
+        File.WriteAllText(Dir + "cut.mpr", "hello.mia\n$\n");
+        Assert.Equal(3, Quatarel(Dir, "cut.mpr"));
         // A project without a product name: the build reports the error and fails.
         Assert.Equal(1, Quatarel(Dir, "noname.mpr /o=failed"));
         Assert.Equal(0, Quatarel(Dir, "hello.mpr /o=out /b=1 GREETING=hi"));

@@ -115,6 +115,15 @@ namespace Elrevia.Tests
       Assert.Equal(F, M.CurrentProjectName);
       Assert.Equal(1, U.Script.Items.Count);
       Assert.Equal("opened line", Line(0));
+      // Line blocks that end in a stray line with no "$" after it end at the end of the file.
+      File.WriteAllText(Path.ChangeExtension(F, ".mia"), "$\r\n$\r\nstray\r\n");
+      Exception Error = null;
+      var T = new System.Threading.Thread(() => { try { U.LoadScript("open.mia"); } catch (Exception E) { Error = E; } });
+      T.Start();
+      bool Ended = T.Join(10000);
+      if (!Ended) T.Abort();
+      Assert.True(Ended);
+      Assert.Null(Error);
     }
 
     [Fact]
@@ -192,6 +201,12 @@ namespace Elrevia.Tests
       Assert.Equal(1, U.Script.Items.Count);
       Assert.Equal("b", Line(0));
       Assert.Equal(2, M.Comments.Count);
+      // The last line deleted alone: the new last line is selected.
+      U = Fresh("c", "b", "a");
+      Select(U, 2);
+      U.Delete1Click(U);
+      Assert.Equal(1, U.Script.ItemIndex);
+      Assert.True(U.Script.get_Selected(1));
     }
 
     [Fact]

@@ -86,6 +86,15 @@ namespace Elrevia.Tests
       U.DeleteFeatureClick(U);
       Assert.Equal(0, mui.Units.mui.ScriptTypes.Count);
       Assert.Equal(0, mui.Units.mui.DefComponent.Count);
+      // Features with no name around a named one: the page shows the named one.
+      U = Page("Features");
+      U.RenderInsertScriptEx("Define Component", mui.Units.mui.DefComponent, L("", "TRUE", ""), 0);
+      U.RenderInsertScriptEx("Define Component", mui.Units.mui.DefComponent, L("Core", "FALSE", ""), 0);
+      U.RenderInsertScriptEx("Define Component", mui.Units.mui.DefComponent, L("", "TRUE", ""), 0);
+      U.CategoriesButtonClicked(U, null);
+      Assert.Equal(1, U.Features.Items[0].Count);
+      Assert.Equal("Core", U.Features.Items[0][0].Text);
+      Assert.Equal(0, U.Features.Items[0][0].ImageIndex);
     }
 
     /// <summary>The Files page with an Apply Install line and the source tree opened at a new folder

@@ -68,6 +68,19 @@ namespace Elrevia.Tests
         for (int i = 1; i < D.Count; i += 7)
           Assert.True(File.Exists(In(Dir, D[i] + ".dfm")) && File.Exists(In(Dir, D[i] + ".dfm.miaf")), D[i]);
       });
+      // A feature deleted on the features page takes its sub-features' files with it.
+      var Wz = Wizard;
+      TTreeNode Core = Wz.Features.Items.AddChild(Wz.Features.Items[0], "Core");
+      TTreeNode Help = Wz.Features.Items.AddChild(Core, "Help");
+      TTreeNode Tools = Wz.Features.Items.AddChild(Wz.Features.Items[0], "Tools");
+      try
+      {
+        mwizard.Units.mwizard.slFiles.CommaText = Help.AbsoluteIndex + ",4,C:\\src\\help.chm," + Tools.AbsoluteIndex + ",4,C:\\src\\tool.exe";
+        Wz.Features.Selected = Core;
+        Wz.DeleteFeatureClick(Wz);
+        Assert.Equal(Tools.AbsoluteIndex + ",4,C:\\src\\tool.exe", mwizard.Units.mwizard.slFiles.CommaText);
+      }
+      finally { Tools.Delete(); }
     }
 
     [Fact]
