@@ -157,7 +157,7 @@ namespace alrelor
                 mUtils.Unit.PROJDIR = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Project));
                 // A non-empty Output overrides the project's folder setting and sends the build to
                 // that folder instead. An empty Output keeps the project's own setting.
-                if (Elrevia.Delphi.System.Unit.caz(Output, "") != 0) {
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Output, "") != 0) {
                     mautomate.Unit.thProjectStruct.BuildInFolder = false;
                     mautomate.Unit.thProjectStruct.BuildCustomFolder = mUtils.Unit.AssertDir(Output);
                 }
@@ -191,7 +191,7 @@ namespace alrelor
                 Result = false;
             // The log file is written even when the build fails, so it can be used to find the
             // cause.
-            if (Elrevia.Delphi.System.Unit.caz(Log, "") != 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Log, "") != 0)
                 list.SaveToFile(Log);
             list.Free();
             return Result;

@@ -44,7 +44,7 @@ namespace mUtils
             if ((Font.Style & TFontStyles.fsStrikeOut) != 0) impl += csfsStrikeout;
             // Every style token begins with "|", so the leading one is dropped. For example
             // "|Bold|Italic" becomes "Bold|Italic".
-            if ((impl != null ? impl.Length : 0) > 0 && 124 == impl[0]) impl = Elrevia.Delphi.System.Unit.cbl(impl, 2, (impl != null ? impl.Length : 0) - 1);
+            if ((impl != null ? impl.Length : 0) > 0 && 124 == impl[0]) impl = Elrevia.Delphi.System.Unit.Copy(impl, 2, (impl != null ? impl.Length : 0) - 1);
             // Produces the layout StringToFont parses, e.g. "Arial", 10, [Bold|Italic], [clBlack].
             // Changing the quotes, the ", " separators or the brackets breaks the round trip.
             return Elrevia.Vcl.SysUtils.Unit.Format("\"%s\", %d, [%s], [%s]", new Object[4] { Font.Name, Font.Size, impl, Elrevia.Vcl.Graphics.Unit.ColorToString(Font.Color) });
@@ -60,21 +60,21 @@ namespace mUtils
             int i = Elrevia.Delphi.System.Unit.Pos(",", sFont);
             // The name sits between the opening quote and the quote before the first comma, so it
             // starts at character 2 and is i - 3 long.
-            Font.Name = Elrevia.Delphi.System.Unit.cbl(sFont, 2, i - 3);
+            Font.Name = Elrevia.Delphi.System.Unit.Copy(sFont, 2, i - 3);
             // Cuts everything up to and including the first comma, so the next Pos finds the
             // following separator.
-            Elrevia.Delphi.System.Unit.cbo(ref sFont, 1, i);
+            Elrevia.Delphi.System.Unit.Delete(ref sFont, 1, i);
             i = Elrevia.Delphi.System.Unit.Pos(",", sFont);
-            Font.Size = Elrevia.Vcl.SysUtils.Unit.StrToInt(Elrevia.Delphi.System.Unit.cbl(sFont, 2, i - 2));
-            Elrevia.Delphi.System.Unit.cbo(ref sFont, 1, i);
+            Font.Size = Elrevia.Vcl.SysUtils.Unit.StrToInt(Elrevia.Delphi.System.Unit.Copy(sFont, 2, i - 2));
+            Elrevia.Delphi.System.Unit.Delete(ref sFont, 1, i);
             i = Elrevia.Delphi.System.Unit.Pos(",", sFont);
             // A "|" is put in front so that the first style name also matches the "|Name"
             // constants below.
-            string tStyle = "|" + Elrevia.Delphi.System.Unit.cbl(sFont, 3, i - 4);
-            Elrevia.Delphi.System.Unit.cbo(ref sFont, 1, i);
+            string tStyle = "|" + Elrevia.Delphi.System.Unit.Copy(sFont, 3, i - 4);
+            Elrevia.Delphi.System.Unit.Delete(ref sFont, 1, i);
             // The rest is " [colour]". Skipping the space and bracket and dropping the closing
             // bracket leaves the colour name.
-            Font.Color = Elrevia.Vcl.Graphics.Unit.StringToColor(Elrevia.Delphi.System.Unit.cbl(sFont, 3, (sFont != null ? sFont.Length : 0) - 3));
+            Font.Color = Elrevia.Vcl.Graphics.Unit.StringToColor(Elrevia.Delphi.System.Unit.Copy(sFont, 3, (sFont != null ? sFont.Length : 0) - 3));
             // The styles are rebuilt from the string alone, so styles the font already had are
             // cleared.
             Font.Style = (TFontStyles)(0);
@@ -158,9 +158,9 @@ namespace mUtils
         /// </summary>
         public static string DeAssertDirectoryFormat(string Path)
         {
-            if (Elrevia.Delphi.System.Unit.caz(Path, "") == 0) return ""; else
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Path, "") == 0) return ""; else
             {
-                if (Path[(Path != null ? Path.Length : 0) - 1] == '\\') Elrevia.Delphi.System.Unit.cbo(ref Path, Path != null ? Path.Length : 0, 1);
+                if (Path[(Path != null ? Path.Length : 0) - 1] == '\\') Elrevia.Delphi.System.Unit.Delete(ref Path, Path != null ? Path.Length : 0, 1);
                 return Path;
             };
         }
@@ -179,7 +179,7 @@ namespace mUtils
             {
                 // Attribute 16 marks a directory. The "." and ".." entries are skipped so the
                 // recursion doesn't loop back up the tree.
-                if ((tSR.Attr & 16) != 0 && Elrevia.Delphi.System.Unit.caz(tSR.Name, ".") != 0 && Elrevia.Delphi.System.Unit.caz(tSR.Name, "..") != 0)
+                if ((tSR.Attr & 16) != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.Name, ".") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.Name, "..") != 0)
                 {
                     if (Recurse)
                     {
@@ -187,7 +187,7 @@ namespace mUtils
                         Elrevia.Vcl.SysUtils.Unit.RemoveDir(Folder + ("\\") + tSR.Name, false);
                     };
                 }
-                else if (Elrevia.Delphi.System.Unit.caz(tSR.Name, ".") != 0 && Elrevia.Delphi.System.Unit.caz(tSR.Name, "..") != 0)
+                else if (Elrevia.Delphi.System.Unit.WStrCmp(tSR.Name, ".") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.Name, "..") != 0)
                 {
                     // Attribute 128 (normal) clears read-only first, or DeleteFile would fail on
                     // such files.
@@ -220,7 +220,7 @@ namespace mUtils
             };
             do
             {
-                if (Elrevia.Delphi.System.Unit.caz(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.caz(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) != 0)
+                if (Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) != 0)
                 {
                     if (Recurse)
                     {
@@ -235,7 +235,7 @@ namespace mUtils
                         };
                         lList.Free();
                     };
-                    if (Elrevia.Delphi.System.Unit.caz(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.caz(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) != 0)
+                    if (Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) != 0)
                     {
                         if (AllowDir) rList.Add(tPath + (tSR.cFileName));
                     };
@@ -251,7 +251,7 @@ namespace mUtils
             };
             do
             {
-                if (Elrevia.Delphi.System.Unit.caz(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.caz(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) == 0) rList.Add(tPath + (tSR.cFileName));
+                if (Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, ".") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(tSR.cFileName, "..") != 0 && (tSR.dwFileAttributes & 16) == 0) rList.Add(tPath + (tSR.cFileName));
             } while ((int)Elrevia.Vcl.Windows.Unit.FindNextFile(Handle, out tSR) != 0);
             Elrevia.Vcl.Windows.Unit.FindClose(Handle);
             return rList;
@@ -263,7 +263,7 @@ namespace mUtils
             string tExt = Elrevia.Vcl.SysUtils.Unit.ExtractFileExt(Name);
             // Removes the first occurrence of the extension text. A name with no extension is
             // returned unchanged.
-            Elrevia.Delphi.System.Unit.cbo(ref Name, Elrevia.Delphi.System.Unit.Pos(tExt, Name), tExt != null ? tExt.Length : 0);
+            Elrevia.Delphi.System.Unit.Delete(ref Name, Elrevia.Delphi.System.Unit.Pos(tExt, Name), tExt != null ? tExt.Length : 0);
             return Name;
         }
 
@@ -288,7 +288,7 @@ namespace mUtils
         /// </summary>
         public static string AssertDir(string Path)
         {
-            if (Elrevia.Delphi.System.Unit.caz(Path, "") == 0) return ""; else
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Path, "") == 0) return ""; else
             {
                 if (Path[(Path != null ? Path.Length : 0) - 1] != '\\') Path += "\\";
                 return Path;

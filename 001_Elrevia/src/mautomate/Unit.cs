@@ -74,22 +74,22 @@ namespace mautomate
             tLine = tf.ReadLine();
             Line = tf.ReadLine();
 
-            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (Line != null && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 thDialogFiles.Add(Line);
                 Line = tf.ReadLine();
             };
             Line = tf.ReadLine();
-            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (Line != null && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 thSupportFiles.Add(Line);
                 Line = tf.ReadLine();
             };
             Line = tf.ReadLine();
-            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
+            while (Line != null && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) Line = tf.ReadLine();
             Line = tf.ReadLine();
 
-            while (Line != null && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) Line = tf.ReadLine();
+            while (Line != null && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) Line = tf.ReadLine();
             thProjectStruct.BuildLayout = Elrevia.Vcl.SysUtils.Unit.StrToInt(tf.ReadLine());
             thProjectStruct.CompressProfile = tf.ReadLine();
             thProjectStruct.BuildInFolder = Elrevia.Vcl.SysUtils.Unit.StrToBool(tf.ReadLine(), false);
@@ -116,40 +116,40 @@ namespace mautomate
             tf.Close();
 
             // A script name with no folder is taken relative to the project file's folder.
-            if (Elrevia.Delphi.System.Unit.caz(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(tLine), "") == 0) tLine = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(thCurrentProjectName)) + tLine;
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(tLine), "") == 0) tLine = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(thCurrentProjectName)) + tLine;
             Line = "";
             tf = new StreamReader(tLine);
             // Script sections are read until a "$" line or the end of the file. The order is:
             // types, references, globals, comments, fetches.
-            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 Line = tf.ReadLine();
-                if (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) thScriptTypes.Add(Line);
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) thScriptTypes.Add(Line);
             };
             Line = "";
-            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 Line = tf.ReadLine();
-                if (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) thScriptReferences.Add(Line);
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) thScriptReferences.Add(Line);
             };
             Line = "";
-            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 Line = tf.ReadLine();
-                if (Elrevia.Delphi.System.Unit.caz(Line, "$") == 0) break;
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") == 0) break;
                 thGlobal.Add(Line);
             };
             Line = "";
-            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 Line = tf.ReadLine();
-                if (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) thScriptComments.Add(Line);
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) thScriptComments.Add(Line);
             };
             Line = "";
-            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.caz(Line, "$") != 0)
+            while (tf.Peek() != -1 && Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0)
             {
                 Line = tf.ReadLine();
-                if (Elrevia.Delphi.System.Unit.caz(Line, "$") != 0) thScriptFetches.Add(Line);
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Line, "$") != 0) thScriptFetches.Add(Line);
             };
             tf.Close();
         }
@@ -202,7 +202,7 @@ namespace mautomate
                     Target = pf.ReadLine();
                     pf.Close();
                     // A baggage target with no folder is taken relative to the dialog's folder.
-                    if (Elrevia.Delphi.System.Unit.caz(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Target), "") == 0) Target = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(DialogFiles[i - 1])) + Target;
+                    if (Elrevia.Delphi.System.Unit.WStrCmp(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(Target), "") == 0) Target = mUtils.Unit.AssertDir(Elrevia.Vcl.SysUtils.Unit.ExtractFilePath(DialogFiles[i - 1])) + Target;
                     Elrevia.Vcl.Windows.Unit.CopyFile(Target, tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(Target)), false);
                     Elrevia.Vcl.SysUtils.Unit.DeleteFile(tPath + (Elrevia.Vcl.SysUtils.Unit.ExtractFileName(DialogFiles[i - 1])) + (".baggage"));
                     StreamWriter pf2;
@@ -343,7 +343,7 @@ namespace mautomate
             tRef = mUtils.Unit.CreateGUID();
             Types.Add(Command);
             References.Add(tRef);
-            if (Elrevia.Delphi.System.Unit.caz(Parameters, "") != 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Parameters, "") != 0)
             {
                 Dereferences.Add(tRef);
                 lList = new TStringList();

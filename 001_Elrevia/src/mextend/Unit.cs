@@ -47,7 +47,7 @@ namespace mextend
 		{
 			StringBuilder buffer;
 			int length;
-			if (Elrevia.Delphi.System.Unit.caz(State, "") == 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(State, "") == 0)
 			{
 				length = ext_Plug_DesignTime(DLL, Window, null, null);
 			}

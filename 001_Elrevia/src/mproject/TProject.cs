@@ -138,20 +138,20 @@ namespace mproject
 				mui.ScriptFile = OpenDialog.FileName;
 				string wS = mUtils.AssertDir(SysUtils.ExtractFilePath(mui.ScriptFile));
 				string scriptDir;
-				if (Elrevia.Delphi.Units.System.csz(wS, null) != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(wS, null) != 0)
 					scriptDir = wS.ToUpper();
 				else
 					scriptDir = "";
 				string wS2 = mUtils.AssertDir(SysUtils.ExtractFilePath(mui.CurrentProjectName));
 				string projectDir;
-				if (Elrevia.Delphi.Units.System.csz(wS2, null) != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(wS2, null) != 0)
 					projectDir = wS2.ToUpper();
 				else
 					projectDir = "";
 				// If the script sits in the project folder, only its bare file name is stored. The
 				// folder test ignores case because both sides are upper-cased, and an empty folder
 				// maps to "".
-				if (Elrevia.Delphi.Units.System.csz(scriptDir, projectDir) == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(scriptDir, projectDir) == 0)
 					mui.ScriptFile = SysUtils.ExtractFileName(mui.ScriptFile);
 				mui.Dirty = true;
 				mui.ui.ClearScriptStructsOnly();
@@ -237,7 +237,7 @@ namespace mproject
 				// With no project name, files are copied next to the executable. Otherwise they go
 				// to the project's folder. CopyFile is called with LongBool.False, so an existing
 				// file of the same name is overwritten.
-				if (Elrevia.Delphi.Units.System.csz(mui.CurrentProjectName, "") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(mui.CurrentProjectName, "") == 0)
 					pd = mUtils.EXEDIR;
 				else
 					pd = mUtils.AssertDir(SysUtils.ExtractFilePath(mui.CurrentProjectName));
@@ -311,7 +311,7 @@ namespace mproject
 			if (OpenDialogMergeModule.Execute())
 			{
 				string pd;
-				if (Elrevia.Delphi.Units.System.csz(mui.CurrentProjectName, "") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(mui.CurrentProjectName, "") == 0)
 					pd = mUtils.EXEDIR;
 				else
 					pd = mUtils.AssertDir(SysUtils.ExtractFilePath(mui.CurrentProjectName));
@@ -363,14 +363,14 @@ namespace mproject
 		public void SetProject(string Name)
 		{
 			// An empty project name is shown as "untitled", with no extension.
-			if (Elrevia.Delphi.Units.System.csz(Name, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(Name, "") == 0)
 				Name = "untitled";
 			Tree.Items[0].Text = mUtils.ExtractFileNameOnly(Name);
 		}
 
 		public void SetScript(string FileName)
 		{
-			if (Elrevia.Delphi.Units.System.csz(FileName, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") == 0)
 				FileName = "untitled.mia";
 			// The script group always holds exactly one child. An empty name is shown as
 			// "untitled".

@@ -71,7 +71,7 @@ namespace mscrdisplaydialog
 					{
 						string text3 = mui.Units.mui.SetVariable[num4 - 1];
 						string s;
-						if (Elrevia.Delphi.Units.System.csz(text3, null) != 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp(text3, null) != 0)
 						{
 							s = text3.ToLower();
 						}
@@ -86,7 +86,7 @@ namespace mscrdisplaydialog
 							Variable.Items.Add(mui.Units.mui.SetVariable[num4 - 1]);
 							string text4 = mui.Units.mui.SetVariable[num4 - 1];
 							string s2;
-							if (Elrevia.Delphi.Units.System.csz(text4, null) != 0)
+							if (Elrevia.Delphi.Units.System.WStrCmp(text4, null) != 0)
 							{
 								s2 = text4.ToLower();
 							}
@@ -152,11 +152,11 @@ namespace mscrdisplaydialog
 		/// </summary>
 		public void IfVariableChange(object Sender)
 		{
-			bool flag = Elrevia.Delphi.Units.System.csz(IfVariable.Text, "") != 0;
+			bool flag = Elrevia.Delphi.Units.System.WStrCmp(IfVariable.Text, "") != 0;
 			vTrue.Enabled = flag;
-			bool flag2 = Elrevia.Delphi.Units.System.csz(IfVariable.Text, "") != 0;
+			bool flag2 = Elrevia.Delphi.Units.System.WStrCmp(IfVariable.Text, "") != 0;
 			vFalse.Enabled = flag2;
-			bool flag3 = Elrevia.Delphi.Units.System.csz(IfVariable.Text, "") != 0;
+			bool flag3 = Elrevia.Delphi.Units.System.WStrCmp(IfVariable.Text, "") != 0;
 			vIs.Enabled = flag3;
 		}
 

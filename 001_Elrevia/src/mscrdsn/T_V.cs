@@ -90,7 +90,7 @@ namespace mscrdsn{
 	  S = (S2 ?? "").ToLower();
 	  S2 = DataSource.Items.get_Strings(i - 1);
 	  S3 = (S2 ?? "").ToLower();
-     if (Elrevia.Delphi.Units.System.csz(S, S3) == 0)
+     if (Elrevia.Delphi.Units.System.WStrCmp(S, S3) == 0)
      {
         Attributes.Lines.Clear();
         SL = new TStringList();
@@ -116,7 +116,7 @@ namespace mscrdsn{
 	  				  S = (S2 ?? "").ToLower();
                  // Every string value except "driver" goes to the memo. The driver name is taken
                  // from the sources list instead.
-                 if (Elrevia.Delphi.Units.System.csz(S, "driver") != 0)
+                 if (Elrevia.Delphi.Units.System.WStrCmp(S, "driver") != 0)
                     Attributes.Lines.Add((SL.get_Strings(j) + "=" + R.ReadString(SL.get_Strings(j))));
 
               }

@@ -59,7 +59,7 @@ namespace mscrgetcomponent
 					{
 						string text2 = mui.Units.mui.SetVariable[num4 - 1];
 						string s;
-						if (Elrevia.Delphi.Units.System.csz(text2, null) != 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp(text2, null) != 0)
 						{
 							s = text2.ToLower();
 						}
@@ -72,7 +72,7 @@ namespace mscrgetcomponent
 							State.Items.Add(mui.Units.mui.SetVariable[num4 - 1]);
 							string text3 = mui.Units.mui.SetVariable[num4 - 1];
 							string s2;
-							if (Elrevia.Delphi.Units.System.csz(text3, null) != 0)
+							if (Elrevia.Delphi.Units.System.WStrCmp(text3, null) != 0)
 							{
 								s2 = text3.ToLower();
 							}
@@ -116,7 +116,7 @@ namespace mscrgetcomponent
 							{
 								string text4 = mui.Units.mui.DefComponent[num4 - 1];
 								string s3;
-								if (Elrevia.Delphi.Units.System.csz(text4, null) != 0)
+								if (Elrevia.Delphi.Units.System.WStrCmp(text4, null) != 0)
 								{
 									s3 = text4.ToLower();
 								}
@@ -129,7 +129,7 @@ namespace mscrgetcomponent
 									ComponentName.Items.Add(mui.Units.mui.DefComponent[num4 - 1]);
 									string text5 = mui.Units.mui.DefComponent[num4 - 1];
 									string s4;
-									if (Elrevia.Delphi.Units.System.csz(text5, null) != 0)
+									if (Elrevia.Delphi.Units.System.WStrCmp(text5, null) != 0)
 									{
 										s4 = text5.ToLower();
 									}

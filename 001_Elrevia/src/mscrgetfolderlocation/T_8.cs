@@ -34,10 +34,10 @@ namespace mscrgetfolderlocation
 				{
 					// Names are compared without regard to case, and the first spelling seen is
 					// the one kept. A null or empty name counts as "".
-					if (duplicates.IndexOf(Elrevia.Delphi.Units.System.csz(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower()) == -1)
+					if (duplicates.IndexOf(Elrevia.Delphi.Units.System.WStrCmp(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower()) == -1)
 					{
 						Variable.Items.Add(mui.SetVariable[I-1]);
-						duplicates.Add(Elrevia.Delphi.Units.System.csz(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower());
+						duplicates.Add(Elrevia.Delphi.Units.System.WStrCmp(mui.SetVariable[I-1], null)==0 ? "" : mui.SetVariable[I-1].ToLower());
 					}
 				}
 			duplicates.Free();

@@ -78,9 +78,9 @@ namespace mscrinstallodbcdriver{
   F = Driver.Items.Count;
   for(i = 1;i <= F; i++)
   {
-     // csz returns 0 for equal strings, and both sides are lowered first, so "SQL Server" matches
+     // WStrCmp returns 0 for equal strings, and both sides are lowered first, so "SQL Server" matches
      // "sql server". A null side counts as empty.
-     if (Elrevia.Delphi.Units.System.csz((Driver.Text ?? "").ToLower(), (Driver.Items.get_Strings(i - 1) ?? "").ToLower()) == 0)
+     if (Elrevia.Delphi.Units.System.WStrCmp((Driver.Text ?? "").ToLower(), (Driver.Items.get_Strings(i - 1) ?? "").ToLower()) == 0)
      {
         // Attributes is cleared only on a match. DLL and Setup are not cleared, so they keep the
         // values of the previous driver if the new one lacks those entries.
@@ -102,14 +102,14 @@ namespace mscrinstallodbcdriver{
               {
                  // The "driver" and "setup" entries go to their own edit boxes instead of the
                  // memo, so they appear only once.
-                 if (Elrevia.Delphi.Units.System.csz((SL.get_Strings(j) ?? "").ToLower(), "driver") == 0)
+                 if (Elrevia.Delphi.Units.System.WStrCmp((SL.get_Strings(j) ?? "").ToLower(), "driver") == 0)
                  {
                     DLL.Text = R.ReadString(SL.get_Strings(j));
 
                  }
                  else
                  {
-                    if (Elrevia.Delphi.Units.System.csz((SL.get_Strings(j) ?? "").ToLower(), "setup") == 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp((SL.get_Strings(j) ?? "").ToLower(), "setup") == 0)
                     {
                        Setup.Text = R.ReadString(SL.get_Strings(j));
                     }

@@ -169,7 +169,7 @@ using uTrans;
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.Unit).TypeHandle);
 // Registers Finalization so the lists created by mscriptexec are freed when the runtime shuts
 // down.
-Elrevia.Delphi.System.Unit.cdc(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
+Elrevia.Delphi.System.Unit.AddFinalization(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
 mscriptexec();
 		}
 		/// <summary>

@@ -419,7 +419,7 @@ namespace muix {
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ListActns).TypeHandle);
             // Registers Finalization before the lists are created in muix(), so the clean-up is in
             // place for the whole life of the unit.
-            Elrevia.Delphi.System.Unit.cdc((Elrevia.Delphi._FinalizeHandler) (Finalization));
+            Elrevia.Delphi.System.Unit.AddFinalization((Elrevia.Delphi._FinalizeHandler) (Finalization));
             muix();
         }
         
@@ -436,7 +436,7 @@ namespace muix {
                 // The separator goes in only once Result already holds text, so the path never
                 // starts with a backslash. A node whose Text is empty leaves Result empty, so the
                 // next ancestor up is written without a separator in front of it.
-                if ((Elrevia.Delphi.System.Unit.caz(Result, "") != 0)) {
+                if ((Elrevia.Delphi.System.Unit.WStrCmp(Result, "") != 0)) {
                     Result = Node.Text + "\\" + Result;
                 } else {
                     Result = Node.Text;
@@ -691,7 +691,7 @@ namespace mwizard {
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ListActns.Unit).TypeHandle);
             // As in muix, the clean-up handler is registered before the lists are built, and at
             // finalisation it frees this unit's own three lists.
-            Elrevia.Delphi.System.Unit.cdc((Elrevia.Delphi.System._FinalizeHandler) (Finalization));
+            Elrevia.Delphi.System.Unit.AddFinalization((Elrevia.Delphi.System._FinalizeHandler) (Finalization));
             mwizard();
         }
         

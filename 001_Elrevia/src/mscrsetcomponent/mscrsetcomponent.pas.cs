@@ -60,7 +60,7 @@ namespace mscrsetcomponent
 							{
 								string text2 = mui.Units.mui.DefComponent[num4 - 1];
 								string s;
-								if (Elrevia.Delphi.Units.System.csz(text2, null) != 0)
+								if (Elrevia.Delphi.Units.System.WStrCmp(text2, null) != 0)
 								{
 									s = text2.ToLower();
 								}
@@ -75,7 +75,7 @@ namespace mscrsetcomponent
 									ComponentName.Items.Add(mui.Units.mui.DefComponent[num4 - 1]);
 									string text3 = mui.Units.mui.DefComponent[num4 - 1];
 									string s2;
-									if (Elrevia.Delphi.Units.System.csz(text3, null) != 0)
+									if (Elrevia.Delphi.Units.System.WStrCmp(text3, null) != 0)
 									{
 										s2 = text3.ToLower();
 									}

@@ -152,12 +152,12 @@ namespace mui {
                 limit = (limit + 1);
                 do {
                     listItem = moptions.Units.moptions.Options.Conditional.Items.Add();
-                    listItem.Caption = Elrevia.Delphi.Units.System.ctm(conditionals.get_Strings((index - 1)), 1, (Elrevia.Delphi.Units.System.Pos("=", conditionals.get_Strings((index - 1))) - 1));
+                    listItem.Caption = Elrevia.Delphi.Units.System.Copy(conditionals.get_Strings((index - 1)), 1, (Elrevia.Delphi.Units.System.Pos("=", conditionals.get_Strings((index - 1))) - 1));
                     Elrevia.Vcl.TStrings subItems = listItem.SubItems;
                     System.String entry = conditionals.get_Strings((index - 1));
                     System.Int32 valueStart = (Elrevia.Delphi.Units.System.Pos("=", conditionals.get_Strings((index - 1))) + 1);
                     System.String wholeEntry = conditionals.get_Strings((index - 1));
-                    subItems.Add(Elrevia.Delphi.Units.System.ctm(entry, valueStart, ((wholeEntry != null) ? wholeEntry.Length : 0)));
+                    subItems.Add(Elrevia.Delphi.Units.System.Copy(entry, valueStart, ((wholeEntry != null) ? wholeEntry.Length : 0)));
                     index = (index + 1);
                 }
                 while ((index != limit));
@@ -387,7 +387,7 @@ namespace mui {
             else {
                 // With no project open, the New Project dialog is deferred by a one-shot 100 ms
                 // timer, so it appears after the main form has finished showing.
-                if ((Elrevia.Delphi.Units.System.csz(mui.Units.mui.CurrentProjectName, "") == 0)) {
+                if ((Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.CurrentProjectName, "") == 0)) {
                     this.NewShowTimer.Interval = 100;
                     this.NewShowTimer.Enabled = true;
                 }
@@ -416,11 +416,11 @@ namespace mui {
                 // EXEDIR. Control states are written project window first, then watches.
                 // LoadControlState in LayoutsChange reads them in the same order, so both lists
                 // must change together.
-                Elrevia.Delphi.Units.System.crb(ref strm, (mUtils.Units.mUtils.EXEDIR + (msavelayout.Units.msavelayout.SaveLayout.Layout.Text + ".mil")));
-                Elrevia.Delphi.Units.System.crf(strm);
+                Elrevia.Delphi.Units.System.AssignFile(ref strm, (mUtils.Units.mUtils.EXEDIR + (msavelayout.Units.msavelayout.SaveLayout.Layout.Text + ".mil")));
+                Elrevia.Delphi.Units.System.Rewrite(strm);
                 this.SaveControlState(ref strm, mproject.Units.mproject.Project);
                 this.SaveControlState(ref strm, mwatches.Units.mwatches.Watches);
-                Elrevia.Delphi.Units.System.crc(strm);
+                Elrevia.Delphi.Units.System.CloseFile(strm);
                 // The saved name becomes the current layout, and the quick-change list is rebuilt
                 // to include it.
                 mui.Units.mui.CurrentLayout = msavelayout.Units.msavelayout.SaveLayout.Layout.Text;
@@ -444,11 +444,11 @@ namespace mui {
                 this.RightDockPanel.AutoSize = true;
                 // The file name is built from the layout list text, the same way
                 // SaveCurrentLayout1Click builds it.
-                Elrevia.Delphi.Units.System.crb(ref strm, (mUtils.Units.mUtils.EXEDIR + (this.Layouts.Text + ".mil")));
-                Elrevia.Delphi.Units.System.cre(strm);
+                Elrevia.Delphi.Units.System.AssignFile(ref strm, (mUtils.Units.mUtils.EXEDIR + (this.Layouts.Text + ".mil")));
+                Elrevia.Delphi.Units.System.Reset(strm);
                 this.LoadControlState(ref strm, mproject.Units.mproject.Project);
                 this.LoadControlState(ref strm, mwatches.Units.mwatches.Watches);
-                Elrevia.Delphi.Units.System.crc(strm);
+                Elrevia.Delphi.Units.System.CloseFile(strm);
                 mui.Units.mui.CurrentLayout = this.Layouts.Text;
                 // When the change comes from a control, the layout is applied a second time with a
                 // null sender. The null pass does not call itself again, so there are at most two
@@ -582,7 +582,7 @@ namespace mui {
                         // ScriptComments runs parallel to the Script items: "C" marks a commented
                         // line and an empty string marks an active one. Each selected line is
                         // toggled on its own, so a mixed selection swaps states line by line.
-                        if ((Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptComments.get_Strings((index - 1)), "C") == 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptComments.get_Strings((index - 1)), "C") == 0)) {
                             mui.Units.mui.ScriptComments.set_Strings((index - 1), "");
                         }
                         else {
@@ -639,7 +639,7 @@ namespace mui {
                 folder = mui.Units.mui.ProjectStruct.BuildCustomFolder;
             }
             else {
-                if ((Elrevia.Delphi.Units.System.csz(mui.Units.mui.CurrentProjectName, "") == 0)) {
+                if ((Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.CurrentProjectName, "") == 0)) {
                     folder = mUtils.Units.mUtils.EXEDIR;
                 }
                 else {
@@ -701,7 +701,7 @@ namespace mui {
                         // lower-cased. A null string is treated as empty.
                         System.String findText = this.FindDialog.FindText;
                         System.String needle;
-                        if ((Elrevia.Delphi.Units.System.csz(findText, null) != 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(findText, null) != 0)) {
                             needle = findText.ToLower();
                         }
                         else {
@@ -709,7 +709,7 @@ namespace mui {
                         }
                         System.String lineText = this.Script.Items.get_Strings((line - 1));
                         System.String haystack;
-                        if ((Elrevia.Delphi.Units.System.csz(lineText, null) != 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(lineText, null) != 0)) {
                             haystack = lineText.ToLower();
                         }
                         else {
@@ -742,7 +742,7 @@ namespace mui {
                     do {
                         System.String findText = this.FindDialog.FindText;
                         System.String needle;
-                        if ((Elrevia.Delphi.Units.System.csz(findText, null) != 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(findText, null) != 0)) {
                             needle = findText.ToLower();
                         }
                         else {
@@ -750,7 +750,7 @@ namespace mui {
                         }
                         System.String lineText = this.Script.Items.get_Strings((line - 1));
                         System.String haystack;
-                        if ((Elrevia.Delphi.Units.System.csz(lineText, null) != 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(lineText, null) != 0)) {
                             haystack = lineText.ToLower();
                         }
                         else {

@@ -76,13 +76,13 @@ namespace mui
 				// The index comes from two characters of the action's name starting at position 7,
 				// less 54, so an action whose name carries "54" there opens entry 0 of the
 				// recent-project list.
-				i = SysUtils.StrToInt(Elrevia.Delphi.Units.System.ctm((Sender as TAction).Name,7,2)) - 54;
+				i = SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy((Sender as TAction).Name,7,2)) - 54;
 				Title = mui.Units.mui.MRUF.get_Strings(i);
 				// Every '&' is removed from the title before it is looked up and opened, so a path
 				// holding '&' loses those characters too.
 				while (Elrevia.Delphi.Units.System.Pos("&",Title) > 0)
 				{
-					Elrevia.Delphi.Units.System.ctp(ref Title,Elrevia.Delphi.Units.System.Pos("&",Title),1);
+					Elrevia.Delphi.Units.System.Delete(ref Title,Elrevia.Delphi.Units.System.Pos("&",Title),1);
 				}
 				// The chosen entry moves to the top and the list is saved before the project
 				// opens, so the order is kept even if opening fails.
@@ -214,7 +214,7 @@ namespace mui
 				ImageTop.Picture.Bitmap.PixelFormat = TPixelFormat.pf24bit;
 				ImageTop.Canvas.Draw(0,0,Temp);
 				Temp.Free();
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Features") == 0 || Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Files") == 0 || Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Registry") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(Categories.SelectedItem.Caption,"Features") == 0 || Elrevia.Delphi.Units.System.WStrCmp(Categories.SelectedItem.Caption,"Files") == 0 || Elrevia.Delphi.Units.System.WStrCmp(Categories.SelectedItem.Caption,"Registry") == 0)
 				{
 					CompLookup = new TStringList();
 					byCompLookup = new TStringList();
@@ -234,7 +234,7 @@ namespace mui
 					CompLookup.Free();
 					byCompLookup.Free();
 				}
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Registry") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(Categories.SelectedItem.Caption,"Registry") == 0)
 				{
 					mwizard.Units.mwizard.MigrateFeatures(Features, RegistryFeatures);
 					RegistryFeatures.ItemIndex = 0;
@@ -283,7 +283,7 @@ namespace mui
 					GetFoldersTree(RegTargetTree, RootKeys);
 					RootKeys.Free();
 				}
-				if (Elrevia.Delphi.Units.System.csz(Categories.SelectedItem.Caption,"Files") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(Categories.SelectedItem.Caption,"Files") == 0)
 				{
 					mwizard.Units.mwizard.MigrateFeatures(Features, FilesFeatures);
 					FilesFeatures.ItemIndex = 0;
@@ -324,12 +324,12 @@ namespace mui
 					// exists ItemIndex is left as it was.
 					for (i3 = 1, iz = Language.Items.Count; i3 <= iz; i3++)
 					{
-						if (Elrevia.Delphi.Units.System.csz((Elrevia.Delphi.Units.System.csz(Language.Items.get_Strings(i3 - 1),null)==0)?(""):Language.Items.get_Strings(i3 - 1).ToUpper(),((Elrevia.Delphi.Units.System.csz(mui.Units.mui.ProjectStruct.Language,null)==0)?(""):mui.Units.mui.ProjectStruct.Language.ToUpper())) == 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp((Elrevia.Delphi.Units.System.WStrCmp(Language.Items.get_Strings(i3 - 1),null)==0)?(""):Language.Items.get_Strings(i3 - 1).ToUpper(),((Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ProjectStruct.Language,null)==0)?(""):mui.Units.mui.ProjectStruct.Language.ToUpper())) == 0)
 						{
 							Language.ItemIndex = i3 - 1;
 							break;
 						}
-						if (Elrevia.Delphi.Units.System.csz((Elrevia.Delphi.Units.System.csz(Language.Items.get_Strings(i3 - 1),null)==0)?(""):Language.Items.get_Strings(i3 - 1).ToUpper(),"ENGLISH") == 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp((Elrevia.Delphi.Units.System.WStrCmp(Language.Items.get_Strings(i3 - 1),null)==0)?(""):Language.Items.get_Strings(i3 - 1).ToUpper(),"ENGLISH") == 0)
 						{
 							Language.ItemIndex = i3 - 1;
 						}
@@ -536,7 +536,7 @@ namespace mui
 			{
 				for (i = 1, iz = Features.Selected.Count; i <= iz; i++)
 				{
-					if ((Elrevia.Delphi.Units.System.csz((Elrevia.Delphi.Units.System.csz(Features.Selected[i - 1].Text,null)==0)?(""):Features.Selected[i - 1].Text.ToLower(),(Elrevia.Delphi.Units.System.csz(NewFeatureName,null)==0)?(""):NewFeatureName.ToLower())) == 0)
+					if ((Elrevia.Delphi.Units.System.WStrCmp((Elrevia.Delphi.Units.System.WStrCmp(Features.Selected[i - 1].Text,null)==0)?(""):Features.Selected[i - 1].Text.ToLower(),(Elrevia.Delphi.Units.System.WStrCmp(NewFeatureName,null)==0)?(""):NewFeatureName.ToLower())) == 0)
 					{
 						Counter += 1;
 						objaverage = Convert.ToString(Counter);
@@ -556,7 +556,7 @@ namespace mui
 			FeatureNode.Parent.Expand(true);
 			AddChildData = new TStringList();
 			// The root's path is empty, so its children get a bare name with no leading backslash.
-			if (Elrevia.Delphi.Units.System.csz(GetComponentPathFromTree(Features.Selected),"") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(GetComponentPathFromTree(Features.Selected),"") == 0)
 			{
 				AddChildData.Add(NewFeatureName);
 			}
@@ -667,11 +667,11 @@ namespace mui
 				// After an edit, offset 3 from the GUID holds the folder and offset 1 holds the
 				// source path. A file moved to another folder leaves this view, so the whole UI is
 				// rebuilt. A changed source path updates just this row.
-				if (Elrevia.Delphi.Units.System.csz(mUtils.Units.mUtils.AssertDir(mui.Units.mui.InstallFiles.get_Strings(mui.Units.mui.InstallFiles.IndexOf(GUID) + 3)),Folder) != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(mUtils.Units.mUtils.AssertDir(mui.Units.mui.InstallFiles.get_Strings(mui.Units.mui.InstallFiles.IndexOf(GUID) + 3)),Folder) != 0)
 				{
 					AdjustVisualUI();
 				}
-				else if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.InstallFiles.get_Strings(mui.Units.mui.InstallFiles.IndexOf(GUID) + 1),Dest) != 0)
+				else if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.InstallFiles.get_Strings(mui.Units.mui.InstallFiles.IndexOf(GUID) + 1),Dest) != 0)
 				{
 					string CompletePath = mui.Units.mui.InstallFiles.get_Strings(mui.Units.mui.InstallFiles.IndexOf(GUID) + 1);
 					string FilePath = Path.GetFileName(CompletePath);
@@ -720,7 +720,7 @@ namespace mui
 			AllowExpansion = true;
 			// A single child named "peek" marks a folder not yet read. The first expand swaps it
 			// for the real subfolders. Root nodes have no parent and are never loaded this way.
-			if (Node != null && Node.Parent != null && Node.Count == 1 && Elrevia.Delphi.Units.System.csz(Node[0].Text,"peek") == 0)
+			if (Node != null && Node.Parent != null && Node.Count == 1 && Elrevia.Delphi.Units.System.WStrCmp(Node[0].Text,"peek") == 0)
 			{
 				Node.DeleteChildren();
 				MapFileSystemFolders(Node, GetFolderPathFromTree(Node), false);

@@ -148,8 +148,8 @@ namespace mui
 			// the rest of the path. A bare root like "HKEY_USERS" becomes "HKEY_USERS\" with an
 			// empty subpath.
 			if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)!=0) {
-				Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-				Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+				Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+				Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
 				Remotefolder=mUtils.Units.mUtils.AssertDir(Remotefolder);
 			}
 			else {
@@ -221,8 +221,8 @@ namespace mui
 								Remotefolder="";
 							}
 							else {
-								temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-								Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+								temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+								Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
 								Remotefolder=mUtils.Units.mUtils.AssertDir(Remotefolder);
 							}
 							string Writestatus2=LocateWriteRegItemInComponentAsGUID(temproot,Remotefolder,RegTargetList.Items[Z-1].Caption,RegTargetList.Items[Z-1].SubItems.get_Strings(0),(RegTargetList.Items[Z-1].ImageIndex==1)?"TRUE":"FALSE",GetComponentPathFromCombo(RegistryFeatures));
@@ -264,8 +264,8 @@ namespace mui
 						Remotefolder="";
 					}
 					else {
-						Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-						Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
+						Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+						Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
 					}
 				}
 				Rootarrayex.Add(Remotefolder);
@@ -306,8 +306,8 @@ namespace mui
 				Node.DeleteChildren();
 				Remotefolder=GetFolderPathFromTree(Node);
 				if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)!=0) {
-					Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-					Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
+					Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+					Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
 				}
 				else {
 					Temproot=Remotefolder;
@@ -344,8 +344,8 @@ namespace mui
 				string Remotefolder=GetFolderPathFromTree(Node);
 				string Temproot=null;
 				if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)!=0) {
-					Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-					Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
+					Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+					Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
 				}
 				else {
 					Temproot=Remotefolder;
@@ -380,8 +380,8 @@ namespace mui
 			TStrings Dataarrayex=null;
 			TStrings Flagarrayex=null;
 			if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)!=0) {
-				Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-				Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
+				Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+				Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
 			}
 			else {
 				Temproot=Remotefolder;
@@ -430,8 +430,8 @@ namespace mui
 			TStrings Dataarrayex=null;
 			TStrings Flagarrayex=null;
 			if (Elrevia.Delphi.Units.System.Pos("\\",Remotefolder)!=0) {
-				Temproot=Elrevia.Delphi.Units.System.ctm(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
-				Elrevia.Delphi.Units.System.ctp(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
+				Temproot=Elrevia.Delphi.Units.System.Copy(Remotefolder,1,Elrevia.Delphi.Units.System.Pos("\\",Remotefolder));
+				Elrevia.Delphi.Units.System.Delete(ref Remotefolder,1,(Temproot!=null)?Temproot.Length:0);
 			}
 			else {
 				Temproot=Remotefolder;

@@ -17,8 +17,8 @@ namespace mui
 			if (uTrans.Units.uTrans.FileExists(mUtils.Units.mUtils.EXEDIR + "mia.mix"))
 			{
 				Text t = default(Text);
-				Elrevia.Delphi.Units.System.crb(ref t, mUtils.Units.mUtils.EXEDIR + "mia.mix");
-				Elrevia.Delphi.Units.System.cre(t);
+				Elrevia.Delphi.Units.System.AssignFile(ref t, mUtils.Units.mUtils.EXEDIR + "mia.mix");
+				Elrevia.Delphi.Units.System.Reset(t);
 				mui.Units.mui.CurrentProjectName = t.ReadWideString();
 				t.ReadLn();
 				mui.Units.mui.CurrentLayout = t.ReadWideString();
@@ -93,10 +93,10 @@ namespace mui
 				int panelWidth = t.ReadInteger();
 				t.ReadLn();
 				this.actions_panel.Width = panelWidth;
-				Elrevia.Delphi.Units.System.crc(t);
+				Elrevia.Delphi.Units.System.CloseFile(t);
 				// The last project reopens only if its file still exists. Otherwise the name is
 				// cleared so it is not saved again.
-				if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.CurrentProjectName, "") != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.CurrentProjectName, "") != 0)
 				{
 					if (uTrans.Units.uTrans.FileExists(mui.Units.mui.CurrentProjectName))
 					{
@@ -122,8 +122,8 @@ namespace mui
 		public void SaveUISettings()
 		{
 			Text t = default(Text);
-			Elrevia.Delphi.Units.System.crb(ref t, (mUtils.Units.mUtils.EXEDIR + "mia.mix"));
-			Elrevia.Delphi.Units.System.crf(t);
+			Elrevia.Delphi.Units.System.AssignFile(ref t, (mUtils.Units.mUtils.EXEDIR + "mia.mix"));
+			Elrevia.Delphi.Units.System.Rewrite(t);
 			// Every value goes on its own line in the order LoadUISettings reads them. Inserting
 			// or moving a line breaks older settings files.
 			t.WriteWideString(mui.Units.mui.CurrentProjectName, ((short)(0))).WriteLn();
@@ -157,7 +157,7 @@ namespace mui
 			t.WriteWideString(mUtils.Units.mUtils.FontToString(mui.Units.mui.fontModifySystem), ((short)(0))).WriteLn();
 			t.WriteWideString(mUtils.Units.mUtils.FontToString(mui.Units.mui.fontLine), ((short)(0))).WriteLn();
 			t.WriteInteger(this.actions_panel.Width, ((short)(0))).WriteLn();
-			Elrevia.Delphi.Units.System.crc(t);
+			Elrevia.Delphi.Units.System.CloseFile(t);
 		}
 
 
@@ -202,7 +202,7 @@ namespace mui
 		{
 			string NewTitle;
 			// An empty project name shows as "untitled", e.g. "untitled [Running] - SyteTor".
-			if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.CurrentProjectName, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.CurrentProjectName, "") == 0)
 			{
 				NewTitle = "untitled";
 			}
@@ -368,8 +368,8 @@ namespace mui
 			int oldCursor = (int)Elrevia.Vcl.Units.Windows.SetCursor((uint)Elrevia.Vcl.Units.Windows.LoadCursor(0, 32514));
 			try
 			{
-				Elrevia.Delphi.Units.System.crb(ref t, FileName);
-				Elrevia.Delphi.Units.System.cre(t);
+				Elrevia.Delphi.Units.System.AssignFile(ref t, FileName);
+				Elrevia.Delphi.Units.System.Reset(t);
 				t.Reader.Close();
 				// The reader is reopened with the system default code page and byte order mark
 				// detection, so the project file is read in the encoding SaveExistingProject
@@ -380,10 +380,10 @@ namespace mui
 				// project untouched.
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				Elrevia.Delphi.Units.System.crc(t);
+				Elrevia.Delphi.Units.System.CloseFile(t);
 				// A script name with no directory part is taken as relative to the folder holding
 				// the project file, e.g. "setup.mia" beside "C:\p\a.prj" becomes "C:\p\setup.mia".
-				if (Elrevia.Delphi.Units.System.csz(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(fileIn), "") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(fileIn), "") == 0)
 				{
 					fileIn = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(FileName)) + fileIn;
 				}
@@ -401,8 +401,8 @@ namespace mui
 				this.ClearProjectStructs();
 				mui.Units.mui.CurrentProjectName = FileName;
 				mUtils.Units.mUtils.PROJDIR = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(mui.Units.mui.CurrentProjectName));
-				Elrevia.Delphi.Units.System.crb(ref t, mui.Units.mui.CurrentProjectName);
-				Elrevia.Delphi.Units.System.cre(t);
+				Elrevia.Delphi.Units.System.AssignFile(ref t, mui.Units.mui.CurrentProjectName);
+				Elrevia.Delphi.Units.System.Reset(t);
 				fileIn = t.ReadWideString();
 				t.ReadLn();
 				mui.Units.mui.ScriptFile = fileIn;
@@ -410,7 +410,7 @@ namespace mui
 				t.ReadLn();
 				// Each list block ends at a line holding only "$", so a list entry can never be
 				// exactly "$". If the file ends before the terminator, the block ends there.
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
+				while (Elrevia.Delphi.Units.System.WStrCmp(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.DialogFiles.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -418,7 +418,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
+				while (Elrevia.Delphi.Units.System.WStrCmp(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.SupportFiles.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -426,7 +426,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
+				while (Elrevia.Delphi.Units.System.WStrCmp(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.Breakpoints.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -434,7 +434,7 @@ namespace mui
 				}
 				fileIn = t.ReadWideString();
 				t.ReadLn();
-				while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
+				while (Elrevia.Delphi.Units.System.WStrCmp(fileIn, "$") != 0 && !t.Eof())
 				{
 					mui.Units.mui.VarWatches.Add(fileIn);
 					fileIn = t.ReadWideString();
@@ -531,7 +531,7 @@ namespace mui
 				{
 					fileIn = t.ReadWideString();
 					t.ReadLn();
-					while (Elrevia.Delphi.Units.System.csz(fileIn, "$") != 0 && !t.Eof())
+					while (Elrevia.Delphi.Units.System.WStrCmp(fileIn, "$") != 0 && !t.Eof())
 					{
 						mui.Units.mui.MergeFiles.Add(fileIn);
 						fileIn = t.ReadWideString();
@@ -543,7 +543,7 @@ namespace mui
 					mui.Units.mui.MergeFiles.Clear();
 				}
 				// The file is closed before the script loads.
-				Elrevia.Delphi.Units.System.crc(t);
+				Elrevia.Delphi.Units.System.CloseFile(t);
 				this.AddToMRUF(FileName);
 				mui.Units.mui.Dirty = false;
 				// The script loads only after all list and project fields are read, and Dirty is
@@ -565,7 +565,7 @@ namespace mui
 			bool Result = true;
 			// With no project name yet, saving falls back to Save As, and its result is returned
 			// unchanged.
-			if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.CurrentProjectName, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.CurrentProjectName, "") == 0)
 			{
 				Result = this.SaveExistingProjectAs();
 			}
@@ -573,13 +573,13 @@ namespace mui
 			{
 				// A project with no script name gets one from the project's base name, e.g.
 				// "setup.prj" gives "setup.mia".
-				if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptFile, "") == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptFile, "") == 0)
 				{
 					mui.Units.mui.ScriptFile = mUtils.Units.mUtils.ExtractFileNameOnly(mui.Units.mui.CurrentProjectName) + ".mia";
 				}
 				Text t = default(Text);
-				Elrevia.Delphi.Units.System.crb(ref t, mui.Units.mui.CurrentProjectName);
-				Elrevia.Delphi.Units.System.crf(t);
+				Elrevia.Delphi.Units.System.AssignFile(ref t, mui.Units.mui.CurrentProjectName);
+				Elrevia.Delphi.Units.System.Rewrite(t);
 				t.Writer.Close();
 				// The writer is reopened with the system default code page so the project file is
 				// written in the same encoding that LoadProject reads it back with.
@@ -591,7 +591,7 @@ namespace mui
 					// Dialog, support and merge files are copied only when the project directory
 					// has changed, as with Save As, so relative names keep resolving beside the
 					// project. Existing targets are overwritten.
-					if (Elrevia.Delphi.Units.System.csz(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
 					{
 						Elrevia.Vcl.Units.Windows.CopyFile((OldDir + mui.Units.mui.DialogFiles.get_Strings(ind - 1)), (mUtils.Units.mUtils.PROJDIR + mui.Units.mui.DialogFiles.get_Strings(ind - 1)), (LongBool)0);
 					}
@@ -600,7 +600,7 @@ namespace mui
 				for (int ind = 1, ZZStepEnd = mui.Units.mui.SupportFiles.Count; ind <= ZZStepEnd; ind++)
 				{
 					t.WriteWideString(mui.Units.mui.SupportFiles.get_Strings(ind - 1), ((short)(0))).WriteLn();
-					if (Elrevia.Delphi.Units.System.csz(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
 					{
 						Elrevia.Vcl.Units.Windows.CopyFile((OldDir + mui.Units.mui.SupportFiles.get_Strings(ind - 1)), (mUtils.Units.mUtils.PROJDIR + mui.Units.mui.SupportFiles.get_Strings(ind - 1)), (LongBool)0);
 					}
@@ -653,18 +653,18 @@ namespace mui
 				for (int ind = 1, ZZStepEnd = mui.Units.mui.MergeFiles.Count; ind <= ZZStepEnd; ind++)
 				{
 					t.WriteWideString(mui.Units.mui.MergeFiles.get_Strings(ind - 1), ((short)(0))).WriteLn();
-					if (Elrevia.Delphi.Units.System.csz(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(OldDir, mUtils.Units.mUtils.PROJDIR) != 0)
 					{
 						Elrevia.Vcl.Units.Windows.CopyFile((OldDir + mui.Units.mui.MergeFiles.get_Strings(ind - 1)), (mUtils.Units.mUtils.PROJDIR + mui.Units.mui.MergeFiles.get_Strings(ind - 1)), (LongBool)0);
 					}
 				}
 				t.WriteWideChar('$', ((short)(0))).WriteLn();
-				Elrevia.Delphi.Units.System.crc(t);
+				Elrevia.Delphi.Units.System.CloseFile(t);
 				// A ScriptFile holding a directory part is written where it names. A bare file
 				// name is written beside the project file.
 				string fileExtract = Path.GetFileName(mui.Units.mui.ScriptFile);
 				StreamWriter s;
-				if (Elrevia.Delphi.Units.System.csz(fileExtract, mui.Units.mui.ScriptFile) != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(fileExtract, mui.Units.mui.ScriptFile) != 0)
 				{
 					Elrevia.Vcl.Units.SysUtils.DeleteFile(mui.Units.mui.ScriptFile);
 					s = new StreamWriter(mui.Units.mui.ScriptFile);

@@ -61,10 +61,10 @@ namespace mui
             }
             else
             {
-                // csz returns 0 when the strings match. The kind checks are separate ifs rather
+                // WStrCmp returns 0 when the strings match. The kind checks are separate ifs rather
                 // than else-ifs, but the names differ, so at most one branch runs for a given
                 // Kind. A new kind must use a name that no other check matches.
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Comment") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Comment") == 0)
                 {
                     // Every built-in window is a shared form instance that keeps its last
                     // contents. Each branch therefore resets the fields to defaults before
@@ -81,7 +81,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Set Variable") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Set Variable") == 0)
                 {
                     mscrsetvariable.Units.mscrsetvariable.scrSetVariable.Variable.Text = "";
                     mscrsetvariable.Units.mscrsetvariable.scrSetVariable.Value.Text = "";
@@ -99,7 +99,7 @@ namespace mui
                 // "If", "Else If" and "Compiler Variable If" share one window and one list. Kind
                 // is not written into the record, so these three kinds produce identical-looking
                 // xIf entries.
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "If") == 0 || global::Elrevia.Delphi.Units.System.csz(Kind, "Else If") == 0 || global::Elrevia.Delphi.Units.System.csz(Kind, "Compiler Variable If") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "If") == 0 || global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Else If") == 0 || global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Compiler Variable If") == 0)
                 {
                     // The window caption is the only place the shared form shows which of the
                     // three kinds is being set up.
@@ -132,18 +132,18 @@ namespace mui
 
                 // Block end markers have no settings. They get an ID but add nothing to any list,
                 // so no lookup by this ID will find a record.
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "End") == 0 || global::Elrevia.Delphi.Units.System.csz(Kind, "Compiler Variable End") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "End") == 0 || global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Compiler Variable End") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
                 // Else markers likewise get an ID only, with no window and no stored record.
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Else") == 0 || global::Elrevia.Delphi.Units.System.csz(Kind, "Compiler Variable Else") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Else") == 0 || global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Compiler Variable Else") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "MessageBox") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "MessageBox") == 0)
                 {
                     mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Title.Text = "";
                     mscrmessagebox.Units.mscrmessagebox.scrMessageBox.Message.Lines.Clear();
@@ -173,7 +173,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Display Dialog") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Display Dialog") == 0)
                 {
                     // A dialog command needs at least one dialog to exist. With none, the
                     // add-dialog window is shown first. On OK, this method calls itself for the
@@ -220,32 +220,32 @@ namespace mui
                 // Hide Dialog, Wizard Loop, Terminate Install, Reboot Computer and Reboot and
                 // Resume have no settings window. They always succeed with a fresh ID and store no
                 // record.
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Hide Dialog") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Hide Dialog") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Wizard Loop") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Wizard Loop") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Terminate Install") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Terminate Install") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Reboot Computer") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Reboot Computer") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Reboot and Resume") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Reboot and Resume") == 0)
                 {
                     id = mUtils.Units.mUtils.CreateGUID();
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Define Component") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Define Component") == 0)
                 {
                     mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.ComponentName.Text = "";
                     // New components default to selected.
@@ -264,7 +264,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Set Component State") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Set Component State") == 0)
                 {
                     mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ComponentName.Text = "";
                     mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.Selection.Checked = true;
@@ -280,7 +280,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Get Component State") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get Component State") == 0)
                 {
                     mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.ComponentName.Text = "";
                     mscrgetcomponent.Units.mscrgetcomponent.scrGetComponent.State.Text = "";
@@ -295,7 +295,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Apply Changes") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Apply Changes") == 0)
                 {
                     mapplychanges.Units.mapplychanges.scrApplyChanges.Dialog.Text = "";
                     mapplychanges.Units.mapplychanges.scrApplyChanges.Variable.Text = "";
@@ -317,7 +317,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Create Folder") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create Folder") == 0)
                 {
                     mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.Folder.Text = "";
                     if (mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.ShowModal() == global::Elrevia.Vcl.Units.Controls.mrOk)
@@ -329,7 +329,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Convert Path") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Convert Path") == 0)
                 {
                     mscrconvertpath.Units.mscrconvertpath.scrConvertPath.Variable.Text = "";
                     // The short-path option is on by default.
@@ -346,7 +346,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Get Folder Location") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get Folder Location") == 0)
                 {
                     mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.Variable.Text = "";
                     // The folder choice is stored as its list position, starting at the first
@@ -368,7 +368,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Get System Settings") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get System Settings") == 0)
                 {
                     mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.Variable.Text = "";
                     mscrgetsystemsettings.Units.mscrgetsystemsettings.scrGetSystemSettings.Capability.ItemIndex = 0;
@@ -385,7 +385,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Check File Version") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Check File Version") == 0)
                 {
                     mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.Variable.Text = "";
                     mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.File1.Text = "";
@@ -409,7 +409,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Edit INI File") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Edit INI File") == 0)
                 {
                     mscreditinifile.Units.mscreditinifile.scrEditIniFile.FilePath.Text = "";
                     mscreditinifile.Units.mscreditinifile.scrEditIniFile.FileName.Text = "";
@@ -436,7 +436,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Install Files") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install Files") == 0)
                 {
                     mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.Source.Text = "";
                     // All file attribute and behaviour options start unchecked, so a new Install
@@ -474,7 +474,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Does File/Folder Exist") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Does File/Folder Exist") == 0)
                 {
                     mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Variable.Text = "";
                     mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Path.Text = "";
@@ -495,7 +495,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Run Program") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Run Program") == 0)
                 {
                     mscrrunprogram.Units.mscrrunprogram.scrRunProgram.RunProgram.Text = "";
                     mscrrunprogram.Units.mscrrunprogram.scrRunProgram.HideWindow.Checked = false;
@@ -517,7 +517,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Create Shortcut") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create Shortcut") == 0)
                 {
                     mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Target.Text = "";
                     mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Source.Text = "";
@@ -551,7 +551,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Read Registry") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Read Registry") == 0)
                 {
                     mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Variable.Text = "";
                     // Root starts on list position 2. Write Registry and Delete Registry use the
@@ -575,7 +575,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Write Registry") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Write Registry") == 0)
                 {
                     mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.Operation.ItemIndex = 0;
                     mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.Root.ItemIndex = 2;
@@ -607,7 +607,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Delete Files") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Delete Files") == 0)
                 {
                     mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Folder.Text = "";
                     mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Files.Text = "";
@@ -628,7 +628,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Copy/Move Local Files") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Copy/Move Local Files") == 0)
                 {
                     mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.SourceFolder.Text = "";
                     mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.SourceFiles.Text = "";
@@ -653,7 +653,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Web Media Block") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Web Media Block") == 0)
                 {
                     mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.BlockName.Text = "";
                     mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.DownURL.Text = "http://";
@@ -671,7 +671,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Label") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Label") == 0)
                 {
                     mscrlabel.Units.mscrlabel.scrLabel.eLabel.Text = "";
 
@@ -685,7 +685,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "GoTo Label") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "GoTo Label") == 0)
                 {
                     mscrgotolabel.Units.mscrgotolabel.scrGoToLabel.gLabelEx.Text = "";
 
@@ -697,7 +697,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Mathematics") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Mathematics") == 0)
                 {
                     mscrmathematics.Units.mscrmathematics.scrMathematics.Operand1.Text = "";
                     mscrmathematics.Units.mscrmathematics.scrMathematics.Operand2.Text = "";
@@ -720,7 +720,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Read from Text File") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Read from Text File") == 0)
                 {
                     mscrreadtext.Units.mscrreadtext.scrReadText.Text.Text = "";
                     mscrreadtext.Units.mscrreadtext.scrReadText.Value.Text = "";
@@ -737,7 +737,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Write to Text File") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Write to Text File") == 0)
                 {
                     mscrwritetext.Units.mscrwritetext.scrWriteText.Text.Text = "";
                     mscrwritetext.Units.mscrwritetext.scrWriteText.Value.Text = "";
@@ -758,7 +758,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Get INI File Settings") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get INI File Settings") == 0)
                 {
                     mscrgetinifile.Units.mscrgetinifile.scrGetINI.Variable.Text = "";
                     mscrgetinifile.Units.mscrgetinifile.scrGetINI.FileName.Text = "";
@@ -778,7 +778,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Install Service") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install Service") == 0)
                 {
                     mscrinstallservice.Units.mscrinstallservice.scrService.ServiceFile.Text = "";
                     mscrinstallservice.Units.mscrinstallservice.scrService.TargetPath.Text = "";
@@ -830,7 +830,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Control Service") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Control Service") == 0)
                 {
                     mscrcontrolservice.Units.mscrcontrolservice.scrControlService.ServiceName.Text = "";
                     mscrcontrolservice.Units.mscrcontrolservice.scrControlService.Arguments.Text = "";
@@ -858,7 +858,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Install ODBC Driver") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install ODBC Driver") == 0)
                 {
                     mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Driver.Text = "";
                     mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.DLL.Text = "";
@@ -882,7 +882,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Create ODBC DSN") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create ODBC DSN") == 0)
                 {
                     mscrdsn.Units.mscrdsn.scrDSN.DataSource.Text = "";
                     mscrdsn.Units.mscrdsn.scrDSN.Driver.Text = "";
@@ -903,7 +903,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Delete Registry") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Delete Registry") == 0)
                 {
                     mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.Root.ItemIndex = 2;
                     mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.Key.Text = "";
@@ -927,7 +927,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Is MSI Setup Installed") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Is MSI Setup Installed") == 0)
                 {
                     mscrismsi.Units.mscrismsi.scrIsMSI.Guid.Text = "";
                     mscrismsi.Units.mscrismsi.scrIsMSI.Variable.Text = "";
@@ -943,7 +943,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Terminate Program") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Terminate Program") == 0)
                 {
                     mscrkillprogram.Units.mscrkillprogram.scrKillProgram.Title.Text = "";
                     mscrkillprogram.Units.mscrkillprogram.scrKillProgram.ClassName.Text = "";
@@ -959,7 +959,7 @@ namespace mui
                     }
                 }
 
-                if (global::Elrevia.Delphi.Units.System.csz(Kind, "Extract Path") == 0)
+                if (global::Elrevia.Delphi.Units.System.WStrCmp(Kind, "Extract Path") == 0)
                 {
                     mscrextractpath.Units.mscrextractpath.scrExtractPath.Variable.Text = "";
                     mscrextractpath.Units.mscrextractpath.scrExtractPath.Operation.ItemIndex = 0;

@@ -44,7 +44,7 @@ namespace mui
       else
         {
          //Comment
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Comment") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Comment") == 0)
           {
           // Each step list stores a Guid followed by that step's fields at fixed offsets: +1, +2
           // and so on. IndexOf gives -1 for a Guid that is not in the list, which would shift
@@ -62,7 +62,7 @@ namespace mui
           }
 
         //Store Variable
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Set Variable") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Set Variable") == 0)
           {
           // scrForceValue is loaded with the stored variable name before the dialog opens. It then
           // holds the entry's current value for as long as the dialog is shown.
@@ -81,7 +81,7 @@ namespace mui
           }
 
         //If
-        if ((Elrevia.Delphi.Units.System.csz(Kind, "If") == 0) || (Elrevia.Delphi.Units.System.csz(Kind, "Else If") == 0) || (Elrevia.Delphi.Units.System.csz(Kind, "Compiler Variable If") == 0))
+        if ((Elrevia.Delphi.Units.System.WStrCmp(Kind, "If") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Else If") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Compiler Variable If") == 0))
           {
           // One dialog serves If, Else If and Compiler Variable If. The caption is the only place
           // the three kinds differ here, and all three share the xIf layout.
@@ -113,7 +113,7 @@ namespace mui
           }
 
         //Message Box
-        if (Elrevia.Delphi.Units.System.csz(Kind, "MessageBox") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "MessageBox") == 0)
           {
           // For a message box, the variable that receives the result sits at +5, not +1. That slot
           // is what goes into scrForceValue.
@@ -147,7 +147,7 @@ namespace mui
           }
 
         //Display Dialog
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Display Dialog") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Display Dialog") == 0)
           {
           // Display Dialog fills three force values. scrForceValue gets the dialog name (+1),
           // scrForceValueX the variable (+2), and scrForceValueY the if-variable (+4).
@@ -178,7 +178,7 @@ namespace mui
           }
 
         // Define Component does not set scrForceValue before its dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Define Component") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Define Component") == 0)
           {
           mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.ComponentName.Text = Units.mui.DefComponent.Strings[Units.mui.DefComponent.IndexOf(Guid)+1];
           mscrdefinecomponent.Units.mscrdefinecomponent.scrDefineComponent.Selection.Checked = mscriptexec.Units.mscriptexec.StrToBool(Units.mui.DefComponent.Strings[Units.mui.DefComponent.IndexOf(Guid)+2]);
@@ -196,7 +196,7 @@ namespace mui
           }
 
         // The component name at +1 is placed in scrForceValue before the dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Set Component State") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Set Component State") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1];
           mscrsetcomponent.Units.mscrsetcomponent.scrSetComponent.ComponentName.Text = Units.mui.SetComponent.Strings[Units.mui.SetComponent.IndexOf(Guid)+1];
@@ -212,7 +212,7 @@ namespace mui
 
         // Here scrForceValue takes the state variable (+2) and scrForceValueX takes the component
         // name (+1).
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Get Component State") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get Component State") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+2];
           mui.Units.mui.scrForceValueX = Units.mui.GetComponent.Strings[Units.mui.GetComponent.IndexOf(Guid)+1];
@@ -228,7 +228,7 @@ namespace mui
           }
 
         // Create Folder stores a single slot: the folder at +1.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Create Folder") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create Folder") == 0)
           {
           mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.Folder.Text = Units.mui.CreateFolder.Strings[Units.mui.CreateFolder.IndexOf(Guid)+1];
           if (mscrcreatefolder.Units.mscrcreatefolder.scrCreateFolder.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
@@ -240,7 +240,7 @@ namespace mui
 
         // Apply Changes puts its variable, not its dialog name, into scrForceValue. The variable
         // sits at +2.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Apply Changes") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Apply Changes") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+2];
           mapplychanges.Units.mapplychanges.scrApplyChanges.Dialog.Text = Units.mui.ApplyChanges.Strings[Units.mui.ApplyChanges.IndexOf(Guid)+1];
@@ -260,7 +260,7 @@ namespace mui
           }
 
         // Convert Path stores the output variable at +1 and that slot goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Convert Path") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Convert Path") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1];
           mscrconvertpath.Units.mscrconvertpath.scrConvertPath.Variable.Text = Units.mui.ConvertPath.Strings[Units.mui.ConvertPath.IndexOf(Guid)+1];
@@ -278,7 +278,7 @@ namespace mui
           }
 
         // The target variable at +1 is placed in scrForceValue before the dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Get Folder Location") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get Folder Location") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1];
           mscrgetfolderlocation.Units.mscrgetfolderlocation.ScrGetFolderLocation.Variable.Text = Units.mui.GetFolderLocation.Strings[Units.mui.GetFolderLocation.IndexOf(Guid)+1];
@@ -298,7 +298,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Get System Settings") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get System Settings") == 0)
           {
           // Get System Settings stores its variable at +1 and the capability index at +2.
           mui.Units.mui.scrForceValue = Units.mui.GetSystemSettings.Strings[Units.mui.GetSystemSettings.IndexOf(Guid)+1];
@@ -316,7 +316,7 @@ namespace mui
           }
 
         // The result variable at +1 goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Check File Version") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Check File Version") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1];
           mscrcheckfileversion.Units.mscrcheckfileversion.scrCheckFileVersion.Variable.Text = Units.mui.CheckVersion.Strings[Units.mui.CheckVersion.IndexOf(Guid)+1];
@@ -343,7 +343,7 @@ namespace mui
           }
 
         // Edit INI File does not set scrForceValue before its dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Edit INI File") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Edit INI File") == 0)
           {
           mscreditinifile.Units.mscreditinifile.scrEditIniFile.FilePath.Text = Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+1];
           mscreditinifile.Units.mscreditinifile.scrEditIniFile.FileName.Text = Units.mui.EditIni.Strings[Units.mui.EditIni.IndexOf(Guid)+2];
@@ -370,7 +370,7 @@ namespace mui
           }
 
         // For Install Files, scrForceValue gets the target (+3), not the source.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Install Files") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install Files") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+3];
           mscrinstallfiles.Units.mscrinstallfiles.scrInstallFiles.Source.Text = Units.mui.InstallFiles.Strings[Units.mui.InstallFiles.IndexOf(Guid)+1];
@@ -411,7 +411,7 @@ namespace mui
           }
 
         // The result variable at +1 goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Does File/Folder Exist") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Does File/Folder Exist") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1];
           mscrfilefolderexist.Units.mscrfilefolderexist.scrFileFolderExist.Variable.Text = Units.mui.DoesExist.Strings[Units.mui.DoesExist.IndexOf(Guid)+1];
@@ -431,7 +431,7 @@ namespace mui
           }
 
         // For Run Program, scrForceValue gets the result variable at +5.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Run Program") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Run Program") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+5];
           mscrrunprogram.Units.mscrrunprogram.scrRunProgram.RunProgram.Text = Units.mui.RunProgram.Strings[Units.mui.RunProgram.IndexOf(Guid)+1];
@@ -455,7 +455,7 @@ namespace mui
           }
 
         // For Create Shortcut, scrForceValue gets the location at +3.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Create Shortcut") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create Shortcut") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+3];
           mscrcreateshortcut.Units.mscrcreateshortcut.scrCreateShortcut.Target.Text = Units.mui.Short.Strings[Units.mui.Short.IndexOf(Guid)+1];
@@ -490,7 +490,7 @@ namespace mui
           }
 
         // The result variable at +1 goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Read Registry") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Read Registry") == 0)
           {
           mui.Units.mui.scrForceValue = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1];
           mscrreadregistry.Units.mscrreadregistry.scrReadRegistry.Variable.Text = Units.mui.ReadReg.Strings[Units.mui.ReadReg.IndexOf(Guid)+1];
@@ -514,7 +514,7 @@ namespace mui
 
         // Write Registry opens with two parsed index slots, operation (+1) and root (+2). Both
         // must hold whole numbers.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Write Registry") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Write Registry") == 0)
           {
           mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.Operation.ItemIndex = Int32.Parse(Units.mui.WriteReg.Strings[Units.mui.WriteReg.IndexOf(Guid)+1]);
           mscrwriteregistry.Units.mscrwriteregistry.scrWriteRegistry.Root.ItemIndex = Int32.Parse(Units.mui.WriteReg.Strings[Units.mui.WriteReg.IndexOf(Guid)+2]);
@@ -544,7 +544,7 @@ namespace mui
           }
 
         // Delete Files does not set scrForceValue before its dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Delete Files") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Delete Files") == 0)
           {
           mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Folder.Text = Units.mui.DeleteFiles.Strings[Units.mui.DeleteFiles.IndexOf(Guid)+1];
           mscrdeletefiles.Units.mscrdeletefiles.scrDeleteFiles.Files.Text = Units.mui.DeleteFiles.Strings[Units.mui.DeleteFiles.IndexOf(Guid)+2];
@@ -562,7 +562,7 @@ namespace mui
           }
 
         // Copy and move each have their own stored flag, at +5 and +6.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Copy/Move Local Files")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Copy/Move Local Files")==0)
           {
           mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.SourceFolder.Text = Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid)+1];
           mscrlocalfiles.Units.mscrlocalfiles.scrLocalFiles.SourceFiles.Text = Units.mui.LocalFiles.Strings[Units.mui.LocalFiles.IndexOf(Guid)+2];
@@ -585,7 +585,7 @@ namespace mui
           }
 
         // Layout for MediaBlock: +1 block name, +2 download URL, +3 skip flag.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Web Media Block") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Web Media Block") == 0)
           {
           mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.BlockName.Text = Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+1];
           mscrwebmediablock.Units.mscrwebmediablock.scrWebMediaBlock.DownURL.Text = Units.mui.MediaBlock.Strings[Units.mui.MediaBlock.IndexOf(Guid)+2];
@@ -600,7 +600,7 @@ namespace mui
           }
 
         // Label and GoTo Label use different lists: eLabel for the label and gLabel for the jump.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Label") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Label") == 0)
           {
           mscrlabel.Units.mscrlabel.scrLabel.eLabel.Text = Units.mui.eLabel.Strings[Units.mui.eLabel.IndexOf(Guid)+1];
           if (mscrlabel.Units.mscrlabel.scrLabel.ShowModal() == Elrevia.Vcl.Controls.Unit.mrOk)
@@ -610,7 +610,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "GoTo Label") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "GoTo Label") == 0)
           {
           // The jump target at +1 goes into scrForceValue before the dialog opens.
           mui.Units.mui.scrForceValue = Units.mui.gLabel.Strings[Units.mui.gLabel.IndexOf(Guid)+1];
@@ -624,7 +624,7 @@ namespace mui
 
         // Layout for Maths: +1 first operand, +2 second operand, +3 operation index, +4 result
         // variable.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Mathematics") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Mathematics") == 0)
           {
           mscrmathematics.Units.mscrmathematics.scrMathematics.Operand1.Text = Units.mui.Maths.Strings[Units.mui.Maths.IndexOf(Guid)+1];
           mscrmathematics.Units.mscrmathematics.scrMathematics.Operand2.Text = Units.mui.Maths.Strings[Units.mui.Maths.IndexOf(Guid)+2];
@@ -646,7 +646,7 @@ namespace mui
 
         // For Read from Text File, scrForceValue gets the variable (+3) and scrForceValueX the
         // value (+2).
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Read from Text File")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Read from Text File")==0)
           {
           mui.Units.mui.scrForceValue = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+3];
           mui.Units.mui.scrForceValueX = Units.mui.ReadText.Strings[Units.mui.ReadText.IndexOf(Guid)+2];
@@ -664,7 +664,7 @@ namespace mui
           }
 
         // StartFile and EndFile are separate stored flags, at +3 and +4.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Write to Text File")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Write to Text File")==0)
           {
           mscrwritetext.Units.mscrwritetext.scrWriteText.Text.Text = Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+1];
           mscrwritetext.Units.mscrwritetext.scrWriteText.Value.Text = Units.mui.WriteText.Strings[Units.mui.WriteText.IndexOf(Guid)+2];
@@ -681,7 +681,7 @@ namespace mui
           }
 
         // The result variable at +1 goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Get INI File Settings")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Get INI File Settings")==0)
           {
           mui.Units.mui.scrForceValue = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1];
           mscrgetinifile.Units.mscrgetinifile.scrGetINI.Variable.Text = Units.mui.GetINI.Strings[Units.mui.GetINI.IndexOf(Guid)+1];
@@ -701,7 +701,7 @@ namespace mui
 
         // Install Service has the longest layout, fifteen slots. Three of them are parsed indexes:
         // type (+7), startup (+11) and error handling (+12).
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Install Service")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install Service")==0)
           {
           mscrinstallservice.Units.mscrinstallservice.scrService.ServiceFile.Text = Units.mui.Service.Strings[Units.mui.Service.IndexOf(Guid)+1];
           mscrinstallservice.Units.mscrinstallservice.scrService.TargetPath.Text = Units.mui.Service.Strings[Units.mui.Service.IndexOf(Guid)+2];
@@ -750,7 +750,7 @@ namespace mui
           }
 
         // The install and uninstall actions are indexes at +3 and +4. The wait flag is at +5.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Control Service")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Control Service")==0)
           {
           mscrcontrolservice.Units.mscrcontrolservice.scrControlService.ServiceName.Text = Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid)+1];
           mscrcontrolservice.Units.mscrcontrolservice.scrControlService.Arguments.Text = Units.mui.Control.Strings[Units.mui.Control.IndexOf(Guid)+2];
@@ -775,7 +775,7 @@ namespace mui
           }
 
         // For Install ODBC Driver, the driver name at +1 goes into scrForceValue.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Install ODBC Driver")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Install ODBC Driver")==0)
           {
           mui.Units.mui.scrForceValue = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1];
           mscrinstallodbcdriver.Units.mscrinstallodbcdriver.scrInstallODBCDriver.Driver.Text = Units.mui.Driver.Strings[Units.mui.Driver.IndexOf(Guid)+1];
@@ -800,7 +800,7 @@ namespace mui
           }
 
         // For Create ODBC DSN, the +1 slot goes into scrForceValue before the dialog opens.
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Create ODBC DSN")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Create ODBC DSN")==0)
           {
           mui.Units.mui.scrForceValue = Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+1];
           mscrdsn.Units.mscrdsn.scrDSN.Driver.Text = Units.mui.DSN.Strings[Units.mui.DSN.IndexOf(Guid)+2];
@@ -817,7 +817,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Delete Registry")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Delete Registry")==0)
           {
           mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.Root.ItemIndex = Int32.Parse(Units.mui.DeleteReg.Strings[Units.mui.DeleteReg.IndexOf(Guid)+1]);
           mscrdeleteregistry.Units.mscrdeleteregistry.scrDeleteRegistry.Key.Text = Units.mui.DeleteReg.Strings[Units.mui.DeleteReg.IndexOf(Guid)+2];
@@ -839,7 +839,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Is MSI Setup Installed")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Is MSI Setup Installed")==0)
           {
           // The result variable at +2 goes into scrForceValue. The product code sits at +1.
           mui.Units.mui.scrForceValue = Units.mui.IsMSI.Strings[Units.mui.IsMSI.IndexOf(Guid)+2];
@@ -855,7 +855,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Terminate Program")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Terminate Program")==0)
           {
           mscrkillprogram.Units.mscrkillprogram.scrKillProgram.Title.Text = Units.mui.Kill.Strings[Units.mui.Kill.IndexOf(Guid)+1];
           mscrkillprogram.Units.mscrkillprogram.scrKillProgram.ClassName.Text = Units.mui.Kill.Strings[Units.mui.Kill.IndexOf(Guid)+2];
@@ -869,7 +869,7 @@ namespace mui
             }
           }
 
-        if (Elrevia.Delphi.Units.System.csz(Kind, "Extract Path") == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(Kind, "Extract Path") == 0)
           {
           // The variable at +1 goes into scrForceValue. The operation index is at +2.
           mui.Units.mui.scrForceValue = Units.mui.ExtractPath.Strings[Units.mui.ExtractPath.IndexOf(Guid)+1];

@@ -77,11 +77,11 @@ namespace mui
                 {
                     // index is 1-based, so index-1 is this line, index is the next line and
                     // index+1 the one after it.
-                    if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1), "Get Component State") == 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1), "Get Component State") == 0)
                     {
                         // An empty Feature means "feature independent", and those lines go in
                         // front of the first component-state check.
-                        if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
                         {
                             result = index - 1;
                             break;
@@ -90,9 +90,9 @@ namespace mui
                         // Matches only the pattern Get Component State for Feature, then If with
                         // first parameter SELECTED, then at least one more line. The result is the
                         // line after the If, which is inside its block.
-                        if (Elrevia.Delphi.Units.System.csz(Feature, mui.Units.mui.GetComponent.get_Strings(mui.Units.mui.GetComponent.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 1)) == 0)
-                            if ((mui.Units.mui.ScriptTypes.Count - 1 >= index) && Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index), "If") == 0)
-                                if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.xIf.get_Strings(mui.Units.mui.xIf.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index)) + 1), "SELECTED") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Feature, mui.Units.mui.GetComponent.get_Strings(mui.Units.mui.GetComponent.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 1)) == 0)
+                            if ((mui.Units.mui.ScriptTypes.Count - 1 >= index) && Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index), "If") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.xIf.get_Strings(mui.Units.mui.xIf.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index)) + 1), "SELECTED") == 0)
                                     if (mui.Units.mui.ScriptTypes.Count - 1 >= index + 1)
                                     {
                                         result = index + 1;
@@ -117,14 +117,14 @@ namespace mui
                     count++;
                     do
                     {
-                        if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1), "Apply Changes") == 0 &&
-                            Elrevia.Delphi.Units.System.csz(mui.Units.mui.ApplyChanges.get_Strings(mui.Units.mui.ApplyChanges.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 3), "TRUE") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1), "Apply Changes") == 0 &&
+                            Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ApplyChanges.get_Strings(mui.Units.mui.ApplyChanges.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 3), "TRUE") == 0)
                         {
                             result = index - 1;
 
                             // For an empty Feature the Apply Changes position itself is the
                             // answer, and nothing is inserted.
-                            if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+                            if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
                                 return result;
                             else
                                 break;
@@ -186,9 +186,9 @@ namespace mui
                 {
                     rest = Folders.get_Strings((index) - 1);
                     node = Into.Items[0];
-                    if (Elrevia.Delphi.Units.System.csz(rest, "") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(rest, "") != 0)
                     {
-                        while (Elrevia.Delphi.Units.System.csz(rest, "") != 0)
+                        while (Elrevia.Delphi.Units.System.WStrCmp(rest, "") != 0)
                         {
                             if ((Elrevia.Delphi.Units.System.Pos(@"\", rest)) == 0)
                             {
@@ -197,10 +197,10 @@ namespace mui
                             }
                             else
                             {
-                                // part is the text before the first backslash. The ctp call then
+                                // part is the text before the first backslash. The Delete call then
                                 // removes that text and the backslash from rest.
-                                part =  Elrevia.Delphi.Units.System.ctm(rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)) - 1);
-                                Elrevia.Delphi.Units.System.ctp(ref rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)));
+                                part =  Elrevia.Delphi.Units.System.Copy(rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)) - 1);
+                                Elrevia.Delphi.Units.System.Delete(ref rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)));
                             }
 
                             found = null;
@@ -236,7 +236,7 @@ namespace mui
                                             upperPart = "";
                                         }
 
-                                        if (Elrevia.Delphi.Units.System.csz(upperText, upperPart) == 0)
+                                        if (Elrevia.Delphi.Units.System.WStrCmp(upperText, upperPart) == 0)
                                         {
                                             found = node[childIndex - 1];
                                             // Don't add a folder already there
@@ -298,7 +298,7 @@ namespace mui
                 int start = 1;
                 string root = mUtils.Units.mUtils.AssertDir(current.Text);
                 // The ?? guards a null result from AssertDir by deleting nothing.
-                Elrevia.Delphi.Units.System.ctp(ref path, start, (root)?.Length ?? 0);
+                Elrevia.Delphi.Units.System.Delete(ref path, start, (root)?.Length ?? 0);
             }
 
             return path;
@@ -331,7 +331,7 @@ namespace mui
             }
 
             // This entry stands for no component and maps to the empty path.
-            if (Elrevia.Delphi.Units.System.csz(path, "Feature Independent") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(path, "Feature Independent") == 0)
             {
                 path = "";
             }
@@ -378,7 +378,7 @@ namespace mui
             TListItem item = List.Items.Add();
             item.Caption = Value;
             item.SubItems.Add(Data);
-            if (Elrevia.Delphi.Units.System.csz(AsString, "TRUE") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(AsString, "TRUE") == 0)
                 item.ImageIndex = 1;
             else
                 item.ImageIndex = 0;
@@ -412,7 +412,7 @@ namespace mui
                     rest = Components.get_Strings(index - 1);
                     node = Into.Items[0];
 
-                    while (Elrevia.Delphi.Units.System.csz(rest, "") != 0)
+                    while (Elrevia.Delphi.Units.System.WStrCmp(rest, "") != 0)
                     {
                         if ((Elrevia.Delphi.Units.System.Pos(@"\", rest)) == 0)
                         {
@@ -421,8 +421,8 @@ namespace mui
                         }
                         else
                         {
-                            part =  Elrevia.Delphi.Units.System.ctm(rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)) - 1);
-                            Elrevia.Delphi.Units.System.ctp(ref rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)));
+                            part =  Elrevia.Delphi.Units.System.Copy(rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)) - 1);
+                            Elrevia.Delphi.Units.System.Delete(ref rest, 1, (Elrevia.Delphi.Units.System.Pos(@"\", rest)));
                         }
 
                         found = null;
@@ -458,7 +458,7 @@ namespace mui
                                         upperPart = "";
                                     }
 
-                                    if (Elrevia.Delphi.Units.System.csz(upperText, upperPart) == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(upperText, upperPart) == 0)
                                     {
                                         found = node[childIndex - 1];
                                         break;
@@ -481,8 +481,8 @@ namespace mui
                         node = found;
                     }
 
-                    if (Elrevia.Delphi.Units.System.csz(Components.get_Strings(index - 1), "") != 0)
-                    if (Elrevia.Delphi.Units.System.csz(Selections.get_Strings(index - 1), "TRUE") == 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Components.get_Strings(index - 1), "") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Selections.get_Strings(index - 1), "TRUE") == 0)
                     {
                         found.ImageIndex = 1;
                         found.SelectedIndex = 1;
@@ -520,7 +520,7 @@ namespace mui
 
                 // Removes the first 13 characters of the joined path, which start with the root
                 // caption.
-                Elrevia.Delphi.Units.System.ctp(ref path, 1, 13);
+                Elrevia.Delphi.Units.System.Delete(ref path, 1, 13);
             }
 
             return path;
@@ -557,7 +557,7 @@ namespace mui
             int index, last;
             bool inFeature;
             TStrings values = new TStringList();
-            if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
             {
                 inFeature = true;
             }
@@ -575,21 +575,21 @@ namespace mui
                 last++;
                 do
                 {
-                    if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
+                    if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
                         "Get Component State") == 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
                         {
                             break;
                         }
 
                         inFeature =
-                            Elrevia.Delphi.Units.System.csz(Feature,
+                            Elrevia.Delphi.Units.System.WStrCmp(Feature,
                                 mui.Units.mui.GetComponent.get_Strings(
                                     mui.Units.mui.GetComponent.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) +
                                     1)) == 0;
                     }
-                    else if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
+                    else if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
                         "Write Registry") == 0 && inFeature)
                     {
                         // The root index at record offset 2 is turned into the root key name. The
@@ -619,7 +619,7 @@ namespace mui
                                 mui.Units.mui.WriteReg.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 3);
                         // Both sides go through AssertDir so that the two paths are compared in
                         // the same form.
-                        if (Elrevia.Delphi.Units.System.csz(mUtils.Units.mUtils.AssertDir(Folder), mUtils.Units.mUtils.AssertDir(keyPath)) == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(mUtils.Units.mUtils.AssertDir(Folder), mUtils.Units.mUtils.AssertDir(keyPath)) == 0)
                         {
                             values.Add(mui.Units.mui.WriteReg.get_Strings(
                                 mui.Units.mui.WriteReg.IndexOf(mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 4));
@@ -646,7 +646,7 @@ namespace mui
             int index, last;
             bool inFeature;
             TStrings files = new TStringList();
-            if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
             {
                 inFeature = true;
             }
@@ -663,23 +663,23 @@ namespace mui
                 last++;
                 do
                 {
-                    if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
+                    if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
                                         "Get Component State") == 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(Feature, "") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Feature, "") == 0)
                         {
                             break;
                         }
 
                         inFeature =
-                            (Elrevia.Delphi.Units.System.csz(Feature,
+                            (Elrevia.Delphi.Units.System.WStrCmp(Feature,
                                 mui.Units.mui.GetComponent.get_Strings(
                                     mui.Units.mui.GetComponent.IndexOf(
                                         mui.Units.mui.ScriptReferences.get_Strings(index - 1)) + 1)) == 0);
                     }
                     else
-                    if ((Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
-                                        "Install Files") == 0 & inFeature) && Elrevia.Delphi.Units.System.csz(mUtils.Units.mUtils.AssertDir(Folder),
+                    if ((Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1),
+                                        "Install Files") == 0 & inFeature) && Elrevia.Delphi.Units.System.WStrCmp(mUtils.Units.mUtils.AssertDir(Folder),
                                         mUtils.Units.mUtils.AssertDir(
                                             mui.Units.mui.InstallFiles.get_Strings(
                                                 mui.Units.mui.InstallFiles.IndexOf(
@@ -745,7 +745,7 @@ namespace mui
                 last++;
                 do
                 {
-                    if ((((index - 1) % TotalOffset) == 0) && Elrevia.Delphi.Units.System.csz(List.get_Strings(index - 1 + ItemOffset), Value) == 0)
+                    if ((((index - 1) % TotalOffset) == 0) && Elrevia.Delphi.Units.System.WStrCmp(List.get_Strings(index - 1 + ItemOffset), Value) == 0)
                     {
                         result = index - 1;
                         break;
@@ -784,7 +784,7 @@ namespace mui
                 {
                     do
                     {
-                        if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1), ItemClass) == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1), ItemClass) == 0)
                         {
                             result = index - 1;
                             break;
@@ -805,7 +805,7 @@ namespace mui
                     last++;
                     do
                     {
-                        if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ScriptTypes.get_Strings(index - 1), ItemClass) == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ScriptTypes.get_Strings(index - 1), ItemClass) == 0)
                         {
                             result = index - 1;
                             break;

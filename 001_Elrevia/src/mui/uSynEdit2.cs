@@ -224,9 +224,9 @@ namespace mui
             ui.Script.ItemIndex = Line - 1;
             // A non-empty entry in Breakpoints at this line's index marks a breakpoint.
             // Breakpoints must therefore have at least as many entries as the script has lines.
-            if (Elrevia.Delphi.System.Unit.caz(Breakpoints.get_Strings(Line - 1), "") != 0 | Stepping)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Breakpoints.get_Strings(Line - 1), "") != 0 | Stepping)
             {
-                if (Elrevia.Delphi.System.Unit.caz(Breakpoints.get_Strings(Line - 1), "") != 0)
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Breakpoints.get_Strings(Line - 1), "") != 0)
                     Elrevia.Vcl.MMSystem.Unit.PlaySound(mUtils.Unit.EXEDIR + "audio\\stopped_at_breakpoint.wav", 0, Elrevia.Vcl.MMSystem.Unit.SND_FILENAME | Elrevia.Vcl.MMSystem.Unit.SND_ASYNC);
                 // ContinueDebug is cleared before the wait, so a continue request left over from
                 // an earlier pause cannot end this one at once.

@@ -83,7 +83,7 @@ namespace mwatches
             // are left as they are.
             if (Item.SubItems.Count != 0)
             {
-                AllowChange = Elrevia.Delphi.Units.System.csz(Item.SubItems.get_Strings(0), "VARNOT") != 0;
+                AllowChange = Elrevia.Delphi.Units.System.WStrCmp(Item.SubItems.get_Strings(0), "VARNOT") != 0;
             }
         }
 

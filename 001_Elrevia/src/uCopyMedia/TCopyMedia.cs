@@ -117,7 +117,7 @@ namespace uCopyMedia
                 sourceRoot = mUtils.Units.mUtils.AssertDir(uCopyMedia.Units.uCopyMedia.thzLocal) + sourceFolder;
                 // Strips the source root from the file's folder and leaves the path relative to
                 // OFFLINE\ or MERGEMOD\. This assumes every found path starts with that root.
-                Elrevia.Delphi.Units.System.ctp(ref relativePath, 1, sourceRoot.Length);
+                Elrevia.Delphi.Units.System.Delete(ref relativePath, 1, sourceRoot.Length);
                 // Creates nested target folders before CopyFile, which does not create them
                 // itself.
                 Elrevia.Vcl.Units.SysUtils.ForceDirectories(targetFolder + relativePath);

@@ -145,8 +145,8 @@ namespace uTrans
 		public static void InitializeLocalizations(string Trans)
 		{
 			Elrevia.Delphi.System.Text translations = default(Elrevia.Delphi.System.Text);
-			Elrevia.Delphi.System.Unit.bzb(ref translations, Trans);
-			Elrevia.Delphi.System.Unit.bze(translations);
+			Elrevia.Delphi.System.Unit.AssignFile(ref translations, Trans);
+			Elrevia.Delphi.System.Unit.Reset(translations);
 			msg0 = ReadLocalizedLine(translations);
 			msg1 = ReadLocalizedLine(translations);
 			msg2 = ReadLocalizedLine(translations);
@@ -191,7 +191,7 @@ namespace uTrans
 			msg22 = ReadLocalizedLine(translations);
 			dlg17 = ReadLocalizedLine(translations);
 			dlg18 = ReadLocalizedLine(translations);
-			Elrevia.Delphi.System.Unit.bzc(translations);
+			Elrevia.Delphi.System.Unit.CloseFile(translations);
 		}
 
 		/// <summary>

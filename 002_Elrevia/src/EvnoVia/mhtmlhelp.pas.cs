@@ -77,7 +77,7 @@ namespace EvnoVia {
 		/// throws.
 		/// </summary>
 		static Unit() {
-			Elrevia.Delphi.System.Unit.bde(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(Finalization));
 			EvnoVia();
 		}
 	}

@@ -170,8 +170,8 @@ namespace mui {
 
 			// Any non-empty Breakpoints entry marks a breakpoint; Breakpoints must line up with
 			// the script lines.
-			if (Elrevia.Delphi.System.Unit.bck(Breakpoints[Line - 1], "") != 0 | Stepping) {
-				if (Elrevia.Delphi.System.Unit.bck(Breakpoints[Line - 1], "") != 0) Elrevia.Vcl.MMSystem.Unit.PlaySound((mUtils.Unit.EXEDIR + "audio\\stopped_at_breakpoint.wav"), 0, Elrevia.Vcl.MMSystem.Unit.SND_FILENAME | Elrevia.Vcl.MMSystem.Unit.SND_ASYNC);
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Breakpoints[Line - 1], "") != 0 | Stepping) {
+				if (Elrevia.Delphi.System.Unit.WStrCmp(Breakpoints[Line - 1], "") != 0) Elrevia.Vcl.MMSystem.Unit.PlaySound((mUtils.Unit.EXEDIR + "audio\\stopped_at_breakpoint.wav"), 0, Elrevia.Vcl.MMSystem.Unit.SND_FILENAME | Elrevia.Vcl.MMSystem.Unit.SND_ASYNC);
 				// Reset before waiting so a continue from an earlier pause does not skip this one.
 				ContinueDebug = false;
 				// Pumps messages until the user continues or breaks, which keeps the UI responsive

@@ -125,9 +125,9 @@ namespace mbuildthread
 				// With no output name, the project file name is used, and "untitled" when there is
 				// no project either. The same rule is repeated below for the .exe, so both outputs
 				// share one base name.
-				if (DelphiSystem.bft(thProjectStruct.OutputFile, "") == 0)
+				if (DelphiSystem.WStrCmp(thProjectStruct.OutputFile, "") == 0)
 				{
-					if (DelphiSystem.bft(thCurrentProjectName, "") == 0)
+					if (DelphiSystem.WStrCmp(thCurrentProjectName, "") == 0)
 						fileName = "untitled.msi";
 					else
 						fileName = mUtils.Units.mUtils.ExtractFileNameOnly(thCurrentProjectName) + ".msi";
@@ -161,9 +161,9 @@ namespace mbuildthread
 						throw new Exception("Aborted by user");
 				}
 				source = new TFileStream(mUtils.Units.mUtils.AssertDir(SysUtils.ExtractFilePath(DelphiSystem.ParamStr(0))) + "interop\\miastub.exe", (ushort)32);
-				if (DelphiSystem.bft(thProjectStruct.OutputFile, "") == 0)
+				if (DelphiSystem.WStrCmp(thProjectStruct.OutputFile, "") == 0)
 				{
-					if (DelphiSystem.bft(thCurrentProjectName, "") == 0)
+					if (DelphiSystem.WStrCmp(thCurrentProjectName, "") == 0)
 						fileName = "untitled.exe";
 					else
 						fileName = mUtils.Units.mUtils.ExtractFileNameOnly(thCurrentProjectName) + ".exe";
@@ -245,10 +245,10 @@ namespace mbuildthread
 				for (int d = 0; d < thSupportFiles.Count; d++)
 				{
 					string supportFile = thSupportFiles.get_Strings(d);
-					string lowerName = DelphiSystem.bft(supportFile, null) != 0 ? supportFile.ToLower() : "";
+					string lowerName = DelphiSystem.WStrCmp(supportFile, null) != 0 ? supportFile.ToLower() : "";
 					// setup.bmp is never archived. It is copied beside the output instead, matched
 					// case-insensitively.
-					if (DelphiSystem.bft(lowerName, "setup.bmp") != 0)
+					if (DelphiSystem.WStrCmp(lowerName, "setup.bmp") != 0)
 						files.Add(mUtils.Units.mUtils.PROJDIR + supportFile);
 					else
 						Windows.CopyFile(mUtils.Units.mUtils.PROJDIR + "setup.bmp", thBuildToFolder + "setup.bmp", false);
@@ -260,9 +260,9 @@ namespace mbuildthread
 				// archive is still created. It is deleted right after.
 				if (files.Count == 0)
 				{
-					DelphiSystem.beu(ref textFile, mUtils.Units.mUtils.PROJDIR + "mia.tmp");
-					DelphiSystem.bex(textFile);
-					DelphiSystem.bev(textFile);
+					DelphiSystem.AssignFile(ref textFile, mUtils.Units.mUtils.PROJDIR + "mia.tmp");
+					DelphiSystem.Rewrite(textFile);
+					DelphiSystem.CloseFile(textFile);
 					files.Add(mUtils.Units.mUtils.PROJDIR + "mia.tmp");
 				}
 				Codex.CreateMergedArchive(thBuildToFolder + "runtime.7zip", "", files.CommaText, thProjectStruct.CompressProfile);
@@ -306,7 +306,7 @@ namespace mbuildthread
 						findHandle = Windows.FindFirstFile(thBuildToFolder + "*.*", out findData);
 						do
 						{
-							if (DelphiSystem.bft(findData.cFileName, ".") != 0 && DelphiSystem.bft(findData.cFileName, "..") != 0)
+							if (DelphiSystem.WStrCmp(findData.cFileName, ".") != 0 && DelphiSystem.WStrCmp(findData.cFileName, "..") != 0)
 							{
 								if (SysUtils.DirectoryExists(thBuildToFolder + findData.cFileName))
 								{
@@ -344,10 +344,10 @@ namespace mbuildthread
 							for (int d = 0; d < thScriptFetches.Count; d++)
 							{
 								string fetch = thScriptFetches.get_Strings(d);
-								if (DelphiSystem.bft(fetch, "") != 0)
+								if (DelphiSystem.WStrCmp(fetch, "") != 0)
 								{
 									string fetchFolder = mUtils.Units.mUtils.AssertDir(thBuildToFolder + "data\\" + fetch);
-									string lowerFolder = DelphiSystem.bft(fetchFolder, null) != 0 ? fetchFolder.ToLower() : "";
+									string lowerFolder = DelphiSystem.WStrCmp(fetchFolder, null) != 0 ? fetchFolder.ToLower() : "";
 									if (folders.IndexOf(lowerFolder + "*.*") == -1 && thProhibitedScriptFetches.IndexOf(fetch) == -1)
 										folders.Add(fetchFolder + "*.*");
 								}
@@ -391,12 +391,12 @@ namespace mbuildthread
 						}
 						// These marker lines form the SFX config block. RunProgram must name the
 						// renamed mia.exe.
-						DelphiSystem.beu(ref textFile, thBuildToFolder + "sfx.txt");
-						DelphiSystem.bex(textFile);
+						DelphiSystem.AssignFile(ref textFile, thBuildToFolder + "sfx.txt");
+						DelphiSystem.Rewrite(textFile);
 						textFile.WriteWideString(";!@Install@!UTF-8!", 0).WriteLn();
 						textFile.WriteWideString("RunProgram=\"mia.exe\"", 0).WriteLn();
 						textFile.WriteWideString(";!@InstallEnd@!", 0).WriteLn();
-						DelphiSystem.bev(textFile);
+						DelphiSystem.CloseFile(textFile);
 						UpdateString = "Prepared SFX data";
 						Synchronize(new TThreadMethod(DisplayUpdate));
 						if (Cancelled)
@@ -427,9 +427,9 @@ namespace mbuildthread
 							for (int d = 0; d < files.Count; d++)
 							{
 								string entry = files.get_Strings(d);
-								string lowerEntry = DelphiSystem.bft(entry, null) != 0 ? entry.ToLower() : "";
-								string lowerSetup = DelphiSystem.bft(SetupEXE, null) != 0 ? SetupEXE.ToLower() : "";
-								if (DelphiSystem.bft(lowerEntry, lowerSetup) != 0)
+								string lowerEntry = DelphiSystem.WStrCmp(entry, null) != 0 ? entry.ToLower() : "";
+								string lowerSetup = DelphiSystem.WStrCmp(SetupEXE, null) != 0 ? SetupEXE.ToLower() : "";
+								if (DelphiSystem.WStrCmp(lowerEntry, lowerSetup) != 0)
 								{
 									if (SysUtils.DirectoryExists(entry) && BuildForm != 2)
 									{
@@ -454,9 +454,9 @@ namespace mbuildthread
 				{
 					string arguments = "-spc " + QuoteArg(thProjectStruct.aCertificate) + " ";
 					arguments = arguments + "-v " + QuoteArg(thProjectStruct.aKey) + " ";
-					if (DelphiSystem.bft(thProjectStruct.aTimeStamp, "") != 0)
+					if (DelphiSystem.WStrCmp(thProjectStruct.aTimeStamp, "") != 0)
 						arguments = arguments + "-t " + QuoteArg(thProjectStruct.aTimeStamp) + " ";
-					if (DelphiSystem.bft(thProjectStruct.aInfo, "") != 0)
+					if (DelphiSystem.WStrCmp(thProjectStruct.aInfo, "") != 0)
 						arguments = arguments + "-i " + QuoteArg(thProjectStruct.aInfo) + " ";
 					arguments = arguments + "-n " + QuoteArg(thProjectStruct.Name) + " ";
 					arguments = arguments + QuoteArg(SetupEXE);

@@ -91,7 +91,7 @@ namespace muix
 			// Registers Finalization with the runtime before the lists are created, so shut-down
 			// always tries to free all three lists; if muix() threw partway, Free would run on a
 			// list left null.
-			Elrevia.Delphi.System.Unit.apv(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(Finalization));
 			// Runs only after every class constructor above has finished, so TStringList and the
 			// rest of the Classes unit are ready before the lists are built.
 			muix();

@@ -70,7 +70,7 @@ namespace mwizard
 
 			// Registered before the lists exist, so shut-down frees them even though they are
 			// created on the next line.
-			Elrevia.Delphi.System.Unit.apv(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(Finalization));
 			mwizard();
 		}
 

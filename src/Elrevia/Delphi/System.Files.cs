@@ -17,7 +17,6 @@ namespace Elrevia.Delphi.Units
       InOutRes = 0;
       return Result;
     }
-    public static int crd() { return IOResult(); }
 
     /// <summary>The device of files bound to a name: files on disk (003 TDefaultTextFactory).</summary>
     private static readonly ITextDeviceFactory DefaultTextFactory = new Elrevia.Delphi.System.TDefaultTextFactory();
@@ -34,9 +33,6 @@ namespace Elrevia.Delphi.Units
       t.Factory = t.Filename.Length == 0 ? null : DefaultTextFactory;
       t.Mode = fmClosed;
     }
-    public static void crb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
-    public static void beu(ref Text t, string FileName) { AssignFile(ref t, FileName); }
-    public static void bzb(ref Text t, string FileName) { AssignFile(ref t, FileName); }
 
     /// <summary>Opens the file in Mode through its device (the console when it has none). An
     /// open file is closed first.</summary>
@@ -72,13 +68,9 @@ namespace Elrevia.Delphi.Units
 
     /// <summary>Opens an existing file for reading.</summary>
     public static void Reset(Text t) { Open(t, Text.fmInput); }
-    public static void cre(Text t) { Reset(t); }
-    public static void bze(Text t) { Reset(t); }
 
     /// <summary>Creates (or empties) the file and opens it for writing.</summary>
     public static void Rewrite(Text t) { Open(t, Text.fmOutput); }
-    public static void crf(Text t) { Rewrite(t); }
-    public static void bex(Text t) { Rewrite(t); }
 
     /// <summary>Opens the file for writing at its end.</summary>
     public static void Append(Text t) { Open(t, Text.fmInOut); }
@@ -96,9 +88,6 @@ namespace Elrevia.Delphi.Units
       t.Writer = null;
       t.Mode = fmClosed;
     }
-    public static void crc(Text t) { CloseFile(t); }
-    public static void bzc(Text t) { CloseFile(t); }
-    public static void bev(Text t) { CloseFile(t); }
 
     /// <summary>Deletes the (closed) file.</summary>
     public static void Erase(ref Text t)
@@ -134,8 +123,6 @@ namespace Elrevia.Delphi.Units
       if (Drive > 0 && Path.DirectorySeparatorChar == '\\' && char.ToUpperInvariant(Dir[0]) != (char)('A' + Drive - 1))
         Dir = (char)('A' + Drive - 1) + ":\\";
     }
-    public static void crm(int Drive, ref string Dir) { GetDir(Drive, ref Dir); }
-    public static void bzm(int Drive, ref string Dir) { GetDir(Drive, ref Dir); }
 
     /// <summary>The command line: 0 is the program file, then the parameters.</summary>
     public static string ParamStr(int Index)

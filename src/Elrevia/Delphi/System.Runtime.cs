@@ -55,10 +55,6 @@ namespace Elrevia.Delphi.Units
     }
     public static void AddFinalize(_FinalizeHandler Handler) { AddFinalization(Handler); }
     public static void AddExitProc(_FinalizeHandler Handler) { AddFinalization(Handler); }
-    public static void cdc(_FinalizeHandler Handler) { AddFinalization(Handler); }
-    public static void cvc(_FinalizeHandler Handler) { AddFinalization(Handler); }
-    public static void apv(_FinalizeHandler Handler) { AddFinalization(Handler); }
-    public static void bde(_FinalizeHandler Handler) { AddFinalization(Handler); }
 
     private static void RunFinalizers()
     {
@@ -132,10 +128,6 @@ namespace Elrevia.Delphi.Units
       int Colon = Key == null ? -1 : Key.LastIndexOf(':');
       return Colon < 0 ? Key ?? "" : Key.Substring(Colon + 1);
     }
-    public static string byd(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
-    public static string ben(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
-    public static string cqd(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
-    public static string anw(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     public static string ResString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     public static string LoadResourceString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     public static string GetResourceString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
@@ -145,15 +137,12 @@ namespace Elrevia.Delphi.Units
 
     #region Class references and helpers
     public static ClassReference TObject2int(global::System.RuntimeTypeHandle Handle) { return ClassTypeInternal(Handle); }
-    public static ClassReference bfa(global::System.RuntimeTypeHandle Handle) { return ClassTypeInternal(Handle); }
-    public static ClassReference aok(object AObject) { return ClassOf(AObject); }
-    public static ClassReference bzq(object AObject) { return ClassOf(AObject); }
     public static ClassReference GetMetaFromObject(object AObject) { return ClassOf(AObject); }
     public static ClassReference TypeInfo(object AObject) { return ClassOf(AObject); }
     public static ClassReference TObject(object AObject) { return ClassOf(AObject); }
 
     /// <summary>A stored class reference as such (TClass(Obj)); for any other object, its class.</summary>
-    public static ClassReference bfb(object AObject)
+    public static ClassReference AsClassReference(object AObject)
     {
       return AObject as ClassReference ?? ClassOf(AObject);
     }
@@ -165,7 +154,6 @@ namespace Elrevia.Delphi.Units
       Helper.FInstance = AInstance;
       return Helper;
     }
-    public static object bzn(object AInstance, global::System.Type AHelper) { return HelperCast(AInstance, AHelper); }
 
     /// <summary>The error for an instance that does not support the interface asked for.</summary>
     public static global::System.Exception IncompatibleTypes(object Instance, global::System.Type IntfType)

@@ -16,10 +16,6 @@ namespace Elrevia.Delphi.Units
     public static int WStrCmp(string S1, string S2) { return string.CompareOrdinal(S1 ?? "", S2 ?? ""); }
     public static int StrCompare(string S1, string S2) { return WStrCmp(S1, S2); }
     public static int CompareStr(string S1, string S2) { return WStrCmp(S1, S2); }
-    public static int csz(string S1, string S2) { return WStrCmp(S1, S2); }
-    public static int caz(string S1, string S2) { return WStrCmp(S1, S2); }
-    public static int bft(string S1, string S2) { return WStrCmp(S1, S2); }
-    public static int bck(string S1, string S2) { return WStrCmp(S1, S2); }
 
     /// <summary>Case-insensitive comparison of ASCII letters (other characters compare as is).</summary>
     public static int CompareText(string S1, string S2)
@@ -61,8 +57,6 @@ namespace Elrevia.Delphi.Units
         Count = Len - Index + 1;
       return S.Substring(Index - 1, Count);
     }
-    public static string ctm(string S, int Index, int Count) { return Copy(S, Index, Count); }
-    public static string cbl(string S, int Index, int Count) { return Copy(S, Index, Count); }
 
     /// <summary>Removes Count characters from S at position Index (1-based); nothing when Index
     /// is outside S.</summary>
@@ -75,8 +69,6 @@ namespace Elrevia.Delphi.Units
         Count = Len - Index + 1;
       S = S.Remove(Index - 1, Count);
     }
-    public static void ctp(ref string S, int Index, int Count) { Delete(ref S, Index, Count); }
-    public static void cbo(ref string S, int Index, int Count) { Delete(ref S, Index, Count); }
     public static void DeleteChars(ref string S, int Index, int Count) { Delete(ref S, Index, Count); }
 
     /// <summary>Inserts Source into S before position Index (1-based, clipped to 1..Length+1).</summary>
@@ -98,8 +90,6 @@ namespace Elrevia.Delphi.Units
         NewLength = 0;
       S = NewLength <= S.Length ? S.Substring(0, NewLength) : S.PadRight(NewLength, Pad);
     }
-    public static void ctr(ref string S, int NewLength, char Pad) { SetLength(ref S, NewLength, Pad); }
-    public static void cbq(ref string S, int NewLength, char Pad) { SetLength(ref S, NewLength, Pad); }
 
     public static string StringOfChar(char C, int Count)
     {
@@ -108,9 +98,6 @@ namespace Elrevia.Delphi.Units
 
     public static string CharToString(char C) { return C.ToString(); }
     public static string CChar(char C) { return C.ToString(); }
-    public static string cty(char C) { return C.ToString(); }
-    public static string cbx(char C) { return C.ToString(); }
-    public static string bgg(char C) { return C.ToString(); }
 
     public static byte[] PlatformBytesOf(string S) { return AnsiEncoding.GetBytes(S ?? ""); }
     public static string StringOf(byte[] B) { return B == null ? "" : AnsiEncoding.GetString(B); }

@@ -105,16 +105,6 @@ namespace Elrevia.Delphi.Units
       ulong V = Shift >= 0 ? Value >> Shift : Value << -Shift;
       return DstSize >= 8 ? V : V & ((1UL << (DstSize * 8)) - 1);
     }
-
-    public static ulong csc(ulong Value, int DstSize, int DstLow, int SrcSize, int SrcLow)
-    {
-      return ConvertSet(Value, DstSize, DstLow, SrcSize, SrcLow);
-    }
-
-    public static ulong cac(ulong Value, int DstSize, int DstLow, int SrcSize, int SrcLow)
-    {
-      return ConvertSet(Value, DstSize, DstLow, SrcSize, SrcLow);
-    }
   }
 }
 

@@ -227,11 +227,11 @@ namespace Elrevia.Delphi {
 		}
 
 		/// <summary>
-		/// The flags value passes through Elrevia.Delphi.Units.System.csc before it is narrowed to
+		/// The flags value passes through Elrevia.Delphi.Units.System.ConvertSet before it is narrowed to
 		/// a byte and cast to TPackageFlags. The file name is kept unchanged.
 		/// </summary>
 		public TPackageAttribute(global::System.Int32 flags, [global::System.Runtime.InteropServices.In] string dcpFileName) {
-			FFlags = (TPackageFlags)(byte)Elrevia.Delphi.Units.System.csc((uint)flags, 1, 0, 4, 0);
+			FFlags = (TPackageFlags)(byte)Elrevia.Delphi.Units.System.ConvertSet((uint)flags, 1, 0, 4, 0);
 			FDcpFileName = dcpFileName;
 		}
 

@@ -52,7 +52,7 @@ namespace Elrevia.Vcl {
 		/// repaint or notify the collection.
 		/// </summary>
 		internal void SetCaption([System.Runtime.InteropServices.In] string Value) {
-			if (Elrevia.Delphi.Units.System.csz(FCaption, Value) != 0) {
+			if (Elrevia.Delphi.Units.System.WStrCmp(FCaption, Value) != 0) {
 				FCaption = Value;
 				Changed(false);
 			}
@@ -223,10 +223,10 @@ namespace Elrevia.Vcl {
 		protected internal virtual void ActionChange(System.Object Sender, System.Boolean CheckDefaults) {
 			if (Sender is TCustomAction) {
 				TCustomAction Action = (Sender as TCustomAction);
-				if ((!CheckDefaults || Elrevia.Delphi.Units.System.csz(Caption, "") == 0)) {
+				if ((!CheckDefaults || Elrevia.Delphi.Units.System.WStrCmp(Caption, "") == 0)) {
 					Caption = Action.Caption;
 				}
-				if ((!CheckDefaults || Elrevia.Delphi.Units.System.csz(Hint, "") == 0)) {
+				if ((!CheckDefaults || Elrevia.Delphi.Units.System.WStrCmp(Hint, "") == 0)) {
 					Hint = Action.Hint;
 				}
 				if ((!CheckDefaults || ImageIndex == -1)) {
@@ -244,7 +244,7 @@ namespace Elrevia.Vcl {
 		/// </summary>
 		protected internal override System.String GetDisplayName() {
 			System.String Result = Caption;
-			if (Elrevia.Delphi.Units.System.csz(Result, "") == 0) {
+			if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") == 0) {
 				Result = base.GetDisplayName();
 			}
 			return Result;
@@ -338,7 +338,7 @@ namespace Elrevia.Vcl {
 		protected internal override System.Boolean IsCaptionLinked() {
 			// Linked only when the base rule allows it and the item's caption still matches the
 			// action's. The cast assumes the action is a TCustomAction.
-			if (base.IsCaptionLinked() && Elrevia.Delphi.Units.System.csz(FClient.Caption, ((TCustomAction)Action).Caption) == 0) {
+			if (base.IsCaptionLinked() && Elrevia.Delphi.Units.System.WStrCmp(FClient.Caption, ((TCustomAction)Action).Caption) == 0) {
 				return true;
 			}
 			else {
@@ -347,7 +347,7 @@ namespace Elrevia.Vcl {
 		}
 
 		protected internal override System.Boolean IsHintLinked() {
-			if (base.IsHintLinked() && Elrevia.Delphi.Units.System.csz(FClient.Hint, ((TCustomAction)Action).Hint) == 0) {
+			if (base.IsHintLinked() && Elrevia.Delphi.Units.System.WStrCmp(FClient.Hint, ((TCustomAction)Action).Hint) == 0) {
 				return true;
 			}
 			else {

@@ -95,7 +95,7 @@ namespace Elrevia.Vcl
 		Changed(false);
 		}
 		}
-		internal void SetText(  [In] string Value){if (Elrevia.Delphi.Units.System.csz(FText, Value) != 0)
+		internal void SetText(  [In] string Value){if (Elrevia.Delphi.Units.System.WStrCmp(FText, Value) != 0)
 	{
 		FText = Value;
 		Changed(false);
@@ -127,7 +127,7 @@ namespace Elrevia.Vcl
 		Result = Text;
 		// An empty caption falls back to the base display name, so an item is never shown with a
 		// blank name.
-		if (Elrevia.Delphi.Units.System.csz(Result, "") == 0) Result = base.GetDisplayName();
+		if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") == 0) Result = base.GetDisplayName();
 		return Result;
 		}
 		public THeaderSection(TCollection Collection) : base (Collection)

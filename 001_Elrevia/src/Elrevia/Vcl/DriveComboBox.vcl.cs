@@ -214,7 +214,7 @@ public class TDriveComboBox : Elrevia.Vcl.StdCtrls.TCustomComboBox
 			DriveChar = (char)('a' + I);
 			// The drive type is read from the lowercase root path, for example "c:\". The letter's
 			// case is changed for display only after this call.
-			DriveType = (TDriveType)Elrevia.Vcl.Units.Windows.GetDriveType(Elrevia.Delphi.Units.System.cty(DriveChar) + ":\\");
+			DriveType = (TDriveType)Elrevia.Vcl.Units.Windows.GetDriveType(Elrevia.Delphi.Units.System.CharToString(DriveChar) + ":\\");
 			if (TextCase == TTextCase.tcUpperCase)
 			{
 				DriveChar = Elrevia.Delphi.Units.System.UpCase(DriveChar);
@@ -228,7 +228,7 @@ public class TDriveComboBox : Elrevia.Vcl.StdCtrls.TCustomComboBox
 				
 				// Floppy items are added as the bare "x:" with no volume name lookup.
 				case TDriveType.dtFloppy:
-					Items.AddObject(Elrevia.Delphi.Units.System.cty(DriveChar) + ":", FloppyBMP);
+					Items.AddObject(Elrevia.Delphi.Units.System.CharToString(DriveChar) + ":", FloppyBMP);
 					break;
 				
 				case TDriveType.dtFixed:
@@ -275,7 +275,7 @@ public class TDriveComboBox : Elrevia.Vcl.StdCtrls.TCustomComboBox
 		Style = TComboBoxStyle.csOwnerDrawFixed;
 		ReadBitmaps();
 		string  CurDir = default(string);
-		ElreviaSystem.crm(0, ref  CurDir);
+		ElreviaSystem.GetDir(0, ref  CurDir);
 		FDrive = CurDir[0];
 		// A current directory that starts with '\' has no drive letter (a UNC path, for example).
 		// Zero is stored instead, and SetDrive treats zero as "no selection".

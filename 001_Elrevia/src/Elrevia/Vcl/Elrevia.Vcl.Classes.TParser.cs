@@ -47,7 +47,7 @@ namespace Elrevia.Vcl {
 				FSourceEnd = Classes.Unit.LineStart(FBuffer, FSourceEnd - 2);
 				// No line break in the whole buffer means one line is longer than 4096 bytes and
 				// can never fit.
-				if (FSourceEnd == 0) Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
+				if (FSourceEnd == 0) Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
 			}
 			// Saves the real byte and writes a zero there. The scanners treat zero as end of data
 			// and call ReadBuffer on it.
@@ -124,25 +124,25 @@ namespace Elrevia.Vcl {
 			if (Token != T) {
 				switch (T) {
 					case '\u0001':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+						Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
 						break;
 					case '\u0002':
 					case '\u0005':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SStringExpected"));
+						Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SStringExpected"));
 						break;
 					case '\u0003':
 					case '\u0004':
-						Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
+						Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
 						break;
 					default:
-						ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
+						ErrorFmt(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
 						break;
 				}
 			}
 		}
 		
 		public void CheckTokenSymbol([In] string S) {
-			if (!TokenSymbolIs(S)) ErrorFmt(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
+			if (!TokenSymbolIs(S)) ErrorFmt(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
 		}
 		
 		public void Error([In] string Ident) => ErrorStr(Ident);
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl {
 			bool Handled = false;
 			if (FOnError != null) FOnError(this, Message, ref Handled);
 			// The message carries the current line number from FSourceLine.
-			if (!Handled) throw EParserError.CreateFmt(EParserError.akk.cko, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
+			if (!Handled) throw EParserError.CreateFmt(EParserError.akk.cko, Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
 		}
 		
 		/// <summary>
@@ -172,7 +172,7 @@ namespace Elrevia.Vcl {
 				// Zero decoded bytes means the text at this point is not hex. If the error handler
 				// swallows the error, the method returns without reading the next token.
 				if (Count == 0) {
-					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
+					Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
 					return;
 				}
 				Stream.Write(Buffer, Count);
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl {
 				byte b = FBuffer[Pointer];
 				// The character after each dot must be a letter or an underscore.
 				if ((b < 0x41) || (b >= 0x5B) && (b != 0x5F) && ((b < 0x61) || (b >= 0x7B))) {
-					Error(Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+					Error(Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
 				}
 				do {
 					++Pointer;

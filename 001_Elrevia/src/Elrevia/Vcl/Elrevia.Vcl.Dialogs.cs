@@ -87,7 +87,7 @@ namespace Elrevia.Vcl
         Messages.SendGetTextMessage(Windows.GetParent(FHandle), 1125, 260, ref Buffer, 260, false);
         p = Elrevia.Delphi.Units.System.Pos("\0", Buffer);
         if (p > 0 )
-          result = Elrevia.Delphi.Units.System.ctm(Buffer, 1, p - 1);
+          result = Elrevia.Delphi.Units.System.Copy(Buffer, 1, p - 1);
         else
           result = Buffer;
       }
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl
       // stays as it is, and a one-character value is kept.
       if ((i > 1) && SysUtils.IsPathDelimiter(Value, i) && !SysUtils.IsDelimiter(":", Value, i - 1))
         i--;
-      FInitialDir = Elrevia.Delphi.Units.System.ctm(Value, 1, i);
+      FInitialDir = Elrevia.Delphi.Units.System.Copy(Value, 1, i);
     }
     #endregion
 
@@ -773,7 +773,7 @@ namespace Elrevia.Vcl
             result = result + Marshal.SystemDefaultCharSize;
             break;
           }
-          Name = Name + Elrevia.Delphi.Units.System.cty(i);
+          Name = Name + Elrevia.Delphi.Units.System.CharToString(i);
           result = result + Marshal.SystemDefaultCharSize;
         }
         while (result < MaxPos);
@@ -792,7 +792,7 @@ namespace Elrevia.Vcl
       // one file was chosen and the first entry is already its full path. Example:
       // "C:\d\0a.txt\0b.txt\0\0" gives "C:\d\a.txt" and "C:\d\b.txt".
       i = GetFileNames2(ref d, buffer, i, maxLen, ref s);
-      if (Elrevia.Delphi.Units.System.csz(s, "") == 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(s, "") == 0)
         Self.FFiles.Add(DirName);
       else
       {
@@ -811,7 +811,7 @@ namespace Elrevia.Vcl
           Self.FFiles.Add(s);
           i = GetFileNames2(ref d, buffer, i, maxLen, ref s);
         }
-        while (Elrevia.Delphi.Units.System.csz(s, "") != 0);
+        while (Elrevia.Delphi.Units.System.WStrCmp(s, "") != 0);
       }
 
     }
@@ -822,7 +822,7 @@ namespace Elrevia.Vcl
       string result = "";
       // Each '|' becomes NUL and two NULs end the string. Example: "Text|*.txt" becomes
       // "Text\0*.txt\0\0". An empty or null S gives a single "\0".
-      if (Elrevia.Delphi.Units.System.csz(S, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(S, "") != 0)
       {
         result = S + "\0";
           var j = Elrevia.Delphi.Units.System.Pos("|", result) - 1;
@@ -830,7 +830,7 @@ namespace Elrevia.Vcl
         {
           do
           {
-            Elrevia.Delphi.Units.System.ctr(ref result, j + 1 - 1, '\0');
+            Elrevia.Delphi.Units.System.SetLength(ref result, j + 1 - 1, '\0');
             j++;
             j = Elrevia.Vcl.Units.StrUtils.PosEx("|", result, j + 1) - 1;
           }

@@ -199,11 +199,11 @@ namespace Elrevia.Vcl
     public void SetupBrowseDialog()
     {
       FBrowseDlg = new TOpenDialog(this);
-      FBrowseDlg.Name = Elrevia.Delphi.Units.System.ctm((TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()), 2, (TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()?.Length ?? 0));
+      FBrowseDlg.Name = Elrevia.Delphi.Units.System.Copy((TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()), 2, (TOpenDialog.TOpenDialogMeta.OpenDialogClass.ClassName()?.Length ?? 0));
       // Marked as a subcomponent so that it streams with the action. The last Name assignment
       // wins, so the name ends up as "FileRunBrowseDlg".
       TComponentHelper.SetSubComponent(FBrowseDlg, true);
-      FBrowseDlg.Title = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SFileRunDialogTitle");
+      FBrowseDlg.Title = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SFileRunDialogTitle");
       FBrowseDlg.Name = "FileRunBrowseDlg";
     }
 

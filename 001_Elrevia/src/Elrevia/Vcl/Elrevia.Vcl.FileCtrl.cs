@@ -147,14 +147,14 @@ namespace Elrevia.Vcl
         if (FileCtrl.Unit.DirectoryExists(FDirectory))
         {
           Elrevia.Delphi.Units.System.ChDir(FDirectory);
-          Elrevia.Delphi.Units.System.crd();
+          Elrevia.Delphi.Units.System.IOResult();
         }
 
         Elrevia.Delphi.Units.System.ChDir(NewDirectory);
-        Elrevia.Delphi.Units.System.crd();
+        Elrevia.Delphi.Units.System.IOResult();
         // The actual current directory is read back into FDirectory, so it always holds the
         // resolved full path.
-        Elrevia.Delphi.Units.System.crm(0, ref FDirectory);
+        Elrevia.Delphi.Units.System.GetDir(0, ref FDirectory);
         ReadFileNames();
       }
     } /* SetDirectory */
@@ -284,7 +284,7 @@ namespace Elrevia.Vcl
         // The listing runs relative to the current directory, so FDirectory is made current before
         // any search.
         Elrevia.Delphi.Units.System.ChDir(FDirectory);
-        Elrevia.Delphi.Units.System.crd();
+        Elrevia.Delphi.Units.System.IOResult();
         // Items are cleared before the handle-dependent search, so a failed search leaves an empty
         // list rather than stale names.
         Clear();
@@ -305,9 +305,9 @@ namespace Elrevia.Vcl
             // last pattern. For "*.txt;*.doc", with j = 0, k = 5 and the first pattern is "*.txt".
             int k = StrUtils.Unit.PosEx(";", FMask, j + 1) - 1;
             if (k >= 0)
-              TFileName = Elrevia.Delphi.Units.System.ctm(FMask, j + 1, k - j);
+              TFileName = Elrevia.Delphi.Units.System.Copy(FMask, j + 1, k - j);
             else
-              TFileName = Elrevia.Delphi.Units.System.ctm(FMask, j + 1, i);
+              TFileName = Elrevia.Delphi.Units.System.Copy(FMask, j + 1, i);
             TSearchRec sr = default(TSearchRec);
             if (SysUtils.Unit.FindFirst(TFileName, Attrs, ref sr) == 0)
             {
@@ -432,7 +432,7 @@ namespace Elrevia.Vcl
       Width = 145;
       FFileType = TFileType.ftNormal;
       // Starts in the process's current directory.
-      Elrevia.Delphi.Units.System.crm(0, ref FDirectory);
+      Elrevia.Delphi.Units.System.GetDir(0, ref FDirectory);
       FMask = "*.*";
       MultiSelect = false;
       FLastSel = -1;
@@ -509,7 +509,7 @@ namespace Elrevia.Vcl
               }
             }
             else
-              throw EInvalidOperation.CreateFmt(EInvalidOperation.np.bog, Elrevia.Delphi.Units.System.cqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidFileName"), new object[] { EditText });
+              throw EInvalidOperation.CreateFmt(EInvalidOperation.np.bog, Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidFileName"), new object[] { EditText });
           }
 
         }

@@ -95,8 +95,8 @@ namespace Elrevia.Vcl
 		/// </summary>
 		internal bool IsFilterStored()
 		{
-			// csz returns nonzero when the strings differ.
-			bool result = Elrevia.Delphi.Units.System.csz(this.Filter, Elrevia.Vcl.Units.Graphics.GraphicFilter(TGraphic.mw.bnn)) != 0;
+			// WStrCmp returns nonzero when the strings differ.
+			bool result = Elrevia.Delphi.Units.System.WStrCmp(this.Filter, Elrevia.Vcl.Units.Graphics.GraphicFilter(TGraphic.mw.bnn)) != 0;
 			return result;
 		}
 
@@ -124,7 +124,7 @@ namespace Elrevia.Vcl
 			{
 				PreviewForm.Name = "PreviewForm";
 				PreviewForm.Visible = false;
-				PreviewForm.Caption = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPreviewLabel");
+				PreviewForm.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPreviewLabel");
 				PreviewForm.BorderStyle = TFormBorderStyle.bsSizeToolWin;
 				PreviewForm.KeyPreview = true;
 				PreviewForm.Position = TPosition.poScreenCenter;
@@ -194,7 +194,7 @@ namespace Elrevia.Vcl
 			String Filename = this.FileName;
 			// The control tree is rebuilt only when the selected name differs from the last one
 			// handled. This avoids reloading the same file each time the selection notifies.
-			if (Elrevia.Delphi.Units.System.csz(Filename, this.FSavedFilename) != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(Filename, this.FSavedFilename) != 0)
 			{
 				this.FSavedFilename = Filename;
 				// ValidFile screens out entries the shell lists that have no readable attributes,
@@ -217,7 +217,7 @@ namespace Elrevia.Vcl
 						// leads through the catch to the same "no picture" state as a missing
 						// file.
 						this.FImageCtrl.Picture.LoadFromFile(Filename);
-						this.FPictureLabel.Caption = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPictureDesc"), new object[] { this.FImageCtrl.Picture.Width, this.FImageCtrl.Picture.Height });
+						this.FPictureLabel.Caption = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPictureDesc"), new object[] { this.FImageCtrl.Picture.Width, this.FImageCtrl.Picture.Height });
 						this.FPreviewButton.Enabled = true;
 						this.FPaintPanel.Caption = "";
 					}
@@ -228,12 +228,12 @@ namespace Elrevia.Vcl
 				};
 				if (!result)
 				{
-					this.FPictureLabel.Caption = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPictureLabel");
+					this.FPictureLabel.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPictureLabel");
 					this.FPreviewButton.Enabled = false;
 					// Assigning null clears the picture, so the preview button and any
 					// double-click preview work from an empty image.
 					this.FImageCtrl.Picture = null;
-					this.FPaintPanel.Caption = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:srNone");
+					this.FPaintPanel.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:srNone");
 				};
 			};
 			// The base handler runs on every call, including repeats that skip the reload above.
@@ -261,7 +261,7 @@ namespace Elrevia.Vcl
 			// Clearing the saved name makes the first selection after showing always load, even if
 			// it names the file chosen last time.
 			this.FSavedFilename = "";
-			this.FPaintPanel.Caption = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:srNone");
+			this.FPaintPanel.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:srNone");
 			// The pane is parented to the native dialog window by handle, because the dialog is
 			// not a VCL control.
 			this.FPicturePanel.ParentWindow = this.Handle;
@@ -333,7 +333,7 @@ namespace Elrevia.Vcl
 			LPreviewButton.SetBounds(77, 1, 23, 22);
 			LPreviewButton.Enabled = false;
 			LPreviewButton.Glyph.LoadFromResourceName("PREVIEWGLYPH", "Elrevia.Vcl.ExtDlgs", System.Reflection.Assembly.GetExecutingAssembly(), (System.Globalization.CultureInfo) null);
-			LPreviewButton.Hint = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPreviewLabel");
+			LPreviewButton.Hint = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SPreviewLabel");
 			LPreviewButton.ParentShowHint = false;
 			LPreviewButton.ShowHint = true;
 			LPreviewButton.OnClick += new TNotifyEvent(PreviewClick);
@@ -439,7 +439,7 @@ namespace Elrevia.Vcl
 			{
 				// The message is swallowed here. The caption becomes the visible signal of a bad
 				// picture.
-				this.Caption = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SInvalidImage");
+				this.Caption = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SInvalidImage");
 			}
 		}
 

@@ -114,9 +114,9 @@ namespace Elrevia.Vcl
                 // and notification still run.
                 if (NewDrive != 0)
                 {
-                    Elrevia.Delphi.Units.System.ChDir(Elrevia.Delphi.Units.System.cty(NewDrive) + ":");
-                    Elrevia.Delphi.Units.System.crd();
-                    Elrevia.Delphi.Units.System.crm(1-1, ref FDirectory);
+                    Elrevia.Delphi.Units.System.ChDir(Elrevia.Delphi.Units.System.CharToString(NewDrive) + ":");
+                    Elrevia.Delphi.Units.System.IOResult();
+                    Elrevia.Delphi.Units.System.GetDir(1-1, ref FDirectory);
                 }
                 // This part is skipped while SetDirectory is in progress, to avoid a second
                 // rebuild and a second Change event.
@@ -136,11 +136,11 @@ namespace Elrevia.Vcl
             if (FileCtrl.Unit.DirectoryExists(FDirectory))
             {
                 Elrevia.Delphi.Units.System.ChDir(FDirectory);
-                Elrevia.Delphi.Units.System.crd();
+                Elrevia.Delphi.Units.System.IOResult();
             }
             Elrevia.Delphi.Units.System.ChDir(NewDirectory);
-            Elrevia.Delphi.Units.System.crd();
-            Elrevia.Delphi.Units.System.crm(1-1, ref FDirectory);
+            Elrevia.Delphi.Units.System.IOResult();
+            Elrevia.Delphi.Units.System.GetDir(1-1, ref FDirectory);
             // The list is rebuilt before Change is raised, so the file list, label and handlers
             // see the new tree.
             BuildList();
@@ -290,7 +290,7 @@ namespace Elrevia.Vcl
                 {
                     // A search with faDirectory also returns plain files, so the attribute is
                     // checked again. The "." and ".." entries are left out.
-                    if ((SearchRec.Attr & SysUtils.Unit.faDirectory) == SysUtils.Unit.faDirectory && Elrevia.Delphi.Units.System.csz(SearchRec.Name, ".") != 0 && Elrevia.Delphi.Units.System.csz(SearchRec.Name, "..") != 0)
+                    if ((SearchRec.Attr & SysUtils.Unit.faDirectory) == SysUtils.Unit.faDirectory && Elrevia.Delphi.Units.System.WStrCmp(SearchRec.Name, ".") != 0 && Elrevia.Delphi.Units.System.WStrCmp(SearchRec.Name, "..") != 0)
                     {
                         DirectoryList.Add(SearchRec.Name);
                         result++;
@@ -338,7 +338,7 @@ namespace Elrevia.Vcl
                 {
                     Items.AddObject(DirNames, OpenedBMP);
                     Idx++;
-                    DirNames = Elrevia.Delphi.Units.System.ctm(Directory, DirNames.Length + 1, Directory.Length);
+                    DirNames = Elrevia.Delphi.Units.System.Copy(Directory, DirNames.Length + 1, Directory.Length);
                 }
                 else
                 {
@@ -358,14 +358,14 @@ namespace Elrevia.Vcl
                         {
                             do
                             {
-                                SubDir = Elrevia.Delphi.Units.System.ctm(DirNames, 1, InsertIndex - 1);
+                                SubDir = Elrevia.Delphi.Units.System.Copy(DirNames, 1, InsertIndex - 1);
                                 if (Idx == 0)
                                 {
                                     // Only the first piece, the drive, keeps its backslash, so the
                                     // root item reads "C:\" and not "C:".
                                     SubDir = SubDir + "\\";
                                 }
-                                Elrevia.Delphi.Units.System.ctp(ref DirNames, 1, InsertIndex);
+                                Elrevia.Delphi.Units.System.Delete(ref DirNames, 1, InsertIndex);
                                 Items.AddObject(SubDir, OpenedBMP);
                                 Idx++;
                                 InsertIndex = Elrevia.Delphi.Units.System.Pos("\\", DirNames);
@@ -455,7 +455,7 @@ namespace Elrevia.Vcl
             Sorted = false;
             // The bitmaps are loaded before ResetItemHeight, which reads OpenedBMP.Height.
             ReadBitmaps();
-            Elrevia.Delphi.Units.System.crm(1-1, ref FDirectory);
+            Elrevia.Delphi.Units.System.GetDir(1-1, ref FDirectory);
             ResetItemHeight();
         }
         public override void Dispose()
@@ -490,7 +490,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                result = (Elrevia.Delphi.Units.System.csz(S, null) != 0 ? S.ToLower() : "");
+                result = (Elrevia.Delphi.Units.System.WStrCmp(S, null) != 0 ? S.ToLower() : "");
             }
             return result;
         }
@@ -551,7 +551,7 @@ namespace Elrevia.Vcl
                             Count = 0;
                             // The drive part is removed, so S starts at the first backslash of the
                             // path.
-                            Elrevia.Delphi.Units.System.ctp(ref S, 1, SysUtils.Unit.ExtractFileDrive(S).Length);
+                            Elrevia.Delphi.Units.System.Delete(ref S, 1, SysUtils.Unit.ExtractFileDrive(S).Length);
                             // This scans for the (Index+1)-th backslash. For Directory
                             // "C:\Windows\System" and Index 1, S is "\Windows\System", the second
                             // backslash is at position 9, and the result is "C:\Windows".
@@ -569,7 +569,7 @@ namespace Elrevia.Vcl
                                     Count++;
                                 }
                             }
-                            result = SysUtils.Unit.ExtractFileDrive(Directory) + Elrevia.Delphi.Units.System.ctm(S, 1, P - 1);
+                            result = SysUtils.Unit.ExtractFileDrive(Directory) + Elrevia.Delphi.Units.System.Copy(S, 1, P - 1);
                         }
                     }
                 }

@@ -146,7 +146,7 @@ namespace alrelor.Units
                 mUtils.Units.mUtils.PROJDIR = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Project));
                 // A non-empty Output overrides the project's folder setting and forces a build
                 // into that custom folder.
-                if (Elrevia.Delphi.Units.System.csz(Output, "") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(Output, "") != 0)
                 {
                     mautomate.Units.mautomate.thProjectStruct.BuildInFolder = false;
                     mautomate.Units.mautomate.thProjectStruct.BuildCustomFolder = mUtils.Units.mUtils.AssertDir(Output);
@@ -198,7 +198,7 @@ namespace alrelor.Units
             }
 
             bool result = ((ShowModalResult != 1) ? false : true);
-            if (Elrevia.Delphi.Units.System.csz(Log, "") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Log, "") != 0)
             {
                 logList.SaveToFile(Log);
             }

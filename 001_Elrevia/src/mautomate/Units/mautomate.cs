@@ -80,23 +80,23 @@ namespace mautomate.Units
             string text = streamReader.ReadLine();
             // The project file's first line names the script file; dialog files follow up to the
             // first "$" line.
-            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0; value = streamReader.ReadLine())
             {
                 thDialogFiles.Add(value);
             }
 
-            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0; value = streamReader.ReadLine())
             {
                 thSupportFiles.Add(value);
             }
 
             // The third and fourth "$"-terminated sections are read and discarded, so the reader
             // stays aligned with the fixed-order fields that follow.
-            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0; value = streamReader.ReadLine())
             {
             }
 
-            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+            for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0; value = streamReader.ReadLine())
             {
             }
 
@@ -156,7 +156,7 @@ namespace mautomate.Units
 
             if (streamReader.Peek() != -1)
             {
-                for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.csz(value, "$") != 0; value = streamReader.ReadLine())
+                for (value = streamReader.ReadLine(); value != null && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0; value = streamReader.ReadLine())
                 {
                     thMergeFiles.Add(value);
                 }
@@ -168,7 +168,7 @@ namespace mautomate.Units
 
             streamReader.Close();
             // A script name with no directory part is resolved against the project file's folder.
-            if (Elrevia.Delphi.Units.System.csz(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(text), "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(text), "") == 0)
             {
                 text = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(thCurrentProjectName)) + text;
             }
@@ -178,30 +178,30 @@ namespace mautomate.Units
             // Each script section stops either at a "$" line or at the end of the file, and the
             // "$" itself is never stored. Seeding value with "" lets each loop make its first
             // pass.
-            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
             {
                 value = streamReader.ReadLine();
-                if (Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
                 {
                     thScriptTypes.Add(value);
                 }
             }
 
             value = "";
-            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
             {
                 value = streamReader.ReadLine();
-                if (Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
                 {
                     thScriptReferences.Add(value);
                 }
             }
 
             value = "";
-            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
             {
                 value = streamReader.ReadLine();
-                if (Elrevia.Delphi.Units.System.csz(value, "$") == 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(value, "$") == 0)
                 {
                     break;
                 }
@@ -210,20 +210,20 @@ namespace mautomate.Units
             }
 
             value = "";
-            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
             {
                 value = streamReader.ReadLine();
-                if (Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
                 {
                     thScriptComments.Add(value);
                 }
             }
 
             value = "";
-            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+            while (streamReader.Peek() != -1 && Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
             {
                 value = streamReader.ReadLine();
-                if (Elrevia.Delphi.Units.System.csz(value, "$") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(value, "$") != 0)
                 {
                     thScriptFetches.Add(value);
                 }
@@ -232,9 +232,9 @@ namespace mautomate.Units
             streamReader.Close();
             // Caller conditionals are placed ahead of the project's own. For example, "A" with a
             // stored "B" gives "A,B".
-            if (Elrevia.Delphi.Units.System.csz(Conditionals, "") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Conditionals, "") != 0)
             {
-                if (Elrevia.Delphi.Units.System.csz(thProjectStruct.Conditionals, "") == 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(thProjectStruct.Conditionals, "") == 0)
                 {
                     thProjectStruct.Conditionals = Conditionals;
                 }
@@ -302,7 +302,7 @@ namespace mautomate.Units
                     string path = streamReader.ReadLine();
                     streamReader.Close();
                     // A relative baggage path is resolved against the dialog file's own folder.
-                    if (Elrevia.Delphi.Units.System.csz(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(path), "") == 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(path), "") == 0)
                     {
                         path = mUtils.Units.mUtils.AssertDir(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(DialogFiles[index - 1])) + path;
                     }
@@ -483,7 +483,7 @@ namespace mautomate.Units
             string text = mUtils.Units.mUtils.CreateGUID();
             Types.Add(Command);
             References.Add(text);
-            if (Elrevia.Delphi.Units.System.csz(Parameters, "") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Parameters, "") != 0)
             {
                 Dereferences.Add(text);
                 tStringList = new TStringList();

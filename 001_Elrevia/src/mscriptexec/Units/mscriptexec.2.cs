@@ -124,7 +124,7 @@ namespace mscriptexec.Units
                 Labels.Clear();
                 for (i = 1; i <= Types.Count; i++)
                 {
-                    if (System.csz(Types[i - 1], "Label") == 0)
+                    if (System.WStrCmp(Types[i - 1], "Label") == 0)
                     {
                         Key = ReadOffset(Derefs, References[i - 1], 1);
                         Labels.Add(((Key != null) ? Key.ToUpper() : ""));
@@ -133,7 +133,7 @@ namespace mscriptexec.Units
                 }
                 // An empty or missing MSI path skips execution silently, after the labels are
                 // rebuilt.
-                if (SysUtils.FileExists(MSIFile) && System.csz(MSIFile, "") != 0)
+                if (SysUtils.FileExists(MSIFile) && System.WStrCmp(MSIFile, "") != 0)
                 {
                     try
                     {
@@ -213,7 +213,7 @@ namespace mscriptexec.Units
                         {
                             CachedDataDir = AssertDir(mui.Units.mui.ProjectStruct.BuildCustomFolder);
                         }
-                        else if (System.csz(mui.Units.mui.CurrentProjectName, "") == 0)
+                        else if (System.WStrCmp(mui.Units.mui.CurrentProjectName, "") == 0)
                         {
                             CachedDataDir = EXEDIR;
                         }
@@ -293,7 +293,7 @@ namespace mscriptexec.Units
                             // revision matches. An upgrade is never run in maintenance mode.
                             if (IsVarDefined("NEEDSUPGRADE"))
                             {
-                                if (System.csz(GetVariable("NEEDSUPGRADE"), "FALSE") == 0)
+                                if (System.WStrCmp(GetVariable("NEEDSUPGRADE"), "FALSE") == 0)
                                 {
                                     Variables.Add(BoolToStr(uDlgAPIIntfOp.Units.uDlgAPIIntfOp.QueryProductState(ProductGUID) == 5)); // 5=Default (Registered)
                                 }
@@ -381,7 +381,7 @@ namespace mscriptexec.Units
                             {
                                 // Characters 2 to 9 of the product code name the Run value, so a
                                 // "{"-wrapped code such as "{1234ABCD-..." gives "1234ABCD".
-                                Reg.DeleteValue(System.ctm(ProductGUID, 2, 8));
+                                Reg.DeleteValue(System.Copy(ProductGUID, 2, 8));
                                 Reg.CloseKey();
                             }
                             Reg.Free();
@@ -397,7 +397,7 @@ namespace mscriptexec.Units
                             Reg.Access = 0x00020006; // KEY_WRITE
                             if (Reg.OpenKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run\\", true))
                             {
-                                Reg.DeleteValue(System.ctm(ProductGUID, 2, 8));
+                                Reg.DeleteValue(System.Copy(ProductGUID, 2, 8));
                                 Reg.CloseKey();
                             }
                             Reg.Free();
@@ -416,15 +416,15 @@ namespace mscriptexec.Units
                                 {
                                     i++;
                                     a = false;
-                                    if (System.csz(Types[i - 1], "If") == 0 || System.csz(Types[i - 1], "Wizard Loop") == 0)
+                                    if (System.WStrCmp(Types[i - 1], "If") == 0 || System.WStrCmp(Types[i - 1], "Wizard Loop") == 0)
                                     {
-                                        if (System.csz(Comments[i - 1], "C") != 0)
+                                        if (System.WStrCmp(Comments[i - 1], "C") != 0)
                                         {
                                             helper++;
                                             a = true;
                                         }
                                     }
-                                    if (System.csz(Types[i - 1], "End") == 0 && System.csz(Comments[i - 1], "C") != 0)
+                                    if (System.WStrCmp(Types[i - 1], "End") == 0 && System.WStrCmp(Comments[i - 1], "C") != 0)
                                     {
                                         helper--;
                                         if (helper >= 0)
@@ -434,14 +434,14 @@ namespace mscriptexec.Units
                                     }
                                     // Lines other than Else, Else If and End can never end the
                                     // scan, whatever the depth.
-                                    if (System.csz(Types[i - 1], "Else") != 0 && System.csz(Types[i - 1], "Else If") != 0 && System.csz(Types[i - 1], "End") != 0)
+                                    if (System.WStrCmp(Types[i - 1], "Else") != 0 && System.WStrCmp(Types[i - 1], "Else If") != 0 && System.WStrCmp(Types[i - 1], "End") != 0)
                                     {
                                         continue;
                                     }
                                     // The scan stops only at depth zero, on a line that did not
                                     // itself open or close a nested block, and that is not
                                     // commented out.
-                                    if (helper <= 0 && !a && ((object)Comments == null || System.csz(Comments[i - 1], "C") != 0))
+                                    if (helper <= 0 && !a && ((object)Comments == null || System.WStrCmp(Comments[i - 1], "C") != 0))
                                     {
                                         break;
                                     }
@@ -452,7 +452,7 @@ namespace mscriptexec.Units
                                 // nest is lowered first because its evaluation will raise it
                                 // again, and skipStandardCheck keeps an enclosing branch's nest
                                 // from taking it for the end of a taken branch.
-                                if (System.csz(Types[i - 1], "Else If") == 0)
+                                if (System.WStrCmp(Types[i - 1], "Else If") == 0)
                                 {
                                     // they've arrived at ElseIf instead of Else, so trace back a little.
                                     if (!Revert)
@@ -462,7 +462,7 @@ namespace mscriptexec.Units
                                         skipStandardCheck = true;
                                     }
                                 }
-                                else if (System.csz(Types[i - 1], "End") == 0)
+                                else if (System.WStrCmp(Types[i - 1], "End") == 0)
                                 {
                                     i--;
                                     closeNest = true;
@@ -476,15 +476,15 @@ namespace mscriptexec.Units
                                 {
                                     i++;
                                     a = false;
-                                    if (System.csz(Types[i - 1], "If") == 0 || System.csz(Types[i - 1], "Wizard Loop") == 0)
+                                    if (System.WStrCmp(Types[i - 1], "If") == 0 || System.WStrCmp(Types[i - 1], "Wizard Loop") == 0)
                                     {
-                                        if (System.csz(Comments[i - 1], "C") != 0)
+                                        if (System.WStrCmp(Comments[i - 1], "C") != 0)
                                         {
                                             helper++;
                                             a = true;
                                         }
                                     }
-                                    if (System.csz(Types[i - 1], "End") == 0 && System.csz(Comments[i - 1], "C") != 0)
+                                    if (System.WStrCmp(Types[i - 1], "End") == 0 && System.WStrCmp(Comments[i - 1], "C") != 0)
                                     {
                                         helper--;
                                         if (helper >= 0)
@@ -493,7 +493,7 @@ namespace mscriptexec.Units
                                         }
                                     }
                                 }
-                                while (System.csz(Types[i - 1], "End") != 0 || helper > 0 || a || ((object)Comments != null && System.csz(Comments[i - 1], "C") == 0));
+                                while (System.WStrCmp(Types[i - 1], "End") != 0 || helper > 0 || a || ((object)Comments != null && System.WStrCmp(Comments[i - 1], "C") == 0));
                                 Revert = false;
                                 // Stopping one line short of End and setting closeNest lets the
                                 // next pass decrement nest exactly once for this If chain.
@@ -509,7 +509,7 @@ namespace mscriptexec.Units
                                 {
                                     i++;
                                 }
-                                while (!(i >= Types.Count || ((object)Comments == null) || System.csz(Comments[i - 1], "C") != 0));
+                                while (!(i >= Types.Count || ((object)Comments == null) || System.WStrCmp(Comments[i - 1], "C") != 0));
                             }
                             else
                             {
@@ -542,7 +542,7 @@ namespace mscriptexec.Units
                                     {
                                         i++;
                                     }
-                                    while (System.csz(Types[i - 1], "End") != 0 || ((object)Comments != null && System.csz(Comments[i - 1], "C") == 0));
+                                    while (System.WStrCmp(Types[i - 1], "End") != 0 || ((object)Comments != null && System.WStrCmp(Comments[i - 1], "C") == 0));
                                     wizardMode = false;
                                     skipStandardCheck = true;
                                     // The line before End is left as the current line, so the
@@ -561,18 +561,18 @@ namespace mscriptexec.Units
                                 while (true)
                                 {
                                     i += tOc;
-                                    if (System.csz(Types[i - 1], "Display Dialog") != 0 && System.csz(Types[i - 1], "Wizard Loop") != 0 && System.csz(Types[i - 1], "End") != 0)
+                                    if (System.WStrCmp(Types[i - 1], "Display Dialog") != 0 && System.WStrCmp(Types[i - 1], "Wizard Loop") != 0 && System.WStrCmp(Types[i - 1], "End") != 0)
                                     {
                                         continue;
                                     }
-                                    if ((object)Comments == null || System.csz(Comments[i - 1], "C") != 0)
+                                    if ((object)Comments == null || System.WStrCmp(Comments[i - 1], "C") != 0)
                                     {
                                         break;
                                     }
                                 }
-                                if (System.csz(Types[i - 1], "End") == 0)
+                                if (System.WStrCmp(Types[i - 1], "End") == 0)
                                 {
-                                    if ((object)Comments == null || System.csz(Comments[i - 1], "C") != 0)
+                                    if ((object)Comments == null || System.WStrCmp(Comments[i - 1], "C") != 0)
                                     {
                                         wizardMode = false;
                                         skipStandardCheck = true;
@@ -583,15 +583,15 @@ namespace mscriptexec.Units
                                 // Stepping Back past the first dialog reaches the Wizard Loop
                                 // header. The loop is then left by jumping to its End, the same
                                 // way as Cancel.
-                                if (System.csz(Types[i - 1], "Wizard Loop") == 0)
+                                if (System.WStrCmp(Types[i - 1], "Wizard Loop") == 0)
                                 {
-                                    if ((object)Comments == null || System.csz(Comments[i - 1], "C") != 0)
+                                    if ((object)Comments == null || System.WStrCmp(Comments[i - 1], "C") != 0)
                                     {
                                         do
                                         {
                                             i++;
                                         }
-                                        while (System.csz(Types[i - 1], "End") != 0 || ((object)Comments != null && System.csz(Comments[i - 1], "C") == 0));
+                                        while (System.WStrCmp(Types[i - 1], "End") != 0 || ((object)Comments != null && System.WStrCmp(Comments[i - 1], "C") == 0));
                                         wizardMode = false;
                                         skipStandardCheck = true;
                                         i--;
@@ -610,7 +610,7 @@ namespace mscriptexec.Units
                             {
                                 // A "C" in Comments marks a commented-out script line, which is
                                 // never executed.
-                                if (System.csz(Comments[i - 1], "C") != 0)
+                                if (System.WStrCmp(Comments[i - 1], "C") != 0)
                                 {
                                     // assert variable data into dialogue dll before command exec
                                     uDlgAPIIntfOp.Units.uDlgAPIIntfOp.SetInternalStructs(Variables.CommaText, Components.CommaText, Selections.CommaText, ComponentHints.CommaText, ComponentSpaces.CommaText);
@@ -653,7 +653,7 @@ namespace mscriptexec.Units
                                     if (PlugAct.IndexOf(Types[i - 1]) != -1)
                                     {
                                         // Plug-Ins and Special Tasks
-                                        if (MediaLayout == 2 && System.csz(Webs[i - 1], "") != 0) // Serverside web
+                                        if (MediaLayout == 2 && System.WStrCmp(Webs[i - 1], "") != 0) // Serverside web
                                         {
                                             thPlugDLL = CachedPlugRootDir + Webs[i - 1] + ReadOffset(Derefs, References[i - 1], 2);
                                             try
@@ -666,7 +666,7 @@ namespace mscriptexec.Units
                                                 break;
                                             }
                                         }
-                                        else if (MediaLayout != 2 && System.csz(Webs[i - 1], "") != 0)
+                                        else if (MediaLayout != 2 && System.WStrCmp(Webs[i - 1], "") != 0)
                                         {
                                             thPlugDLL = CachedPlugRootDir + ReadOffset(Derefs, References[i - 1], 2);
                                             // When the plug-in is missing from the data folder,
@@ -737,12 +737,12 @@ namespace mscriptexec.Units
                                             Variables.CommaText = ths;
                                         }
                                     }
-                                    else if (System.csz(Types[i - 1], "Web Media Block") == 0)
+                                    else if (System.WStrCmp(Types[i - 1], "Web Media Block") == 0)
                                     {
                                         sysFilePath = SubstituteVariables(ReadOffset(Derefs, References[i - 1], 2));
                                         tempPath = CachedDataDir + ReadOffset(Derefs, References[i - 1], 1) + ".7zip";
                                     }
-                                    else if (System.csz(Types[i - 1], "GoTo Label") == 0)
+                                    else if (System.WStrCmp(Types[i - 1], "GoTo Label") == 0)
                                     {
                                         // go to the selected label
                                         Key = ReadOffset(Derefs, References[i - 1], 1);
@@ -762,7 +762,7 @@ namespace mscriptexec.Units
                                     }
                                     else
                                     {
-                                        if (System.csz(Types[i - 1], "Delete Registry") == 0)
+                                        if (System.WStrCmp(Types[i - 1], "Delete Registry") == 0)
                                         {
                                             //
                                             // *Registry Commands*
@@ -805,7 +805,7 @@ namespace mscriptexec.Units
                                             }
                                             Reg.Free();
                                         }
-                                        if (System.csz(Types[i - 1], "Is MSI Setup Installed") == 0)
+                                        if (System.WStrCmp(Types[i - 1], "Is MSI Setup Installed") == 0)
                                         {
                                             Key = ReadOffset(Derefs, References[i - 1], 2);
                                             if (!IsVarDefined(Key))
@@ -815,7 +815,7 @@ namespace mscriptexec.Units
                                             }
                                             SetVariable(Key, BoolToStr(uDlgAPIIntfOp.Units.uDlgAPIIntfOp.QueryProductState(ElimDoubles(ReadOffset(Derefs, References[i - 1], 1))) == 5));
                                         }
-                                        if (System.csz(Types[i - 1], "Write Registry") == 0)
+                                        if (System.WStrCmp(Types[i - 1], "Write Registry") == 0)
                                         {
                                             // Lines marks which script lines were reached. It is
                                             // handed to the MSI helper in Apply Changes so only
@@ -839,7 +839,7 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "3");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Terminate Program") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Terminate Program") == 0)
                                         {
                                             // AppKill is repeated 10 times with the same
                                             // arguments.
@@ -848,7 +848,7 @@ namespace mscriptexec.Units
                                                 AppKill(ElimDoubles(ReadOffset(Derefs, References[i - 1], 2)), ElimDoubles(ReadOffset(Derefs, References[i - 1], 1)), true);
                                             }
                                         }
-                                        else if (System.csz(Types[i - 1], "Create Folder") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Create Folder") == 0)
                                         {
                                             //
                                             // *File Commands*
@@ -859,7 +859,7 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "1");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Create Shortcut") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Create Shortcut") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             Buffer = SubstituteVariables(ReadOffset(Derefs, References[i - 1], 3));
@@ -879,7 +879,7 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "4");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Copy/Move Local Files") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Copy/Move Local Files") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             CacheSetMSIPropertyEx("PARAMETER" + Convert.ToString(i) + "_" + "1", ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1))));
@@ -889,14 +889,14 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "2");
                                             frame.ParameterCache.Add(ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 3))));
                                         }
-                                        else if (System.csz(Types[i - 1], "Delete Files") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Delete Files") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             CacheSetMSIPropertyEx("PARAMETER" + Convert.ToString(i) + "_" + "1", ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1))));
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "1");
                                             frame.ParameterCache.Add(ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1))));
                                         }
-                                        else if (System.csz(Types[i - 1], "Edit INI File") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Edit INI File") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             CacheSetMSIPropertyEx("PARAMETER" + Convert.ToString(i) + "_" + "1", ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1))));
@@ -912,13 +912,13 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "4");
                                             frame.ParameterCache.Add(ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 6))));
                                         }
-                                        else if (System.csz(Types[i - 1], "Install Files") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Install Files") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             //
                                             // *Install Commands*
                                             //
-                                            if (MediaLayout == 2 && System.csz(Webs[i - 1], "") != 0) // Serverside web
+                                            if (MediaLayout == 2 && System.WStrCmp(Webs[i - 1], "") != 0) // Serverside web
                                             {
                                                 try
                                                 {
@@ -935,7 +935,7 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "1");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Control Service") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Control Service") == 0)
                                         {
                                             //
                                             // *Control Service*
@@ -950,17 +950,17 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "2");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Create ODBC DSN") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Create ODBC DSN") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                         }
-                                        else if (System.csz(Types[i - 1], "Install ODBC Driver") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Install ODBC Driver") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             //
                                             // *Install ODBC*
                                             //
-                                            if (MediaLayout == 2 && System.csz(Webs[i - 1], "") != 0) // Serverside web
+                                            if (MediaLayout == 2 && System.WStrCmp(Webs[i - 1], "") != 0) // Serverside web
                                             {
                                                 try
                                                 {
@@ -977,13 +977,13 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "1");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Install Service") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Install Service") == 0)
                                         {
                                             Lines[i - 1] = "TRUE";
                                             //
                                             // *Install Service*
                                             //
-                                            if (MediaLayout == 2 && System.csz(Webs[i - 1], "") != 0) // Serverside web
+                                            if (MediaLayout == 2 && System.WStrCmp(Webs[i - 1], "") != 0) // Serverside web
                                             {
                                                 try
                                                 {
@@ -1032,7 +1032,7 @@ namespace mscriptexec.Units
                                             frame.ParameterCache.Add("PARAMETER" + Convert.ToString(i) + "_" + "9");
                                             frame.ParameterCache.Add(ElimDoubles(Buffer));
                                         }
-                                        else if (System.csz(Types[i - 1], "Apply Changes") == 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Apply Changes") == 0)
                                         {
                                             //
                                             // *Apply Changes*
@@ -1072,12 +1072,12 @@ namespace mscriptexec.Units
                                                     // A cancelled media search writes CANCEL to the
                                                     // optional result variable and skips the rest of
                                                     // Apply Changes for this line.
-                                                    if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "") == 0)
+                                                    if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "") == 0)
                                                     {
                                                         continue;
                                                     }
                                                     Buffer = GetStringVar(ReadOffset(Derefs, References[i - 1], 2));
-                                                    if (System.csz(Buffer, "") == 0)
+                                                    if (System.WStrCmp(Buffer, "") == 0)
                                                     {
                                                         Buffer = ReadOffset(Derefs, References[i - 1], 2);
                                                     }
@@ -1105,8 +1105,8 @@ namespace mscriptexec.Units
                                             // without changing the helper to match. The "$EOLN$"
                                             // line separates the variable list from the
                                             // line-execution flags.
-                                            System.crb(ref fs, EXEDIR + "interop\\miamsi.txt");
-                                            System.crf(fs);
+                                            System.AssignFile(ref fs, EXEDIR + "interop\\miamsi.txt");
+                                            System.Rewrite(fs);
                                             fs.WriteWideString(RootFolder, 0).WriteLn();
                                             fs.WriteWideString(MSIFile, 0).WriteLn();
                                             fs.WriteWideString(GetDialogResourcePath(ReadOffset(Derefs, References[i - 1], 1)), 0).WriteLn();
@@ -1120,7 +1120,7 @@ namespace mscriptexec.Units
                                             fs.WriteWideString(ShowingDesign, 0).WriteLn();
                                             fs.WriteWideString(CachedDataDir, 0).WriteLn();
                                             fs.WriteWideString(frame.ParameterCacheRelay.CommaText, 0).WriteLn();
-                                            System.crc(fs);
+                                            System.CloseFile(fs);
                                             // miamsi.exe is only launched when the dialog helper
                                             // has not been cancelled. A cancel counts as result 0
                                             // (CANCEL) with no error text.
@@ -1134,12 +1134,12 @@ namespace mscriptexec.Units
                                                     // result code on the first line and an error message
                                                     // on the second. An unreadable reply counts as a
                                                     // failure (-1) and shows msg18.
-                                                    System.cre(fs);
+                                                    System.Reset(fs);
                                                     RetVal = fs.ReadInteger();
                                                     fs.ReadLn(); // advance to the next line
                                                     Buffer = fs.ReadWideString();
                                                     fs.ReadLn(); // advance to the next line
-                                                    System.crc(fs);
+                                                    System.CloseFile(fs);
                                                 }
                                                 catch (Exception)
                                                 {
@@ -1148,7 +1148,7 @@ namespace mscriptexec.Units
                                                     Buffer = msg18 + "    ";
                                                     try
                                                     {
-                                                        System.crc(fs);
+                                                        System.CloseFile(fs);
                                                     }
                                                     catch (Exception)
                                                     {
@@ -1161,12 +1161,12 @@ namespace mscriptexec.Units
                                                 RetVal = 0;
                                                 Buffer = "";
                                             }
-                                            if (System.csz(Buffer, "") != 0)
+                                            if (System.WStrCmp(Buffer, "") != 0)
                                             {
                                                 SetVariable("LASTERROR", Buffer);
                                                 Forms.Application.MessageBox("The following error occured while applying changes to system:\r" + Buffer + "\r\r" + "Please review your installation commands.", "Windows Installer Error Notification", 64);
                                             }
-                                            if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "") != 0)
+                                            if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "") != 0)
                                             {
                                                 Buffer = ReadOffset(Derefs, References[i - 1], 2);
                                                 if (!IsVarDefined(Buffer))
@@ -1216,10 +1216,10 @@ namespace mscriptexec.Units
                                                     // ident.cache sits in the product folder above the
                                                     // revision folders and records which revision folder
                                                     // is current.
-                                                    System.crb(ref fs, RootDir + "ZalnoZa\\Installation Information\\" + ProductGUID + "\\" + "ident.cache");
-                                                    System.crf(fs);
+                                                    System.AssignFile(ref fs, RootDir + "ZalnoZa\\Installation Information\\" + ProductGUID + "\\" + "ident.cache");
+                                                    System.Rewrite(fs);
                                                     fs.WriteWideString(RootDir + "ZalnoZa\\Installation Information\\" + ProductGUID + "\\" + RevisionGUID + "\\", 0).WriteLn();
-                                                    System.crc(fs);
+                                                    System.CloseFile(fs);
                                                     // Attributes are reset to normal first so CopyFile
                                                     // can overwrite a read-only copy left by an earlier
                                                     // run.
@@ -1298,9 +1298,9 @@ namespace mscriptexec.Units
                                                 }
                                             }
                                         }
-                                        else if (System.csz(Types[i - 1], "Comment") != 0 && System.csz(Types[i - 1], "Ignore") != 0)
+                                        else if (System.WStrCmp(Types[i - 1], "Comment") != 0 && System.WStrCmp(Types[i - 1], "Ignore") != 0)
                                         {
-                                            if (System.csz(Types[i - 1], "Set Variable") == 0)
+                                            if (System.WStrCmp(Types[i - 1], "Set Variable") == 0)
                                             {
                                                 //
                                                 // *Variable Commands*
@@ -1309,7 +1309,7 @@ namespace mscriptexec.Units
                                                 // The name is taken indirectly from a string
                                                 // variable when that gives text. Otherwise the
                                                 // literal parameter is used.
-                                                if (System.csz(Key, "") == 0)
+                                                if (System.WStrCmp(Key, "") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                 }
@@ -1323,18 +1323,18 @@ namespace mscriptexec.Units
                                                 // updates the runner's own state, so a change to
                                                 // SILENT takes effect on the next message box or
                                                 // message pump.
-                                                if (System.csz(((Key != null) ? Key.ToUpper() : ""), "LOGGED") == 0)
+                                                if (System.WStrCmp(((Key != null) ? Key.ToUpper() : ""), "LOGGED") == 0)
                                                 {
                                                     LoggedInstall = SubstituteVariables(ReadOffset(Derefs, References[i - 1], 2));
                                                 }
-                                                if (System.csz(((Key != null) ? Key.ToUpper() : ""), "SILENT") == 0)
+                                                if (System.WStrCmp(((Key != null) ? Key.ToUpper() : ""), "SILENT") == 0)
                                                 {
                                                     SilentInstall = StrToBool(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 2)));
                                                 }
                                             }
                                             else
                                             {
-                                                if (System.csz(Types[i - 1], "Does File/Folder Exist") == 0)
+                                                if (System.WStrCmp(Types[i - 1], "Does File/Folder Exist") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                     // create the variable if it isnt defined
@@ -1355,7 +1355,7 @@ namespace mscriptexec.Units
                                                     }
                                                     SetVariable(Key, Buffer);
                                                 }
-                                                if (System.csz(Types[i - 1], "Run Program") == 0)
+                                                if (System.WStrCmp(Types[i - 1], "Run Program") == 0)
                                                 {
                                                     raCmd = ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1)));
                                                     raHide = StrToBool(ReadOffset(Derefs, References[i - 1], 2));
@@ -1381,7 +1381,7 @@ namespace mscriptexec.Units
                                                     RetVal = raOut;
                                                     // optional variable
                                                     Key = ReadOffset(Derefs, References[i - 1], 5);
-                                                    if (System.csz(Key, "") != 0)
+                                                    if (System.WStrCmp(Key, "") != 0)
                                                     {
                                                         if (!IsVarDefined(Key))
                                                         {
@@ -1391,7 +1391,7 @@ namespace mscriptexec.Units
                                                         SetVariable(Key, Convert.ToString(RetVal));
                                                     }
                                                 }
-                                                if (System.csz(Types[i - 1], "Convert Path") == 0)
+                                                if (System.WStrCmp(Types[i - 1], "Convert Path") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                     OK = StrToBool(ReadOffset(Derefs, References[i - 1], 2));
@@ -1415,7 +1415,7 @@ namespace mscriptexec.Units
                                                         SetVariable(Key, "");
                                                     }
                                                 }
-                                                if (System.csz(Types[i - 1], "Extract Path") == 0)
+                                                if (System.WStrCmp(Types[i - 1], "Extract Path") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                     Buffer = ElimDoubles(GetVariable(Key));
@@ -1433,7 +1433,7 @@ namespace mscriptexec.Units
                                                             // "a.txt" gives "txt".
                                                             if ((Buffer?.Length ?? 0) > 0 && Buffer[0] == '.')
                                                             {
-                                                                System.ctp(ref Buffer, 1, 1);
+                                                                System.Delete(ref Buffer, 1, 1);
                                                             }
                                                             break;
                                                         case 3:
@@ -1450,7 +1450,7 @@ namespace mscriptexec.Units
                                                     }
                                                     SetVariable(Key, Buffer);
                                                 }
-                                                if (System.csz(Types[i - 1], "Get INI File Settings") == 0)
+                                                if (System.WStrCmp(Types[i - 1], "Get INI File Settings") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                     if (!IsVarDefined(Key))
@@ -1467,7 +1467,7 @@ namespace mscriptexec.Units
                                                     TObjectHelper.Free(PathBuf);
                                                     SetVariable(Key, Buffer);
                                                 }
-                                                else if (System.csz(Types[i - 1], "Read Registry") == 0)
+                                                else if (System.WStrCmp(Types[i - 1], "Read Registry") == 0)
                                                 {
                                                     //
                                                     // *Registry Commands*
@@ -1536,7 +1536,7 @@ namespace mscriptexec.Units
                                                     }
                                                     SetVariable(Key, Buffer);
                                                 }
-                                                else if (System.csz(Types[i - 1], "Get System Settings") == 0)
+                                                else if (System.WStrCmp(Types[i - 1], "Get System Settings") == 0)
                                                 {
                                                     //
                                                     // *Get System Settings*
@@ -1946,7 +1946,7 @@ namespace mscriptexec.Units
                                                     }
                                                     SetVariable(Key, Buffer);
                                                 }
-                                                else if (System.csz(Types[i - 1], "Check File Version") == 0)
+                                                else if (System.WStrCmp(Types[i - 1], "Check File Version") == 0)
                                                 {
                                                     Key = ReadOffset(Derefs, References[i - 1], 1);
                                                     if (!IsVarDefined(Key))
@@ -1995,7 +1995,7 @@ namespace mscriptexec.Units
                                                     }
                                                     SetVariable(Key, BoolToStr(OK));
                                                 }
-                                                else if (System.csz(Types[i - 1], "Read from Text File") == 0)
+                                                else if (System.WStrCmp(Types[i - 1], "Read from Text File") == 0)
                                                 {
                                                     //
                                                     // *File I/O*
@@ -2008,7 +2008,7 @@ namespace mscriptexec.Units
                                                         Variables.Add("");
                                                     }
                                                     EofVar = ReadOffset(Derefs, References[i - 1], 3);
-                                                    if (System.csz(EofVar, "") != 0 && !IsVarDefined(EofVar))
+                                                    if (System.WStrCmp(EofVar, "") != 0 && !IsVarDefined(EofVar))
                                                     {
                                                         Variables.Add(((EofVar != null) ? EofVar.ToUpper() : ""));
                                                         Variables.Add("");
@@ -2018,12 +2018,12 @@ namespace mscriptexec.Units
                                                     // returns the next line. Naming a different file
                                                     // closes the current one and starts the new file
                                                     // from its first line.
-                                                    if (System.csz(((frame.activeText != null) ? frame.activeText.ToLower() : ""), ((Buffer != null) ? Buffer.ToLower() : "")) != 0)
+                                                    if (System.WStrCmp(((frame.activeText != null) ? frame.activeText.ToLower() : ""), ((Buffer != null) ? Buffer.ToLower() : "")) != 0)
                                                     {
                                                         // special buffer checking is being done, so optimize by keeping file open if its the same
                                                         try
                                                         {
-                                                            System.crc(frame.inText);
+                                                            System.CloseFile(frame.inText);
                                                             frame.activeText = "";
                                                         }
                                                         catch (Exception)
@@ -2032,8 +2032,8 @@ namespace mscriptexec.Units
                                                         }
                                                         try
                                                         {
-                                                            System.crb(ref frame.inText, Buffer);
-                                                            System.cre(frame.inText);
+                                                            System.AssignFile(ref frame.inText, Buffer);
+                                                            System.Reset(frame.inText);
                                                             frame.activeText = Buffer;
                                                         }
                                                         catch (Exception)
@@ -2042,7 +2042,7 @@ namespace mscriptexec.Units
                                                             // in the EOF variable, if one is given, and leaves
                                                             // the value variable unchanged.
                                                             frame.activeText = "";
-                                                            if (System.csz(EofVar, "") != 0)
+                                                            if (System.WStrCmp(EofVar, "") != 0)
                                                             {
                                                                 SetVariable(EofVar, "TRUE");
                                                             }
@@ -2064,7 +2064,7 @@ namespace mscriptexec.Units
                                                         frame.activeText = "";
                                                         try
                                                         {
-                                                            System.crc(frame.inText);
+                                                            System.CloseFile(frame.inText);
                                                         }
                                                         catch (Exception)
                                                         {
@@ -2074,12 +2074,12 @@ namespace mscriptexec.Units
                                                     {
                                                         a2 = "FALSE";
                                                     }
-                                                    if (System.csz(EofVar, "") != 0)
+                                                    if (System.WStrCmp(EofVar, "") != 0)
                                                     {
                                                         SetVariable(EofVar, a2);
                                                     }
                                                 }
-                                                else if (System.csz(Types[i - 1], "Write to Text File") == 0)
+                                                else if (System.WStrCmp(Types[i - 1], "Write to Text File") == 0)
                                                 {
                                                     //
                                                     // *File I/O*
@@ -2087,11 +2087,11 @@ namespace mscriptexec.Units
                                                     Buffer = ElimDoubles(SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1)));
                                                     Value = SubstituteVariables(ReadOffset(Derefs, References[i - 1], 2));
                                                     // close the read buffer if it holds the same file
-                                                    if (System.csz(((frame.activeText != null) ? frame.activeText.ToLower() : ""), ((Buffer != null) ? Buffer.ToLower() : "")) == 0)
+                                                    if (System.WStrCmp(((frame.activeText != null) ? frame.activeText.ToLower() : ""), ((Buffer != null) ? Buffer.ToLower() : "")) == 0)
                                                     {
                                                         try
                                                         {
-                                                            System.crc(frame.inText);
+                                                            System.CloseFile(frame.inText);
                                                         }
                                                         catch (Exception)
                                                         {
@@ -2131,7 +2131,7 @@ namespace mscriptexec.Units
                                                 }
                                                 else
                                                 {
-                                                    if (System.csz(Types[i - 1], "Mathematics") == 0)
+                                                    if (System.WStrCmp(Types[i - 1], "Mathematics") == 0)
                                                     {
                                                         Key = ReadOffset(Derefs, References[i - 1], 4);
                                                         if (!IsVarDefined(Key))
@@ -2171,7 +2171,7 @@ namespace mscriptexec.Units
                                                         }
                                                         SetVariable(Key, Buffer);
                                                     }
-                                                    if (System.csz(Types[i - 1], "Get Folder Location") == 0)
+                                                    if (System.WStrCmp(Types[i - 1], "Get Folder Location") == 0)
                                                     {
                                                         Key = ReadOffset(Derefs, References[i - 1], 1);
                                                         if (!IsVarDefined(Key))
@@ -2365,7 +2365,7 @@ namespace mscriptexec.Units
                                                                     try
                                                                     {
                                                                         Buffer = Reg.ReadString("AppData");
-                                                                        if (System.csz(Buffer, "") != 0)
+                                                                        if (System.WStrCmp(Buffer, "") != 0)
                                                                         {
                                                                             Buffer = AssertDir(Buffer) + "Microsoft\\Internet Explorer\\Quick Launch\\";
                                                                         }
@@ -2396,7 +2396,7 @@ namespace mscriptexec.Units
                                                                     }
                                                                     Reg.CloseKey();
                                                                 }
-                                                                if (System.csz(Buffer, "") == 0 && Reg.OpenKeyReadOnly("SYSTEM\\CurrentControlSet\\Services\\W3SVC\\Parameters\\Virtual Roots\\"))
+                                                                if (System.WStrCmp(Buffer, "") == 0 && Reg.OpenKeyReadOnly("SYSTEM\\CurrentControlSet\\Services\\W3SVC\\Parameters\\Virtual Roots\\"))
                                                                 {
                                                                     try
                                                                     {
@@ -2411,9 +2411,9 @@ namespace mscriptexec.Units
                                                                     // "C:\www".
                                                                     if (System.Pos(",", Buffer) != 0)
                                                                     {
-                                                                        System.ctp(ref Buffer, System.Pos(",", Buffer), Buffer?.Length ?? 0);
+                                                                        System.Delete(ref Buffer, System.Pos(",", Buffer), Buffer?.Length ?? 0);
                                                                     }
-                                                                    if (System.csz(Buffer, "") == 0)
+                                                                    if (System.WStrCmp(Buffer, "") == 0)
                                                                     {
                                                                         try
                                                                         {
@@ -2425,7 +2425,7 @@ namespace mscriptexec.Units
                                                                         }
                                                                         if (System.Pos(",", Buffer) != 0)
                                                                         {
-                                                                            System.ctp(ref Buffer, System.Pos(",", Buffer), Buffer?.Length ?? 0);
+                                                                            System.Delete(ref Buffer, System.Pos(",", Buffer), Buffer?.Length ?? 0);
                                                                         }
                                                                     }
                                                                     Reg.CloseKey();
@@ -2443,12 +2443,12 @@ namespace mscriptexec.Units
                                                         }
                                                         SetVariable(Key, AssertDir(Buffer));
                                                     }
-                                                    else if (closeNest && System.csz(Types[i - 1], "End") == 0)
+                                                    else if (closeNest && System.WStrCmp(Types[i - 1], "End") == 0)
                                                     {
                                                         nest--;
                                                         closeNest = false;
                                                     }
-                                                    else if (System.csz(Types[i - 1], "Else") == 0)
+                                                    else if (System.WStrCmp(Types[i - 1], "Else") == 0)
                                                     {
                                                         Revert = true;
                                                     }
@@ -2460,22 +2460,22 @@ namespace mscriptexec.Units
                                                         // End that closes a wizard loop.
                                                         if (nest > 0 && !skipStandardCheck)
                                                         {
-                                                            if (System.csz(Types[i - 1], "Else If") == 0 || System.csz(Types[i - 1], "Else") == 0)
+                                                            if (System.WStrCmp(Types[i - 1], "Else If") == 0 || System.WStrCmp(Types[i - 1], "Else") == 0)
                                                             {
                                                                 Revert = true;
                                                                 continue;
                                                             }
-                                                            if (System.csz(Types[i - 1], "End") == 0)
+                                                            if (System.WStrCmp(Types[i - 1], "End") == 0)
                                                             {
                                                                 nest--;
                                                                 continue;
                                                             }
                                                         }
                                                         skipStandardCheck = false;
-                                                        if (System.csz(Types[i - 1], "Get Component State") == 0)
+                                                        if (System.WStrCmp(Types[i - 1], "Get Component State") == 0)
                                                         {
                                                             Buffer = ReadOffset(Derefs, References[i - 1], 2);
-                                                            if (System.csz(Buffer, "") != 0)
+                                                            if (System.WStrCmp(Buffer, "") != 0)
                                                             {
                                                                 if (!IsVarDefined(Buffer))
                                                                 {
@@ -2485,19 +2485,19 @@ namespace mscriptexec.Units
                                                                 SetVariable(Buffer, BoolToStr(GetSelection(ReadOffset(Derefs, References[i - 1], 1))));
                                                             }
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Set Component State") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Set Component State") == 0)
                                                         {
                                                             SetSelection(ReadOffset(Derefs, References[i - 1], 1), StrToBool(ReadOffset(Derefs, References[i - 1], 2)));
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Define Component") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Define Component") == 0)
                                                         {
                                                             AddComponent(ReadOffset(Derefs, References[i - 1], 1), ReadOffset(Derefs, References[i - 1], 3), StrToBool(ReadOffset(Derefs, References[i - 1], 2)));
                                                         }
-                                                        else if (System.csz(Types[i - 1], "If") == 0 || System.csz(Types[i - 1], "Else If") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "If") == 0 || System.WStrCmp(Types[i - 1], "Else If") == 0)
                                                         {
                                                             OK = true;
                                                             Buffer = GetStringVar(ReadOffset(Derefs, References[i - 1], 1));
-                                                            if (System.csz(Buffer, "") == 0)
+                                                            if (System.WStrCmp(Buffer, "") == 0)
                                                             {
                                                                 Buffer = ReadOffset(Derefs, References[i - 1], 1);
                                                             }
@@ -2506,7 +2506,7 @@ namespace mscriptexec.Units
                                                             // variable.
                                                             Buffer = GetVariable(Buffer);
                                                             Value = GetStringVar(ReadOffset(Derefs, References[i - 1], 3));
-                                                            if (System.csz(Value, "") == 0)
+                                                            if (System.WStrCmp(Value, "") == 0)
                                                             {
                                                                 Value = ReadOffset(Derefs, References[i - 1], 3);
                                                             }
@@ -2533,32 +2533,32 @@ namespace mscriptexec.Units
                                                             matched = false;
                                                             if (OK)
                                                             {
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "0") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "0") == 0)
                                                                 {
                                                                     matched = RetVal == i2;
                                                                 }
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "1") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "1") == 0)
                                                                 {
                                                                     matched = RetVal == i2;
                                                                 }
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "2") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "2") == 0)
                                                                 {
                                                                     matched = RetVal > i2;
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "0") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "0") == 0)
                                                                 {
-                                                                    matched = System.csz(Buffer, Value) == 0;
+                                                                    matched = System.WStrCmp(Buffer, Value) == 0;
                                                                 }
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "1") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "1") == 0)
                                                                 {
                                                                     matched = System.Pos(Value, Buffer) != 0;
                                                                 }
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "2") == 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "2") == 0)
                                                                 {
-                                                                    matched = System.csz(Buffer, Value) > 0;
+                                                                    matched = System.WStrCmp(Buffer, Value) > 0;
                                                                 }
                                                             }
                                                             // The invert flag negates the result. A false result
@@ -2575,7 +2575,7 @@ namespace mscriptexec.Units
                                                                 nest++;
                                                             }
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Wizard Loop") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Wizard Loop") == 0)
                                                         {
                                                             // preload every dialog of the wizard loop
                                                             wizardMode = true;
@@ -2590,9 +2590,9 @@ namespace mscriptexec.Units
                                                             // begins on the line after the Wizard Loop. Handles
                                                             // are stored in order, so handle n belongs to the
                                                             // nth dialog in the loop.
-                                                            for (RetVal = i; System.csz(Types[RetVal], "End") != 0 || ((object)Comments != null && System.csz(Comments[RetVal], "C") == 0); RetVal++)
+                                                            for (RetVal = i; System.WStrCmp(Types[RetVal], "End") != 0 || ((object)Comments != null && System.WStrCmp(Comments[RetVal], "C") == 0); RetVal++)
                                                             {
-                                                                if (((object)Comments == null || System.csz(Comments[RetVal], "C") != 0) && System.csz(Types[RetVal], "Display Dialog") == 0)
+                                                                if (((object)Comments == null || System.WStrCmp(Comments[RetVal], "C") != 0) && System.WStrCmp(Types[RetVal], "Display Dialog") == 0)
                                                                 {
                                                                     i2 = uDlgAPIIntfOp.Units.uDlgAPIIntfOp.LoadDesign(Convert.ToString(wizardIndex), GetDialogResourcePath(ReadOffset(Derefs, References[RetVal], 1)));
                                                                     wizardIndex++;
@@ -2604,7 +2604,7 @@ namespace mscriptexec.Units
                                                             // the first dialog.
                                                             wizardIndex = 0;
                                                         }
-                                                        else if (System.csz(Types[i - 1], "MessageBox") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "MessageBox") == 0)
                                                         {
                                                             //
                                                             // *Display MessageBox*
@@ -2651,7 +2651,7 @@ namespace mscriptexec.Units
                                                             if (!SilentInstall)
                                                             {
                                                                 RetVal = Windows.MessageBox((uint)PrimaryWindowHandle, SubstituteVariables(ReadOffset(Derefs, References[i - 1], 2)), SubstituteVariables(ReadOffset(Derefs, References[i - 1], 1)), (uint)i2);
-                                                                if (System.csz(ReadOffset(Derefs, References[i - 1], 5), "") != 0)
+                                                                if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 5), "") != 0)
                                                                 {
                                                                     Buffer = ReadOffset(Derefs, References[i - 1], 5);
                                                                     if (!IsVarDefined(Buffer))
@@ -2692,12 +2692,12 @@ namespace mscriptexec.Units
                                                                 }
                                                             }
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Terminate Install") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Terminate Install") == 0)
                                                         {
                                                             // bail out of script - "end of script"
                                                             break;
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Reboot Computer") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Reboot Computer") == 0)
                                                         {
                                                             //
                                                             // *Reboot System*
@@ -2707,7 +2707,7 @@ namespace mscriptexec.Units
                                                             // at once, so no later line runs.
                                                             break;
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Reboot and Resume") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Reboot and Resume") == 0)
                                                         {
                                                             //
                                                             // *Reboot System*
@@ -2715,16 +2715,16 @@ namespace mscriptexec.Units
                                                             MyExitWindows(2);
                                                             break;
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Display Dialog") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Display Dialog") == 0)
                                                         {
                                                             //
                                                             // *Display Dialog*
                                                             //
-                                                            if (System.csz(ReadOffset(Derefs, References[i - 1], 4), "") != 0)
+                                                            if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 4), "") != 0)
                                                             {
                                                                 invert = StrToBool(ReadOffset(Derefs, References[i - 1], 6));
                                                                 Buffer = GetStringVar(ReadOffset(Derefs, References[i - 1], 4));
-                                                                if (System.csz(Buffer, "") == 0)
+                                                                if (System.WStrCmp(Buffer, "") == 0)
                                                                 {
                                                                     Buffer = ReadOffset(Derefs, References[i - 1], 4);
                                                                 }
@@ -2788,7 +2788,7 @@ namespace mscriptexec.Units
                                                             SyncStructs("Components");
                                                             SyncStructs("Selections");
                                                             // see if they're returning a value
-                                                            if (System.csz(ReadOffset(Derefs, References[i - 1], 2), "") != 0)
+                                                            if (System.WStrCmp(ReadOffset(Derefs, References[i - 1], 2), "") != 0)
                                                             {
                                                                 Buffer = ReadOffset(Derefs, References[i - 1], 2);
                                                                 if (!IsVarDefined(Buffer))
@@ -2833,7 +2833,7 @@ namespace mscriptexec.Units
                                                                     break;
                                                             }
                                                         }
-                                                        else if (System.csz(Types[i - 1], "Hide Dialog") == 0)
+                                                        else if (System.WStrCmp(Types[i - 1], "Hide Dialog") == 0)
                                                         {
                                                             //
                                                             // *Hide Dialog*

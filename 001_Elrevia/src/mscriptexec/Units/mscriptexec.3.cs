@@ -35,7 +35,7 @@ namespace mscriptexec.Units
             bool Result = true;
             if (!AcceptLiteral)
             {
-                if (Elrevia.Delphi.Units.System.csz(GetStringVar(Variable), @"") == 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(GetStringVar(Variable), @"") == 0)
                 {
                     if (!IsVarDefined(Variable))
                     {
@@ -44,7 +44,7 @@ namespace mscriptexec.Units
                 }
                 else
                 {
-                    if ((Elrevia.Delphi.Units.System.csz(GetStringVar(Variable), @"") != 0) && !IsVarDefined(GetStringVar(Variable)))
+                    if ((Elrevia.Delphi.Units.System.WStrCmp(GetStringVar(Variable), @"") != 0) && !IsVarDefined(GetStringVar(Variable)))
                     {
                         Result = false;
                     }
@@ -52,7 +52,7 @@ namespace mscriptexec.Units
             }
             else
             {
-                if ((Elrevia.Delphi.Units.System.csz(GetStringVar(Variable), @"") != 0) && !IsVarDefined(GetStringVar(Variable)))
+                if ((Elrevia.Delphi.Units.System.WStrCmp(GetStringVar(Variable), @"") != 0) && !IsVarDefined(GetStringVar(Variable)))
                 {
                     Result = false;
                 }
@@ -69,10 +69,10 @@ namespace mscriptexec.Units
             string Result = "";
             if (Elrevia.Delphi.Units.System.Pos("$", Variable) == 1)
             {
-                Elrevia.Delphi.Units.System.ctp(ref Variable, 1, 1);
+                Elrevia.Delphi.Units.System.Delete(ref Variable, 1, 1);
                 if (Elrevia.Delphi.Units.System.Pos("$", Variable) == (Variable?.Length ?? 0))
                 {
-                    Elrevia.Delphi.Units.System.ctp(ref Variable, Variable?.Length ?? 0, 1);
+                    Elrevia.Delphi.Units.System.Delete(ref Variable, Variable?.Length ?? 0, 1);
                     Result = Variable;
                 }
             }
@@ -87,10 +87,10 @@ namespace mscriptexec.Units
             string Result = "";
             if (Elrevia.Delphi.Units.System.Pos("#", Variable) == 1)
             {
-                Elrevia.Delphi.Units.System.ctp(ref Variable, 1, 1);
+                Elrevia.Delphi.Units.System.Delete(ref Variable, 1, 1);
                 if (Elrevia.Delphi.Units.System.Pos("#", Variable) == (Variable?.Length ?? 0))
                 {
-                    Elrevia.Delphi.Units.System.ctp(ref Variable, Variable?.Length ?? 0, 1);
+                    Elrevia.Delphi.Units.System.Delete(ref Variable, Variable?.Length ?? 0, 1);
                     Result = Variable;
                 }
             }
@@ -102,11 +102,11 @@ namespace mscriptexec.Units
             // Variables is a flat list of name, value, name, value; names sit at even indices. A
             // hit at an odd index means the text matched a stored value, not a name, so it does
             // not count as defined.
-            if (Variables.IndexOf(((Elrevia.Delphi.Units.System.csz(Variable, null) != 0) ? ((Variable).ToUpper()) : (@""))) != -1)
+            if (Variables.IndexOf(((Elrevia.Delphi.Units.System.WStrCmp(Variable, null) != 0) ? ((Variable).ToUpper()) : (@""))) != -1)
             {
                 // IndexOf returns the first match only, so if a value equal to this name appears
                 // before the name itself the result is false even though the name exists.
-                Result = ((Variables.IndexOf(((Elrevia.Delphi.Units.System.csz(Variable, null) != 0) ? ((Variable).ToUpper()) : (@""))) % 2) == 0);
+                Result = ((Variables.IndexOf(((Elrevia.Delphi.Units.System.WStrCmp(Variable, null) != 0) ? ((Variable).ToUpper()) : (@""))) % 2) == 0);
             }
             else
             {
@@ -130,7 +130,7 @@ namespace mscriptexec.Units
                 int ItemCount = (Derefs[(ListIndex) - 1] as TStrings).Count;
                 for (int ItemIndex = ItemFirst; ItemIndex <= ItemCount; ItemIndex++)
                 {
-                    if (Elrevia.Delphi.Units.System.csz((Derefs[(ListIndex) - 1] as TStrings)[(ItemIndex) - 1], Guid) == 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp((Derefs[(ListIndex) - 1] as TStrings)[(ItemIndex) - 1], Guid) == 0)
                     {
                         // Indexing past the end of the list fails if Offset reaches beyond the
                         // fields stored after the Guid.
@@ -159,8 +159,8 @@ namespace mscriptexec.Units
                 int PairCount = Pairs.Count;
                 for (int PairIndex = PairFirst; PairIndex <= PairCount; PairIndex++)
                 {
-                    Names.Add(Elrevia.Delphi.Units.System.ctm(Pairs[(PairIndex) - 1], 1, Elrevia.Delphi.Units.System.Pos("=", Pairs[(PairIndex) - 1]) - 1));
-                    Values.Add(Elrevia.Delphi.Units.System.ctm(Pairs[(PairIndex) - 1], Elrevia.Delphi.Units.System.Pos("=", Pairs[(PairIndex) - 1]) + 1, Pairs[(PairIndex) - 1]?.Length ?? 0));
+                    Names.Add(Elrevia.Delphi.Units.System.Copy(Pairs[(PairIndex) - 1], 1, Elrevia.Delphi.Units.System.Pos("=", Pairs[(PairIndex) - 1]) - 1));
+                    Values.Add(Elrevia.Delphi.Units.System.Copy(Pairs[(PairIndex) - 1], Elrevia.Delphi.Units.System.Pos("=", Pairs[(PairIndex) - 1]) + 1, Pairs[(PairIndex) - 1]?.Length ?? 0));
                 }
                 Pairs.Free();
                 int NameFirst = 1;
@@ -176,7 +176,7 @@ namespace mscriptexec.Units
                 // A second pass through the script-variable substitution runs only when a "#" is
                 // still left and the first pass changed something, so text with no matching
                 // compiler variable is returned unchanged.
-                if ((Elrevia.Delphi.Units.System.Pos("#", Result) != 0) && (Elrevia.Delphi.Units.System.csz(Text, Result) != 0))
+                if ((Elrevia.Delphi.Units.System.Pos("#", Result) != 0) && (Elrevia.Delphi.Units.System.WStrCmp(Text, Result) != 0))
                 {
                     Result = mscriptexec.SubstituteVariables(Result);
                 }
@@ -213,7 +213,7 @@ namespace mscriptexec.Units
         {
             int Result;
             string V;
-            if (Elrevia.Delphi.Units.System.csz(mui.Units.mui.ProjectStruct.Name, @"") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(mui.Units.mui.ProjectStruct.Name, @"") == 0)
             {
                 Error = @"Please give your project a name. Fill in the ""Product Name"" field in the ""Project Properties"" window.";
                 // Count + 1 points past the last line, since the fault lies in project settings,
@@ -317,27 +317,27 @@ namespace mscriptexec.Units
                 {
                     // Lines flagged "C" in Comments are skipped here; when Comments is null every
                     // line is checked for nesting and label placement.
-                    if ((Comments == null) || (Elrevia.Delphi.Units.System.csz(Comments[(NestLine) - 1], @"C") != 0))
+                    if ((Comments == null) || (Elrevia.Delphi.Units.System.WStrCmp(Comments[(NestLine) - 1], @"C") != 0))
                     {
-                        if (Elrevia.Delphi.Units.System.csz(Types[(NestLine) - 1], @"If") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Types[(NestLine) - 1], @"If") == 0)
                         {
                             IfCount = IfCount + 1;
                             Nests = Nests + 1;
                         }
                         // A Wizard Loop opens a block just like If and is closed by the same End.
-                        if (Elrevia.Delphi.Units.System.csz(Types[(NestLine) - 1], @"Wizard Loop") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Types[(NestLine) - 1], @"Wizard Loop") == 0)
                         {
                             IfCount = IfCount + 1;
                             Nests = Nests + 1;
                         }
-                        if (Elrevia.Delphi.Units.System.csz(Types[(NestLine) - 1], @"End") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Types[(NestLine) - 1], @"End") == 0)
                         {
                             EndCount = EndCount + 1;
                             Nests = Nests - 1;
                         }
                         // Nests counts open blocks at this point, so any Label inside an If or
                         // Wizard Loop fails here, before the End count is compared.
-                        if ((Elrevia.Delphi.Units.System.csz(Types[(NestLine) - 1], @"Label") == 0) && (Nests != 0))
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(Types[(NestLine) - 1], @"Label") == 0) && (Nests != 0))
                         {
                             Result = NestLine - 1;
                             Error = @"LABEL statements cannot be nested inside loops/conditionals";
@@ -368,14 +368,14 @@ namespace mscriptexec.Units
                     // label still counts and can cause a redefinition error.
                     for (int LabelLine = LabelFirst; LabelLine <= LabelCount; LabelLine++)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(Types[(LabelLine) - 1], @"Label") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Types[(LabelLine) - 1], @"Label") == 0)
                         {
                             V = mscriptexec.ReadOffset(Derefs, References[(LabelLine) - 1], 1);
                             // Labels are stored in upper case, so names differing only in case
                             // count as the same label.
-                            if (mscriptexec.Labels.IndexOf((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@"")) == -1)
+                            if (mscriptexec.Labels.IndexOf((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@"")) == -1)
                             {
-                                mscriptexec.Labels.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                mscriptexec.Labels.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                             }
                             else
                             {
@@ -392,9 +392,9 @@ namespace mscriptexec.Units
                         // Every line first gets "SKIP" so that Lines keeps one entry per script
                         // line; the checks below may overwrite it with "FALSE".
                         mscriptexec.Lines.Add(@"SKIP");
-                        if ((Comments == null) || (Elrevia.Delphi.Units.System.csz(Comments[(Line) - 1], @"C") != 0))
+                        if ((Comments == null) || (Elrevia.Delphi.Units.System.WStrCmp(Comments[(Line) - 1], @"C") != 0))
                         {
-                            if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Web Media Block") == 0)
+                            if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Web Media Block") == 0)
                             {
                                 V = "";
                                 // The name is field 1 and the URL field 2; a URL error overrides
@@ -404,11 +404,11 @@ namespace mscriptexec.Units
                                 {
                                     V = @"Web Media Block name must not exceed 8 characters";
                                 }
-                                if ((Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") != 0) && (Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2), @"") == 0))
+                                if ((Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") != 0) && (Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2), @"") == 0))
                                 {
                                     V = @"Web Media Block must have a download URL";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(V, @"") != 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0)
                                 {
                                     Result = Line - 1;
                                     Error = V;
@@ -416,31 +416,31 @@ namespace mscriptexec.Units
                                 }
                             }
                             // Comment lines register nothing and are never checked.
-                            if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Comment") != 0)
+                            if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Comment") != 0)
                             {
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Get Folder Location") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Get Folder Location") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Mathematics") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Mathematics") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Is MSI Setup Installed") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Is MSI Setup Installed") == 0)
                                 {
                                     // Field 2 is both the required value and the variable
                                     // registered below, so an empty field stops compilation here.
-                                    if (Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2), @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2), @"") == 0)
                                     {
                                         Result = Line - 1;
                                         Error = @"Variable required";
@@ -449,45 +449,45 @@ namespace mscriptexec.Units
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Get INI File Settings") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Get INI File Settings") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Read from Text File") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Read from Text File") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 3);
                                     // Field 3 is optional; an empty one registers no variable.
-                                    if ((Elrevia.Delphi.Units.System.csz(V, @"") != 0) && !mscriptexec.IsVarDefined(V))
+                                    if ((Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0) && !mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Check File Version") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Check File Version") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Delete Files") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Delete Files") == 0)
                                 {
                                     // Fails when neither flag in fields 3 and 4 reads true.
                                     if (!mscriptexec.StrToBool(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 3)) && !mscriptexec.StrToBool(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4)))
@@ -498,49 +498,49 @@ namespace mscriptexec.Units
                                     }
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Copy/Move Local Files") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Copy/Move Local Files") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Create Folder") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Create Folder") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Create Shortcut") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Create Shortcut") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Edit INI File") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Edit INI File") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Install Files") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Install Files") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Install Service") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Install Service") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Install ODBC Driver") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Install ODBC Driver") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Create ODBC DSN") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Create ODBC DSN") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Control Service") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Control Service") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Write Registry") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Write Registry") == 0)
                                 {
                                     mscriptexec.Lines[(Line) - 1] = @"FALSE";
                                 }
                                 // Convert Path and Extract Path only read an existing variable, so
                                 // it must already be defined on an earlier line or be built in.
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Convert Path") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Convert Path") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
@@ -550,7 +550,7 @@ namespace mscriptexec.Units
                                         return Result;
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Extract Path") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Extract Path") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
@@ -560,37 +560,37 @@ namespace mscriptexec.Units
                                         return Result;
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Get System Settings") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Get System Settings") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Read Registry") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Read Registry") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Does File/Folder Exist") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Does File/Folder Exist") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Run Program") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Run Program") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4);
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") == 0)
                                     {
                                         // An empty result field needs no variable; continue moves
                                         // to the next line, which is safe because no later check
@@ -599,34 +599,34 @@ namespace mscriptexec.Units
                                     }
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Set Variable") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Set Variable") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
                                 // Labels were all gathered before this loop, so only names never
                                 // defined anywhere in the script fail.
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"GoTo Label") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"GoTo Label") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1);
-                                    if (mscriptexec.Labels.IndexOf((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@"")) == -1)
+                                    if (mscriptexec.Labels.IndexOf((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@"")) == -1)
                                     {
                                         Result = Line - 1;
                                         Error = @"LABEL undefined: " + V;
                                         return Result;
                                     }
                                 }
-                                if ((Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"If") == 0) || (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Else If") == 0))
+                                if ((Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"If") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Else If") == 0))
                                 {
-                                    if (Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") == 0)
                                     {
                                         Result = Line - 1;
                                         Error = @"Variable required";
@@ -644,43 +644,43 @@ namespace mscriptexec.Units
                                     {
                                         V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 3);
                                     }
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") != 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0)
                                     {
                                         Result = Line - 1;
                                         Error = @"Variable not defined: " + V;
                                         return Result;
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"MessageBox") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"MessageBox") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 5);
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") == 0)
                                     {
                                         continue;
                                     }
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Apply Changes") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Apply Changes") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2);
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") == 0)
                                     {
                                         continue;
                                     }
                                     if (!mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Display Dialog") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Display Dialog") == 0)
                                 {
                                     V = "";
-                                    if (Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") == 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 1), @"") == 0)
                                     {
                                         Result = Line - 1;
                                         Error = @"Dialog name not specified";
@@ -690,34 +690,34 @@ namespace mscriptexec.Units
                                     // when given; V is cleared so it does not count as an error
                                     // below.
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2);
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") != 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0)
                                     {
                                         if (!mscriptexec.IsVarDefined(V))
                                         {
-                                            mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                            mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                             mscriptexec.Variables.Add(@"");
                                         }
                                         V = "";
                                     }
                                     // Field 4, when given, must be a defined variable in $NAME$
                                     // form or a plain defined name.
-                                    if ((Elrevia.Delphi.Units.System.csz(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4), @"") != 0) && !mscriptexec.IsProperVariable(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4), false))
+                                    if ((Elrevia.Delphi.Units.System.WStrCmp(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4), @"") != 0) && !mscriptexec.IsProperVariable(mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4), false))
                                     {
                                         V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 4);
                                     }
-                                    if (Elrevia.Delphi.Units.System.csz(V, @"") != 0)
+                                    if (Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0)
                                     {
                                         Result = Line - 1;
                                         Error = @"Variable not defined: " + V;
                                         return Result;
                                     }
                                 }
-                                if (Elrevia.Delphi.Units.System.csz(Types[(Line) - 1], @"Get Component State") == 0)
+                                if (Elrevia.Delphi.Units.System.WStrCmp(Types[(Line) - 1], @"Get Component State") == 0)
                                 {
                                     V = mscriptexec.ReadOffset(Derefs, References[(Line) - 1], 2);
-                                    if ((Elrevia.Delphi.Units.System.csz(V, @"") != 0) && !mscriptexec.IsVarDefined(V))
+                                    if ((Elrevia.Delphi.Units.System.WStrCmp(V, @"") != 0) && !mscriptexec.IsVarDefined(V))
                                     {
-                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.csz(V, null) != 0) ? ((V).ToUpper()) : (@""));
+                                        mscriptexec.Variables.Add((Elrevia.Delphi.Units.System.WStrCmp(V, null) != 0) ? ((V).ToUpper()) : (@""));
                                         mscriptexec.Variables.Add(@"");
                                     }
                                 }
@@ -732,24 +732,24 @@ namespace mscriptexec.Units
                     int WizardCount = Types.Count;
                     for (int WizardLine = WizardFirst; WizardLine <= WizardCount; WizardLine++)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(Types[(WizardLine) - 1], @"Wizard Loop") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Types[(WizardLine) - 1], @"Wizard Loop") == 0)
                         {
                             Wizard = true;
                         }
                         else
                         {
-                            if ((Elrevia.Delphi.Units.System.csz(Types[(WizardLine) - 1], @"End") == 0) && Wizard)
+                            if ((Elrevia.Delphi.Units.System.WStrCmp(Types[(WizardLine) - 1], @"End") == 0) && Wizard)
                             {
                                 Wizard = false;
                             }
                             else
                             {
-                                if (Wizard && (Elrevia.Delphi.Units.System.csz(Types[(WizardLine) - 1], @"Display Dialog") != 0) && (Elrevia.Delphi.Units.System.csz(Types[(WizardLine) - 1], @"Comment") != 0))
+                                if (Wizard && (Elrevia.Delphi.Units.System.WStrCmp(Types[(WizardLine) - 1], @"Display Dialog") != 0) && (Elrevia.Delphi.Units.System.WStrCmp(Types[(WizardLine) - 1], @"Comment") != 0))
                                 {
                                     // A flagged line inside the loop is tolerated. The break ends
                                     // the scan at the first offending line, and this is the last
                                     // check, so its line index is the result.
-                                    if ((Comments == null) || (Elrevia.Delphi.Units.System.csz(Comments[(WizardLine) - 1], @"C") != 0))
+                                    if ((Comments == null) || (Elrevia.Delphi.Units.System.WStrCmp(Comments[(WizardLine) - 1], @"C") != 0))
                                     {
                                         Result = WizardLine - 1;
                                         Error = @"Statements other than DISPLAY DIALOG not allowed inside WIZARD LOOP";

@@ -273,10 +273,10 @@ namespace mnewproject.Units
 			// check.
 			while (((object)Node.Parent != null))
 			{
-				// csz compares against the empty string; a nonzero result means the path already
+				// WStrCmp compares against the empty string; a nonzero result means the path already
 				// holds at least one segment, so the new, higher segment is prepended with a
 				// separator. Without this test the first segment would get a trailing backslash.
-				if (Elrevia.Delphi.Units.System.csz(text, new string('\0', 0)) != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(text, new string('\0', 0)) != 0)
 				{
 					// Segments are added in front because the walk runs upward from the leaf;
 					// appending would reverse the order to "Editor\Tools".

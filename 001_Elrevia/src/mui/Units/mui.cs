@@ -200,8 +200,8 @@ namespace mui.Units {
             ui.Script.set_Selected(Line - 1, true);
             ui.Script.ItemIndex = Line - 1;
             // Breakpoints must have an entry at index Line-1 or get_Strings raises.
-            if (Elrevia.Delphi.Units.System.csz(Breakpoints.get_Strings(Line - 1), "") != 0 || Stepping) {
-                if (Elrevia.Delphi.Units.System.csz(Breakpoints.get_Strings(Line - 1), "") != 0) {
+            if (Elrevia.Delphi.Units.System.WStrCmp(Breakpoints.get_Strings(Line - 1), "") != 0 || Stepping) {
+                if (Elrevia.Delphi.Units.System.WStrCmp(Breakpoints.get_Strings(Line - 1), "") != 0) {
                     // The sound is played asynchronously, so the pause loop below starts at once.
                     MMSystem.PlaySound(mUtils.Units.mUtils.EXEDIR + "audio\\stopped_at_breakpoint.wav", 0, 131073/*MMSystem.SND_ASYNC | MMSystem.SND_FILENAME*/);
                 }
@@ -362,7 +362,7 @@ namespace mui.Units {
             #region FINALIZATION
             // Registers Finalization to run at shutdown. That is how the icon caches get released
             // and freed.
-            Elrevia.Delphi.Units.System.cvc(new _FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
             #endregion
             deb();
         }

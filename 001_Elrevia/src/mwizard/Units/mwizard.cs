@@ -23,7 +23,7 @@ namespace mwizard.Units
 		/// </summary>
 		static mwizard()
 		{
-			Elrevia.Delphi.Units.System.cvc(new Elrevia.Delphi._FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
 		}
 
 		/// <summary>

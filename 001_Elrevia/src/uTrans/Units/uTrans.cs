@@ -134,7 +134,7 @@ namespace uTrans.Units
 				{
 					// Applying the same XOR twice restores the text, e.g. 'A' (65) ^ 39 = 'f'
 					// (102), and 102 ^ 39 = 65.
-					Result = Result + Elrevia.Delphi.Units.System.cty((char)((byte)Value[i - 1] ^ 39));
+					Result = Result + Elrevia.Delphi.Units.System.CharToString((char)((byte)Value[i - 1] ^ 39));
 					i = i + 1;
 				} while ( !(i == (S + 1)));
 			return Result;
@@ -182,8 +182,8 @@ namespace uTrans.Units
 		{
 			Elrevia.Delphi.Text F = default(Elrevia.Delphi.Text);
 			// Binds F to the path Trans and opens it for reading before any ReadWideString call.
-			Elrevia.Delphi.Units.System.crb(ref F, Trans);
-			Elrevia.Delphi.Units.System.cre(F);
+			Elrevia.Delphi.Units.System.AssignFile(ref F, Trans);
+			Elrevia.Delphi.Units.System.Reset(F);
 			msg0 = F.ReadWideString();
 			// Moves past the end of the current line so the next read starts on the next line.
 			F.ReadLn();
@@ -294,7 +294,7 @@ namespace uTrans.Units
 			dlg23 = F.ReadWideString();
 			F.ReadLn();
 			// Closes the file; fields after dlg23 in the declaration list keep their defaults.
-			Elrevia.Delphi.Units.System.crc(F);
+			Elrevia.Delphi.Units.System.CloseFile(F);
 		} /* InitializeLocalizations */
 	} /* uTrans */
 } /* uTrans.Units */

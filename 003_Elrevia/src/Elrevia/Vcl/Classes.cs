@@ -82,7 +82,7 @@ namespace Elrevia.Vcl
       {
         // Group classes are stored untyped in the TList, so each entry is turned back into a class
         // reference before the inheritance tests.
-        class1 = Elrevia.Delphi.Units.System.bfb(this.FGroupClasses[num2]);
+        class1 = Elrevia.Delphi.Units.System.AsClassReference(this.FGroupClasses[num2]);
         if (TObjectHelper.InheritsFrom(AClass, class1))
         {
           // Among the group classes that AClass descends from, keep the most derived one: a
@@ -171,7 +171,7 @@ namespace Elrevia.Vcl
       {
         // Membership means AClass descends from, or is, at least one group class. The search stops
         // at the first match.
-        if (TObjectHelper.InheritsFrom(AClass, Elrevia.Delphi.Units.System.bfb(this.FGroupClasses[num2])))
+        if (TObjectHelper.InheritsFrom(AClass, Elrevia.Delphi.Units.System.AsClassReference(this.FGroupClasses[num2])))
         {
           return Result1;
         }
@@ -468,7 +468,7 @@ namespace Elrevia.Vcl
         // Lazy re-resolution by full name. If the name is unknown, GetType returns null and
         // reading TypeHandle throws. This also happens on an entry built with the parameterless
         // constructor, whose FQualifiedName is null.
-        this.FClassRef = Elrevia.Delphi.Units.System.bfa(System.Type.GetType(this.FQualifiedName, false).TypeHandle);
+        this.FClassRef = Elrevia.Delphi.Units.System.ClassTypeInternal(System.Type.GetType(this.FQualifiedName, false).TypeHandle);
       }
       ClassReference Result1 = this.FClassRef;
       return Result1;
@@ -480,7 +480,7 @@ namespace Elrevia.Vcl
       // Setting null is always allowed and is how an entry is cleared.
       if ((Value != null) && (this.FClassRef != null) && !object.Equals(Value, this.FClassRef))
       {
-        throw EStreamError.CreateFmt(EFilerError.FilerErrorMetaclass.Instance2, Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), new object[]{TObjectHelper.ClassName(Value)});
+        throw EStreamError.CreateFmt(EFilerError.FilerErrorMetaclass.Instance2, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), new object[]{TObjectHelper.ClassName(Value)});
       }
       this.FClassRef = Value;
     }
@@ -779,7 +779,7 @@ namespace Elrevia.Vcl
         {
           // Under dupError a duplicate raises the SDuplicateItem error. The finally block still
           // releases the lock.
-          TList.Error(Elrevia.Delphi.Units.System.bfb(this.FList) as TList.fw, Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), (int)(Item));
+          TList.Error(Elrevia.Delphi.Units.System.AsClassReference(this.FList) as TList.fw, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), (int)(Item));
         }
       }
       finally

@@ -94,7 +94,7 @@ namespace Elrevia.Vcl
                 n = Units.StdCtrls.SendMessage(ListBox.Handle, 394U, Index, 0);
                 if (n == -1)
                 {
-                    this.Error(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), @"Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+                    this.Error(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), @"Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
                 }
                 // A zero length skips the text fetch and returns an empty string.
                 if (n != 0)
@@ -130,7 +130,7 @@ namespace Elrevia.Vcl
                 // list index error.
                 if ((Index < 0) || (Index >= Count))
                 {
-                    this.Error(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), @"Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+                    this.Error(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), @"Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
                 }
                 result = ListBox.GetItemData(Index);
             }
@@ -186,7 +186,7 @@ namespace Elrevia.Vcl
                 // reported as EOutOfResources.
                 if (result < 0)
                 {
-                    throw new EOutOfResources(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SInsertLineError"));
+                    throw new EOutOfResources(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SInsertLineError"));
                 }
             }
             return result;
@@ -282,7 +282,7 @@ namespace Elrevia.Vcl
                 }
                 if (n < 0)
                 {
-                    throw new EOutOfResources(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SInsertLineError"));
+                    throw new EOutOfResources(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SInsertLineError"));
                 }
             }
         }

@@ -100,7 +100,7 @@ namespace Elrevia.Vcl
         else if (this.FViewerList.Count > 0 && (this.FViewerList[0] as THelpViewerNode).Viewer.CanShowTableOfContents())
           (this.FViewerList[0] as THelpViewerNode).Viewer.ShowTableOfContents();
         else
-          throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoTableOfContents"));
+          throw new EHelpSystemException(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoTableOfContents"));
       }
     }
 
@@ -109,7 +109,7 @@ namespace Elrevia.Vcl
       Boolean result = false;
       // Only a file name other than the empty string replaces the stored one. An empty argument
       // keeps the previous file.
-      if (Elrevia.Delphi.Units.System.bft(HelpFile, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(HelpFile, "") != 0)
         this.FHelpFile = HelpFile;
       // Only the first special viewer gets the call, whatever the count. With none registered, the
       // result stays false.
@@ -171,7 +171,7 @@ namespace Elrevia.Vcl
     {
       Int32 matchIndex = 0;
       Int32 matchCount = 0;
-      if (Elrevia.Delphi.Units.System.bft(HelpFileName, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(HelpFileName, "") != 0)
         this.HelpFile = HelpFileName;
       // With no viewers registered, nothing is shown and no exception is raised.
       if (this.FViewerList.Count > 0)
@@ -194,7 +194,7 @@ namespace Elrevia.Vcl
           }
           while (index <= last);
         if (matchCount == 0)
-          throw EHelpSystemException.CreateFmt(EHelpSystemException.ly.atg, Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNothingFound"), new Object[1] {(Object) HelpKeyword});
+          throw EHelpSystemException.CreateFmt(EHelpSystemException.ly.atg, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNothingFound"), new Object[1] {(Object) HelpKeyword});
         if (matchCount == 1)
           (this.FViewerList[matchIndex] as THelpViewerNode).Viewer.ShowHelp(HelpKeyword);
         if (matchCount > 1)
@@ -263,12 +263,12 @@ namespace Elrevia.Vcl
     {
       Int32 matchIndex = 0;
       Int32 matchCount = 0;
-      if (Elrevia.Delphi.Units.System.bft(HelpFileName, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(HelpFileName, "") != 0)
         this.HelpFile = HelpFileName;
       // Context help goes only to viewers that also implement IExtendedHelpViewer. An empty
       // extended list raises hNoContext before any viewer is asked.
       if (this.FExtendedViewerList.Count == 0)
-        throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoContext"));
+        throw new EHelpSystemException(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoContext"));
       Int32 first = 0;
       Int32 last = this.FExtendedViewerList.Count - 1;
       Int32 index = first;
@@ -285,7 +285,7 @@ namespace Elrevia.Vcl
         }
         while (index <= last);
       if (matchCount == 0)
-        throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoContextFound"));
+        throw new EHelpSystemException(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoContextFound"));
       // One match displays in the matching viewer. Every fallback below displays in the first
       // extended viewer in registration order.
       if (matchCount == 1)
@@ -345,10 +345,10 @@ namespace Elrevia.Vcl
 
     public void ShowTopicHelp([In] String Topic, [In] String HelpFileName)
     {
-      if (Elrevia.Delphi.Units.System.bft(HelpFileName, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(HelpFileName, "") != 0)
         this.HelpFile = HelpFileName;
       if (this.FExtendedViewerList.Count == 0)
-        throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoTopics"));
+        throw new EHelpSystemException(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:hNoTopics"));
       Int32 first = 0;
       Int32 last = this.FExtendedViewerList.Count - 1;
       Int32 index = first;
@@ -382,7 +382,7 @@ namespace Elrevia.Vcl
 
     public Boolean Hook(Int32 Handle, String HelpFile, UInt16 Command, Int32 Data)
     {
-      if (Elrevia.Delphi.Units.System.bft(HelpFile, "") != 0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(HelpFile, "") != 0)
         this.FHelpFile = HelpFile;
       // Commands 1 and 8 both route to context help with Data as the context ID. Command 2
       // soft-shuts down every viewer, 3 shows the contents, and any other command goes to the

@@ -103,7 +103,7 @@ namespace Elrevia.Vcl
                     // The first entry is the "all actions" choice with a null object; selecting it
                     // sets ActiveActionList to null, which UpdateDialog treats as "gather from the
                     // manager and every linked list".
-                    ListCombo.Items.AddObject(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"), null);
+                    ListCombo.Items.AddObject(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"), null);
                     ListCombo.Items.AddObject(FActionManager.Name, FActionManager);
                     int Counter = 0;
                     int Last = FActionManager.LinkedActionLists.Count - 1;
@@ -172,8 +172,8 @@ namespace Elrevia.Vcl
                 AnAction.FreeNotification(this);
                 // An action with an empty category is filed under the "no category" caption
                 // instead of an unnamed entry.
-                if (Elrevia.Delphi.Units.System.bft(AnAction.Category, "") == 0)
-                    Result = Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SNoCategory");
+                if (Elrevia.Delphi.Units.System.WStrCmp(AnAction.Category, "") == 0)
+                    Result = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SNoCategory");
                 else
                     Result = AnAction.Category;
                 Elrevia.Vcl.TStrings Cats;
@@ -183,9 +183,9 @@ namespace Elrevia.Vcl
                 if (Position == -1)
                     Position = CatList.Items.AddObject(Result, new TStringList());
                 (Cats.get_Objects(Position) as TStringList).AddObject("", AnAction);
-                Position = Cats.IndexOf(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"));
+                Position = Cats.IndexOf(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"));
                 if (Position == -1)
-                    Position = Cats.AddObject(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"), new TStringList());
+                    Position = Cats.AddObject(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions"), new TStringList());
                 (Cats.get_Objects(Position) as TStringList).AddObject("", AnAction);
                 // Keeps the "all actions" category as the last entry in the category list however
                 // many categories are added after it.
@@ -265,7 +265,7 @@ namespace Elrevia.Vcl
                     }
                     // Actions with no caption are listed by component name so the row is never
                     // blank.
-                    if (Elrevia.Delphi.Units.System.bft(Action.Caption, "") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Action.Caption, "") != 0)
                         txt = Action.Caption;
                     else
                         txt = Action.Name;
@@ -343,7 +343,7 @@ namespace Elrevia.Vcl
         {
             // Dragging the "no category" or "all actions" entry, or an empty or unselected
             // category, is cancelled because those are not real categories that can become a menu.
-            if (CatList.Items.Count == 0 || ActionsList.Items.Count == 0 || CatList.ItemIndex == -1 || Elrevia.Vcl.Units.SysUtils.CompareText(CatList.Items.get_Strings(CatList.ItemIndex), Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SNoCategory")) == 0 || Elrevia.Vcl.Units.SysUtils.CompareText(CatList.Items.get_Strings(CatList.ItemIndex), Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions")) == 0)
+            if (CatList.Items.Count == 0 || ActionsList.Items.Count == 0 || CatList.ItemIndex == -1 || Elrevia.Vcl.Units.SysUtils.CompareText(CatList.Items.get_Strings(CatList.ItemIndex), Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SNoCategory")) == 0 || Elrevia.Vcl.Units.SysUtils.CompareText(CatList.Items.get_Strings(CatList.ItemIndex), Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SAllActions")) == 0)
                 Elrevia.Vcl.Units.Controls.CancelDrag();
             else
             {
@@ -434,7 +434,7 @@ namespace Elrevia.Vcl
         public void ResetUsageDataActnExecute(object Sender)
         {
             // Usage data is reset only after the user confirms with OK.
-            if (Elrevia.Vcl.Units.Dialogs.MessageDlg(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SResetUsageData"), TMsgDlgType.mtConfirmation, (TMsgDlgButtons.mbOK | TMsgDlgButtons.mbCancel), 0) == Elrevia.Vcl.Units.Controls.mrOk && FActionManager != null)
+            if (Elrevia.Vcl.Units.Dialogs.MessageDlg(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), @"Elrevia.Vcl.Consts:SResetUsageData"), TMsgDlgType.mtConfirmation, (TMsgDlgButtons.mbOK | TMsgDlgButtons.mbCancel), 0) == Elrevia.Vcl.Units.Controls.mrOk && FActionManager != null)
                 ActionManager.ResetUsageData();
         }
 
@@ -908,7 +908,7 @@ namespace Elrevia.Vcl
             {
                 CatList.Items.EndUpdate();
                 ActionsList.Items.Clear();
-                if (Elrevia.Delphi.Units.System.bft(SelCat, "") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(SelCat, "") != 0)
                     SelectCategory(this, SelCat);
                 else
                     SelectCategory(this, FirstCat);

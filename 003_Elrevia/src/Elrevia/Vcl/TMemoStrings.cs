@@ -61,7 +61,7 @@ namespace Elrevia.Vcl
 				Result2 = 0;
 				// Without a handle and with empty window text the count is 0, so no window handle
 				// is created just to count lines.
-				if (Memo.HandleAllocated() || Elrevia.Delphi.Units.System.bft(Memo.WindowText, "") != 0)
+				if (Memo.HandleAllocated() || Elrevia.Delphi.Units.System.WStrCmp(Memo.WindowText, "") != 0)
 				{
 					Result2 = Elrevia.Vcl.Units.StdCtrls.SendMessage(Memo.Handle, EM_GETLINECOUNT, 0, 0);
 					// The control always reports at least one line, and text ending in CRLF yields
@@ -100,12 +100,12 @@ namespace Elrevia.Vcl
 			T2 = Elrevia.Vcl.Units.SysUtils.AdjustLineBreaks(Value, Elrevia.Delphi.TTextLineBreakStyle.tlbsCRLF);
 			// Line breaks are normalised to CRLF first, so text differing only in break style from
 			// the current content sends no WM_SETTEXT and no change notification.
-			if ((T2?.Length ?? 0) != Memo.GetTextLen() || Elrevia.Delphi.Units.System.bft(T2, Memo.Text) != 0)
+			if ((T2?.Length ?? 0) != Memo.GetTextLen() || Elrevia.Delphi.Units.System.WStrCmp(T2, Memo.Text) != 0)
 			{
 				// A zero result means the control refused the text, which is reported as an
 				// invalid memo size.
 				if (Elrevia.Vcl.Units.Messages.SendTextMessage(Memo.Handle, WM_SETTEXT, 0, T2) == 0)
-					throw new EInvalidOperation(Elrevia.Delphi.Units.System.ben(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SInvalidMemoSize"));
+					throw new EInvalidOperation(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.Consts), "Elrevia.Vcl.Consts:SInvalidMemoSize"));
 				Memo.Perform(CM_TEXTCHANGED, 0, 0);
 			}
 		}

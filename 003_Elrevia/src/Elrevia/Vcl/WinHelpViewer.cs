@@ -110,7 +110,7 @@ namespace Elrevia.Vcl
 			}
 			while (! ((uint)(Windows.Unit.GetTickCount() - T) > 1000));
 			HelpName = HelpFile("");
-			if (Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") != 0)
 			{
 				Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_FORCEFILE, (uint)0);
 			}
@@ -140,7 +140,7 @@ namespace Elrevia.Vcl
 		public string HelpFile([In] string Name) {
 			string Result = "";
 			string HelpName;
-			if (Elrevia.Delphi.Units.System.bft(Name, "") == 0 && FHelpManager != null)
+			if (Elrevia.Delphi.Units.System.WStrCmp(Name, "") == 0 && FHelpManager != null)
 			{
 				HelpName = HelpManager.GetHelpFile();
 			}
@@ -148,13 +148,13 @@ namespace Elrevia.Vcl
 			{
 				HelpName = Name;
 			}
-			if (Elrevia.Delphi.Units.System.bft(HelpName, "") == 0 && WinHelpViewer.Unit.WinHelpTester != null)
+			if (Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") == 0 && WinHelpViewer.Unit.WinHelpTester != null)
 			{
 				HelpName = WinHelpViewer.Unit.WinHelpTester.GetDefaultHelpFile();
 			}
 			if (WinHelpViewer.Unit.WinHelpTester != null)
 			{
-				HelpName = WinHelpViewer.Unit.WinHelpTester.GetHelpPath() + Elrevia.Delphi.Units.System.bgg(SysUtils.Unit.PathDelim) + HelpName;
+				HelpName = WinHelpViewer.Unit.WinHelpTester.GetHelpPath() + Elrevia.Delphi.Units.System.CharToString(SysUtils.Unit.PathDelim) + HelpName;
 			}
 			Result = HelpName;
 			return Result;
@@ -233,7 +233,7 @@ namespace Elrevia.Vcl
 				FLastCommandType = TWHCommandType.twhContents;
 				string HelpName;
 				HelpName = HelpFile(HelpManager.GetHelpFile());
-				if (Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") != 0)
 				{
 					Windows.Unit.WinHelp((uint)HelpManager.GetHandle(), HelpName, (uint)Windows.Unit.HELP_CONTENTS, (uint)0);
 				}
@@ -245,9 +245,9 @@ namespace Elrevia.Vcl
 			string HelpName;
 
 			// An empty keyword throws before WinHelp is touched.
-			if (Elrevia.Delphi.Units.System.bft(HelpString, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(HelpString, "") == 0)
 			{
-				throw new EHelpSystemException(Elrevia.Delphi.Units.System.ben(typeof(WinHelpViewer.Unit), "Elrevia.Vcl.WinHelpViewer:hNoKeyword"));
+				throw new EHelpSystemException(Elrevia.Delphi.Units.System.LoadResString(typeof(WinHelpViewer.Unit), "Elrevia.Vcl.WinHelpViewer:hNoKeyword"));
 			}
 
 			// %0:s and %1:s are indexed specifiers, so two arguments fill four slots: the keyword
@@ -257,7 +257,7 @@ namespace Elrevia.Vcl
 			if (MakeWinHelpHappy())
 			{
 				HelpName = HelpFile("");
-				if (IsNewQuery(TWHCommandType.twhCommand, S, 0) && Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
+				if (IsNewQuery(TWHCommandType.twhCommand, S, 0) && Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") != 0)
 				{
 					// The last command is recorded only when it is actually sent.
 					FLastCommandType = TWHCommandType.twhCommand;
@@ -319,7 +319,7 @@ namespace Elrevia.Vcl
 
 			Command = SysUtils.Unit.Format("JumpID(\"\",\"%s\")", new Object[] {Topic});
 			HelpName = HelpFile("");
-			if (MakeWinHelpHappy() && IsNewQuery(TWHCommandType.twhCommand, Command, 0) && Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
+			if (MakeWinHelpHappy() && IsNewQuery(TWHCommandType.twhCommand, Command, 0) && Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") != 0)
 			{
 				FLastCommandType = TWHCommandType.twhCommand;
 				FLastCommand = Command;
@@ -347,7 +347,7 @@ namespace Elrevia.Vcl
 		public void DisplayHelpByContext([In] int ContextID, [In] string HelpFileName) {
 			string HelpName;
 			HelpName = HelpFile(HelpFileName);
-			if (MakeWinHelpHappy() && IsNewQuery(TWHCommandType.twhContext, "", ContextID) && Elrevia.Delphi.Units.System.bft(HelpName, "") != 0)
+			if (MakeWinHelpHappy() && IsNewQuery(TWHCommandType.twhContext, "", ContextID) && Elrevia.Delphi.Units.System.WStrCmp(HelpName, "") != 0)
 			{
 				FLastCommandType = TWHCommandType.twhContext;
 				FLastContext = ContextID;

@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         public void DefineProperties(TFiler AFiler)
         {
-            (Elrevia.Delphi.System.Unit.bzn(FPersistent, typeof(TPersistentHelper)) as TPersistentHelper).DefineProperties(AFiler);
+            (Elrevia.Delphi.System.Unit.HelperCast(FPersistent, typeof(TPersistentHelper)) as TPersistentHelper).DefineProperties(AFiler);
         }
         
         /// <summary>
@@ -41,17 +41,17 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         public void GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
         {
-            (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildren(Proc, Root);
+            (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildren(Proc, Root);
         }
         
         public System.ComponentModel.Component GetChildOwner()
         {
-            return (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildOwner();
+            return (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildOwner();
         }
         
         public System.ComponentModel.Component GetChildParent()
         {
-            return (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildParent();
+            return (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).GetChildParent();
         }
         
         /// <summary>
@@ -65,7 +65,7 @@ namespace Elrevia.Vcl.Classes
         
         public void SetChildOrder(System.ComponentModel.Component Child, int Order)
         {
-            (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).SetChildOrder(Child, Order);
+            (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).SetChildOrder(Child, Order);
         }
         
         /// <summary>
@@ -73,12 +73,12 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         public void Updated()
         {
-            (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).Updated();
+            (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).Updated();
         }
         
         public void Updating()
         {
-            (Elrevia.Delphi.System.Unit.bzn((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).Updating();
+            (Elrevia.Delphi.System.Unit.HelperCast((FPersistent as System.ComponentModel.Component), typeof(TComponentHelper)) as TComponentHelper).Updating();
         }
 
         public void Free()

@@ -82,7 +82,7 @@ namespace Elrevia.Vcl.Classes
                 // No line start in the whole 4096-byte buffer means one line does not fit.
                 if (FSourceEnd == 0)
                 {
-                    Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
+                    Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SLineTooLong"));
                 }
             }
             FSaveChar = FBuffer[FSourceEnd];
@@ -183,21 +183,21 @@ namespace Elrevia.Vcl.Classes
                 switch (T)
                 {
                     case (char)1:
-                        Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+                        Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
                         break;
                     case (char)2:
                     case (char)5:
-                        Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SStringExpected"));
+                        Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SStringExpected"));
                         break;
                     default:
                         // Matches token codes 3 and 4 through unsigned wrap.
                         if ((((uint)(T)) - 3) <= 1u)
                         {
-                            Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
+                            Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNumberExpected"));
                         }
                         else
                         {
-                            ErrorFmt(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
+                            ErrorFmt(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCharExpected"), T);
                         }
                         break;
                 }
@@ -208,7 +208,7 @@ namespace Elrevia.Vcl.Classes
         {
             if (!TokenSymbolIs(S))
             {
-                ErrorFmt(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
+                ErrorFmt(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SSymbolExpected"), S);
             }
         }
 
@@ -227,7 +227,7 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         public void ErrorStr([In()] string Message)
         {
-            throw EParserError.CreateFmt(EParserError._.Instance, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
+            throw EParserError.CreateFmt(EParserError._.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SParseError"), new object[] { Message, FSourceLine });
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Elrevia.Vcl.Classes
                 int Count = Unit.HexToBin(FBuffer, FSourcePtr, Buffer, 0, sizeof(nint));
                 if (Count == 0)
                 {
-                    Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
+                    Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidBinary"));
                 }
                 Stream.Write(Buffer, Count);
                 // Each byte comes from two hex digits.
@@ -274,7 +274,7 @@ namespace Elrevia.Vcl.Classes
                 if ((((byte)(C)) < 65)
                             || ((((byte)(C)) >= 91) && ((C != (AnsiChar)95) && ((((byte)(C)) < 97) || (((byte)(C)) >= 123)))))
                 {
-                    Error(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
+                    Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SIdentifierExpected"));
                 }
                 // Consumes the rest of the part: digits, letters and '_'.
                 do

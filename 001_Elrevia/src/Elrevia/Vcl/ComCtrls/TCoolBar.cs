@@ -154,7 +154,7 @@ namespace Elrevia.Vcl.ComCtrls
             {
                 // At design time an empty, control-less band shows its display name so the
                 // designer has something to click.
-                bool ShowBandName = (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0));
+                bool ShowBandName = (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.WStrCmp(Band.Text, "") == 0));
 
                 if (ShowText || ShowBandName)
                 {
@@ -164,7 +164,7 @@ namespace Elrevia.Vcl.ComCtrls
                     else
                         Text = Band.Text;
 
-                    if (Elrevia.Delphi.System.Unit.caz(Text, "") != 0)
+                    if (Elrevia.Delphi.System.Unit.WStrCmp(Text, "") != 0)
                     {
                         UseBandName = true;
 
@@ -269,7 +269,7 @@ namespace Elrevia.Vcl.ComCtrls
                     }
                     else
                         IndentString = 0;
-                    bool UseBandName = ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0);
+                    bool UseBandName = ((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.WStrCmp(Band.Text, "") == 0);
                     if (ShowText || UseBandName)
                     {
                         string Text;
@@ -277,7 +277,7 @@ namespace Elrevia.Vcl.ComCtrls
                             Text = Band.DisplayName;
                         else
                             Text = Band.Text;
-                        if (Elrevia.Delphi.System.Unit.caz(Text, "") != 0)
+                        if (Elrevia.Delphi.System.Unit.WStrCmp(Text, "") != 0)
                             if (Vertical)
                             {
                                 TControlCanvas TextCanvas = new TControlCanvas();
@@ -702,7 +702,7 @@ namespace Elrevia.Vcl.ComCtrls
                     else RebarInfo.cxMinChild = (uint)Band.MinWidth;
                     RebarInfo.cyMinChild = (uint)Band.MinHeight;
                     RebarInfo.fMask |= Elrevia.Vcl.CommCtrl.Unit.RBBIM_CHILD | Elrevia.Vcl.CommCtrl.Unit.RBBIM_CHILDSIZE;
-                    if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.caz(Band.Text, "") == 0))
+                    if (((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) != 0) && (Band.Control == null) && (Elrevia.Delphi.System.Unit.WStrCmp(Band.Text, "") == 0))
                         UseBandName = true;
                     else UseBandName = false;
                     if (ShowText || UseBandName)

@@ -130,9 +130,9 @@ namespace Elrevia.Vcl.ComCtrls
             internal TShortCut HotKeyToShortCut(int Value)
             {
                 TShortCut result;
-                // The high byte holds the window's modifier bits; cac exchanges the positions of
-                // its first two bits so they follow the THKModifiers order before the cast.
-                FModifiers = (THKModifiers)(byte)Elrevia.Delphi.System.Unit.cac(Elrevia.Vcl.Windows.Unit.HiByte((ushort)Value), 1, 0, 2, 0);
+                // The high byte holds the window's modifier bits; ConvertSet narrows them to one
+                // byte, each bit in its place, before the cast.
+                FModifiers = (THKModifiers)(byte)Elrevia.Delphi.System.Unit.ConvertSet(Elrevia.Vcl.Windows.Unit.HiByte((ushort)Value), 1, 0, 2, 0);
                 FHotKey = (byte)Value;
                 // Shortcut layout: key code in the low bits plus 0x2000 Shift, 0x4000 Ctrl, 0x8000
                 // Alt; e.g. key 65 with Ctrl+Alt gives 65 + 0x4000 + 0x8000 = 0xC041.

@@ -410,7 +410,7 @@ namespace Elrevia.Vcl.ComCtrls
             {
                 count = BufSize - 1;
             }
-            Buffer = Elrevia.Delphi.System.Unit.cbl(selText, 1, count);
+            Buffer = Elrevia.Delphi.System.Unit.Copy(selText, 1, count);
             return count;
         }
 

@@ -110,7 +110,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		internal void SetText([System.Runtime.InteropServices.In] string Value)
 		{
-			if (global::Elrevia.Delphi.System.Unit.caz(this.FText, Value) != 0)
+			if (global::Elrevia.Delphi.System.Unit.WStrCmp(this.FText, Value) != 0)
 			{
 				this.FText = Value;
 				this.Changed(false);
@@ -169,7 +169,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			string Result = this.Text;
 			// An empty caption falls back to the base display name.
-			if (global::Elrevia.Delphi.System.Unit.caz(Result, "") == 0) Result = base.GetDisplayName();
+			if (global::Elrevia.Delphi.System.Unit.WStrCmp(Result, "") == 0) Result = base.GetDisplayName();
 			return Result;
 		}
 

@@ -831,9 +831,9 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			if (AMax < AMin)
 			{
-				string Msg = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange");
+				string Msg = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange");
 				object[] Args = new object[1];
-				Args[0] = TControl.ClassName((object)Elrevia.Delphi.System.Unit.bzq(this) as MetaClass);
+				Args[0] = TControl.ClassName((object)Elrevia.Delphi.System.Unit.ClassOf(this) as MetaClass);
 				throw EInvalidOperation.CreateFmt(EInvalidOperation.jk.baz, Msg, Args);
 			}
 			// In 16-bit mode, values that cannot survive the ushort packing are reported before

@@ -159,7 +159,7 @@ namespace Elrevia.Vcl.ComCtrls
                 Count = FPageControl.FPages.Count - 1;
                 if (Value > Count)
                 {
-                    string Msg = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sPageIndexError");
+                    string Msg = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sPageIndexError");
                     System.Object[] Args = new System.Object[2];
                     Args[0] = Value;
                     Args[1] = Count;

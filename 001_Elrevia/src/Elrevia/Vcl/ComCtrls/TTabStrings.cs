@@ -45,7 +45,7 @@ using Elrevia.Vcl.ComStrs;
         }
         // A zero reply means the control refused the request, for example an index out of range.
         if (R == 0)
-          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailRetrieve"), new object[] {Index}));
+          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailRetrieve"), new object[] {Index}));
         return Marshal.PtrToStringAuto(TI.pszText);
       }
       finally {
@@ -77,7 +77,7 @@ using Elrevia.Vcl.ComStrs;
         // TCM_SETITEM reports failure as zero, while TCM_INSERTITEM reports it as a negative
         // index.
         if (Elrevia.Vcl.Messages.Unit.SendStructMessage(FTabControl.Handle, (uint)Unit._TCM_SETITEM, Index, TI) == 0)
-          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] {S, Index}));
+          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] {S, Index}));
         FTabControl.TabsChanged();
       }
       finally {
@@ -117,7 +117,7 @@ using Elrevia.Vcl.ComStrs;
       // FObjects is cleared only after the control succeeds, so a failed clear leaves captions and
       // objects still aligned.
       if (Unit.SendMessage(FTabControl.Handle, Elrevia.Vcl.CommCtrl.Unit.TCM_DELETEALLITEMS, 0, 0) == 0)
-        Unit.TabControlError(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailClear"));
+        Unit.TabControlError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailClear"));
       FObjects.Clear();
       FTabControl.TabsChanged();
     }
@@ -126,7 +126,7 @@ using Elrevia.Vcl.ComStrs;
       Elrevia.Vcl.CommCtrl.tagTCITEM TCI = new Elrevia.Vcl.CommCtrl.tagTCITEM();
       TCI.mask = Elrevia.Vcl.CommCtrl.Unit.TCIF_PARAM;
       if (Unit.SendMessage(FTabControl.Handle, Elrevia.Vcl.CommCtrl.Unit.TCM_DELETEITEM, Index, 0) == 0)
-        Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailDelete"), new object[] {Index}));
+        Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailDelete"), new object[] {Index}));
       // The slot is removed only after the native delete succeeds, keeping the indices matched.
       FObjects.Delete(Index);
       FTabControl.TabsChanged();
@@ -139,7 +139,7 @@ using Elrevia.Vcl.ComStrs;
       try {
         TI.iImage = FTabControl.GetImageIndex(Index);
         if (Elrevia.Vcl.Messages.Unit.SendStructMessage(FTabControl.Handle, (uint)Unit._TCM_INSERTITEM, Index, TI) < 0)
-          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] {S, Index}));
+          Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] {S, Index}));
         // A null slot is added at the same index so GetObject(Index) keeps pointing at the new
         // tab.
         FObjects.Insert(Index, null);

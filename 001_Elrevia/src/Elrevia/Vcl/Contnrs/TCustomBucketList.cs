@@ -183,7 +183,7 @@ namespace Elrevia.Vcl.Contnrs {
 		public void Clear()
 		{
 			if (FListLocked)
-			throw new EListError(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
+			throw new EListError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
 
 			FClearing = true;
 			try
@@ -223,12 +223,12 @@ namespace Elrevia.Vcl.Contnrs {
 			int LBucket, LIndex;
 
 			if (FListLocked)
-			throw new EListError(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
+			throw new EListError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
 
 			// FindItem also yields the target bucket, so the duplicate check and the insert share
 			// one hash computation.
 			if (FindItem(AItem, out LBucket, out LIndex))
-			throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), new object[] { AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
+			throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), new object[] { AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 
 			return AddItem(LBucket, AItem, AData);
 		}
@@ -243,7 +243,7 @@ namespace Elrevia.Vcl.Contnrs {
 			int LBucket, LIndex;
 
 			if (FListLocked)
-			throw new EListError(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
+			throw new EListError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBucketListLocked"));
 
 			// Not finding AItem is not an error here; null is returned, which is also what a
 			// stored null Data returns.
@@ -306,7 +306,7 @@ namespace Elrevia.Vcl.Contnrs {
 			{
 				// A boxed int item is shown as its value; any other item is shown by its identity
 				// hash code.
-				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
+				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 			}
 			else {
 				return Buckets[LBucket].Items[LIndex].Data;
@@ -323,7 +323,7 @@ namespace Elrevia.Vcl.Contnrs {
 
 			if (!FindItem(AItem, out LBucket, out LIndex))
 			{
-				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
+				throw EListError.CreateFmt(EListError.ga.axx, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SItemNotFoundWithPrefix"), new object[] { SysUtils.Unit.HexDisplayPrefix, AItem is int ? (int)AItem : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(AItem) });
 			}
 			else
 			{

@@ -61,7 +61,7 @@ namespace Elrevia.Vcl.Dialogs
 				// The offset is i << 2 because each slot is four bytes wide. Slot 3, for example,
 				// starts at byte 12.
 				int colors = Marshal.ReadInt32(Data.CustomColorsArray, i << 2);
-				Self.FCustomColors.set_Values("Color" + Delphi.System.Unit.cbx((char)((int)'A' + i)), Elrevia.Vcl.SysUtils.Unit.Format("%.6x", new Object[]{(Object)colors}));
+				Self.FCustomColors.set_Values("Color" + Delphi.System.Unit.CharToString((char)((int)'A' + i)), Elrevia.Vcl.SysUtils.Unit.Format("%.6x", new Object[]{(Object)colors}));
 				i++;
 			} while(i != 16);
 		}
@@ -80,7 +80,7 @@ namespace Elrevia.Vcl.Dialogs
 			int i = 0;
 			do
 			{
-				string s = Self.FCustomColors.get_Values("Color" + Delphi.System.Unit.cbx((char)((int)'A' + i)));
+				string s = Self.FCustomColors.get_Values("Color" + Delphi.System.Unit.CharToString((char)((int)'A' + i)));
 				if (!String.IsNullOrEmpty(s))
 					Marshal.WriteInt32(Data.CustomColorsArray, i << 2, Elrevia.Vcl.SysUtils.Unit.StrToInt("$" + s));
 				else
@@ -341,7 +341,7 @@ namespace Elrevia.Vcl.Dialogs
 						i = i + Marshal.SystemDefaultCharSize;
 						break;
 					}
-					Name = Name + Delphi.System.Unit.cbx(c);
+					Name = Name + Delphi.System.Unit.CharToString(c);
 					i = i + Marshal.SystemDefaultCharSize;
 				} while(i < MaxPos);
 			}
@@ -400,7 +400,7 @@ namespace Elrevia.Vcl.Dialogs
 					{
 						// Overwrites each "|" in place with NUL. The search then resumes past it,
 						// which keeps the string length unchanged.
-						Delphi.System.Unit.cbq(ref Result, p + 1 - 1, (char)(0));
+						Delphi.System.Unit.SetLength(ref Result, p + 1 - 1, (char)(0));
 						p = p + 1;
 						p = StrUtils.Unit.PosEx("|", Result, p + 1) - 1;
 					} while(p >= 0);
@@ -424,7 +424,7 @@ namespace Elrevia.Vcl.Dialogs
 				Messages.Unit.SendGetTextMessage(Windows.Unit.GetParent(FHandle), 1125, 260, ref tmp, 260, false);
 				i = Delphi.System.Unit.Pos("\0", tmp);
 				if (i > 0)
-					return Delphi.System.Unit.cbl(tmp, 1, i - 1);
+					return Delphi.System.Unit.Copy(tmp, 1, i - 1);
 				else
 					return tmp;
 			}
@@ -470,7 +470,7 @@ namespace Elrevia.Vcl.Dialogs
 				if (!Elrevia.Vcl.SysUtils.Unit.IsDelimiter(":", Value, l - 1))
 					--l;
 			}
-			FInitialDir = Delphi.System.Unit.cbl(Value, 1, l);
+			FInitialDir = Delphi.System.Unit.Copy(Value, 1, l);
 		}
 		
 		/// <summary>

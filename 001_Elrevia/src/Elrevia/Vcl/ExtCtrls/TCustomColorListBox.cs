@@ -188,7 +188,7 @@ using Elrevia.Vcl.Windows;
             int start;
             // A leading "cl" prefix is skipped: for "clMoneyGreen" start is 3, so characters from
             // 'M' onward are copied.
-            if (Elrevia.Delphi.System.Unit.caz(Elrevia.Delphi.System.Unit.cbl(AName, 1, 2), "cl") == 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Elrevia.Delphi.System.Unit.Copy(AName, 1, 2), "cl") == 0)
               start = 3;
             else
               start = 1;
@@ -313,7 +313,7 @@ using Elrevia.Vcl.Windows;
         FStyle = AStyle;
         // Style changes re-evaluate Enabled, and the list is rebuilt; an unselected nonempty list
         // then falls back to the first row.
-        Enabled = (167 & (byte) Elrevia.Delphi.System.Unit.cac((byte) FStyle, 1, 0, 1, 0)) != 0;
+        Enabled = (167 & (byte) Elrevia.Delphi.System.Unit.ConvertSet((byte) FStyle, 1, 0, 1, 0)) != 0;
         PopulateList();
         if (Items.Count > 0 && ItemIndex == -1)
           ItemIndex = 0;

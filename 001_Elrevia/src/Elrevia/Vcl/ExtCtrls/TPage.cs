@@ -62,7 +62,7 @@ namespace Elrevia.Vcl.ExtCtrls
             // Every page starts hidden, so a new page never covers the one already showing.
             Visible = false;
             // Control style flags are adjusted after the base constructor has set its defaults.
-            ControlStyle = (TControlStyle)(uint)Elrevia.Delphi.System.Unit.cac(Elrevia.Delphi.System.Unit.cac((uint)ControlStyle, 8, 0, 4, 0) | 263169ul, 4, 0, 8, 0);
+            ControlStyle = (TControlStyle)(uint)Elrevia.Delphi.System.Unit.ConvertSet(Elrevia.Delphi.System.Unit.ConvertSet((uint)ControlStyle, 8, 0, 4, 0) | 263169ul, 4, 0, 8, 0);
             // Filling the client area gives every page the same bounds as its parent.
             Align = TAlign.alClient;
         }

@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.FileCtrl
 				// Uses the monitor's width and height only, not its origin. Flag 5 keeps the
 				// current size and z-order.
 				Elrevia.Vcl.Windows.Unit.SetWindowPos(Wnd, 0, (lM8.Width - (R.Right - R.Left)) / 2, (lM8.Height - (R.Bottom - R.Top)) / 2, 0, 0, 5);
-				if (Elrevia.Delphi.System.Unit.caz(FDirectory, "") != 0)
+				if (Elrevia.Delphi.System.Unit.WStrCmp(FDirectory, "") != 0)
 				{
 					// Picks message 1127 for 2-byte characters or 1126 for 1-byte characters,
 					// matching the string encoding passed.
@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.FileCtrl
 			}
 			else if (uMsg == 4 || uMsg == 3)
 			{
-				System.String S = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidPath");
+				System.String S = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidPath");
 				Object[] dummyArray = new Object[1];
 				dummyArray[0] = System.Runtime.InteropServices.Marshal.PtrToStringAuto(new IntPtr(lParam));
 				Elrevia.Vcl.Dialogs.Unit.MessageDlg(Elrevia.Vcl.SysUtils.Unit.Format(S, dummyArray), TMsgDlgType.mtError, TMsgDlgButtons.mbOK, 0);

@@ -88,7 +88,7 @@ namespace Elrevia.Vcl.FileCtrl
 			TSelectDirDlg _gsSelf = this;
 			if (_gsSelf.AllowCreate && _gsSelf.Prompt
 				&& !Unit.DirectoryExists(_gsSelf.Directory)
-				&& Elrevia.Vcl.Dialogs.Unit.MessageDlg(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SConfirmCreateDir"), TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) != 6) _gsSelf.ModalResult = (TModalResult)0;
+				&& Elrevia.Vcl.Dialogs.Unit.MessageDlg(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SConfirmCreateDir"), TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) != 6) _gsSelf.ModalResult = (TModalResult)0;
 		}
 		/// <summary>
 		/// Opens help for this form's HelpContext.
@@ -123,7 +123,7 @@ namespace Elrevia.Vcl.FileCtrl
 		internal void SetDirectory(string Value)
 		{
 			TSelectDirDlg _gsSelf = this;
-			if (Elrevia.Delphi.System.Unit.caz(Value, "") != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, "") != 0)
 			{
 				string vTemp2= "";
 				vTemp2 = Unit.SlashSep(Elrevia.Vcl.SysUtils.Unit.ExpandFileName(Value), "*.*");
@@ -137,7 +137,7 @@ namespace Elrevia.Vcl.FileCtrl
 					{
 						// Drops the last character, the trailing separator. For "C:\Data\*.*" the
 						// path is "C:\Data\" and the list gets "C:\Data".
-						_gsSelf.DirList.Directory = Elrevia.Delphi.System.Unit.cbl(vTemp2, 1, (vTemp2?.Length ?? 0) - 1);
+						_gsSelf.DirList.Directory = Elrevia.Delphi.System.Unit.Copy(vTemp2, 1, (vTemp2?.Length ?? 0) - 1);
 					}
 					catch (Exception _e1)
 					{
@@ -145,9 +145,9 @@ namespace Elrevia.Vcl.FileCtrl
 						// raised object during the handler, then is cleared at the end.
 						System.Object E = _e1 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)_e1).WrappedException : _e1;
 						Elrevia.Delphi.System.Unit.byc = E;
-						// If the folder cannot be opened, fall back to the path bzm writes into
+						// If the folder cannot be opened, fall back to the path GetDir writes into
 						// vTemp2 and take the drive from it.
-						Elrevia.Delphi.System.Unit.bzm(0, ref vTemp2);
+						Elrevia.Delphi.System.Unit.GetDir(0, ref vTemp2);
 						_gsSelf.DriveList.Drive = vTemp2[0];
 						_gsSelf.DirList.Directory = vTemp2;
 						Elrevia.Delphi.System.Unit.byc = null;
@@ -179,7 +179,7 @@ namespace Elrevia.Vcl.FileCtrl
 		public TSelectDirDlg(Component AOwner) : base(AOwner, 0, (Elrevia.Vcl.Forms.ahi)0)
 		{
 			TSelectDirDlg _gsSelf = this;
-			Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SSelectDirCap");
+			Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SSelectDirCap");
 			BorderStyle = TFormBorderStyle.bsDialog;
 			ClientWidth = 424;
 			ClientHeight = 255;
@@ -197,7 +197,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT52.Parent = this;
 			_gsT52.SetBounds(8, 8, 92, 13);
 			_gsT52.FocusControl = DirEdit;
-			_gsT52.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDirNameCap");
+			_gsT52.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDirNameCap");
 			DriveList = new TDriveComboBox(this);
 			TDriveComboBox _gsT53 = DriveList;
 			_gsT53.Parent = this;
@@ -208,7 +208,7 @@ namespace Elrevia.Vcl.FileCtrl
 			TLabel _gsT55 = _gsT54;
 			_gsT55.Parent = this;
 			_gsT55.SetBounds(232, 176, 41, 13);
-			_gsT55.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDrivesCap");
+			_gsT55.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDrivesCap");
 			_gsT55.FocusControl = DriveList;
 			DirLabel = new TPathLabel(this);
 			TPathLabel _gsT56 = DirLabel;
@@ -227,7 +227,7 @@ namespace Elrevia.Vcl.FileCtrl
 			TLabel _gsT59 = _gsT58;
 			_gsT59.Parent = this;
 			_gsT59.SetBounds(8, 56, 66, 13);
-			_gsT59.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDirsCap");
+			_gsT59.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDirsCap");
 			_gsT59.FocusControl = DirList;
 			FileList = new TFileListBox(this);
 			TFileListBox _gsT510 = FileList;
@@ -243,7 +243,7 @@ namespace Elrevia.Vcl.FileCtrl
 			TLabel _gsT512 = _gsT511;
 			_gsT512.Parent = this;
 			_gsT512.SetBounds(232, 56, 57, 13);
-			_gsT512.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SFilesCap");
+			_gsT512.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SFilesCap");
 			_gsT512.FocusControl = FileList;
 			NetButton = new TButton(this);
 			TButton _gsT513 = NetButton;
@@ -251,7 +251,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT513.SetBounds(8, 224, 77, 27);
 			_gsT513.Visible = false;
 			_gsT513.TabOrder = (TTabOrder)3;
-			_gsT513.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SNetworkCap");
+			_gsT513.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SNetworkCap");
 			_gsT513.set_OnClick(NetClick);
 			OKButton = new TButton(this);
 			TButton _gsT514 = OKButton;
@@ -259,7 +259,7 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT514.SetBounds(172, 224, 77, 27);
 			_gsT514.TabOrder = (TTabOrder)4;
 			_gsT514.set_OnClick(OKClick);
-			_gsT514.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOKButton");
+			_gsT514.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOKButton");
 			// ModalResult 1 closes the dialog as OK unless OKClick resets it. Cancel uses 2.
 			_gsT514.ModalResult = (TModalResult)1;
 			_gsT514.Default = true;
@@ -269,14 +269,14 @@ namespace Elrevia.Vcl.FileCtrl
 			_gsT515.SetBounds(256, 224, 77, 27);
 			_gsT515.TabOrder = (TTabOrder)5;
 			_gsT515.Cancel = true;
-			_gsT515.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCancelButton");
+			_gsT515.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCancelButton");
 			_gsT515.ModalResult = (TModalResult)2;
 			HelpButton = new TButton(this);
 			TButton _gsT516 = HelpButton;
 			_gsT516.Parent = this;
 			_gsT516.SetBounds(340, 224, 77, 27);
 			_gsT516.TabOrder = (TTabOrder)7;
-			_gsT516.Caption = Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SHelpButton");
+			_gsT516.Caption = Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SHelpButton");
 			_gsT516.set_OnClick(HelpButtonClick);
 			FormCreate(this);
 			ActiveControl = _gsSelf.DirList;

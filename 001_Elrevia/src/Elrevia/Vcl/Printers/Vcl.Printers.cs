@@ -116,7 +116,7 @@ namespace Elrevia.Vcl.Printers {
 		public override System.Text.Encoding Encoding => System.Text.Encoding.ASCII;
 		public override void Write(char Value)
 		{
-			Unit.PrnString(ref this.FPrnRec, Elrevia.Delphi.System.Unit.cbx(Value), 1);
+			Unit.PrnString(ref this.FPrnRec, Elrevia.Delphi.System.Unit.CharToString(Value), 1);
 		}
 		public override void Write(params char[] buffer)
 		{

@@ -404,11 +404,11 @@ namespace Elrevia.Vcl.StdActns {
 				if ((S != null ? S.Length : 0L) > 0)
 				{
 					// For a single replace, the selection must equal the find text ignoring case.
-					// For replace all, it is compared with caz.
+					// For replace all, it is compared with WStrCmp.
 					if ((((Dialog.Options & Elrevia.Vcl.Dialogs.TFindOptions.frReplaceAll) == 0) &&
 						(Elrevia.Vcl.SysUtils.Unit.AnsiCompareText(FControl.SelText, ReplaceDialog.FindText) == 0)) ||
 						(((Dialog.Options & Elrevia.Vcl.Dialogs.TFindOptions.frReplaceAll) != 0) &&
-							(Elrevia.Delphi.System.Unit.caz(FControl.SelText, ReplaceDialog.FindText) == 0)))
+							(Elrevia.Delphi.System.Unit.WStrCmp(FControl.SelText, ReplaceDialog.FindText) == 0)))
 						{
 					    	// Replaces the selected match, then searches again so the next match
 					    	// is selected.
@@ -438,7 +438,7 @@ namespace Elrevia.Vcl.StdActns {
 			// nothing.
 			if ((!Finished) && (ReplaceCount == 0))
 			{
-				Elrevia.Vcl.Dialogs.Unit.ShowMessage(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:STextNotFound"), new System.Object[]{Dialog.FindText}));
+				Elrevia.Vcl.Dialogs.Unit.ShowMessage(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:STextNotFound"), new System.Object[]{Dialog.FindText}));
 			}
 		}
 		

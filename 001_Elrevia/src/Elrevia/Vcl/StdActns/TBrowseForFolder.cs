@@ -452,7 +452,7 @@ namespace Elrevia.Vcl.StdActns
 				Elrevia.Vcl.Windows.Unit.SetWindowPos(Wnd, 0u, (tMonitor.Width - (tRect.Right - tRect.Left)) / 2, (tMonitor.Height - (tRect.Bottom - tRect.Top)) / 2, 0, 0, 4 | 1);
 				// The stored folder is preselected only when one is set; message 1100+26 or
 				// 1100+27 is chosen to match the platform's character size.
-				if (Elrevia.Delphi.System.Unit.caz(FFolder, "") != 0)
+				if (Elrevia.Delphi.System.Unit.WStrCmp(FFolder, "") != 0)
 				{
 					if (Marshal.SystemDefaultCharSize == 1)
 					{

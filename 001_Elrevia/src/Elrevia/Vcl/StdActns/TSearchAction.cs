@@ -96,7 +96,7 @@ namespace Elrevia.Vcl.StdActns {
 		{
 			if ((FControl != null) && (!Unit.SearchEdit(FControl, (FDialog as TFindDialog).FindText, (FDialog as TFindDialog).Options, FFindFirst)))
 			{
-				Elrevia.Vcl.Dialogs.Unit.ShowMessage(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:STextNotFound"), new System.Object[]{(FDialog as TFindDialog).FindText}));
+				Elrevia.Vcl.Dialogs.Unit.ShowMessage(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:STextNotFound"), new System.Object[]{(FDialog as TFindDialog).FindText}));
 			}
 		}
 		

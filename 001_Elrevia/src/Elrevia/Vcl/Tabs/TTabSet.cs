@@ -1563,7 +1563,7 @@ namespace Elrevia.Vcl.Tabs
 			{
 				if ((Value < -1) || (Value >= Tabs.Count))
 				{
-					throw new System.Exception(Elrevia.Delphi.System.Unit.byd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabIndex"));
+					throw new System.Exception(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabIndex"));
 				}
 				if (CanChange(Value))
 				{

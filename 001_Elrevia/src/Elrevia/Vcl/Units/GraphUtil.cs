@@ -1374,7 +1374,7 @@ namespace Elrevia.Vcl.Units
             };
             string text = SysUtils.Format("#%.2x%.2x%.2x", args);
             // Upper-cases the hex digits. An empty format result gives an empty string.
-            string result = ((Elrevia.Delphi.Units.System.csz(text, null) != 0) ? text.ToUpper() : "");
+            string result = ((Elrevia.Delphi.Units.System.WStrCmp(text, null) != 0) ? text.ToUpper() : "");
             return result;
         }
 
@@ -1409,7 +1409,7 @@ namespace Elrevia.Vcl.Units
                 (byte)((uint)RGB >> 16)
             };
             string text = SysUtils.Format("#%.2x%.2x%.2x", args);
-            string result = ((Elrevia.Delphi.Units.System.csz(text, null) != 0) ? text.ToUpper() : "");
+            string result = ((Elrevia.Delphi.Units.System.WStrCmp(text, null) != 0) ? text.ToUpper() : "");
             return result;
         }
 
@@ -1428,7 +1428,7 @@ namespace Elrevia.Vcl.Units
                 (byte)((uint)RGB >> 16)
             };
             string text = SysUtils.Format("#%.2x%.2x%.2x", args);
-            string result = ((Elrevia.Delphi.Units.System.csz(text, null) != 0) ? text.ToUpper() : "");
+            string result = ((Elrevia.Delphi.Units.System.WStrCmp(text, null) != 0) ? text.ToUpper() : "");
             // Linear search. The first matching entry wins.
             for (int i = 0; i < 138; i++)
             {
@@ -1454,7 +1454,7 @@ namespace Elrevia.Vcl.Units
                     return (TColor)WebNamedColors[i].Value;
                 }
             }
-            throw new System.Exception(Elrevia.Delphi.Units.System.cqd(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
+            throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
         }
 
         /// <summary>
@@ -1470,7 +1470,7 @@ namespace Elrevia.Vcl.Units
             // characters fall at positions 1..6.
             if (length < 6 || length > 7)
             {
-                throw new System.Exception(Elrevia.Delphi.Units.System.cqd(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
+                throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
             }
             for (int i = 0; i < length; i++)
             {
@@ -1479,15 +1479,15 @@ namespace Elrevia.Vcl.Units
                 // so these are inclusive hex-digit ranges.
                 if (ch != '#' && (ch < '0' || ch >= ':') && (ch < 'A' || ch >= 'G') && (ch < 'a' || ch >= 'g'))
                 {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.cqd(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SInvalidColorString"));
                 }
             }
             // A leading '#' shifts every two-character substring one place to the right. The
             // one-based substrings start at 1, 3 and 5, or at 2, 4 and 6.
             int offset = OffsetValue[(Elrevia.Delphi.Units.System.Pos("#", WebColor) == 1) ? 1 : 0];
-            byte red = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.ctm(WebColor, 1 + offset, 2));
-            byte green = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.ctm(WebColor, 3 + offset, 2));
-            byte blue = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.ctm(WebColor, 5 + offset, 2));
+            byte red = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.Copy(WebColor, 1 + offset, 2));
+            byte green = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.Copy(WebColor, 3 + offset, 2));
+            byte blue = (byte)SysUtils.StrToInt("$" + Elrevia.Delphi.Units.System.Copy(WebColor, 5 + offset, 2));
             uint rgb = red | ((uint)green << 8) | ((uint)blue << 16);
             return (TColor)(int)rgb;
         }

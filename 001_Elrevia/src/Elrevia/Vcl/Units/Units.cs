@@ -135,12 +135,12 @@ namespace Elrevia.Vcl.Units
 		static ExtDlgs()
 		{
 			string[] v = new string[6];
-			v[0] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SANSIEncoding");
-			v[1] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SASCIIEncoding");
-			v[2] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUnicodeEncoding");
-			v[3] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SBigEndianEncoding");
-			v[4] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUTF8Encoding");
-			v[5] = Elrevia.Delphi.Units.System.cqd(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUTF7Encoding");
+			v[0] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SANSIEncoding");
+			v[1] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SASCIIEncoding");
+			v[2] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUnicodeEncoding");
+			v[3] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SBigEndianEncoding");
+			v[4] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUTF8Encoding");
+			v[5] = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Consts.Consts), "Elrevia.Vcl.Consts:SUTF7Encoding");
 			DefaultEncodingNames = v;
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Messages.Messages).TypeHandle);

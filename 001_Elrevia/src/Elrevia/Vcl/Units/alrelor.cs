@@ -220,7 +220,7 @@ namespace mUtils.Units
             {
                 if ('|' == sFontStyle[0])
                 {
-                    sFontStyle = Elrevia.Delphi.Units.System.ctm(sFontStyle, 2, (sFontStyle?.Length ?? 0) - 1);
+                    sFontStyle = Elrevia.Delphi.Units.System.Copy(sFontStyle, 2, (sFontStyle?.Length ?? 0) - 1);
                 }
             }
 
@@ -241,25 +241,25 @@ namespace mUtils.Units
             // Parsing assumes the layout written by FontToString: "Name", Size, [Styles], [Color].
             // The name starts after the opening quote and stops before the closing quote and
             // comma, hence start 2 and length iPos - 3.
-            Font.Name = Elrevia.Delphi.Units.System.ctm(sFont, 2, iPos - 3);
+            Font.Name = Elrevia.Delphi.Units.System.Copy(sFont, 2, iPos - 3);
             // Each step removes everything up to and including the comma just read, so the next
             // Pos finds the following field.
-            Elrevia.Delphi.Units.System.ctp(ref sFont, 1, iPos);
+            Elrevia.Delphi.Units.System.Delete(ref sFont, 1, iPos);
 
             iPos = Elrevia.Delphi.Units.System.Pos(",", sFont);
-            Font.Size = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.ctm(sFont, 2, iPos - 2));
-            Elrevia.Delphi.Units.System.ctp(ref sFont, 1, iPos);
+            Font.Size = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy(sFont, 2, iPos - 2));
+            Elrevia.Delphi.Units.System.Delete(ref sFont, 1, iPos);
 
             iPos = Elrevia.Delphi.Units.System.Pos(",", sFont);
             // Starting at 3 skips the space and the opening bracket; the leading bar lets every
             // style be found with its own bar-prefixed constant, even the first one, which
             // FontToString writes without a bar.
-            string sStyle = "|" + Elrevia.Delphi.Units.System.ctm(sFont, 3, iPos - 4);
-            Elrevia.Delphi.Units.System.ctp(ref sFont, 1, iPos);
+            string sStyle = "|" + Elrevia.Delphi.Units.System.Copy(sFont, 3, iPos - 4);
+            Elrevia.Delphi.Units.System.Delete(ref sFont, 1, iPos);
 
             // Only the color field remains, as " [clRed]"; it starts after the space and bracket
             // and drops the closing bracket.
-            Font.Color = Elrevia.Vcl.Units.Graphics.StringToColor(Elrevia.Delphi.Units.System.ctm(sFont, 3, (sFont?.Length ?? 0) - 3));
+            Font.Color = Elrevia.Vcl.Units.Graphics.StringToColor(Elrevia.Delphi.Units.System.Copy(sFont, 3, (sFont?.Length ?? 0) - 3));
 
             // Styles are cleared first so that styles the font already had do not survive when the
             // text lists fewer.
@@ -426,7 +426,7 @@ namespace mUtils.Units
         public static string DeAssertDirectoryFormat(string Path)
         {
             string Result;
-            if (Elrevia.Delphi.Units.System.csz(Path, "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Path, "") == 0)
             {
                 Result = "";
             }
@@ -435,7 +435,7 @@ namespace mUtils.Units
                 //check for a trailing slash
                 if (Path[(Path?.Length ?? 0) - 1] == '\\')
                 {
-                    Elrevia.Delphi.Units.System.ctp(ref Path, Path?.Length ?? 0, 1);
+                    Elrevia.Delphi.Units.System.Delete(ref Path, Path?.Length ?? 0, 1);
                 }
 
                 Result = Path;
@@ -464,9 +464,9 @@ namespace mUtils.Units
                 if ((SR.Attr & (int)16) != 0)
                 {
                     //read for dirs
-                    if (Elrevia.Delphi.Units.System.csz(SR.Name, ".") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(SR.Name, ".") != 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(SR.Name, "..") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(SR.Name, "..") != 0)
                         {
                             if (Recurse)
                             {
@@ -479,9 +479,9 @@ namespace mUtils.Units
                 else
                 {
                     //only dels
-                    if (Elrevia.Delphi.Units.System.csz(SR.Name, ".") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(SR.Name, ".") != 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(SR.Name, "..") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(SR.Name, "..") != 0)
                         {
                             // Attributes are reset to normal first, so read-only files can be
                             // deleted.
@@ -523,9 +523,9 @@ namespace mUtils.Units
             {
                 do
                 {
-                    if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, ".") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, ".") != 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, "..") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, "..") != 0)
                         {
                             if ((FindFileData.dwFileAttributes & (uint)Elrevia.Vcl.Units.Windows.FILE_ATTRIBUTE_DIRECTORY) != 0)
                             {
@@ -556,9 +556,9 @@ namespace mUtils.Units
                         }
                     }
 
-                    if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, ".") != 0)
+                    if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, ".") != 0)
                     {
-                        if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, "..") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, "..") != 0)
                         {
                             if ((FindFileData.dwFileAttributes & (uint)Elrevia.Vcl.Units.Windows.FILE_ATTRIBUTE_DIRECTORY) != 0)
                             {
@@ -589,9 +589,9 @@ namespace mUtils.Units
                 {
                     do
                     {
-                        if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, ".") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, ".") != 0)
                         {
-                            if (Elrevia.Delphi.Units.System.csz(FindFileData.cFileName, "..") != 0)
+                            if (Elrevia.Delphi.Units.System.WStrCmp(FindFileData.cFileName, "..") != 0)
                             {
                                 if ((FindFileData.dwFileAttributes & (uint)Elrevia.Vcl.Units.Windows.FILE_ATTRIBUTE_DIRECTORY) == 0)
                                 {
@@ -619,7 +619,7 @@ namespace mUtils.Units
 
             // The extension is removed where Pos first finds it, so for "a.txt.txt" the first
             // ".txt" is cut and "a.txt" is returned. A name without an extension is left as it is.
-            Elrevia.Delphi.Units.System.ctp(ref Name, Elrevia.Delphi.Units.System.Pos(sExt, Name), sExt?.Length ?? 0);
+            Elrevia.Delphi.Units.System.Delete(ref Name, Elrevia.Delphi.Units.System.Pos(sExt, Name), sExt?.Length ?? 0);
 
             Result = Name;
 
@@ -643,7 +643,7 @@ namespace mUtils.Units
             string sGUID = CreateGUID();
             // The GUID text is made upper case and wrapped in braces, the form used in installer
             // tables.
-            string sGUID2 = (Elrevia.Delphi.Units.System.csz(sGUID, null) != 0) ? (sGUID.ToUpper()) : ("");
+            string sGUID2 = (Elrevia.Delphi.Units.System.WStrCmp(sGUID, null) != 0) ? (sGUID.ToUpper()) : ("");
 
             Result = @"{" + sGUID2 + @"}";
 
@@ -657,7 +657,7 @@ namespace mUtils.Units
         public static string AssertDir(string Path)
         {
             string Result;
-            if (Elrevia.Delphi.Units.System.csz(Path, "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(Path, "") == 0)
             {
                 Result = "";
             }
@@ -759,7 +759,7 @@ namespace mextend.Units
             int Result;
             // An empty State is passed to the DLL as null on the sizing call, but the second call
             // below passes State as given.
-            if (Elrevia.Delphi.Units.System.csz(State, "") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(State, "") == 0)
             {
                 Result = ext_Plug_DesignTime(DLL, Window, null, null);
             }

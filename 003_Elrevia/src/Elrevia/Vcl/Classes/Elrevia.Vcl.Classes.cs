@@ -47,7 +47,7 @@ namespace Elrevia.Vcl.Classes
           s2 = O.ToString();
         // Rethrows any failure from the underlying thread as EThread, carrying the original
         // message; a null argument does nothing.
-        throw EThread.CreateFmt(EThread.mi.akm, Elrevia.Delphi.System.Unit.anw(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SThreadError"), new object[] { s2 });
+        throw EThread.CreateFmt(EThread.mi.akm, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SThreadError"), new object[] { s2 });
       }
     }
 
@@ -247,7 +247,7 @@ namespace Elrevia.Vcl.Classes
       sync.FThread = this;
       sync.FSynchronizeException = null;
       sync.FMethod = AMethod;
-      TThread.Synchronize(Elrevia.Delphi.System.Unit.aok(this) as TThread.Meta, sync, true);
+      TThread.Synchronize(Elrevia.Delphi.System.Unit.ClassOf(this) as TThread.Meta, sync, true);
     }
 
     protected internal void Synchronize(TThreadMethod Method)
@@ -255,7 +255,7 @@ namespace Elrevia.Vcl.Classes
       FSynchronize.FThread = this;
       FSynchronize.FSynchronizeException = null;
       FSynchronize.FMethod = Method;
-      TThread.Synchronize(Elrevia.Delphi.System.Unit.aok(this) as TThread.Meta, FSynchronize, false);
+      TThread.Synchronize(Elrevia.Delphi.System.Unit.ClassOf(this) as TThread.Meta, FSynchronize, false);
     }
 
     [CLSCompliant(false), ComVisible(false)]
@@ -330,7 +330,7 @@ namespace Elrevia.Vcl.Classes
           WaitFor();
         }
         
-        RemoveQueuedEvents(Elrevia.Delphi.System.Unit.aok(this) as TThread.Meta, this, null);
+        RemoveQueuedEvents(Elrevia.Delphi.System.Unit.ClassOf(this) as TThread.Meta, this, null);
         FHandle = null;
         TObjectHelper.Free(FFatalException);
         Disposed_ = true;

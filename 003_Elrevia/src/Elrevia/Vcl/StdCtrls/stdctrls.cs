@@ -53,7 +53,7 @@ namespace Elrevia.Vcl.StdCtrls
 				// LB_ERR here means Index is out of range and is reported as a list index error.
 				int LLength = Unit.SendMessage(ListBox.Handle, LB_GETTEXTLEN, Index, 0);
 				if (LLength == LB_ERR)
-					Error(Elrevia.Delphi.System.Unit.anw(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+					Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
 				// A zero length skips the get-text message and gives "" instead of null.
 				if (LLength != 0)
 					Elrevia.Vcl.Messages.Unit.SendGetTextMessage(ListBox.Handle, LB_GETTEXT, Index, ref Result, LLength, false);
@@ -75,7 +75,7 @@ namespace Elrevia.Vcl.StdCtrls
 			// In non-virtual styles the index is checked against Count before the item data is
 			// read.
 			if (Index < 0 || Index >= Count)
-				Error(Elrevia.Delphi.System.Unit.anw(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+				Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
 			return ListBox.GetItemData(Index);
 		}
 
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.StdCtrls
 				// added and raises EOutOfResources.
 				Result = Elrevia.Vcl.Messages.Unit.SendTextMessage(ListBox.Handle, LB_ADDSTRING, 0, S ?? "");
 				if (Result < 0)
-					throw new EOutOfResources(Elrevia.Delphi.System.Unit.anw(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInsertLineError"));
+					throw new EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInsertLineError"));
 			}
 			return Result;
 		}
@@ -164,7 +164,7 @@ namespace Elrevia.Vcl.StdCtrls
 			// Null is sent as an empty string. A negative result raises EOutOfResources.
 			int LResult = Elrevia.Vcl.Messages.Unit.SendTextMessage(ListBox.Handle, LB_INSERTSTRING, Index, S ?? "");
 			if (LResult < 0)
-				throw new EOutOfResources(Elrevia.Delphi.System.Unit.anw(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInsertLineError"));
+				throw new EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInsertLineError"));
 		}
 
 		public override void Move(int CurIndex, int NewIndex)

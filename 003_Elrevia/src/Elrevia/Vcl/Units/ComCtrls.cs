@@ -207,7 +207,7 @@ namespace Elrevia.Vcl.Units {
     /// </summary>
     public static void CheckCommonControl(int CC) {
       if (!ComCtrls.InitCommonControl(CC)) {
-        throw new EComponentError(Elrevia.Delphi.Units.System.ben(typeof(ComStrs), ComStrs.sInvalidComCtl32));
+        throw new EComponentError(Elrevia.Delphi.Units.System.LoadResString(typeof(ComStrs), ComStrs.sInvalidComCtl32));
       }
     }
 

@@ -12,13 +12,13 @@ namespace Elrevia.Vcl.Units {
         public static readonly string[] DefaultEncodingNames;
 
         static ExtDlgs() {
-            // Each name is fetched through System.ben with a Consts key; the order ANSI, ASCII,
+            // Each name is fetched through System.LoadResString with a Consts key; the order ANSI, ASCII,
             // Unicode, big endian, UTF-8, UTF-7 is the order callers see, so index positions must
             // stay fixed.
-            string[] textArray1 = new string[] { Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SANSIEncoding"), Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SASCIIEncoding"), Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SUnicodeEncoding"), Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SBigEndianEncoding"), Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SUTF8Encoding"), Elrevia.Delphi.Units.System.ben(typeof(Consts), "Elrevia.Vcl.Consts:SUTF7Encoding") };
+            string[] textArray1 = new string[] { Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SANSIEncoding"), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SASCIIEncoding"), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SUnicodeEncoding"), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SBigEndianEncoding"), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SUTF8Encoding"), Elrevia.Delphi.Units.System.LoadResString(typeof(Consts), "Elrevia.Vcl.Consts:SUTF7Encoding") };
             DefaultEncodingNames = textArray1;
             // Consts is used in the array above before its class constructor is forced on the
-            // Consts line below; the ben calls run first.
+            // Consts line below; the LoadResString calls run first.
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Messages).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Windows).TypeHandle);

@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.Units {
     internal static void ReadError(string Name) {
       object[] args = new object[1];
       args[0] = Name;
-      throw ERegistryException.CreateFmt(ERegistryException.RegistryExceptionMetaclass.RegistryExceptionPrototype, Elrevia.Delphi.Units.System.ben(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), args);
+      throw ERegistryException.CreateFmt(ERegistryException.RegistryExceptionMetaclass.RegistryExceptionPrototype, Elrevia.Delphi.Units.System.LoadResString(typeof(RTLConsts), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), args);
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Units {
     /// </summary>
     internal static bool IsRelative(string Value) {
       int relative;
-      if ((Elrevia.Delphi.Units.System.bft(Value, "") != 0) && (Value[0] == '\\')) {
+      if ((Elrevia.Delphi.Units.System.WStrCmp(Value, "") != 0) && (Value[0] == '\\')) {
         relative = 0;
       } else {
         relative = 1;
