@@ -41,7 +41,7 @@ namespace Elrevia.Tests
         [Fact]
         public void FindAllFilesExListsMatchesInSubfolders()
         {
-            string Root = Path.Combine(Path.GetTempPath(), "h9-find");
+            string Root = Path.Combine(Path.GetTempPath(), "ElreviaFind");
             if (Directory.Exists(Root)) Directory.Delete(Root, true);
             Directory.CreateDirectory(Path.Combine(Root, "sub"));
             File.WriteAllText(Path.Combine(Root, "a.txt"), "a");
@@ -78,7 +78,7 @@ namespace Elrevia.Tests
         [Fact]
         public void ProjectAndScriptWrittenByMautomateAreReadBack()
         {
-            string Root = Path.Combine(Path.GetTempPath(), "h9-auto"), Src = Path.Combine(Root, "src"), Out = Path.Combine(Root, "out");
+            string Root = Path.Combine(Path.GetTempPath(), "ElreviaAuto"), Src = Path.Combine(Root, "src"), Out = Path.Combine(Root, "out");
             if (Directory.Exists(Root)) Directory.Delete(Root, true);
             Directory.CreateDirectory(Src); Directory.CreateDirectory(Out);
             string Script = Path.Combine(Src, "setup.mia"), Support = Path.Combine(Src, "readme.txt");

@@ -9,8 +9,8 @@ using Exec = mscriptexec.Units.mscriptexec;
 
 namespace Elrevia.Tests
 {
-  /// <summary>The build and debug jobs (map/jobs.md M26–M35, §3): a small project compiled, built and
-  /// run through the main window's own handlers, with the native and program stand-ins.</summary>
+  /// <summary>The build and debug jobs: a small project compiled, built and run through the main
+  /// window's own handlers, with the native and program stand-ins.</summary>
   public class BuildTests
   {
     static readonly string Dir = Path.Combine(Path.GetTempPath(), "ElreviaBuildTests") + "/";
@@ -345,7 +345,7 @@ namespace Elrevia.Tests
       finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key); }
     }
 
-    /// <summary>C43: Terminate Program closes the window of this display with the title given, another
+    /// <summary>Terminate Program closes the window of this display with the title given, another
     /// program's or this program's own (the floating Watches window).</summary>
     [Fact]
     public void RunTerminatesTheProgramsWithTheTitlesGiven()
@@ -378,7 +378,7 @@ namespace Elrevia.Tests
       finally { if (!Other.HasExited) Other.Kill(); W.Hide(); }
     }
 
-    /// <summary>C40: every line of a data source's attributes becomes a row of the package's ODBCSourceAttribute.</summary>
+    /// <summary>Every line of a data source's attributes (Create ODBC DSN) becomes a row of the package's ODBCSourceAttribute.</summary>
     [Fact]
     public void CompileWritesEachAttributeOfTheDataSource()
     {
@@ -393,7 +393,7 @@ namespace Elrevia.Tests
       Assert.Contains("\tServer\tdb85", Rows);
     }
 
-    /// <summary>CompileScript's checks (M26, run, build): the message and the line it selects.</summary>
+    /// <summary>CompileScript's checks (compile, run, build): the message and the line it selects.</summary>
     [Theory]
     [InlineData("Demo", "Set Variable,End", "{1},A,1,{2}", "Too many END statements", 1)]
     [InlineData("Demo", "Set Variable,GoTo Label", "{1},A,1,{2},NOWHERE", "LABEL undefined: NOWHERE", 1)]

@@ -96,8 +96,8 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M23, M25: after a double-click whose release went to the modal dialog it opened, the
-    /// next press is a single click.</summary>
+    /// <summary>After a double-click whose release went to the modal dialog it opened (as a visual file or
+    /// registry entry's edit dialog), the next press is a single click.</summary>
     [Fact]
     public void ClickAfterADoubleClickThatRanADialogIsSingle()
     {
@@ -122,7 +122,7 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M25: the rows that the popup acts on are the ones shown selected after a click, a key
+    /// <summary>The rows that the popup acts on are the ones shown selected after a click, a key
     /// and a right-click below the rows (which clears them, as under Windows).</summary>
     [Fact]
     public void RightClickBelowTheRowsKeepsNoOlderClickedRow()

@@ -88,8 +88,8 @@ namespace Elrevia.Tests
 
     static void Pick(Elrevia.Vcl.StdCtrls.TCustomComboBox C, string S) { C.ItemIndex = C.Items.IndexOf(S); Assert.NotEqual(-1, C.ItemIndex); }
 
-    /// <summary>Runs Job in a new project folder with no dialogs (C7, C15), beside the themes' dialogs
-    /// (copied beside the tests too); then the project as it was.</summary>
+    /// <summary>Runs Job in a new project folder with no dialogs (for Display Dialog and Apply
+    /// Changes), beside the themes' dialogs (copied beside the tests too); then the project as it was.</summary>
     static void InProject(Action<string> Job)
     {
       string D = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dialogstests" + Guid.NewGuid().ToString("N")) + "/", Exedir = mUtils.Units.mUtils.EXEDIR,
@@ -111,7 +111,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void CommentIsAddedAndEdited() // C1
+    public void CommentIsAddedAndEdited()
     {
       Assert.Equal("// Hello", Insert<mscrcomment.TscrComment>("Comment", D => D.Comment.Text = "Hello"));
       Assert.Equal(new[] { "Hello" }, Record(mui.Units.mui.Comments, 1));
@@ -119,7 +119,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void SetVariableIsOfferedByTheVariableLists() // C2, C17
+    public void SetVariableIsOfferedByTheVariableLists()
     {
       Assert.Equal("Set Variable COLOUR to red", Insert<mscrsetvariable.TscrSetVariable>("Set Variable", D => { D.Variable.Text = "COLOUR"; D.Value.Text = "red"; }));
       Assert.Equal(new[] { "COLOUR", "red" }, Record(mui.Units.mui.SetVariable, 2));
@@ -131,7 +131,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void IfKindsShareOneDialog() // C3, C5
+    public void IfKindsShareOneDialog()
     {
       string Caption = null;
       Assert.Equal("if Variable A not Contains b", Insert<mscrif.TscrIf>("If", D => { Caption = D.Caption; D.Variable.Text = "A"; D.Comparison.ItemIndex = 1; D.CompareWith.Text = "b"; D.notCheck.Checked = true; }));
@@ -145,7 +145,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void CommandsWithoutSettingsAddTheirLineAtOnce() // C4, C5, C8, C9, C10, C11
+    public void CommandsWithoutSettingsAddTheirLineAtOnce()
     {
       var Lines = new[] { "End", "end", "Else", "else", "Compiler Variable End", "[compiler end]", "Compiler Variable Else", "[compiler else]",
         "Hide Dialog", "Hide Dialog", "Wizard Loop", "wizard loop", "Terminate Install", "Terminate Installation",
@@ -160,7 +160,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void MessageBoxKeepsItsMessageOnOneLine() // C6
+    public void MessageBoxKeepsItsMessageOnOneLine()
     {
       Assert.Equal("MessageBox: Setup, Ready?$NEWLINE$Go", Insert<mscrmessagebox.TscrMessageBox>("MessageBox", D =>
       {
@@ -173,7 +173,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void DisplayDialogAndApplyChangesListTheProjectsDialogs() // C7, C15
+    public void DisplayDialogAndApplyChangesListTheProjectsDialogs()
     {
       InProject(P => {
       // No dialog in the project yet: Add Dialog comes first (a whole theme), then Display Dialog.
@@ -204,7 +204,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void ComponentStateDialogsOfferTheDefinedComponents() // C12, C13, C14
+    public void ComponentStateDialogsOfferTheDefinedComponents()
     {
       Assert.Equal("Define Component: Core", Insert<mscrdefinecomponent.TscrDefineComponent>("Define Component", D =>
       {
@@ -221,7 +221,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void FolderAndSystemQueries() // C16, C18, C19, C20, C25
+    public void FolderAndSystemQueries()
     {
       Assert.Equal("Create Folder $TARGETDIR$\\Data", Insert<mscrcreatefolder.TscrCreateFolder>("Create Folder", D => D.Folder.Text = "$TARGETDIR$\\Data"));
       Assert.Equal("Create Folder $TARGETDIR$\\Logs", Edit<mscrcreatefolder.TscrCreateFolder>(D => { Assert.Equal("$TARGETDIR$\\Data", D.Folder.Text); D.Folder.Text = "$TARGETDIR$\\Logs"; }));
@@ -255,7 +255,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void FileCommands() // C21, C22, C23, C28, C29, C36
+    public void FileCommands()
     {
       Assert.Equal("Edit INI File $WINDIR$\\app.ini, [Main] Mode=fast", Insert<mscreditinifile.TscrEditIniFile>("Edit INI File", D =>
       {
@@ -290,7 +290,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void RegistryCommands() // C26, C27, C41
+    public void RegistryCommands()
     {
       Assert.Equal("Read Registry Key HKCU\\Software\\App\\Path into APPPATH", Insert<mscrreadregistry.TscrReadRegistry>("Read Registry", D =>
       {
@@ -310,7 +310,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void FlowAndTextCommands() // C24, C30, C31, C32, C33, C34, C35, C42, C43, C44
+    public void FlowAndTextCommands()
     {
       Assert.Equal("Run Program $TARGETDIR$\\app.exe /setup (WAIT)", Insert<mscrrunprogram.TscrRunProgram>("Run Program", D =>
       {
@@ -357,7 +357,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void ServiceAndOdbcCommands() // C37, C38, C39, C40
+    public void ServiceAndOdbcCommands()
     {
       Assert.Equal("Install Service $TARGETDIR$\\svc.exe to $TARGETDIR$ as AppSvc", Insert<mscrinstallservice.TscrService>("Install Service", D =>
       {
@@ -404,7 +404,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void PlugInCommandKeepsWhatThePlugInReturns() // C45
+    public void PlugInCommandKeepsWhatThePlugInReturns()
     {
       // A plug-in library answering the design-time call: new state "Configured", or "Edited" when it is handed a state.
       string Dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dialogstests" + Guid.NewGuid().ToString("N")) + "/";
@@ -438,7 +438,7 @@ namespace Elrevia.Tests
         D.Variable.Text = "NAME=1";
         D.BitBtn1Click(D.BitBtn1);
         T.Stop();
-        // Accepted, it goes into the options list: NewProjectTests (D7).
+        // Accepted, it goes into the options list: NewProjectTests.CompilerVariableIsAddedToTheOptionsList.
         Assert.Equal(0, (int)D.ModalResult);
       }
       finally { D.Free(); }

@@ -7,13 +7,13 @@ using M = mui.Units.mui;
 
 namespace Elrevia.Tests
 {
-  /// <summary>The main window's jobs (map/jobs.md §1, M2–M17 and the start), through its own handlers.</summary>
+  /// <summary>The main window's project, script and view jobs, and its start, through its own handlers.</summary>
   public class MainWindowTests
   {
     static readonly string EXEDIR = mUtils.Units.mUtils.EXEDIR;
 
     /// <summary>A fresh untitled project in the shown main window, its script list focused, with
-    /// the given comment lines added through the Actions list (M9's path).</summary>
+    /// the given comment lines added through the Actions list (a double-click, as a user adds a command).</summary>
     static mui.TUI Fresh(params string[] Comments)
     {
       var U = MainWindow.Shown();
@@ -49,7 +49,7 @@ namespace Elrevia.Tests
       return D;
     }
 
-    /// <summary>Saves the fresh project with its comments as Dir/Name.mpr (M4 through M5).</summary>
+    /// <summary>Saves the fresh project with its comments as Dir/Name.mpr (Save Project falling through to Save As).</summary>
     static string Saved(mui.TUI U, string Name)
     {
       string F = Dir(Name) + Name + ".mpr";

@@ -7,8 +7,7 @@ using WF = System.Windows.Forms;
 
 namespace Elrevia.Tests
 {
-  /// <summary>The main window's visual designer and tool jobs (map/jobs.md §1, M18–M25, M36–M50),
-  /// through its own handlers.</summary>
+  /// <summary>The main window's visual designer and tool jobs, through its own handlers.</summary>
   public class MainWindowToolsTests
   {
     static readonly string EXEDIR = mUtils.Units.mUtils.EXEDIR;
@@ -42,7 +41,7 @@ namespace Elrevia.Tests
       return R;
     }
 
-    /// <summary>M18-M20: the three pages' edits go through one handler that copies every field back.</summary>
+    /// <summary>The three pages' edits (Project Properties, Summary Information, Add/Remove Programs) go through one handler that copies every field back.</summary>
     [Fact]
     public void PropertyPagesEditTheProject()
     {
@@ -286,7 +285,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void ProjectOptionsWindowOpensOnTheProjectAndCopiesBackOnOk() // M36, D5
+    public void ProjectOptionsWindowOpensOnTheProjectAndCopiesBackOnOk()
     {
       var U = Page("Project Properties");
       MainWindow.Form(ref moptions.Units.moptions.Options, moptions.TOptions.MetaClass.Instance);
@@ -338,7 +337,7 @@ namespace Elrevia.Tests
     }
 
     [Fact]
-    public void ValidateCompilesThePackageAndHandsItToTheChecker() // M27
+    public void ValidateCompilesThePackageAndHandsItToTheChecker()
     {
       string D = Path.Combine(Path.GetTempPath(), "ElreviaValidateTests") + "/";
       var U = BuildTests.LoadIn(D, "FALSE\n\n\n\n\n\n$\n");
@@ -459,7 +458,7 @@ namespace Elrevia.Tests
       finally { W.ManualFloat(Elrevia.Vcl.Units.Types.Rect(100, 100, 460, 260)); W.Hide(); }
     }
 
-    /// <summary>M42: with Watches docked at the bottom (its panel resized by the splitter), switching to a
+    /// <summary>With Watches docked at the bottom (its panel resized by the splitter), switching to a
     /// layout with it floating leaves the bottom panel collapsed.</summary>
     [Fact]
     public void SwitchingToAFloatingLayoutCollapsesTheBottomPanel()
@@ -533,7 +532,7 @@ namespace Elrevia.Tests
       }
     }
 
-    /// <summary>M43: each dock panel grows and shrinks by the distance its splitter is dragged, the splitter
+    /// <summary>Each dock panel grows and shrinks by the distance its splitter is dragged, the splitter
     /// staying between panel and page, so the next drag acts on the same edge; so does the script's; a click leaves them.</summary>
     [Fact]
     public void DockPanelSplittersResizeByTheDistanceDragged()
@@ -572,7 +571,7 @@ namespace Elrevia.Tests
       finally { FloatAndHideToolWindows(); }
     }
 
-    /// <summary>M43: the tool windows dock into the panels by dragging, share a panel (on its edge, or
+    /// <summary>The tool windows dock into the panels by dragging, share a panel (on its edge, or
     /// half each on a client's middle), and are dragged out by their grabbers; an emptied panel collapses on its edge.</summary>
     [Fact]
     public void ToolWindowsDockAndUndockByDragging()
@@ -634,7 +633,7 @@ namespace Elrevia.Tests
       finally { FloatAndHideToolWindows(); }
     }
 
-    /// <summary>M41, M42: layouts with two windows in one dock panel, side by side and stacked, and with one,
+    /// <summary>Layouts with two windows in one dock panel, side by side and stacked, and with one,
     /// come back as saved, from other panels and from each other, whatever was shown before, also once moved about in their panel.</summary>
     [Fact]
     public void LayoutsWithTwoWindowsInOnePanelComeBackAsSaved()
@@ -719,7 +718,7 @@ namespace Elrevia.Tests
       }
     }
 
-    /// <summary>M44: the registered plug-in listed with its path; About hands the window to the plug-in's own Plug_AboutPlug.</summary>
+    /// <summary>The plug-in manager: the registered plug-in listed with its path; About hands the window to the plug-in's own Plug_AboutPlug.</summary>
     [Fact]
     public void PlugInManagerListsTheRegisteredPlugInsAndShowsTheirAbout()
     {

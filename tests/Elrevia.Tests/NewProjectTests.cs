@@ -5,9 +5,9 @@ using Xunit;
 
 namespace Elrevia.Tests
 {
-  /// <summary>New Project, the project wizard and the project's dialogs (map/jobs.md §7, D1–D9; D5
-  /// with M36 in MainWindowToolsTests), through the forms' own handlers, with EXEDIR at the folders the build puts beside the
-  /// tests (exedir/: Templates, dialogs, trans).</summary>
+  /// <summary>New Project, the project wizard and the project's dialogs (Project Options in
+  /// MainWindowToolsTests), through the forms' own handlers, with EXEDIR at the folders the build puts
+  /// beside the tests (exedir/: Templates, dialogs, trans).</summary>
   public class NewProjectTests
   {
     static string Bin => mUtils.Units.mUtils.AssertDir(Path.GetDirectoryName(typeof(NewProjectTests).Assembly.Location));
@@ -42,7 +42,7 @@ namespace Elrevia.Tests
 
     static string In(string Dir, string File) => Path.Combine(mUtils.Units.mUtils.DeAssertDir(Dir), File);
 
-    /// <summary>D1: the project is written and loaded, and holds every dialog its script displays
+    /// <summary>The wizard's project is written and loaded, and holds every dialog its script displays
     /// (the custom setup and maintenance choices add theirs).</summary>
     [Fact]
     public void WizardWritesItsProjectAndLoadsIt()

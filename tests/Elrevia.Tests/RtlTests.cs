@@ -11,7 +11,7 @@ namespace Elrevia.Tests
     [Fact]
     public void IniFileValuesSurviveReopening()
     {
-      string FileName = Path.Combine(Path.GetTempPath(), "h4-rtltest.ini");
+      string FileName = Path.Combine(Path.GetTempPath(), "ElreviaRtlTest.ini");
       File.Delete(FileName);
       TIniFile Ini = new TIniFile(FileName);
       Ini.WriteString("Project", "Title", "Setup One");

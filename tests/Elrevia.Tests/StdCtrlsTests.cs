@@ -87,7 +87,7 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M9: a drag from a list (DragMode dmAutomatic) moves the list's selection no more.</summary>
+    /// <summary>A drag from a list (DragMode dmAutomatic, as a command dragged from the Actions list) moves the list's selection no more.</summary>
     [Fact]
     public void DragFromAListKeepsThePressedItem()
     {
@@ -109,8 +109,8 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M30, M32, M33: the form active again after a message box, with its active control
-    /// disabled (as a run disables the script), has the focus and its shortcuts run.</summary>
+    /// <summary>The form active again after a message box, with its active control disabled (as a
+    /// run disables the script), has the focus and its shortcuts (Run, Step, Reset) run.</summary>
     [Fact]
     public void FormShortCutRunsWhenItsActiveControlIsDisabled()
     {
@@ -137,7 +137,7 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>C39, C40: a line typed in a memo is a line of Lines, and Text joins them with CR LF.</summary>
+    /// <summary>A line typed in a memo (as an ODBC driver's or data source's attributes) is a line of Lines, and Text joins them with CR LF.</summary>
     [Fact]
     public void LineTypedInAMemoBreaksWithCrLf()
     {
@@ -157,7 +157,7 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M3, M5: an open dialog offers its filter's file types.</summary>
+    /// <summary>An open dialog offers its filter's file types (as Open Project's and Save Project As's do).</summary>
     [Fact]
     public void OpenDialogOffersTheFilterTypes()
     {
@@ -247,9 +247,9 @@ namespace Elrevia.Tests
       finally { T.Stop(); T.Dispose(); }
     }
 
-    /// <summary>M34: a key that the focused form does not take runs the main form's shortcut (the
+    /// <summary>A key that the focused form does not take runs the main form's shortcut (the
     /// application's IsShortCut), as Ctrl+F5 (Add Watch) from the floating Watches window, also in the
-    /// loop of a debugger pause (M30, M32, M33: F8, F9, Ctrl+F2).</summary>
+    /// loop of a debugger pause (F8 Step, F9 Run, Ctrl+F2 Reset).</summary>
     [Fact]
     public void MainFormShortCutRunsFromAnotherForm()
     {
@@ -276,7 +276,7 @@ namespace Elrevia.Tests
       finally { List.Free(); F.Free(); }
     }
 
-    /// <summary>WM_CLOSE (Terminate Program, C43) closes a form while another form is modal.</summary>
+    /// <summary>WM_CLOSE (as Terminate Program sends it) closes a form while another form is modal.</summary>
     [Fact]
     public void WMCloseClosesAFormWhileAModalFormIsShown()
     {
@@ -297,7 +297,7 @@ namespace Elrevia.Tests
       finally { F.Free(); M.Free(); }
     }
 
-    /// <summary>M30, M32, M33, M15: a message box with no owner (a script's), the application's and the closed find
+    /// <summary>A message box with no owner (a script's), the application's and the closed find
     /// dialog give the focus back to the form that had it, so that the form's keys (F8, F9, Ctrl+F2, Ctrl+S) still come.</summary>
     [Fact]
     public void MessageBoxAndFindDialogGiveTheFocusBack()
@@ -324,7 +324,7 @@ namespace Elrevia.Tests
       finally { F.Free(); }
     }
 
-    /// <summary>M15: Down after the Find dialog (Ctrl+F's Ctrl let go in it) selects the script's next line alone.</summary>
+    /// <summary>Down after the Find dialog (Ctrl+F's Ctrl let go in it) selects the script's next line alone.</summary>
     [Fact]
     public void DownAfterFindSelectsTheNextLineAlone()
     {

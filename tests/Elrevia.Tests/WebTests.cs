@@ -8,8 +8,8 @@ using Exec = mscriptexec.Units.mscriptexec;
 
 namespace Elrevia.Tests
 {
-  /// <summary>The Web run's media fetch (map/jobs.md §3.1 point 8, D11, D12): GrabMedia downloads a
-  /// web media block through miaweb and extracts it through mia, offering its retry dialogs.</summary>
+  /// <summary>The Web run's media fetch: GrabMedia downloads a web media block through miaweb and
+  /// extracts it through mia, offering its retry dialogs (download and extraction).</summary>
   public class WebTests
   {
     static readonly string Dir = Path.Combine(Path.GetTempPath(), "ElreviaWebTests") + "/";
@@ -48,7 +48,7 @@ namespace Elrevia.Tests
       Assert.False(Directory.Exists(Dir + "cache/BLOCK1"));
     }
 
-    /// <summary>A non-debug SFX build (§3.3 step 8): the setup exe is dependent.exe + sfx.txt + sfx.7zip
+    /// <summary>A non-debug SFX build: the setup exe is dependent.exe + sfx.txt + sfx.7zip
     /// holding mia.exe, mia.msi, the runtime and the data folder; nothing else stays.</summary>
     [Fact]
     public void SfxBuildMakesSelfExtractingSetup()
@@ -70,7 +70,7 @@ namespace Elrevia.Tests
       Assert.Equal(new[] { "demo.exe" }, Directory.GetFileSystemEntries(Out).Select(Path.GetFileName).ToArray());
     }
 
-    /// <summary>A Web build and run (§3.3 step 8, §3.1 point 8): the non-debug build makes the Web Media Block's
+    /// <summary>A Web build and run: the non-debug build makes the Web Media Block's
     /// folder data\&lt;block&gt;.7zip beside the setup exe; a debug build's run downloads that block over HTTP
     /// (miaweb), extracts it (mia) into the media cache and marks it with the revision; the offline content is copied.
     /// A block excluded from the build gets no archive.</summary>

@@ -5,8 +5,8 @@ namespace Elrevia.Tests
   /// <summary>The other windows (layouts, plug-ins ...), built from their text layouts (run under Xvfb).</summary>
   public class WindowsTests
   {
-    /// <summary>The save dialog's list (M40): the saved layouts, the name typed in kept (the delete
-    /// dialog, M42, in MainWindowToolsTests).</summary>
+    /// <summary>The Save Layout dialog's list: the saved layouts, the name typed in kept (the Delete
+    /// Layout dialog in MainWindowToolsTests).</summary>
     [Fact]
     public void SaveLayoutDialogListsTheSavedLayoutFiles()
     {

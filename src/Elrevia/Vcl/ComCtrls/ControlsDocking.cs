@@ -1,6 +1,6 @@
 // Controls members the copy's ComCtrls classes override (TPageControl's docking of forms as tab
-// sheets, TCustomStatusBar's hint action), written here until the Controls area has them (board:
-// [h10 to h6]); Delphi 2006 semantics.
+// sheets, TCustomStatusBar's hint action), written here until the Controls area has them; Delphi
+// 2006 semantics.
 using Elrevia.Vcl.Types;
 
 namespace Elrevia.Vcl
