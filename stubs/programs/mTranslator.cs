@@ -1,5 +1,5 @@
 // Stand-in for trans\mTranslator.exe, the product's translation editor, started without waiting
-// from the Tools menu (001 mui/T_1.4.cs) with no argument, in PROJDIR. No translator exists here:
+// from the Tools menu (001 mui/TUI.FeaturesAndFiles.cs) with no argument, in PROJDIR. No translator exists here:
 // it prints what it was given.
 using System;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for cub\miaCUB.exe, the product's package validator (Validate Package, started by the
-// IDE after a build with the built .msi as argument: 001 mui/T_1.2.cs; the IDE does not wait).
+// IDE after a build with the built .msi as argument: 001 mui/TUI.RunAndDebug.cs; the IDE does not wait).
 // Without Windows Installer's ICE validation it checks that the package exists and is an OLE
 // compound file, as every .msi is, shows the verdict in a window and exits 0 if valid, otherwise 1.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for interop\miamsi.exe, the product's Windows Installer helper that applies the
-// installation package at run time (Apply Changes, 001 mscriptexec/Units/mscriptexec.2.cs).
+// installation package at run time (Apply Changes, 001 mscriptexec/Units/mscriptexec.RunScript.cs).
 // The IDE starts it with the path of interop\miamsi.txt and waits. The file holds one value per
 // line: root folder, .msi path, dialog resource path, variables (comma text NAME,VALUE,...),
 // "$EOLN$", lines, components, selections, product code, options, showing design, cached data

@@ -1,6 +1,6 @@
 // Stand-in for interop\miaui.exe, the product's dialog editor, started without waiting from the
 // project manager (001 mproject/TProject.cs: "<PROJDIR><dialog>.dfm") and the Tools menu (001
-// mui/T_1.3.cs: no argument), in PROJDIR. No editor exists here: it prints what it was given.
+// mui/TUI.BuildAndDocking.cs: no argument), in PROJDIR. No editor exists here: it prints what it was given.
 using System;
 using System.IO;
 

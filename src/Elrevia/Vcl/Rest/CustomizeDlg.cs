@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
 
-// The CustomizeDlg component, which the main window (001 mui/T_1.cs) holds but the copy does not
+// The CustomizeDlg component, which the main window (001 mui/TUI.cs) holds but the copy does not
 // declare: Show opens the copy's customize form (003 TCustomizeFrm.cs, layout
 // TCustomizeFrm.dfm) on the dialog's action manager.
 namespace Elrevia.Vcl
