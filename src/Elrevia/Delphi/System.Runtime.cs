@@ -131,15 +131,11 @@ namespace Elrevia.Delphi.Units
     public static string ResString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     public static string LoadResourceString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     public static string GetResourceString(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
-    public static string _LSTR(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
-    public static string SysToUTF8(global::System.Type AUnit, string Key) { return LoadResString(AUnit, Key); }
     #endregion
 
     #region Class references and helpers
-    public static ClassReference TObject2int(global::System.RuntimeTypeHandle Handle) { return ClassTypeInternal(Handle); }
     public static ClassReference GetMetaFromObject(object AObject) { return ClassOf(AObject); }
     public static ClassReference TypeInfo(object AObject) { return ClassOf(AObject); }
-    public static ClassReference TObject(object AObject) { return ClassOf(AObject); }
 
     /// <summary>A stored class reference as such (TClass(Obj)); for any other object, its class.</summary>
     public static ClassReference AsClassReference(object AObject)

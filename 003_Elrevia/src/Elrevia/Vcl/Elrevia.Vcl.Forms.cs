@@ -156,7 +156,7 @@ namespace Elrevia.Vcl {
 				// If no resource is found for the descendant class, this throws EResNotFound with
 				// the class name, rather than building an empty frame.
 				if (!Elrevia.Vcl.Units.Classes.InitInheritedComponent(this, TFrame.FrameMetaclass.Instance)) {
-					throw EResNotFound.CreateFmt(EResNotFound.ResNotFoundMetaclass.Instance, Elrevia.Delphi.Units.System._LSTR(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SResNotFound"), new object[] { TControl.ClassName(ClassType() as TCustomFrameMetaclass) } );
+					throw EResNotFound.CreateFmt(EResNotFound.ResNotFoundMetaclass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.RTLConsts), "Elrevia.Vcl.RTLConsts:SResNotFound"), new object[] { TControl.ClassName(ClassType() as TCustomFrameMetaclass) } );
 				}
 			}
 			else {

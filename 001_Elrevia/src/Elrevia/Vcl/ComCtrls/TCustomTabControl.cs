@@ -59,7 +59,7 @@ namespace Elrevia.Vcl.ComCtrls {
         if (!Value)
           if (TabPosition == Elrevia.Vcl.ComCtrls.TTabPosition.tpLeft ||
               TabPosition == Elrevia.Vcl.ComCtrls.TTabPosition.tpRight)
-            Elrevia.Vcl.ComCtrls.Unit.TabControlError(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabMustBeMultiLine"));
+            Elrevia.Vcl.ComCtrls.Unit.TabControlError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabMustBeMultiLine"));
         FMultiLine = Value;
         if (!Value) FScrollOpposite = false;
       }
@@ -135,7 +135,7 @@ namespace Elrevia.Vcl.ComCtrls {
     internal void SetStyle(Elrevia.Vcl.TTabStyle Value) {
       if (FStyle != Value) {
         if ((byte)Value != (byte)Elrevia.Vcl.TTabStyle.tsTabs && (byte)TabPosition != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop)
-          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabStyle"));
+          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabStyle"));
         ParentBackground = Value == Elrevia.Vcl.TTabStyle.tsTabs;
         FStyle = Value;
         RecreateWnd();
@@ -149,7 +149,7 @@ namespace Elrevia.Vcl.ComCtrls {
     internal void SetTabHeight(short Value) {
       if (FTabSize.Y != Value) {
         if (Value < 0)
-          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         FTabSize.Y = Value;
         UpdateTabSize();
       }
@@ -164,7 +164,7 @@ namespace Elrevia.Vcl.ComCtrls {
     internal void SetTabPosition(Elrevia.Vcl.ComCtrls.TTabPosition Value) {
       if (FTabPosition != Value) {
         if ((byte)Value != (byte)Elrevia.Vcl.ComCtrls.TTabPosition.tpTop && (byte)Style != (byte)Elrevia.Vcl.TTabStyle.tsTabs)
-          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabPosition"));
+          throw new Elrevia.Vcl.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidTabPosition"));
         FTabPosition = Value;
         if (!MultiLine)
           if (Value == Elrevia.Vcl.ComCtrls.TTabPosition.tpLeft || Value == Elrevia.Vcl.ComCtrls.TTabPosition.tpRight)
@@ -184,7 +184,7 @@ namespace Elrevia.Vcl.ComCtrls {
       if (FTabSize.X != Value) {
         short oldWidth = 0;
         if (Value < 0)
-          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
+          throw Elrevia.Vcl.EInvalidOperation.CreateFmt(Elrevia.Vcl.EInvalidOperation.np.bog, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SPropertyOutOfRange"), new object[] { Elrevia.Vcl.TControl.ClassName((object)Elrevia.Delphi.System.Unit.TypeInfo(this) as TCustomTabControlClass) });
         oldWidth = FTabSize.X;
         FTabSize.X = Value;
         if (oldWidth == 0 || Value == 0) RecreateWnd(); else UpdateTabSize();
@@ -463,7 +463,7 @@ namespace Elrevia.Vcl.ComCtrls {
         object boxedItem = null;
         boxedItem = item;
         if (Elrevia.Vcl.Messages.Unit.SendStructMessage(Handle, (uint)Elrevia.Vcl.ComCtrls.Unit._TCM_SETITEM, index, boxedItem) == 0)
-          Elrevia.Vcl.ComCtrls.Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.SysToUTF8(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] { FTabs.get_Strings(index), index }));
+          Elrevia.Vcl.ComCtrls.Unit.TabControlError(Elrevia.Vcl.SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sTabFailSet"), new object[] { FTabs.get_Strings(index), index }));
         ++index;
       } while (index != lastIndex + 1);
       TabsChanged();

@@ -64,7 +64,7 @@ static Unit() {
       if (Value != null)
         Result = Value as string;
       else 
-        Result = Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo.TypeHandle));
+        Result = Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.ClassTypeInternal(ATypeInfo.TypeHandle));
       if (ATypeInfo.IsByRef && StrUtils.Unit.EndsStr("&", Result))
         Result = Elrevia.Delphi.System.Unit.Copy(Result, 1, (Result?.Length ?? 0) - 1);
       // Copy is 1-based, so a length of Length - 2 keeps everything but the last two characters.
@@ -214,7 +214,7 @@ static Unit() {
     
     System.Attribute Attribute;
     
-    if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.ComponentModel.DefaultValueAttribute).TypeHandle), out Attribute))
+    if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.ComponentModel.DefaultValueAttribute).TypeHandle), out Attribute))
       return ((object) Attribute as System.ComponentModel.DefaultValueAttribute).Value;
     else 
       return 
@@ -368,7 +368,7 @@ static Unit() {
     
     System.Reflection.MemberInfo Method;
     Elrevia.Delphi.System.TMethod Result;
-    Method = Elrevia.Delphi.TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.TObject(AInstance), AMethodName_);
+    Method = Elrevia.Delphi.TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.ClassOf(AInstance), AMethodName_);
     if (Method == null)
       throw EPropertyError.CreateFmt(EMethodNotFoundError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SMethodNotFoundError"), new  object[] {AMethodName_});
     Result = new Elrevia.Delphi.System.TMethod(); Result.Data = AInstance; Result.Code = Method as System.Reflection.MethodInfo;
@@ -787,7 +787,7 @@ static Unit() {
     
     System.Attribute Attr;
     bool Result;
-    Result = FindAttribute(ATypeInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.FlagsAttribute).TypeHandle), out Attr);
+    Result = FindAttribute(ATypeInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.FlagsAttribute).TypeHandle), out Attr);
     return Result;
   }
   /// <summary>
@@ -823,7 +823,7 @@ static Unit() {
   {
     
     System.Type Result;
-    if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.TUniqueTypeModifier.MetaClass.Instance))
+    if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.ClassTypeInternal(ATypeInfo_.TypeHandle), Elrevia.Delphi.TUniqueTypeModifier.MetaClass.Instance))
     {
       try { 
         Result = (System.Type) ATypeInfo_.InvokeMember("GetImplType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.InvokeMethod, null, null, 
@@ -835,7 +835,7 @@ static Unit() {
         Elrevia.Delphi.System.Unit.ExceptionObject = null;
       }
     }
-    else if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TObject2int(ATypeInfo_.TypeHandle), Elrevia.Delphi.TAliasTypeBase.AliasTypeBaseFactory.Instance))
+    else if (Elrevia.Delphi.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.ClassTypeInternal(ATypeInfo_.TypeHandle), Elrevia.Delphi.TAliasTypeBase.AliasTypeBaseFactory.Instance))
     {
       try { 
         Result = (System.Type) ATypeInfo_.InvokeMember("GetOriginalType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.InvokeMethod, null, null, 
@@ -954,8 +954,8 @@ static Unit() {
     Result = false;
     if (APropInfo_ != null)
     {
-      if (!FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.ComponentModel.BrowsableAttribute).TypeHandle), out Attribute) || ((object) Attribute as System.ComponentModel.BrowsableAttribute).Browsable)
-        if (!FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.ComponentModel.DesignerSerializationVisibilityAttribute).TypeHandle), out Attribute) || ((object) Attribute as System.ComponentModel.DesignerSerializationVisibilityAttribute).Visibility != System.ComponentModel.DesignerSerializationVisibility.Hidden)
+      if (!FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.ComponentModel.BrowsableAttribute).TypeHandle), out Attribute) || ((object) Attribute as System.ComponentModel.BrowsableAttribute).Browsable)
+        if (!FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.ComponentModel.DesignerSerializationVisibilityAttribute).TypeHandle), out Attribute) || ((object) Attribute as System.ComponentModel.DesignerSerializationVisibilityAttribute).Visibility != System.ComponentModel.DesignerSerializationVisibility.Hidden)
           if (TTypeInfoHelper.TypeKind(TPropInfoHelper.TypeInfo(APropInfo_)) != TTypeKind.tkSet || TTypeInfoHelper.TypeData(TPropInfoHelper.TypeInfo(APropInfo_)).CompType() != null)
             Result = true;
     }
@@ -1143,9 +1143,9 @@ static Unit() {
     System.Attribute Attribute;
     int J;
     Result = true;
-    if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.NonSerializedAttribute).TypeHandle), out Attribute))
+    if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.NonSerializedAttribute).TypeHandle), out Attribute))
       Result = false;
-    else if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.TObject2int(typeof(System.ComponentModel.DesignerSerializationVisibilityAttribute).TypeHandle), out Attribute))
+    else if (FindAttribute(APropInfo_, Elrevia.Delphi.System.Unit.ClassTypeInternal(typeof(System.ComponentModel.DesignerSerializationVisibilityAttribute).TypeHandle), out Attribute))
       Result = ((object) Attribute as System.ComponentModel.DesignerSerializationVisibilityAttribute).Visibility == System.ComponentModel.DesignerSerializationVisibility.Visible;
     else if (APropInfo_ is System.Reflection.PropertyInfo)
     {
@@ -1456,7 +1456,7 @@ static Unit() {
     TMetaClass Result;
     Result = null;
     if (TPropInfoHelper.TypeInfo(APropInfo_) != null)
-      Result = Elrevia.Delphi.System.Unit.TObject2int(TPropInfoHelper.TypeInfo(APropInfo_).TypeHandle);
+      Result = Elrevia.Delphi.System.Unit.ClassTypeInternal(TPropInfoHelper.TypeInfo(APropInfo_).TypeHandle);
     return Result;
   }
   /// <summary>
@@ -1810,10 +1810,10 @@ static Unit() {
       // The getter is looked up on the instance's run-time class as "get_" plus the event name.
       // Without such a method, an event of that name gives an empty TMethod. Without either,
       // EMethodPropertyAccessError is raised.
-      LMethodInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetMethod("get_" + APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+      LMethodInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOf(AInstance)).GetMethod("get_" + APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
       if (LMethodInfo == null)
       {
-        LEventInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        LEventInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOf(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
         if (LEventInfo != null)
           Result = (Elrevia.Delphi.System.TMethod) (System.Delegate) null;
         else 
@@ -1848,7 +1848,7 @@ static Unit() {
       }
       // The event is looked up again on the run-time class of the instance, not on the type the
       // member came from. AddEventHandler adds this handler to the event.
-      LPropInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.TObject(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+      LPropInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOf(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
       if (LPropInfo != null)
         LPropInfo.AddEventHandler(AInstance, LMethodPointer);
       else 
