@@ -517,12 +517,12 @@ namespace muix {
                 FileName = "Bogus";
             }
             Elrevia.Vcl.ShellAPI._SHFILEINFO fileinfo;
-            // Flags 16400 ask for the icon index only (no icon handle to destroy) and include the
+            // The flags ask for the icon index only (no icon handle to destroy) and include the
             // Win32 option that takes the attribute argument instead of looking at the disk. The
             // name therefore does not have to exist: the icon comes from its extension, or from
             // the folder attribute. The structure size is passed so the shell knows how much it
             // may write into fileinfo.
-            Elrevia.Vcl.ShellAPI.Unit.SHGetFileInfo(FileName, Flags, out fileinfo, (uint) sizeof(Elrevia.Vcl.ShellAPI._SHFILEINFO), 16400);
+            Elrevia.Vcl.ShellAPI.Unit.SHGetFileInfo(FileName, Flags, out fileinfo, (uint) sizeof(Elrevia.Vcl.ShellAPI._SHFILEINFO), Elrevia.Vcl.ShellAPI.Unit.SHGFI_SYSICONINDEX | Elrevia.Vcl.ShellAPI.Unit.SHGFI_USEFILEATTRIBUTES);
             // iIcon is an index into the shell's image list, so the list view's image list must be
             // that shell list for this index to show the right icon.
             NewItem.ImageIndex = fileinfo.iIcon;
@@ -742,7 +742,7 @@ namespace mwizard {
                 FileName = "Bogus";
             }
             Elrevia.Vcl.ShellAPI._SHFILEINFO fileinfo;
-            Elrevia.Vcl.ShellAPI.Unit.SHGetFileInfo(FileName, Flags, out fileinfo, (uint) sizeof(Elrevia.Vcl.ShellAPI._SHFILEINFO), 16400);
+            Elrevia.Vcl.ShellAPI.Unit.SHGetFileInfo(FileName, Flags, out fileinfo, (uint) sizeof(Elrevia.Vcl.ShellAPI._SHFILEINFO), Elrevia.Vcl.ShellAPI.Unit.SHGFI_SYSICONINDEX | Elrevia.Vcl.ShellAPI.Unit.SHGFI_USEFILEATTRIBUTES);
             NewItem.ImageIndex = fileinfo.iIcon;
             return NewItem;
         }

@@ -361,10 +361,10 @@ namespace mui
                 FileName = "Bogus";
 
             _SHFILEINFO info;
-            // 0x4010 is SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES. With those flags the shell picks the
+            // With SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES the shell picks the
             // icon from the name and attributes alone, so the file need not exist and "Bogus"
             // works for folders.
-            Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint) attributes, out info, (uint) sizeof(_SHFILEINFO), 0x4010);
+            Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint) attributes, out info, (uint) sizeof(_SHFILEINFO), Elrevia.Vcl.Units.ShellAPI.SHGFI_SYSICONINDEX | Elrevia.Vcl.Units.ShellAPI.SHGFI_USEFILEATTRIBUTES);
             item.ImageIndex = info.iIcon;
 
             return item;

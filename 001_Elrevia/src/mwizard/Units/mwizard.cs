@@ -76,9 +76,9 @@ namespace mwizard.Units
 			Result.Caption = FileName;
 			if (Flags == 16)
 				FileName = "Bogus";
-			// Flags 16400 (SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES) request only the icon index,
+			// SHGFI_SYSICONINDEX | SHGFI_USEFILEATTRIBUTES request only the icon index,
 			// taken from the attributes rather than from the disk, so the path need not exist.
-			Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint)Flags, out FileInfo, (uint)sizeof(_SHFILEINFO), 16400U);
+			Elrevia.Vcl.Units.ShellAPI.SHGetFileInfo(FileName, (uint)Flags, out FileInfo, (uint)sizeof(_SHFILEINFO), Elrevia.Vcl.Units.ShellAPI.SHGFI_SYSICONINDEX | Elrevia.Vcl.Units.ShellAPI.SHGFI_USEFILEATTRIBUTES);
 			Result.ImageIndex = FileInfo.iIcon;
 			return Result;
 		} /* AddListItem */
