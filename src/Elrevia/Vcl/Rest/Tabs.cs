@@ -1,5 +1,5 @@
 // The Tabs unit's own types (Delphi 2006 Tabs.pas) that the copy's TTabSet (001 Tabs/TTabSet.cs)
-// and TScroller (001 Tabs/akq.cs) use but do not declare. They live in Elrevia.Vcl.Tabs, next to
+// and TScroller (001 Tabs/TScroller.cs) use but do not declare. They live in Elrevia.Vcl.Tabs, next to
 // TTabSet, so they do not clash with the ComCtrls tab types of the same names.
 namespace Elrevia.Vcl.Tabs
 {
