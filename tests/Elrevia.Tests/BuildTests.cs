@@ -187,18 +187,14 @@ namespace Elrevia.Tests
       Assert.Equal("COMPLETE", Var("RESULT"));
     }
 
-    /// <summary>Writes the script of Lines as demo.mia: each line its type, then its fields, split by "|".</summary>
+    /// <summary>Writes the script of Lines as demo.mia through the automation unit's script writer:
+    /// each line its type, then its fields, split by "|".</summary>
     static void WriteScript(params string[] Lines)
     {
-      string T = "", R = "", D = "", N = "";
-      for (int i = 0; i < Lines.Length; i++)
-      {
-        string[] P = Lines[i].Split('|');
-        string G = "{" + (i + 1).ToString("X8") + "-0000-0000-0000-000000000000}";
-        T += P[0] + "\n"; R += G + "\n"; N += "\n";
-        if (P.Length > 1) D += G + "\n" + string.Join("\n", P.Skip(1)) + "\n";
-      }
-      File.WriteAllText(Dir + "demo.mia", T + "$\n" + R + "$\n" + D + "$\n" + N + "$\n" + N + "$\n");
+      mautomate.Units.mautomate.InitializeScript();
+      foreach (string L in Lines)
+        mautomate.Units.mautomate.EmitAddCommand(L.Split('|')[0], string.Join(",", L.Split('|').Skip(1)));
+      mautomate.Units.mautomate.FinalizeScript(Dir + "demo.mia");
     }
 
     [Fact]
