@@ -171,6 +171,13 @@ namespace Elrevia.Tests
       var Shown = new System.Collections.Generic.List<string>();
       MainWindow.Modal(() => U.RunwithoutDebugging1Click(U), F => Shown.Add(F.Caption), 6);
       Assert.Equal(new[] { "one", "two" }, Shown);
+      // A value read from a file that holds its own placeholder is expanded a bounded number of times.
+      File.WriteAllText(Dir + "self.ini", "[S]\r\nK=$V$;more\r\n");
+      WriteScript("Get INI File Settings|V|" + Dir + "self.ini|S|K", "Set Variable|W|$V$");
+      U.LoadProject(Dir + "demo.mpr");
+      Build(U);
+      WithTimer(() => U.RunwithoutDebugging1Click(U), null);
+      Assert.StartsWith("$V$;more", Var("W"));
     }
 
     [Fact]

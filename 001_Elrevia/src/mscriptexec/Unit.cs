@@ -875,7 +875,7 @@ mscriptexec();
 		/// <summary>
 		/// Original name: SubstituteVariables
 		/// </summary>
-		public static string SubstituteVariables(string Literal) {
+		public static string SubstituteVariables(string Literal, int Depth = 0) {
 			string  Result;    int     I;    int     LastI;
 			Elrevia.Vcl.Windows.Unit.SetFileApisToANSI();
 			Result = SingleLineToMultiLine(Literal);
@@ -890,8 +890,9 @@ mscriptexec();
 				while (!((int) I == (int) LastI));
 			}
 			// The comparison with Literal stops the recursion once no replacement happens, so text
-			// with a literal "$" cannot loop forever.
-			if (Elrevia.Delphi.System.Unit.Pos("$", Result) != 0 && Literal != Result) Result = SubstituteVariables(Result);
+			// with a literal "$" cannot loop forever; the depth stops it after one pass per variable,
+			// so a value holding its own placeholder cannot either.
+			if (Elrevia.Delphi.System.Unit.Pos("$", Result) != 0 && Literal != Result && Depth < Variables.Count / 2) Result = SubstituteVariables(Result, Depth + 1);
 			return Result;
 		}
 		/// <summary>

@@ -140,7 +140,7 @@ namespace mscriptexec
 				}
 				return Result;
 			}
-			public static string SubstituteVariables(string Literal)
+			public static string SubstituteVariables(string Literal, int Depth = 0)
 			{string Result;
 				Elrevia.Vcl.Units.Windows.SetFileApisToANSI();
 				string literal;								//String
@@ -151,8 +151,9 @@ namespace mscriptexec
 					if (((n - 1) % 2) == 0) literal = SysUtils.StringReplace(literal,"$" + Variables.get_Strings(n - 1) + "$",Variables.get_Strings(n),(TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase));
 				}
 				// Recurses while "$" remains and the pass changed something, so values containing
-				// further placeholders get expanded; an unchanged pass stops the recursion.
-				if (Elrevia.Delphi.Units.System.Pos("$",literal) != 0 && Literal != literal) literal = SubstituteVariables(literal);
+				// further placeholders get expanded; an unchanged pass stops the recursion, and so
+				// does one pass per variable, as a chain of placeholders that ends needs no more.
+				if (Elrevia.Delphi.Units.System.Pos("$",literal) != 0 && Literal != literal && Depth < Variables.Count / 2) literal = SubstituteVariables(literal, Depth + 1);
 				Result = literal;
 				return Result;
 			}

@@ -96,9 +96,10 @@ namespace mscriptexec.Units
         /// Replaces $name$ with the value that follows it in Variables, ignoring case. Variables
         /// holds alternating name and value entries: entry 0 is a name, entry 1 its value.
         /// Substitution repeats while a "$" remains and the text still changed. This covers values
-        /// that contain other variables, and stops once a pass changes nothing.
+        /// that contain other variables, and stops once a pass changes nothing, or after one pass
+        /// per variable, as a chain of placeholders that ends needs no more.
         /// </summary>
-        public static string SubstituteVariables(string Literal)
+        public static string SubstituteVariables(string Literal, int Depth = 0)
         {
             Windows.SetFileApisToANSI();
             int I;
@@ -113,9 +114,9 @@ namespace mscriptexec.Units
                     Result = SysUtils.StringReplace(Result, "$" + Variables.get_Strings(I - 1) + "$", Variables.get_Strings(I), TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase);
                 }
             };
-            if (Pos("$", Result) != 0 && (Literal ?? "") != (Result ?? ""))
+            if (Pos("$", Result) != 0 && (Literal ?? "") != (Result ?? "") && Depth < Variables.Count / 2)
             {
-                Result = SubstituteVariables(Result);
+                Result = SubstituteVariables(Result, Depth + 1);
             }
             return Result;
         }
