@@ -214,21 +214,22 @@ namespace mscriptexec.Units
         }
 
         /// <summary>
-        /// Frees the flattened lists built by SetMakeContext, then lowers the nesting depth. Types
-        /// is restored from BackTypes only when the depth is 1, that is, at the outermost level.
+        /// At the outermost level (depth 1), frees the flattened lists built by SetMakeContext and
+        /// restores Types from BackTypes; a nested call handed the caller's own lists back, so they
+        /// stay. The nesting depth is lowered either way.
         /// </summary>
         public static void SetEditContext(TList Derefs, TStrings Types)
         {
             int I;
             int J;
-            J = Derefs.Count;
-            for (I = 1; I <= J; I++)
-            {
-                (Derefs[I - 1] as TStringList).Free();
-            };
-            Derefs.Free();
             if (BackCounter == 1)
             {
+                J = Derefs.Count;
+                for (I = 1; I <= J; I++)
+                {
+                    (Derefs[I - 1] as TStringList).Free();
+                };
+                Derefs.Free();
                 Types.CommaText = BackTypes.CommaText;
                 BackTypes.Free();
             }
