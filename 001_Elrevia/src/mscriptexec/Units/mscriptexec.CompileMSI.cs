@@ -57,9 +57,8 @@ namespace mscriptexec.Units
                 int endCount = 0;
                 for (int k = 1; k <= Types.Count; k++) {
                     // Lines marked "C" in Comments are commented out and take no part in block
-                    // matching. This check tolerates a null Comments, but the later loop indexes
-                    // Comments without that check.
-                    if (Comments != null && Comments[k - 1] != "C") {
+                    // matching. A null Comments marks no line.
+                    if (Comments == null || Comments[k - 1] != "C") {
                         if (Types[k - 1] == "Compiler Variable If") {
                             r = r + 1;
                         }
@@ -111,11 +110,11 @@ namespace mscriptexec.Units
                             do {
                                 i++;
                                 bo = false;
-                                if (Types[i - 1] == "Compiler Variable If" && Comments[i - 1] != "C") {
+                                if (Types[i - 1] == "Compiler Variable If" && (Comments == null || Comments[i - 1] != "C")) {
                                     n++;
                                     bo = true;
                                 }
-                                if (Types[i - 1] == "Compiler Variable End" && Comments[i - 1] != "C") {
+                                if (Types[i - 1] == "Compiler Variable End" && (Comments == null || Comments[i - 1] != "C")) {
                                     n--;
                                     if (n >= 0) {
                                         bo = true;
@@ -135,11 +134,11 @@ namespace mscriptexec.Units
                             do {
                                 i++;
                                 bo = false;
-                                if (Types[i - 1] == "Compiler Variable If" && Comments[i - 1] != "C") {
+                                if (Types[i - 1] == "Compiler Variable If" && (Comments == null || Comments[i - 1] != "C")) {
                                     n++;
                                     bo = true;
                                 }
-                                if (Types[i - 1] == "Compiler Variable End" && Comments[i - 1] != "C") {
+                                if (Types[i - 1] == "Compiler Variable End" && (Comments == null || Comments[i - 1] != "C")) {
                                     n--;
                                     if (n >= 0) {
                                         bo = true;
@@ -158,7 +157,7 @@ namespace mscriptexec.Units
                         if (i > Types.Count) {
                             break;
                         }
-                        if (Comments[i - 1] != "C") {
+                        if (Comments == null || Comments[i - 1] != "C") {
                             if (Types[i - 1] == "Compiler Variable If") {
                                 bo = true;
                                 // Each operand is first looked up as a string variable. The left

@@ -292,10 +292,10 @@ namespace mscriptexec.Units
             K = 0;
             // Counts if and end lines that are not flagged "C". A mismatch stops processing before
             // anything is changed: the error text is set and the last line index is returned
-            // instead of -1. When Comments is null, nothing is counted.
+            // instead of -1. When Comments is null, every line is counted.
             for (I = 1; I <= Types.Count; I++)
             {
-                if ((Comments != null) && (Comments.get_Strings(I - 1) ?? "") != "C")
+                if ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C")
                 {
                     if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If")
                     {
@@ -364,12 +364,12 @@ namespace mscriptexec.Units
                     {
                         I += 1;
                         Skip1 = false;
-                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If" && (Comments.get_Strings(I - 1) ?? "") != "C")
+                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If" && ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C"))
                         {
                             Advance += 1;
                             Skip1 = true;
                         }
-                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable End" && (Comments.get_Strings(I - 1) ?? "") != "C")
+                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable End" && ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C"))
                         {
                             Advance -= 1;
                             if (Advance >= 0)
@@ -406,12 +406,12 @@ namespace mscriptexec.Units
                     {
                         I += 1;
                         Skip1 = false;
-                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If" && (Comments.get_Strings(I - 1) ?? "") != "C")
+                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If" && ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C"))
                         {
                             Advance += 1;
                             Skip1 = true;
                         }
-                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable End" && (Comments.get_Strings(I - 1) ?? "") != "C")
+                        if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable End" && ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C"))
                         {
                             Advance -= 1;
                             if (Advance >= 0)
@@ -434,7 +434,7 @@ namespace mscriptexec.Units
                 {
                     break;
                 }
-                if ((Comments.get_Strings(I - 1) ?? "") != "C")
+                if ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C")
                 {
                     if ((Types.get_Strings(I - 1) ?? "") == "Compiler Variable If")
                     {
