@@ -285,8 +285,9 @@ namespace Elrevia.Vcl.SysUtils
     {
       AnsiString Result;
       Result.Data = System.Text.Encoding.Default.GetBytes (DequotedStr (System.Text.Encoding.Default.GetString (S.Data),  (char)(byte)AQuote));
-      // A single space result means quoting failed, so the input is returned unchanged.
-      if (StringOperators.CompareString(Result.Data, new byte[] {32}) == 0)
+      // An empty result from text that does not start with the quote means quoting failed, so the
+      // input is returned unchanged.
+      if (StringOperators.CompareString(Result.Data, new byte[0]) == 0 && (S.Data == null || S.Data.Length == 0 || S.Data[0] != (byte)AQuote))
         Result = S;
       return Result;
     }
@@ -294,7 +295,7 @@ namespace Elrevia.Vcl.SysUtils
     public static string AnsiDequotedStr([In] string S, char AQuote)
     {
       string Result = Elrevia.Vcl.SysUtils.Unit.DequotedStr (S, AQuote);
-      if (StringOperators.CompareString(Result, " ") == 0)
+      if (StringOperators.CompareString(Result, "") == 0 && (string.IsNullOrEmpty(S) || S[0] != AQuote))
         Result = S;
       return Result;
     }
