@@ -1117,9 +1117,9 @@ namespace Elrevia.Vcl.SysUtils
         case 9: Result = Format ("-%s %s", CurrSymbol, Value); break;
         case 10: Result = Format ("%s %s-", Value, CurrSymbol); break;
         case 11: Result = Format ("%s %s-", CurrSymbol, Value); break;
-        case 12: Result = Format ("%s %s", CurrSymbol, Value); break;
-        case 13: Result = Format ("%s -%s", Value, CurrSymbol); break;
-        case 14: Result = Format ("(%s- %s)", CurrSymbol, Value); break;
+        case 12: Result = Format ("%s -%s", CurrSymbol, Value); break;
+        case 13: Result = Format ("%s- %s", Value, CurrSymbol); break;
+        case 14: Result = Format ("(%s %s)", CurrSymbol, Value); break;
         case 15: Result = Format ("(%s %s)", Value, CurrSymbol); break;
       }
       return Result;
