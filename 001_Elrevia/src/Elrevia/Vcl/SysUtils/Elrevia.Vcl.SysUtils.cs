@@ -2696,10 +2696,10 @@ namespace Elrevia.Vcl.SysUtils
       IntPtr P  = Marshal.StringToHGlobalAnsi(System.Text.Encoding.Default.GetString(Str.Data)) ;
       try
       {
-        // Index is 1-based but already lowered by the caller, so the pointer lands one byte before
-        // the character; the length is how far CharNextA advances.
-        IntPtr tempP = new IntPtr(P.ToInt32() + Index - 1);
-        return (int)Elrevia.Vcl.Windows.Unit.CharNextA(tempP) - (int)tempP;
+        // Index is the 0-based offset of the character, as the callers lower it; the length is how
+        // far CharNextA advances.
+        IntPtr tempP = new IntPtr(P.ToInt64() + Index);
+        return (int)((long)Elrevia.Vcl.Windows.Unit.CharNextA(tempP) - (long)tempP);
       }
       finally
       {
