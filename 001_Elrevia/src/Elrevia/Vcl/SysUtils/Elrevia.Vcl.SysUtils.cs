@@ -3281,11 +3281,11 @@ namespace Elrevia.Vcl.SysUtils
     {
       int Attr;
       Attr = Elrevia.Vcl.SysUtils.Unit.FileGetAttr(FileName);
-      // This only ever sets the flag: ReadOnly is not consulted, and an already read-only file
-      // returns true.
-      if ((Attr & Elrevia.Vcl.SysUtils.Unit.faReadOnly) == 0)
-        return Elrevia.Vcl.SysUtils.Unit.FileSetAttr(FileName, Attr | Elrevia.Vcl.SysUtils.Unit.faReadOnly) == 0 &&
-          Elrevia.Vcl.SysUtils.Unit.FileIsReadOnly(FileName);
+      // The flag is set or cleared as ReadOnly asks; a file that already has it that way returns
+      // true.
+      if (((Attr & Elrevia.Vcl.SysUtils.Unit.faReadOnly) == 0) == ReadOnly)
+        return Elrevia.Vcl.SysUtils.Unit.FileSetAttr(FileName, ReadOnly ? Attr | Elrevia.Vcl.SysUtils.Unit.faReadOnly : Attr & ~Elrevia.Vcl.SysUtils.Unit.faReadOnly) == 0 &&
+          Elrevia.Vcl.SysUtils.Unit.FileIsReadOnly(FileName) == ReadOnly;
       else
           return true;
     }
