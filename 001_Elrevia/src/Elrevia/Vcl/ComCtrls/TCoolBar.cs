@@ -345,8 +345,11 @@ namespace Elrevia.Vcl.ComCtrls
 
                     // Band width along the bar = control extent + caption area + 4. For example, a
                     // 100-wide control with a 40-pixel caption gives 144 horizontally. The 4 is
-                    // removed again for bands with no gripper.
+                    // removed again for bands with no gripper, before the comparison with the
+                    // width they were given.
                     H = W + I + 4;
+                    if (Band.FixedSize || (FixedOrder && ((Band.FID & int.MaxValue) == 0)))
+                        H -= 4;
                     W = NeedScan;
 
                     // Band sizes are only written when they differ, or when the native band no
@@ -355,9 +358,6 @@ namespace Elrevia.Vcl.ComCtrls
                     if ((H != Band.Width) || (W != Band.MinHeight) || !IsControlInBand(this, Band))
                     {
                         Z = true;
-                        if (Band.FixedSize || (FixedOrder && ((Band.FID & int.MaxValue) == 0)))
-                            H -= 4;
-
                         Band.Width = H;
                         Band.MinHeight = W;
                     }
