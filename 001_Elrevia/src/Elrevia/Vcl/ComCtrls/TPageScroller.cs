@@ -147,22 +147,21 @@ public class TPageScroller : TWinControl
 			{
 				nMPGScroll.iScroll += ButtonSize;
 			}
-			// The step is made non-negative before it is written back. The sign flips made for the
-			// handler are not returned to the scroller.
-			if (nMPGScroll.iScroll < 0)
-			{
-				nMPGScroll.iScroll = -nMPGScroll.iScroll;
-			}
 			if (Orientation == TPageScrollerOrientation.soHorizontal)
 			{
 				// The new position is the scroller's reported start coordinate plus the adjusted
-				// step, with the step always non-negative at this point. Example: iXpos 40 and a
-				// step of -15 give 40 + 15 = 55.
+				// step, with its sign. Example: iXpos 40 and a step of -15 give 40 - 15 = 25.
 				FPosition = (int)nMPGScroll.iXpos + (int)nMPGScroll.iScroll;
 			}
 			else
 			{
 				FPosition = (int)nMPGScroll.iYpos + (int)nMPGScroll.iScroll;
+			}
+			// The step is made non-negative before it is written back. The sign flips made for the
+			// handler are not returned to the scroller.
+			if (nMPGScroll.iScroll < 0)
+			{
+				nMPGScroll.iScroll = -nMPGScroll.iScroll;
 			}
 			// Without this write-back the changed step and position would not reach the scroller.
 			Message.NMPGScroll = nMPGScroll;
