@@ -1847,10 +1847,17 @@ static Unit() {
           throw EPropertyError.CreateFmt(EMethodPropertyDelegateError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyDelegate"), new  object[] {APropInfo_.Name});
       }
       // The event is looked up again on the run-time class of the instance, not on the type the
-      // member came from. AddEventHandler adds this handler to the event.
+      // member came from. The handler its getter gives is removed first, so the new one replaces
+      // it and an empty value clears it.
       LPropInfo = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOf(AInstance)).GetEvent(APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
       if (LPropInfo != null)
-        LPropInfo.AddEventHandler(AInstance, LMethodPointer);
+      {
+        System.Reflection.MethodInfo LGetter = Elrevia.Delphi.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOf(AInstance)).GetMethod("get_" + APropInfo_.Name, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        if (LGetter != null)
+          LPropInfo.RemoveEventHandler(AInstance, LGetter.Invoke(AInstance, new object[0]) as System.Delegate);
+        if (LMethodPointer != null)
+          LPropInfo.AddEventHandler(AInstance, LMethodPointer);
+      }
       else 
         throw EPropertyError.CreateFmt(EMethodPropertyAccessError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new  object[] {APropInfo_.Name});
     }
