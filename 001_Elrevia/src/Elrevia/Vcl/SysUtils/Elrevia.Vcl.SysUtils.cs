@@ -306,6 +306,8 @@ namespace Elrevia.Vcl.SysUtils
       {
         int I, Res;
         StringBuilder Dest;
+        // Lone CRs and CR/LF pairs are first made LFs, so every LF below becomes a CR/LF pair.
+        S = AdjustLineBreaks (S, Elrevia.Delphi.TTextLineBreakStyle.tlbsLF);
         Dest = new StringBuilder (S);
         I = 0;
         // Pos is 1-based, so Res is a 0-based index; -1 means no line feed.
@@ -323,7 +325,7 @@ namespace Elrevia.Vcl.SysUtils
         return Dest.ToString ();
       }
       else
-          return StringReplace (S, "\r\n", "\n", TReplaceFlags.rfReplaceAll);
+          return StringReplace (StringReplace (S, "\r\n", "\n", TReplaceFlags.rfReplaceAll), "\r", "\n", TReplaceFlags.rfReplaceAll);
     }
 
     internal static bool IsBreakChar(char C, params char[] BreakChars)
