@@ -1208,8 +1208,9 @@ namespace Elrevia.Vcl.SysUtils
         {
           NoExp = false;
           // Digits after the point are what Precision leaves after the integer digits; with
-          // Precision 15 and 12345.6 that is 10.
-          UsedDigits = (int)(Precision - Math.Truncate (Exponent) - 1);
+          // Precision 15 and 12345.6 that is 10. Below 1 the leading zeros are added instead:
+          // 0.000123 gives 18.
+          UsedDigits = (int)(Precision - (Math.Abs (Value) < 1.0 ? -Math.Ceiling (Exponent) : Math.Truncate (Exponent)) - 1);
           if (Format == TFloatFormat.ffGeneral)
           {
             FormatStr = Elrevia.Delphi.System.Unit.StringOfChar ('#', UsedDigits);
