@@ -1344,9 +1344,9 @@ namespace Elrevia.Vcl.SysUtils
     {
       bool Result;
       AResult = default(Elrevia.Delphi.System.Currency);
-      // The range is checked after converting to Currency.
-      Result = ((Elrevia.Delphi.System.Currency)Value) >= Elrevia.Delphi.System.Currency.MinValue ();
-      if (Result) Result = ((Elrevia.Delphi.System.Currency)Value) <= Elrevia.Delphi.System.Currency.MaxValue ();
+      // The range is checked before converting to Currency.
+      Result = Value >= (double)Elrevia.Delphi.System.Currency.MinValue ();
+      if (Result) Result = Value <= (double)Elrevia.Delphi.System.Currency.MaxValue ();
       if (Result) AResult = (Elrevia.Delphi.System.Currency)Value;
       return Result;
     }
