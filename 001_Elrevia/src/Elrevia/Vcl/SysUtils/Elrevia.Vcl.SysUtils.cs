@@ -2370,7 +2370,7 @@ namespace Elrevia.Vcl.SysUtils
     public static void DateTimeToString(ref string Result, [In] string Format, TDateTime ADateTime)
     {
       DateTimeFormatInfo DTInfo;
-      // Month arrays have 13 slots because .NET requires a 13th month name, which stays null.
+      // Month arrays have 13 slots because .NET requires a 13th month name, which is left empty.
       string[] ShortMonthNames = new string[13];
       string[] LongMonthNames = new string[13];
       DTInfo = System.Threading.Thread.CurrentThread.CurrentCulture.DateTimeFormat.Clone () as DateTimeFormatInfo;
@@ -2382,9 +2382,10 @@ namespace Elrevia.Vcl.SysUtils
       DTInfo.PMDesignator = Elrevia.Vcl.SysUtils.Unit.TimePMString;
       DTInfo.ShortTimePattern = Elrevia.Vcl.SysUtils.Unit.ConvertDelphiDateTimeFormat (Elrevia.Vcl.SysUtils.Unit.ShortTimeFormat);
       DTInfo.LongTimePattern = Elrevia.Vcl.SysUtils.Unit.ConvertDelphiDateTimeFormat (Elrevia.Vcl.SysUtils.Unit.LongTimeFormat);
-      // Only 12 names are copied; the 13th slot stays null.
+      // Only 12 names are copied; the 13th slot is empty, as a null one fails month-name formats.
       Array.Copy (Elrevia.Vcl.SysUtils.Unit.ShortMonthNames, ShortMonthNames, 12);
       Array.Copy (Elrevia.Vcl.SysUtils.Unit.LongMonthNames, LongMonthNames, 12);
+      ShortMonthNames[12] = LongMonthNames[12] = "";
       DTInfo.AbbreviatedMonthNames = ShortMonthNames;
       DTInfo.MonthNames = LongMonthNames;
       DTInfo.AbbreviatedDayNames = Elrevia.Vcl.SysUtils.Unit.ShortDayNames;
@@ -2410,6 +2411,7 @@ namespace Elrevia.Vcl.SysUtils
         ShortMonthNames, 12);
       Array.Copy (FormatSettings.LongMonthNames,
         LongMonthNames, 12);
+      ShortMonthNames[12] = LongMonthNames[12] = "";
       DTInfo.AbbreviatedMonthNames = ShortMonthNames;
       DTInfo.MonthNames = LongMonthNames;
       DTInfo.AbbreviatedDayNames = FormatSettings.ShortDayNames;
