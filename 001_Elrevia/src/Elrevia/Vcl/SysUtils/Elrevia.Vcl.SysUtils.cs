@@ -2238,8 +2238,16 @@ namespace Elrevia.Vcl.SysUtils
           case 'n' : case 'N':
             I = AddStringToFormat(Dest, I, "m");
             break;
+          // An 'm' run right after an hour, with only separators between, means minutes.
           case 'm' : case 'M':
-            I = AddStringToFormat(Dest, I, "M");
+            J = Dest.Length;
+            while (J > 0 && !char.IsLetter(Dest[J - 1]))
+              J--;
+            if (J > 0 && (Dest[J - 1] == 'H' || Dest[J - 1] == 'h'))
+              while (I <= FormatLen && (Format[I - 1] == 'm' || Format[I - 1] == 'M'))
+                I = AddStringToFormat(Dest, I, "m");
+            else
+              I = AddStringToFormat(Dest, I, "M");
             break;
           case 'y' : case 'Y':
             I = AddStringToFormat(Dest, I, "y");
