@@ -2260,6 +2260,9 @@ namespace Elrevia.Vcl.SysUtils
             break;
         }
       }
+      // A lone letter would be read by .NET as a standard format, so it is marked as custom.
+      if (Dest.Length == 1)
+        Dest.Insert (0, '%');
       return Dest.ToString ();
     }
 
