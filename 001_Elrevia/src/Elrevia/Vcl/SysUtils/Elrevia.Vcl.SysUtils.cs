@@ -3694,7 +3694,7 @@ namespace Elrevia.Vcl.SysUtils
 
     /// <summary>
     /// Reworks a Delphi number format into a .NET one: only the first valid thousands comma inside
-    /// the integer part is kept, and '%' is escaped.
+    /// each section's integer part is kept, and '%' is escaped.
     /// </summary>
     internal static string AdjustCommaInFormat([In] string Format)
     {
@@ -3719,6 +3719,10 @@ namespace Elrevia.Vcl.SysUtils
         case '.' :    // end of thousands area
           ThousandsArea = false;
           break;
+        case ';' :    // each section has its own thousands area and commas
+          ThousandsArea = true;
+          CommaUsed = false;
+          break;
         case '"':
         case '\'':
           do
@@ -3728,7 +3732,7 @@ namespace Elrevia.Vcl.SysUtils
         case 'E' : case 'e':
           Exponent = true;
           break;
-        case ',' :     // only processes first set of commas
+        case ',' :     // only processes first set of commas in each section
           AfterCommaPos = I;
           Found = true;
           // A comma stays only if it is in the integer part, is the first one, and has a '0' or
@@ -3737,7 +3741,7 @@ namespace Elrevia.Vcl.SysUtils
               I == Len || (Format[I] != '0' && Format[I] != '#'))
           {
             // CommaCount offsets the index because each removed comma shifts later positions in
-            // the result left by one.
+            // the result left by one (and each inserted backslash right by one).
             result = result.Remove (I - CommaCount - 1, 1);
             CommaCount++;
           }
@@ -3745,8 +3749,8 @@ namespace Elrevia.Vcl.SysUtils
             CommaUsed = true;
           break;
         case '%' :
-          result = result.Insert (Math.Min (Math.Max (I, 1), result.Length + 1) - 1, "\\");
-          I++;
+          result = result.Insert (Math.Min (Math.Max (I - CommaCount, 1), result.Length + 1) - 1, "\\");
+          CommaCount--;
           break;
         }
         I++;
