@@ -401,6 +401,7 @@ namespace Elrevia.Tests
     [InlineData("Demo", "Set Variable,End", "{1},A,1,{2}", "Too many END statements", 1)]
     [InlineData("Demo", "Set Variable,GoTo Label", "{1},A,1,{2},NOWHERE", "LABEL undefined: NOWHERE", 1)]
     [InlineData("", "Set Variable", "{1},A,1", "Please give your project a name", 2)]
+    [InlineData("Demo", "Compiler Variable If,Set Variable", "{1},BUILDMODE,0,CD,FALSE,{2},A,1", "Insufficient COMPILER VARIABLE END statements", 1)]
     public void CompileScriptReportsScriptFaults(string Name, string Types, string Derefs, string Error, int Line)
     {
       MainWindow.Form(ref mwatches.Units.mwatches.Watches, mwatches.TWatches.MetaClass.Instance);
@@ -414,6 +415,14 @@ namespace Elrevia.Tests
       try { Assert.Equal(Line, Exec.CompileScript(T, R, C, L, ref M)); }
       finally { mui.Units.mui.ProjectStruct.Name = Old; }
       Assert.StartsWith(Error, M);
+      // A later script whose false Compiler Variable If holds a jump to a missing label compiles,
+      // as the make context drops that branch, whatever the check before it found.
+      T = new TStringList { CommaText = "\"Compiler Variable If\",\"GoTo Label\",\"Compiler Variable End\"" };
+      R = new TStringList { CommaText = "{1},{2},{3}" }; C = new TStringList(); C.Add(""); C.Add(""); C.Add("");
+      L = new TList(); L.Add(new TStringList { CommaText = "{1},BUILDMODE,0,NONE,FALSE,{2},NOWHERE,{3}" });
+      mui.Units.mui.ProjectStruct.Name = "Demo";
+      try { Assert.Equal(-1, Exec.CompileScript(T, R, C, L, ref M)); }
+      finally { mui.Units.mui.ProjectStruct.Name = Old; }
     }
   }
 }

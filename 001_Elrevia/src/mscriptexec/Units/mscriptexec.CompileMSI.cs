@@ -68,7 +68,7 @@ namespace mscriptexec.Units
                     }
                 }
                 // A mismatch is reported before any evaluation, so Types is left untouched and
-                // OutDerefs is not assigned.
+                // OutDerefs is not assigned; no SetEditContext follows, so the depth is put back.
                 if (r != endCount) {
                     if (r > endCount) {
                         Error = "Insufficient COMPILER VARIABLE END statements";
@@ -76,6 +76,7 @@ namespace mscriptexec.Units
                         Error = "Too many COMPILER VARIABLE END statements";
                     }
                     p = Types.Count - 1;
+                    BackCounter = 0;
                 } else {
                     // All deref lists are flattened into one list, so line references resolve
                     // against a single sequence after variables are substituted.

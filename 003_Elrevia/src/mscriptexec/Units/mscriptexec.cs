@@ -291,8 +291,9 @@ namespace mscriptexec.Units
             J = 0;
             K = 0;
             // Counts if and end lines that are not flagged "C". A mismatch stops processing before
-            // anything is changed: the error text is set and the last line index is returned
-            // instead of -1. When Comments is null, every line is counted.
+            // anything is changed: the error text is set, the depth is put back (no SetEditContext
+            // follows) and the last line index is returned instead of -1. When Comments is null,
+            // every line is counted.
             for (I = 1; I <= Types.Count; I++)
             {
                 if ((Comments == null) || (Comments.get_Strings(I - 1) ?? "") != "C")
@@ -320,6 +321,7 @@ namespace mscriptexec.Units
                     Error = "Too many COMPILER VARIABLE END statements";
                 }
                 result = Types.Count - 1;
+                BackCounter = 0;
                 return result;
             };
             // All deref lists are flattened into one new list, and substitution runs on that copy.
