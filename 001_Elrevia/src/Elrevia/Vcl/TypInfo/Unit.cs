@@ -650,7 +650,7 @@ static Unit() {
     if (ATypeInfo_.Equals(typeof(bool)))
       Result = (object)SysUtils.Unit.StrToBool(AName_, false);
     else 
-      Result = System.Enum.Parse(ATypeInfo_, AName_);
+      Result = System.Enum.Parse(ATypeInfo_, AName_, true);
     if (object.Equals(Result, null))
       EnumerationNotFound(AName_);
     return Result;
@@ -746,7 +746,7 @@ static Unit() {
           Name = Elrevia.Delphi.System.Unit.Copy(ANames_, Ix, Island);
           // Enum.Parse raises for an unknown name, so the exception reaches the caller before the
           // null branch is tested.
-          Item = System.Enum.Parse(ATypeInfo_, Name);
+          Item = System.Enum.Parse(ATypeInfo_, Name, true);
           if (Item != null)
             Value = Value | System.Convert.ToInt32(Item);
           else 
