@@ -1132,9 +1132,9 @@ static Unit() {
   }
   /// <summary>
   /// Precedence: NonSerialized means not stored. Otherwise a DesignerSerializationVisibility
-  /// attribute decides, with only Visible counting as stored. Otherwise the first accessor that
-  /// returns bool and whose name starts with "stored_" is called on the instance. With none of
-  /// these, the property is stored.
+  /// attribute decides, with only Visible counting as stored. Otherwise the instance's public
+  /// parameterless method "stored_" plus the property name, if it returns bool, is called on the
+  /// instance. With none of these, the property is stored.
   /// </summary>
   public static bool IsStoredProp(object AInstance, /* [TAsType(typeOf(System.Reflection.MemberInfo))] */ /* const */ System.Reflection.MemberInfo APropInfo_)
   {
@@ -1149,11 +1149,11 @@ static Unit() {
       Result = ((object) Attribute as System.ComponentModel.DesignerSerializationVisibilityAttribute).Visibility == System.ComponentModel.DesignerSerializationVisibility.Visible;
     else if (APropInfo_ is System.Reflection.PropertyInfo)
     {
-      System.Reflection.MethodInfo[] LMethodInfo = (APropInfo_ as System.Reflection.PropertyInfo).GetAccessors();
+      System.Reflection.MethodInfo[] LMethodInfo = new System.Reflection.MethodInfo[] {AInstance.GetType().GetMethod("stored_" + APropInfo_.Name, System.Type.EmptyTypes)};
       {
         for (J = 0; J <= (LMethodInfo != null ? LMethodInfo.Length : 0) - 1; J += 1)
         {
-          if (LMethodInfo[J].ReturnType.Equals(typeof(bool)) && StrUtils.Unit.StartsStr("stored_", LMethodInfo[J].Name))
+          if (LMethodInfo[J] != null && LMethodInfo[J].ReturnType.Equals(typeof(bool)) && StrUtils.Unit.StartsStr("stored_", LMethodInfo[J].Name))
           {
             Result = System.Convert.ToBoolean(LMethodInfo[J].Invoke(AInstance, null));
             break;
