@@ -1902,7 +1902,7 @@ static Unit() {
   {
     
     string Result;
-    switch (KindOf(ATypeInfo_))
+    switch (TTypeInfoHelper.TypeKind(ATypeInfo_))
     {
       case TTypeKind.tkInteger:
       {
@@ -1935,7 +1935,7 @@ static Unit() {
     int LOffset;
     int Result;
     LOffset = (int) GetTypeData(ATypeInfo_).MinValue();
-    switch (KindOf(ATypeInfo_))
+    switch (TTypeInfoHelper.TypeKind(ATypeInfo_))
     {
       case TTypeKind.tkInteger:
       {
