@@ -3425,7 +3425,7 @@ namespace Elrevia.Vcl.SysUtils
       // The search uses the first letter of the name in its case as written; the other case is
       // tried afterwards.
       UpperCaseMask = Convert.ToString(Name[0]) + "*";
-      Files = Array.ConvertAll(Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask), System.IO.Path.GetFileName);
+      Files = Array.ConvertAll(Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask), Elrevia.Vcl.SysUtils.Unit.ExtractFileName);
       for (int P = 0; P < (Files == null ? 0 : Files.Length); P++)
       {
         if (Elrevia.Vcl.SysUtils.Unit.SameStr (Name, Files[P]))
@@ -3458,7 +3458,7 @@ namespace Elrevia.Vcl.SysUtils
         UpperCaseMask = char.ToUpper (UpperCaseMask[0]) + UpperCaseMask.Substring (1);
       else
         return Result;
-      Files = Array.ConvertAll(Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask), System.IO.Path.GetFileName);
+      Files = Array.ConvertAll(Directory.GetFileSystemEntries(Elrevia.Vcl.Windows.Unit.Native(Path), UpperCaseMask), Elrevia.Vcl.SysUtils.Unit.ExtractFileName);
       for (int P = 0; P < (Files == null ? 0 : Files.Length); P++)
         if (Elrevia.Vcl.SysUtils.Unit.WideSameText (Name, Files[P]))
         {

@@ -1149,11 +1149,11 @@ static Unit() {
       Result = ((object) Attribute as System.ComponentModel.DesignerSerializationVisibilityAttribute).Visibility == System.ComponentModel.DesignerSerializationVisibility.Visible;
     else if (APropInfo_ is System.Reflection.PropertyInfo)
     {
-      System.Reflection.MethodInfo[] LMethodInfo = new System.Reflection.MethodInfo[] {AInstance.GetType().GetMethod("stored_" + APropInfo_.Name, System.Type.EmptyTypes)};
+      System.Reflection.MethodInfo[] LMethodInfo = AInstance.GetType().GetMethods();
       {
         for (J = 0; J <= (LMethodInfo != null ? LMethodInfo.Length : 0) - 1; J += 1)
         {
-          if (LMethodInfo[J] != null && LMethodInfo[J].ReturnType.Equals(typeof(bool)) && StrUtils.Unit.StartsStr("stored_", LMethodInfo[J].Name))
+          if (LMethodInfo[J].ReturnType.Equals(typeof(bool)) && LMethodInfo[J].Name == "stored_" + APropInfo_.Name && LMethodInfo[J].GetParameters().Length == 0)
           {
             Result = System.Convert.ToBoolean(LMethodInfo[J].Invoke(AInstance, null));
             break;
